@@ -1,0 +1,81 @@
+using UnityEditor;
+using UnityEngine;
+using System;
+using MivoDor;
+using MivoDor.UI;
+using MivoDor.Editor;
+
+namespace MivoDor.Editor
+{
+    /// <summary>
+    /// Quantity selections tab.
+    /// </summary>
+    public sealed class QuantitySelectionsTab : ORKEditorTab
+    {
+        /// <summary>
+        /// The filter and data type are set once here, before any ShowTab call uses the list and
+        /// search.
+        /// </summary>
+        public QuantitySelectionsTab()
+        {
+            this.filter = new FilteredList(0);
+            this.type = ORKDataType.QuantitySelection;
+        }
+
+        // ################################################################################
+        // ShowTab()
+        // ################################################################################
+        /// <summary>
+        /// Show this instance.
+        /// </summary>
+        public override void ShowTab()
+        {
+            this.ClearShow();
+            
+            // The list sits on the left and settings on the right. The horizontal, vertical and
+            // scroll groups must close in reverse order.
+            EditorGUILayout.BeginHorizontal();
+
+            this.ShowList(ORK.QuantitySelections);
+
+            ORKWindow.Instance().TabListDrag();
+
+            EditorGUILayout.BeginVertical();
+
+            this.ShowSearchSettings();
+
+            this.settingsScroll = EditorGUILayout.BeginScrollView(this.settingsScroll);
+
+            // Settings are disabled while the tab is not editable.
+            EditorGUI.BeginDisabledGroup(!this.editable);
+            this.ShowSettings();
+            EditorGUI.EndDisabledGroup();
+
+            GUILayout.FlexibleSpace();
+
+            EditorGUILayout.EndScrollView();
+
+            EditorGUILayout.EndVertical();
+
+            EditorGUILayout.EndHorizontal();
+        }
+
+        // ################################################################################
+        // ShowSettings()
+        // ################################################################################
+        /// <summary>
+        /// Shows the settings.
+        /// </summary>
+        public override void ShowSettings()
+        {
+            // Nothing is drawn when the index is negative or past the end, as it is when nothing
+            // is selected.
+            if (this.index >= 0 && this.index < ORK.QuantitySelections.Count)
+            {
+                QuantitySelectionSetting setting = ORK.QuantitySelections.Get(this.index);
+
+                EditorAutomation.Automate(setting, this);
+            }
+        }
+    }
+}
