@@ -30,7 +30,7 @@ public class AreaComponentInspector : MivoDor.Editor.BaseInspector
 			// Keep the previous area so the object is renamed only when the selected area changes,
 			// not on every repaint.
 			int oldID = target.areaID;
-			target.areaID = EditorGUILayout.Popup("Area", target.areaID, ORK.GetTypedNames(ORKDataType.Area, true), new GUILayoutOption[0]);
+			target.areaID = EditorGUILayout.Popup("Area", target.areaID, ORK.GetTypedNames(ORKDataType.Areas, true), new GUILayoutOption[0]);
 			target.show = EditorGUILayout.Toggle("Show Notification", target.show, new GUILayoutOption[0]);
 			target.autoName = EditorGUILayout.Toggle("Auto Name Object", target.autoName, new GUILayoutOption[0]);
 			if (target.autoName && oldID != target.areaID)

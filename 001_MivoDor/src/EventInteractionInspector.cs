@@ -247,7 +247,7 @@ public class EventInteractionInspector : BaseInspector
                             // Only event-object actors that are neither the event object itself
                             // nor found by search get a scene slot; every other kind is shown as a
                             // label.
-                            if (target.gameEvent.actor[i].type == ActorType.EventObject)
+                            if (target.gameEvent.actor[i].type == ActorType.Object)
                             {
                                 if (target.gameEvent.actor[i].isEventObject)
                                 {
@@ -295,11 +295,11 @@ public class EventInteractionInspector : BaseInspector
 							{
 								GUILayout.Label("Actor " + i + ": Starting Object");
 							}
-							else if(ActorType.FoundObject == target.gameEvent.actor[i].type)
+							else if(ActorType.FoundObjects == target.gameEvent.actor[i].type)
 							{
 								GUILayout.Label("Actor " + i + ": Found Objects (" + (target.gameEvent.actor[i].objectKey != null ? target.gameEvent.actor[i].objectKey.GetInfoText() : "") + ")");
 							}
-							else if(ActorType.GlobalObject == target.gameEvent.actor[i].type)
+							else if(ActorType.GlobalObjects == target.gameEvent.actor[i].type)
 							{
 								GUILayout.Label("Actor " + i + ": Global Objects (" + (target.gameEvent.actor[i].objectKey != null ? target.gameEvent.actor[i].objectKey.GetInfoText() : "") + ")");
 							}

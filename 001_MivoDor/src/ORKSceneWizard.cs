@@ -683,7 +683,7 @@ public class ORKSceneWizard : EditorWindow
 					cp.lookAt = this.cpLook;
 					// The new entry is only opened for editing here, which is why the help text
 					// asks the user to save in the editor window.
-					ORKWindow.Instance().EditSetting(ORKDataType.CameraPosition, id);
+					ORKWindow.Instance().EditSetting(ORKDataType.CameraPositions, id);
 					EditorWindow.FocusWindowIfItsOpen<ORKEditorWindow>();
 					this.mode = 0;
 				}
@@ -752,7 +752,7 @@ public class ORKSceneWizard : EditorWindow
 			scrollView = EditorGUILayout.BeginScrollView(scrollView);
 			if (GUILayout.Button(new GUIContent("Turn Based Battle", this.battle), this.buttonStyle))
 			{
-				this.CreateBattleComponent().battleType = BattleSystemType.Turn;
+				this.CreateBattleComponent().battleType = BattleSystemType.TurnBased;
 				this.mode = 0;
 			}
 			if (GUILayout.Button(new GUIContent("Active Time Battle", this.battle), this.buttonStyle))
@@ -783,7 +783,7 @@ public class ORKSceneWizard : EditorWindow
 			scrollView = EditorGUILayout.BeginScrollView(scrollView);
 			if (GUILayout.Button(new GUIContent("Turn Based Battle", this.randomBattleArea), this.buttonStyle))
 			{
-				this.CreateRandomBattleArea().battleType = BattleSystemType.Turn;
+				this.CreateRandomBattleArea().battleType = BattleSystemType.TurnBased;
 				this.mode = 0;
 			}
 			if (GUILayout.Button(new GUIContent("Active Time Battle", this.randomBattleArea), this.buttonStyle))
@@ -814,7 +814,7 @@ public class ORKSceneWizard : EditorWindow
 			scrollView = EditorGUILayout.BeginScrollView(scrollView);
 			if (GUILayout.Button(new GUIContent("Turn Based Battle", this.combatant), this.buttonStyle))
 			{
-				this.CreateCombatantSpawner(false).battleType = BattleSystemType.Turn;
+				this.CreateCombatantSpawner(false).battleType = BattleSystemType.TurnBased;
 				this.mode = 0;
 			}
 			if (GUILayout.Button(new GUIContent("Active Time Battle", this.combatant), this.buttonStyle))
@@ -845,7 +845,7 @@ public class ORKSceneWizard : EditorWindow
 			scrollView = EditorGUILayout.BeginScrollView(scrollView);
 			if (GUILayout.Button(new GUIContent("Turn Based Battle", this.combatant), this.buttonStyle))
 			{
-				this.CreateCombatantSpawner(true).battleType = BattleSystemType.Turn;
+				this.CreateCombatantSpawner(true).battleType = BattleSystemType.TurnBased;
 				this.mode = 0;
 			}
 			if (GUILayout.Button(new GUIContent("Active Time Battle", this.combatant), this.buttonStyle))

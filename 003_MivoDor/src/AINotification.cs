@@ -1,3 +1,4 @@
+using UnityEngine;
 using MivoDor.AI;
 
 namespace MivoDor
@@ -66,7 +67,7 @@ namespace MivoDor
 							   .Replace("%i", behaviour.GetIconTextCode())
 							   .Replace("%", behaviour.FormatQuantity(quantity))
 							   : "", this.showPortrait == true
-							   ? behaviour.GetPortrait(this.portraitTypeID) : null),
+							   ? behaviour.GetPortrait(this.portraitTypeID) : null, null, Vector2.zero),
 						ORK.InventorySettings.notifications.queue);
 				}
 			}
@@ -111,7 +112,7 @@ namespace MivoDor
 							   .Replace("%i", ruleset.GetIconTextCode())
 							   .Replace("%", ruleset.FormatQuantity(quantity))
 							   : "", this.showPortrait == true
-							   ? ruleset.GetPortrait(this.portraitTypeID) : null),
+							   ? ruleset.GetPortrait(this.portraitTypeID) : null, null, Vector2.zero),
 						ORK.InventorySettings.notifications.queue);
 				}
 			}

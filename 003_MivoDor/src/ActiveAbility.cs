@@ -232,7 +232,7 @@ namespace MivoDor
 		/// <para>Global event ID.</para>
 		/// </summary>
 		[ORKEditorHelp("Global Event", "Select the global event to be called on item use.", "")]
-		[ORKEditorInfo(ORKDataType.GlobalEvent)]
+		[ORKEditorInfo(ORKDataType.GlobalEvents)]
 		[ORKEditorLayout("callGlobalEvent", true, endCheckGroup=true)]
 		public int globalEventID = 0;
 		/// <summary>

@@ -22,7 +22,7 @@ namespace MivoDor
 		[ORKEditorInfo(endFoldout = true, 
 		               isTextArea = true, 
 		               label = new string[]{ "% = current value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		[ORKEditorLayout("previewUseNoChangeValueText", true, 
 		                 endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] previewNoChangeValueText;
@@ -38,7 +38,7 @@ namespace MivoDor
 		               endFolds = 2, 
 		               isTextArea = true, 
 		               label = new string[]{ "% = change value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		[ORKEditorLayout("previewUseNoChangeChangeText", true, 
 		                 endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] previewNoChangeChangeText;

@@ -12,7 +12,7 @@ namespace MivoDor
 	public class AutoShortcutSlots : BaseData
 	{
 		[ORKEditorHelp("Ability Type", "Select the abilit type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.AbilityType, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.AbilityTypes, noAutoAdd = true)]
 		[
 		ORKEditorArray(false, "Add Ability Type", "Adds an ability type that will be used.", 
 		               "", "Remove", "Removes the ability type.", "", isHorizontal = true)
@@ -21,7 +21,7 @@ namespace MivoDor
 		public int[]	abilityType;
 		
 		[ORKEditorHelp("Item Type", "Select the item type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.ItemType, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.ItemTypes, noAutoAdd = true)]
 		[
 		ORKEditorArray(false, "Add Item Type", "Adds an item type that will be used.", 
 		               "", "Remove", "Removes the item type.", "", isHorizontal = true)
@@ -79,7 +79,7 @@ namespace MivoDor
 		[ORKEditorLayout(
 			new string[]{"useActiveAbilities", "usePassiveAbilities"}, 
 			new object[]{true, true}, 
-			needed = Needed.OneTrue, 
+			needed = Needed.One, 
 			setDefault = true, defaultValue = false)]
 		public bool		limitAbilityType = false;
 		
@@ -90,7 +90,7 @@ namespace MivoDor
 				"useUseableItems", "useUnuseableItems", 
 				"useWeapons", "useArmors", "useCurrency"}, 
 			new object[]{true, true, true, true, true}, 
-			needed = Needed.OneTrue, 
+			needed = Needed.One, 
 			setDefault = true, defaultValue = false)]
 		public bool		limitItemType = false;
 		

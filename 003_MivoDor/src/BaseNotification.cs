@@ -50,7 +50,7 @@ namespace MivoDor
 		public bool show = false;
 		[
 			ORKEditorHelp("GUI Box", "Select the GUI box used to display the notification.", ""),
-			ORKEditorInfo(ORKDataType.GUIBox),
+			ORKEditorInfo(ORKDataType.GUIBoxes),
 			ORKEditorLayout("show", true)
 		]
 		public int guiBoxID = 0;
@@ -117,7 +117,7 @@ namespace MivoDor
 		public bool showPortrait = false;
 		[
 			ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed.", ""),
-			ORKEditorInfo(ORKDataType.PortraitType),
+			ORKEditorInfo(ORKDataType.PortraitTypes),
 			ORKEditorLayout("showPortrait", true, endCheckGroup = true)
 		]
 		public int portraitTypeID = 0;

@@ -216,7 +216,7 @@ namespace MivoDor
 			{
 				// The name is resolved to a type that must derive from Component; an unknown name
 				// gives null.
-				System.Type type = TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
+				System.Type type = ORK.Core.TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					return gameObject.GetComponent(type);
@@ -236,7 +236,7 @@ namespace MivoDor
 			Component component = null;
 			if (gameObject != null)
 			{
-				System.Type type = TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
+				System.Type type = ORK.Core.TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					component = gameObject.GetComponentInChildren(type);
@@ -255,7 +255,7 @@ namespace MivoDor
 		{
 			if (gameObject != null)
 			{
-				System.Type type = TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
+				System.Type type = ORK.Core.TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					return gameObject.GetComponentsInChildren(type);
@@ -275,7 +275,7 @@ namespace MivoDor
 		{
 			if (gameObject != null)
 			{
-				System.Type type = TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
+				System.Type type = ORK.Core.TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					return gameObject.AddComponent(type);
@@ -295,7 +295,7 @@ namespace MivoDor
 			Component component = null;
 			if (gameObject != null)
 			{
-				System.Type type = TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
+				System.Type type = ORK.Core.TypeHandler.GetType(componentName, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					component = gameObject.GetComponentInParent(type);

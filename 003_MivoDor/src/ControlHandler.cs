@@ -936,12 +936,12 @@ namespace MivoDor
 				{
 					// Moves the player action block from the old combatant to the new one, so a
 					// count of one stays while switching between acting members.
-					if(player.Actions.ActionState == CombatantActionState.InAction)
+					if(player.Actions.ActionState == CombatantActions.ActionStateType.InAction)
 					{
 						ORK.Battle.DoPlayerActionsBlock(-1);
 					}
 					
-					if(c.Actions.ActionState == CombatantActionState.InAction)
+					if(c.Actions.ActionState == CombatantActions.ActionStateType.InAction)
 					{
 						ORK.Battle.DoPlayerActionsBlock(1);
 					}
@@ -974,12 +974,12 @@ namespace MivoDor
 			Combatant c = ORK.Game.ActiveGroup.GetOffsetControllable(player, change, onlyBattle, notDead);
 			if(c != null && c != player)
 			{
-				if(player.Actions.ActionState == CombatantActionState.InAction)
+				if(player.Actions.ActionState == CombatantActions.ActionStateType.InAction)
 				{
 					ORK.Battle.DoPlayerActionsBlock(-1);
 				}
 				
-				if(c.Actions.ActionState == CombatantActionState.InAction)
+				if(c.Actions.ActionState == CombatantActions.ActionStateType.InAction)
 				{
 					ORK.Battle.DoPlayerActionsBlock(1);
 				}

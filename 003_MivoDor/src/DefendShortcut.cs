@@ -211,7 +211,7 @@ namespace MivoDor
 		{
 			// checkUseCosts has no effect here; checkTime adds a check that the battle can pay the
 			// defend action cost.
-			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantState.Normal && !user.Status.Effects.BlockDefend && (!checkTime || user.Battle.CanUse(ORK.Battle.GetDefendActionCost(user))));
+			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantActions.ActionStateType.None && !user.Status.Effects.BlockDefend && (!checkTime || user.Battle.CanUse(ORK.Battle.GetDefendActionCost(user))));
 		}
 		
 		/// <summary>

@@ -22,14 +22,14 @@ namespace MivoDor
         /// The difficulty.
         /// </summary>
         [ORKEditorHelp("Difficulty", "Select the difficulty to check for.", "")]
-        [ORKEditorInfo(dataType = ORKDataType.Difficulty)]
+        [ORKEditorInfo(dataType = ORKDataType.Difficulties)]
         public int difficulty = 0;
 
         /// <summary>
         /// Upper difficulty.
         /// </summary>
         [ORKEditorHelp("Difficulty 2", "Select the difficulty to check for (upper limit).", "")]
-        [ORKEditorInfo(dataType = ORKDataType.Difficulty)]
+        [ORKEditorInfo(dataType = ORKDataType.Difficulties)]
         [ORKEditorLayout(new string[] { "type", "type" },
             new object[] { ValueCheckType.RangeInclusive, ValueCheckType.RangeExclusive },
             needed = Needed.One, endCheckGroup = true)]

@@ -45,31 +45,31 @@ namespace MivoDor
 			// callers must handle None as "no matching data category".
 			if(type == ItemDropType.Item)
 			{
-				return ORKDataType.Item;
+				return ORKDataType.Items;
 			}
 			else if(ItemDropType.Weapon == type)
 			{
-				return ORKDataType.Weapon;
+				return ORKDataType.Weapons;
 			}
 			else if(ItemDropType.Armor == type)
 			{
-				return ORKDataType.Armor;
+				return ORKDataType.Armors;
 			}
 			else if(ItemDropType.Currency == type)
 			{
-				return ORKDataType.Currency;
+				return ORKDataType.Currencies;
 			}
 			else if(ItemDropType.AIBehaviour == type)
 			{
-				return ORKDataType.AIBehaviour;
+				return ORKDataType.AIBehaviours;
 			}
 			else if(ItemDropType.AIRuleset == type)
 			{
-				return ORKDataType.AIRuleset;
+				return ORKDataType.AIRulesets;
 			}
 			else if(ItemDropType.CraftingRecipe == type)
 			{
-				return ORKDataType.CraftingRecipe;
+				return ORKDataType.CraftingRecipes;
 			}
 			// This covers every value not listed above.
 			return ORKDataType.None;
@@ -86,19 +86,19 @@ namespace MivoDor
 			// only in ItemDropType.
 			if(type == ItemDropTypeSimple.Item)
 			{
-				return ORKDataType.Item;
+				return ORKDataType.Items;
 			}
 			else if(ItemDropTypeSimple.Weapon == type)
 			{
-				return ORKDataType.Weapon;
+				return ORKDataType.Weapons;
 			}
 			else if(ItemDropTypeSimple.Armor == type)
 			{
-				return ORKDataType.Armor;
+				return ORKDataType.Armors;
 			}
 			else if(ItemDropTypeSimple.Currency == type)
 			{
-				return ORKDataType.Currency;
+				return ORKDataType.Currencies;
 			}
 			return ORKDataType.None;
 		}
@@ -146,7 +146,7 @@ namespace MivoDor
 			}
 			else if(ActionType.Item == selection)
 			{
-				return ORKDataType.Item;
+				return ORKDataType.Items;
 			}
 			return ORKDataType.None;
 		}
@@ -160,11 +160,11 @@ namespace MivoDor
 		{
 			if(EquipSet.Weapon == equip)
 			{
-				return ORKDataType.Weapon;
+				return ORKDataType.Weapons;
 			}
 			else if(EquipSet.Armor == equip)
 			{
-				return ORKDataType.Armor;
+				return ORKDataType.Armors;
 			}
 			return ORKDataType.None;
 		}

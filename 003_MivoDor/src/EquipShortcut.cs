@@ -218,7 +218,7 @@ namespace MivoDor
 						// out again whenever the durability changes.
 						this.InitDurability(ORK.Game.ActiveGroup.Leader);
 					}
-					ORKGameEvent initEvent = setLevel.initGameEvent as ORKGameEvent;
+					ORKGameEvent initEvent = setLevel.initGameEvent.StoredAsset;
 					// The init event is only started while the game is playing. Shortcuts created
 					// in the editor skip it.
 					if (initEvent != null && Application.isPlaying)
@@ -1152,7 +1152,7 @@ namespace MivoDor
 				EquipmentLevel level = this.GetEquipmentLevel();
 				if (level != null)
 				{
-					ORKGameEvent equipEvent = level.equipGameEvent as ORKGameEvent;
+					ORKGameEvent equipEvent = level.equipGameEvent.StoredAsset;
 					if (equipEvent != null)
 					{
 						ORK.GameEventTicker.StartEvent(equipEvent, null, combatant, this.GetSelectedData(), true);
@@ -1176,7 +1176,7 @@ namespace MivoDor
 				EquipmentLevel level = this.GetEquipmentLevel();
 				if (level != null)
 				{
-					ORKGameEvent equipEvent = level.unequipGameEvent as ORKGameEvent;
+					ORKGameEvent equipEvent = level.unequipGameEvent.StoredAsset;
 					if (equipEvent != null)
 					{
 						ORK.GameEventTicker.StartEvent(equipEvent, null, combatant, this.GetSelectedData(), true);
@@ -1273,7 +1273,7 @@ namespace MivoDor
 					// can the combatant use the skill
 					// and is the skill not yet learned
 					if (level.equipmentAbility[i].CanUseSkill(c)
-						&& (level.equipmentAbility[i].learnType == EquipmentAbilityLearnType.None
+						&& (level.equipmentAbility[i].learnType == LevelUpType.None
 						|| this.abilityLearnPoints[i] < level.equipmentAbility[i].learnPoints))
 					{
 						c.Abilities.AddEquipmentAbility(this, level.equipmentAbility[i], i);

@@ -228,7 +228,7 @@ namespace MivoDor
 		/// The selection ID.
 		/// </summary>
 		[ORKEditorHelp("Combatant Selection", "Select the combatant selection that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.CombatantSelection)]
+		[ORKEditorInfo(ORKDataType.CombatantSelections)]
 		[ORKEditorLayout("ownSelection", true, endCheckGroup = true)]
 		public int selectionID;
 
@@ -877,7 +877,7 @@ namespace MivoDor
 		/// The exp value for learning Experience level ups.
 		/// </summary>
 		[ORKEditorHelp("Experience", "Select the EXPERIENCE type status value used to learn this ability.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Experience, true)]
+		[ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Experience, true)]
 		public int expID;
 
 		/// <summary>
@@ -916,7 +916,7 @@ namespace MivoDor
 			this.learnType = LevelUpType.None;
 			this.expID = 0;
 			this.learnPoints = 0;
-			this.needed = Needed.AllRequirements;
+			this.needed = Needed.All;
 			this.statusRequirement = new StatusRequirement[0];
 		}
 

@@ -58,7 +58,7 @@ namespace MivoDor
 		
 		[ORKEditorHelp("Equipment Part", "Select the equipment part that will be displayed.\n"
 			+ "If the equipment part isn't available, nothing will be displayed.", "")]
-		[ORKEditorInfo(ORKDataType.EquipmentPart)]
+		[ORKEditorInfo(ORKDataType.EquipmentParts)]
 		[ORKEditorLayout(elseCheckGroup=true, endCheckGroup=true)]
 		public int part = 0;
 				

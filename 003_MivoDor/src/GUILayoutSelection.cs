@@ -16,7 +16,7 @@ namespace MivoDor
 		[
 			ORKEditorHelp("GUI Layout",
 			              "Select the GUI layout that will be used.", ""),
-			ORKEditorInfo(ORKDataType.GUILayout)
+			ORKEditorInfo(ORKDataType.GUILayouts)
 		]
 		public int layoutID = 0;
 		[

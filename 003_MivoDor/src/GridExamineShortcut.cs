@@ -137,7 +137,7 @@ namespace MivoDor
 		{
 			// Player control is needed, with AI control off, and grid examine must not already be
 			// open in the battle menu.
-			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantState.Normal && user.IsPlayerControlled() && !user.IsAIControlled() && (null == user.Battle.BattleMenu || BattleMenuMode.GridExamine != user.Battle.BattleMenu.Mode));
+			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantActions.ActionStateType.None && user.IsPlayerControlled() && !user.IsAIControlled() && (null == user.Battle.BattleMenu || BattleMenuMode.GridExamine != user.Battle.BattleMenu.Mode));
 		}
 		
 		/// <summary>

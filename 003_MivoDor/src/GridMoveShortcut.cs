@@ -228,7 +228,7 @@ namespace MivoDor
 		{
 			// Needs the user able to move on the grid and grid move not already open in the menu;
 			// checkTime adds the move action cost check, while checkUseCosts has no effect.
-			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantState.Normal && user.Grid.CanMove && (null == user.Battle.BattleMenu || BattleMenuMode.GridMove != user.Battle.BattleMenu.Mode) && (!checkTime || user.Battle.CanUse(ORK.Battle.GetGridMoveActionCost(user))));
+			return (null != user && !user.Status.IsDead && user.Battle.InBattle && !user.Actions.BlockActionUse && user.Actions.ActionState == CombatantActions.ActionStateType.None && user.Grid.CanMove && (null == user.Battle.BattleMenu || BattleMenuMode.GridMove != user.Battle.BattleMenu.Mode) && (!checkTime || user.Battle.CanUse(ORK.Battle.GetGridMoveActionCost(user))));
 		}
 		
 		/// <summary>

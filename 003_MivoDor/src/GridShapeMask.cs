@@ -49,6 +49,14 @@ namespace MivoDor
 		{
 			this.Create(range);
 		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="MivoDor.GridShapeMask"/> class with the cells of a grid range.
+		/// </summary>
+		/// <param name="range">Range.</param>
+		public GridShapeMask(GridRange range) : this(range.maxRange)
+		{
+		}
 		
 		public int CoordCount
 		{

@@ -33,7 +33,7 @@ namespace MivoDor
 		/// per box for Relative Offset.
 		/// </summary>
 		[ORKEditorHelp("Offset", "The offset added to the position per GUI box.", "")]
-		[ORKEditorLayout(new string[]{"type", "type"}, new object[]{HUDLayoutType.Offset, HUDLayoutType.RelativeOffset}, needed=Needed.Any, endCheckGroup=true)]
+		[ORKEditorLayout(new string[]{"type", "type"}, new object[]{HUDLayoutType.Offset, HUDLayoutType.RelativeOffset}, needed=Needed.One, endCheckGroup=true)]
 		/// <summary>
 		/// The offset.
 		/// </summary>

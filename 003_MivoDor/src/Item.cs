@@ -265,7 +265,7 @@ namespace MivoDor
 		/// The ID of the combatant selection.
 		/// </summary>
 		[ORKEditorHelp("Combatant Selection", "Select the combatant selection that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.CombatantSelection)]
+		[ORKEditorInfo(ORKDataType.CombatantSelections)]
 		[ORKEditorLayout("useScreenCombatant", false, endCheckGroup = true, endGroups = 3)]
 		public int selectionID = 0;
 		#endregion
@@ -280,7 +280,7 @@ namespace MivoDor
 		/// <summary>
 		/// The ID of the ability to be learned.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.Ability)]
+		[ORKEditorInfo(ORKDataType.Abilities)]
 		[ORKEditorHelp("Ability", "Select the ability to be learned when using the item.", "")]
 		[ORKEditorLayout("itemAbility", ItemAbilityType.Learn)]
 		public int learnAbilityID = 0;
@@ -520,7 +520,7 @@ namespace MivoDor
 		/// <summary>
 		/// The global event's ID to be called, if <code>callGlobalEvent</code> is <code>true</code>.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.GlobalEvent)]
+		[ORKEditorInfo(ORKDataType.GlobalEvents)]
 		[ORKEditorHelp("Global Event", "Select the global event to be called on item use.", "")]
 		[ORKEditorLayout("callGlobalEvent", true, endCheckGroup = true, endGroups = 2)]
 		public int globalEventID = 0;

@@ -21,7 +21,7 @@ namespace MivoDor
 				// The item setting holds a one-based level while GetLevel takes an index, so level
 				// 1 reads index 0. Dead targeting is only overridden when that level has active
 				// settings.
-				var abilityLevel = VALRIZO.Abilities.Get(this.item.Setting.useAbilityID).GetLevel(
+				var abilityLevel = ORK.Abilities.Get(this.item.Setting.useAbilityID).GetLevel(
 	                this.item.Setting.abilityLevel - 1);
 
 				if (abilityLevel != null && abilityLevel.active != null)
@@ -252,13 +252,13 @@ namespace MivoDor
 					// needs a grid and No needs none.
 					if ((!this.user.Battle.InBattle && dealers[i].autoField) ||
 					    (this.user.Battle.InBattle &&
-					    	((VALRIZO.Battle.IsTurnBased() && dealers[i].autoTurnBased) ||
-					     	(VALRIZO.Battle.IsActiveTime() && dealers[i].autoActiveTime) ||
-					     	(VALRIZO.Battle.IsRealTime() && dealers[i].autoRealTime) ||
-					     	(VALRIZO.Battle.IsPhase() && dealers[i].autoPhase)) &&
+					    	((ORK.Battle.IsTurnBased() && dealers[i].autoTurnBased) ||
+					     	(ORK.Battle.IsActiveTime() && dealers[i].autoActiveTime) ||
+					     	(ORK.Battle.IsRealTime() && dealers[i].autoRealTime) ||
+					     	(ORK.Battle.IsPhase() && dealers[i].autoPhase)) &&
 					     	(Consider.Ignore == dealers[i].autoGridBattles ||
-					     	(Consider.Yes == dealers[i].autoGridBattles && VALRIZO.Battle.Grid != null)
-					    || (Consider.No == dealers[i].autoGridBattles && VALRIZO.Battle.Grid == null))))
+					     	(Consider.Yes == dealers[i].autoGridBattles && ORK.Battle.Grid != null)
+					    || (Consider.No == dealers[i].autoGridBattles && ORK.Battle.Grid == null))))
 					{
 						// Deactivating detaches the action by passing null.
 						dealers[i].SetAction(activate ? this : null);
@@ -320,14 +320,14 @@ namespace MivoDor
 				{
 					this.AutoTarget(
 						_targets, 
-						VALRIZO.Game.Combatants.Get(this.user, true, Range.Battle,
+						ORK.Game.Combatants.Get(this.user, true, Range.Battle,
 						                    Consider.No),
 						_targets);
 				}
 				else if (this.item.Setting.targetSettings.TargetAlly())
 				{
 					this.AutoTarget(_targets, _targets,
-						VALRIZO.Game.Combatants.Get(this.user, true, Range.Battle,
+						ORK.Game.Combatants.Get(this.user, true, Range.Battle,
 						                    Consider.Yes));
 				}
 				else if (this.item.Setting.targetSettings.TargetAll())
@@ -340,7 +340,7 @@ namespace MivoDor
 			{
 				var allies = new System.Collections.Generic.List<Combatant>();
 				var enemies = new System.Collections.Generic.List<Combatant>();
-				VALRIZO.Game.Combatants.Get(ref allies, ref enemies, this.user, true, Range.Battle);
+				ORK.Game.Combatants.Get(ref allies, ref enemies, this.user, true, Range.Battle);
 				
 				this.AutoTarget(null, allies, enemies);
 			}
@@ -395,7 +395,7 @@ namespace MivoDor
 		// action added notifier
 		public override void ActionAdded()
 		{
-			if (VALRIZO.ConsoleSettings.displayActions)
+			if (ORK.ConsoleSettings.displayActions)
 			{
 				this.CreateStatusChangeInfos();
 				
@@ -406,7 +406,7 @@ namespace MivoDor
 				}
 				else
 				{
-					VALRIZO.ConsoleSettings.actionAddItem.Print(
+					ORK.ConsoleSettings.actionAddItem.Print(
 						this.user, this.target, this.statusChangesTarget, this.item);
 				}
 			}
@@ -420,7 +420,7 @@ namespace MivoDor
 		// the action start setup
 		protected override void ActionStartSetup()
 		{
-			if (VALRIZO.BattleTexts.showInfo)
+			if (ORK.BattleTexts.showInfo)
 			{
 				if (this.item.Setting.ownBattleInfoText)
 				{
@@ -428,11 +428,11 @@ namespace MivoDor
 				}
 				else
 				{
-					VALRIZO.BattleTexts.itemInfo.Show(this.user, this.item.GetName(), this.item);
+					ORK.BattleTexts.itemInfo.Show(this.user, this.item.GetName(), this.item);
 				}
 			}
 			
-			if (VALRIZO.ConsoleSettings.displayActions)
+			if (ORK.ConsoleSettings.displayActions)
 			{
 				this.CreateStatusChangeInfos();
 				
@@ -443,7 +443,7 @@ namespace MivoDor
 				}
 				else
 				{
-					VALRIZO.ConsoleSettings.actionItem.Print(
+					ORK.ConsoleSettings.actionItem.Print(
 						this.user, this.target, this.statusChangesTarget, this.item);
 				}
 			}
@@ -485,23 +485,23 @@ namespace MivoDor
 		{
 			ts = this.GetTargetsWithAffectRange(AffectRangeType.Calculation, this.item.Setting.targetSettings, ts);
 			
-			if (!this.blockBattleCamera && VALRIZO.Battle.CameraSettings.IsNone == false &&
-				!VALRIZO.Battle.CameraSettings.latestDamageActionBlock.IsBlocked(this))
+			if (!this.blockBattleCamera && ORK.Battle.CameraSettings.IsNone == false &&
+				!ORK.Battle.CameraSettings.latestDamageActionBlock.IsBlocked(this))
 			{
 				// One target focuses the camera on it, several on their group center. A single
 				// null target or one without a GameObject leaves the camera unchanged.
 				if (ts.Count == 1 && ts[0] != null && 
 				    ts[0].GameObject != null)
 				{	
-					VALRIZO.Battle.CameraSettings.SetLatestDamage(
+					ORK.Battle.CameraSettings.SetLatestDamage(
 						this.user.GameObject != null ? this.user.GameObject.transform : null,
 						ts[0].GameObject.transform);
 				}
 				else if (ts.Count > 1)
 				{
-					VALRIZO.Battle.CameraSettings.SetLatestDamage(
+					ORK.Battle.CameraSettings.SetLatestDamage(
 						(this.user.GameObject != null ? this.user.GameObject.transform : null),
-						VALRIZO.Battle.GetGroupCenter(ts).transform);
+						ORK.Battle.GetGroupCenter(ts).transform);
 				}
 			}
 			

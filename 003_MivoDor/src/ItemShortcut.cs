@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using MivoDor;
 using MivoDor.GUIComponents;
-using MivoDor.Extensions;
 using MivoDor.Events;
 using MivoDor.Behaviours;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using MivoDor.Formulas;
 
 namespace MivoDor
 {

@@ -131,15 +131,11 @@ namespace MivoDor
                 }
                 // The access handler is dropped so that the Access getter takes it again from the
                 // GameSettings of the new project on next use. The save game, audio and event
-                // ticker fields are also set to null, and nothing in this class recreates them.
-                // After a reload SaveGame returns null until it is assigned through its setter,
-                // and Audio and GameEventTicker stay null because they have no setter. Ticks
-                // registered by Init stay bound to the handler objects they were created with;
-                // clearing these fields does not unsubscribe them.
+                // ticker handlers are kept like the other handlers, since nothing here recreates
+                // them and NewGame, loading and the start event still need them after a reload.
+                // Ticks registered by Init stay bound to the handler objects they were created
+                // with.
                 instance.accessHandler = null;
-                instance.saveGameHandler = null;
-                instance.audioHandler = null;
-                instance.gameEventTicker = null;
             }
 			// Both branches return the single stored instance.
 			return instance;

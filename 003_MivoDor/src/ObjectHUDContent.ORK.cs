@@ -17,7 +17,7 @@ namespace MivoDor
 		public bool isSubType = false;
 
 		[ORKEditorHelp("Parent Research Type", "Select the research type that is the parent type of this research type.\nSelecting the this research type as parent type will result in this type not being a sub type.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.ResearchType, endFoldout = true)]
+		[ORKEditorInfo(dataType = ORKDataType.ResearchTypes, endFoldout = true)]
 		[ORKEditorLayout("isSubType", true, endCheckGroup = true)]
 		public int parentTypeID = 0;
 

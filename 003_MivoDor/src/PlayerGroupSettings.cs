@@ -14,7 +14,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Default Faction", "Select the default faction a player group will belong to." +
             "\nThe faction of a player group can be changed using the event system.", "")]
-        [ORKEditorInfo(dataType = ORKDataType.Faction)]
+        [ORKEditorInfo(dataType = ORKDataType.Factions)]
         public int factionID = 0;
 
 		/// <summary>

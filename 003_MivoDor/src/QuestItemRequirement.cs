@@ -23,7 +23,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Minimum Level", "Select the required level the equipment must have at least.\nIf the level exceeds the maximum level of the equipment, the maximum level is used.", "")]
         [ORKEditorLimit(1, false)]
-        [ORKEditorLayout(new string[] { "type", "type" }, new object[] { ItemDropType.Weapon, ItemDropType.Armor }, needed=Needed.Any, endCheckGroup=true)]
+        [ORKEditorLayout(new string[] { "type", "type" }, new object[] { ItemDropType.Weapon, ItemDropType.Armor }, needed=Needed.One, endCheckGroup=true)]
         public int level = 1;
         /// <summary>
         /// The quantity of the requirement item.

@@ -6,7 +6,6 @@ using System.Reflection;
 using MivoDor.XML;
 using MivoDor.UI;
 using MivoDor.Behaviours;
-using ORKCore;
 
 namespace MivoDor
 {

@@ -178,7 +178,7 @@ namespace MivoDor
 		/// The equipment parts that can be equipped.
 		/// </summary>
 		[ORKEditorInfo("Equipment Parts", "Select the available equipment parts to equip weapons and armors on.", "", endFoldout = true),
-		 ORKEditorArray(ORKDataType.EquipmentPart)]
+		 ORKEditorArray(ORKDataType.EquipmentParts)]
 		public bool[] equipPart;
 		
 		/// <summary>
@@ -323,7 +323,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Parent Quest Type", "Select the quest type that is the parent type of this quest type.\n" +
 								  "Selecting the this quest type as parent type will result in this type not being a sub type.", ""),
-		 ORKEditorInfo(ORKDataType.QuestType),
+		 ORKEditorInfo(ORKDataType.QuestTypes),
 		 ORKEditorLayout("isSubType", true, endCheckGroup = true)]
 		public int parentTypeID = 0;
 
@@ -369,7 +369,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Item Type", "Select the item type of this quest type.\n" +
 								  "The item type is used when listing quests in shops.", ""),
-		 ORKEditorInfo(ORKDataType.ItemType, separator = true, endFoldout = true)]
+		 ORKEditorInfo(ORKDataType.ItemTypes, separator = true, endFoldout = true)]
 		public int itemTypeID = 0;
 		
 		/// <summary>

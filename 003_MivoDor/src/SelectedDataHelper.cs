@@ -130,7 +130,7 @@ namespace MivoDor
 			{
 				// An unknown class name resolves to null and yields null here, the same as finding
 				// no match.
-				var type = TypeHandler.GetType(className);
+				var type = ORK.Core.TypeHandler.GetType(className);
 				if (type != null)
 				{
 					for (int i = 0; i < data.Count; ++i)
@@ -177,7 +177,7 @@ namespace MivoDor
 			{
 				// An unknown class name leaves dataList unchanged. Matches are appended to
 				// whatever it already holds.
-				var type = TypeHandler.GetType(className);
+				var type = ORK.Core.TypeHandler.GetType(className);
 				if (type != null)
 				{
 					for (int i = 0; i < data.Count; ++i)

@@ -65,7 +65,7 @@ namespace MivoDor
 		{
 			// Only non-absorbing conditions that are not blocked are counted as changing a status
 			// value.
-			return (this.setting.changeBlock == StatusConditionChange.All && !this.setting.absorb);
+			return (this.setting.changeBlock == ChangeBlock.None && !this.setting.absorb);
 		}
 		
 		/// <summary>

@@ -1,5 +1,6 @@
 using System.Text;
 using UnityEngine;
+using MivoDor.Formulas;
 
 namespace MivoDor
 {

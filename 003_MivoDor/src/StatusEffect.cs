@@ -616,7 +616,7 @@ namespace MivoDor
 		{
 			// A stackable effect set to end its stack on duration removes every stacked instance
 			// by ID, without texts; otherwise only this instance is removed.
-			if (this.setting.stackable != StackableType.No && this.setting.endStackOnDuration)
+			if (this.setting.stackable != EffectStacking.None && this.setting.endStackOnDuration)
 			{
 				this.target.Status.Effects.Remove(this.RealID, false, false, null);
 			}

@@ -47,7 +47,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Status Value", "Select the 'Experience' type status value that will be used.\n"
 			+ "Only 'Experience' type status values are allowed.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Experience, true)]
+		[ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Experience, true)]
 		[ORKEditorLayout("type",
 			StatusValueDistributionPointsType.Experience, endCheckGroup=true)]
 		public int statusID = 0;
@@ -74,7 +74,7 @@ namespace MivoDor
 			+ "If the level exceeds the maximum level of the equipment, the maximum level is used.", "")]
 		[ORKEditorLimit(1, false)]
 		[ORKEditorLayout(new string[]{"itemType", "itemType"},
-			ItemDropType.Weapon, ItemDropType.Armor, needed=Needed.True,
+			ItemDropType.Weapon, ItemDropType.Armor, needed=Needed.One,
 			endCheckGroup=true, endGroups=2)]
 		public int itemLevel = 1;
 

@@ -57,7 +57,7 @@ namespace MivoDor
 		public bool ownUserInfo = false;
 		[ORKEditorInfo(endFoldout = true)]
 		[ORKEditorLayout("ownUserInfo", true, endCheckGroup = true, endGroups = 2, autoInit = true)]
-		public TargetInformationDisplay userInfo;
+		public UI.TargetInformationDisplay userInfo;
 		[ORKEditorInfo("Target Changes", "Optionally display changes that will happen to the targets of abilities/items.", "")]
 		[ORKEditorHelp("Show Target Changes", "Display changes that will happen to the targets of an ability/item.", "")]
 		public bool showTargetChanges = false;
@@ -119,7 +119,7 @@ namespace MivoDor
 		public bool ownTargetInfo = false;
 		[ORKEditorInfo(endFoldout = true)]
 		[ORKEditorLayout("ownTargetInfo", true, endCheckGroup = true, endGroups = 2, autoInit = true)]
-		public TargetInformationDisplay targetInfo;
+		public UI.TargetInformationDisplay targetInfo;
 		
 		/// <summary>
 		/// This is only written here: the chosen index, or -1 after a cancel.
@@ -275,7 +275,7 @@ namespace MivoDor
 				
 				if (this.showUserChanges)
 				{
-					TargetInformationDisplay userInfo = (this.ownUserInfo ? this.userInfo :
+					UI.TargetInformationDisplay userInfo = (this.ownUserInfo ? this.userInfo :
 						ORK.TextDisplaySettings.targetInfoDisplay);
 					StatusChangeInformation statusChange = new StatusChangeInformation(shortcut, user);
 					title = userInfo.GetTitle(user, statusChange, shortcut);
@@ -328,7 +328,7 @@ namespace MivoDor
 				if (this.showTargetChanges &&
 					targets.Count > 0)
 				{
-					TargetInformationDisplay targetInfo = (this.ownTargetInfo ? this.targetInfo :
+					UI.TargetInformationDisplay targetInfo = (this.ownTargetInfo ? this.targetInfo :
 						ORK.TextDisplaySettings.targetInfoDisplay);
 
 					if (this.targetUseOneBox)

@@ -6,6 +6,52 @@ using UnityEngine;
 namespace MivoDor
 {
 	/// <summary>
+	/// Text display settings: number formats, use costs, bonuses, target information, combatant
+	/// name lists and combatant choices.
+	/// </summary>
+	public class TextDisplaySettings : BaseSettings
+	{
+		[ORKEditorInfo ("Number Formatting", "The formats used to display numbers.", "", endFoldout=true)]
+		public NumberFormatSettings numberFormatting = new NumberFormatSettings ();
+
+		[ORKEditorInfo ("Use Cost Display", "How the use costs of abilities and items are displayed.", "", endFoldout=true)]
+		public UseCostDisplay useCostDisplay = new UseCostDisplay ();
+
+		[ORKEditorInfo ("Bonus Display", "How the bonuses of a status preview are displayed.", "", endFoldout=true)]
+		public BonusDisplay bonusDisplay = new BonusDisplay ();
+
+		[ORKEditorInfo ("Target Information", "How target information is displayed.", "", endFoldout=true)]
+		public UI.TargetInformationDisplay targetInfoDisplay = new UI.TargetInformationDisplay ();
+
+		[ORKEditorInfo ("Combatant Name List", "How a list of combatant names is displayed.", "", endFoldout=true)]
+		public CombatantNameList combatantNameList = new CombatantNameList ();
+
+		[ORKEditorInfo ("Combatant Choice", "How combatants are displayed as choices.", "", endFoldout=true)]
+		public Menu.CombatantChoiceLayout combatantChoice = new Menu.CombatantChoiceLayout ();
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="MivoDor.TextDisplaySettings"/> class.
+		/// </summary>
+		/// <param name="project">Project.</param>
+		public TextDisplaySettings (ORKProjectAsset project)
+		{
+			this.LoadProject (project);
+		}
+
+		/// <summary>
+		/// Gets the filename.
+		/// </summary>
+		public override string FILENAME
+		{
+			get
+			{
+				return "textDisplaySettings";
+			}
+		}
+	}
+
+
+	/// <summary>
 	/// Builds one text listing status effects for bonus displays.
 	/// </summary>
 	public class StatusEffectBonusDisplay : BaseData
@@ -13,7 +59,7 @@ namespace MivoDor
 		[ORKEditorHelp ("Info Text", "The text displayed above the status effects.", "")]
 		[ORKEditorInfo ("Info Text", "The text displayed above the status effects.", "",
 			endFoldout=true, isTextArea=true)]
-		[ORKEditorArray (ORKDataType.Language)]
+		[ORKEditorArray (ORKDataType.Languages)]
 		public string[] infoText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 
 		[ORKEditorHelp ("Line Separation", "Each status effect will be in its own line." +
@@ -28,7 +74,7 @@ namespace MivoDor
 		[ORKEditorInfo ("Status Effect Change Text", "The text used to display status effect.", "",
 			endFoldout=true, isTextArea=true,
 			label=new string[]{"%n = name, %sn = short name, %d = description, %i = icon"})]
-		[ORKEditorArray (ORKDataType.Language)]
+		[ORKEditorArray (ORKDataType.Languages)]
 		public string[] statusEffectText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "%n");
 
 		public StatusEffectBonusDisplay () : base ()

@@ -188,7 +188,7 @@ namespace MivoDor
 					{
 						position = Vector2.Lerp(this.hudSettings.emptyCastPosition, this.hudSettings.fullCastPosition, ValueHelper.GetPercent(combatant.Actions.CastTime, 0, combatant.Actions.CastTimeMax));
 					}
-					else if(combatant.Actions.ActionState!=ActionStates.None && !combatant.Status.IsDead)
+					else if(combatant.Actions.ActionState!=CombatantActions.ActionStateType.None && !combatant.Status.IsDead)
 					{
 						position = this.hudSettings.fullCastPosition;
 					}

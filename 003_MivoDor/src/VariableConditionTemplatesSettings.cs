@@ -112,7 +112,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, new VariableConditionTemplate("New"));
 			
 			//added
-			DataHelper.Added(ORKDataType.VariableConditionTemplate);
+			DataHelper.Added(ORKDataType.VariableConditionTemplates);
 						
 			// New templates are always appended, so the new index is the last one and existing
 			// indices stay unchanged.
@@ -131,7 +131,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, this.GetCopy(index));
 
 			//added
-			DataHelper.Added(ORKDataType.VariableConditionTemplate);
+			DataHelper.Added(ORKDataType.VariableConditionTemplates);
 			
 			return this.data.Length - 1;
 		}
@@ -160,7 +160,7 @@ namespace MivoDor
 			ArrayHelper.RemoveAt(ref this.data, index);
 			
 			//removed
-			DataHelper.Removed(ORKDataType.VariableConditionTemplate, index);
+			DataHelper.Removed(ORKDataType.VariableConditionTemplates, index);
 		}
 		
 		//######################################## GET ########################################
@@ -199,7 +199,7 @@ namespace MivoDor
 			}
 			
 			//moved
-			DataHelper.Moved(ORKDataType.VariableConditionTemplate, down, index);
+			DataHelper.Moved(ORKDataType.VariableConditionTemplates, down, index);
 		}
 	}
 }

@@ -348,17 +348,17 @@ namespace MivoDor.AI
 				{
 					if (setting.ownConsoleAdd)
 					{
-						setting.consoleAdd.Print(setting, quantity);
+						setting.consoleAdd.Print(new AIBehaviourShortcut(aiBehaviourID, quantity), quantity);
 					}
 					else
 					{
-						ORK.ConsoleSettings.aiBehaviourAdd.Print(setting, quantity);
+						ORK.ConsoleSettings.aiBehaviourAdd.Print(new AIBehaviourShortcut(aiBehaviourID, quantity), quantity);
 					}
 				}
 				// fire changed
 				this.dataChanged = true;
 				this.inventory.FireChanged(ItemDropType.AIBehaviour, 
-					aiBehaviourID, 0, quantity);
+					aiBehaviourID, 0, quantity, new AIBehaviourShortcut(aiBehaviourID, quantity), false, false);
 			}
 		}
 		
@@ -439,16 +439,16 @@ namespace MivoDor.AI
 					{
 						if (behaviour.ownConsoleRemove)
 						{
-							behaviour.consoleRemove.Print(behaviour, quantity);
+							behaviour.consoleRemove.Print(new AIBehaviourShortcut(aiBehaviourID, quantity), quantity);
 						}
 						else
 						{
-							ORK.ConsoleSettings.aiBehaviourRemove.Print(behaviour, quantity);
+							ORK.ConsoleSettings.aiBehaviourRemove.Print(new AIBehaviourShortcut(aiBehaviourID, quantity), quantity);
 						}
 					}
 					this.dataChanged = true;
 					this.inventory.FireChanged(ItemDropType.AIBehaviour, 
-						aiBehaviourID, 0, -quantity);
+						aiBehaviourID, 0, -quantity, new AIBehaviourShortcut(aiBehaviourID, quantity), false, false);
 					return;
 				}
 			}
@@ -682,16 +682,16 @@ namespace MivoDor.AI
 				{
 					if (setting.ownConsoleAdd)
 					{
-						setting.consoleAdd.Print(setting, quantity);
+						setting.consoleAdd.Print(new AIRulesetShortcut(aiRulesetID, quantity), quantity);
 					}
 					else
 					{
-						ORK.ConsoleSettings.aiRulesetAdd.Print(setting, quantity);
+						ORK.ConsoleSettings.aiRulesetAdd.Print(new AIRulesetShortcut(aiRulesetID, quantity), quantity);
 					}
 				}
 				this.dataChanged = true;
 				this.inventory.FireChanged(ItemDropType.AIRuleset, 
-					aiRulesetID, 0, quantity);
+					aiRulesetID, 0, quantity, new AIRulesetShortcut(aiRulesetID, quantity), false, false);
 			}
 		}
 		
@@ -764,15 +764,15 @@ namespace MivoDor.AI
 					{
 						if (ruleset.ownConsoleRemove)
 						{
-							ruleset.consoleRemove.Print(ruleset, quantity);
+							ruleset.consoleRemove.Print(new AIRulesetShortcut(aiRulesetID, quantity), quantity);
 						}
 						else
 						{
-							ORK.ConsoleSettings.aiRulesetRemove.Print(ruleset, quantity);
+							ORK.ConsoleSettings.aiRulesetRemove.Print(new AIRulesetShortcut(aiRulesetID, quantity), quantity);
 						}
 					}
 					this.dataChanged = true;
-					this.inventory.FireChanged(ItemDropType.AIRuleset, aiRulesetID, 0, -quantity);
+					this.inventory.FireChanged(ItemDropType.AIRuleset, aiRulesetID, 0, -quantity, new AIRulesetShortcut(aiRulesetID, quantity), false, false);
 					return;
 				}
 			}

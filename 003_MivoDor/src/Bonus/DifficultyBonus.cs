@@ -10,7 +10,7 @@ namespace MivoDor.Bonus
 		public bool useDifficulty;
 
 		[ORKEditorHelp("Difficulty", "Select the difficulty at which this bonuses are available.", "")]
-		[ORKEditorInfo(ORKDataType.Difficulty)]
+		[ORKEditorInfo(ORKDataType.Difficulties)]
 		[ORKEditorLayout("useDifficulty", true, endCheckGroup = true)]
 		public int difficulty;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MivoDor.Formulas;
-using MivoDor.Battle;
 
 namespace MivoDor.Combatants
 {

@@ -1,4 +1,3 @@
-using MivoDor.Battle;
 using MivoDor.Behaviours;
 
 namespace MivoDor.Combatants

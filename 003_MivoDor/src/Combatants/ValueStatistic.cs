@@ -1,4 +1,3 @@
-using MivoDor.Battle;
 
 namespace MivoDor.Combatants
 {

@@ -31,7 +31,7 @@ namespace MivoDor.Events
 		[ORKEditorHelp("Level", "Select the level of the equipment.\nIf the level exceeds the maximum level of the equipment, the maximum level is used.", "")]
 		[ORKEditorLimit(1, false)]
 		[ORKEditorLayout(new string[]{"type", "type"}, new object[]{ItemDropType.Weapon, ItemDropType.Armor}, 
-			needed=Needed.AnyConditionTrue, endCheckGroup=true)]
+			needed=Needed.One, endCheckGroup=true)]
 		public int level = 1;
 		
         /// <summary>

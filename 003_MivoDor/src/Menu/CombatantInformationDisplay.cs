@@ -10,7 +10,7 @@ namespace MivoDor.Menu
 	public class CombatantInformationDisplay : BaseCombatantInformationDisplay
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBox)]
+		[ORKEditorInfo(ORKDataType.GUIBoxes)]
 		public int guiBoxID = 0;
 		
 		[ORKEditorHelp("Combatant Scope", 

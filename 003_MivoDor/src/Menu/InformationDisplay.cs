@@ -6,7 +6,7 @@ namespace MivoDor.Menu
 	public class InformationDisplay : BaseData
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBox)]
+		[ORKEditorInfo(ORKDataType.GUIBoxes)]
 		public int guiBoxID = 0;
 
 		[ORKEditorInfo(labelText="Page Change Keys")]

@@ -61,7 +61,7 @@ public class ManagerMenuItem : BaseData
     /// The new item types(IDs) to use.
     /// </summary>
     [ORKEditorHelpAttribute("Item Type", "Select the item type that will be available.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.ItemType, noAutoAdd = true)]
+    [ORKEditorInfoAttribute(ORKDataType.ItemTypes, noAutoAdd = true)]
     [ORKEditorArrayAttribute(false,
         "Add Item Type", "Adds an item type that will be available.", "",
         "Remove", "Removes this item type.", "",
@@ -80,7 +80,7 @@ public class ManagerMenuItem : BaseData
     /// The new ability types(IDs) to use.
     /// </summary>
     [ORKEditorHelpAttribute("Ability Type", "Select the ability type that will be available.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.AbilityType, noAutoAdd = true)]
+    [ORKEditorInfoAttribute(ORKDataType.AbilityTypes, noAutoAdd = true)]
     [ORKEditorArrayAttribute(false,
         "Add Ability Type", "Adds an ability type that will be available.", "",
         "Remove", "Removes this ability type.", "",
@@ -117,7 +117,7 @@ public class ManagerMenuItem : BaseData
     /// The global event ID.
     /// </summary>
     [ORKEditorHelpAttribute("Global Event", "Select the global event that will be called.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.GlobalEvent)]
+    [ORKEditorInfoAttribute(ORKDataType.GlobalEvents)]
     [ORKEditorLayoutAttribute("type", ManagerMenuItemType.GlobalEvent, endCheckGroup = true)]
     public int eventID;
 
@@ -147,7 +147,7 @@ public class ManagerMenuItem : BaseData
     /// The requirement ID.
     /// </summary>
     [ORKEditorHelpAttribute("Requirement", "Select the requirement that must be valid.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.Requirement)]
+    [ORKEditorInfoAttribute(ORKDataType.Requirements)]
     [ORKEditorLayoutAttribute("useReq", true)]
     public int reqID;
 
@@ -303,7 +303,7 @@ public class ManagerMenuItem : BaseData
             // ability branch is an else.
             for (int i = 0; i < origin.Screen.part.Length; i++)
             {
-                if (ORKDataType.ItemType == origin.Screen.part[i].TypeDataType)
+                if (ORKDataType.ItemTypes == origin.Screen.part[i].TypeDataType)
                 {
                     // change the item type
                     origin.Screen.part[i].SetOverrideType(origin, this.itemTypeID, isAccepted);
@@ -314,7 +314,7 @@ public class ManagerMenuItem : BaseData
         {
             for (int i = 0; i < origin.Screen.part.Length; i++)
             {
-                if (ORKDataType.AbilityType == origin.Screen.part[i].TypeDataType)
+                if (ORKDataType.AbilityTypes == origin.Screen.part[i].TypeDataType)
                 {
                     // change the ability type
                     origin.Screen.part[i].SetOverrideType(origin, this.abilityTypeID, isAccepted);

@@ -18,7 +18,7 @@ public class MenuListMenuItem : BaseData
     /// nothing, or return null or false.
     /// </summary>
     [ORKEditorHelpAttribute("Menu Screen", "Select the menu screen that will be called.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.MenuScreen)]
+    [ORKEditorInfoAttribute(ORKDataType.MenuScreens)]
     public int screenID = 0;
 
     [ORKEditorInfoAttribute(separator = true, labelText = "Button Content")]
@@ -39,7 +39,7 @@ public class MenuListMenuItem : BaseData
     public bool useReq = false;
 
     [ORKEditorHelpAttribute("Requirement", "Select the requirement that must be valid.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.Requirement)]
+    [ORKEditorInfoAttribute(ORKDataType.Requirements)]
     [ORKEditorLayoutAttribute("useReq", true, endCheckGroup = true)]
     public int reqID = 0;
 

@@ -1,5 +1,4 @@
 using System;
-using ORK.Core;
 
 namespace MivoDor.Reflection
 {
@@ -57,7 +56,7 @@ namespace MivoDor.Reflection
 			// warned about.
 			if (className != "")
 			{
-				System.Type classType = TypeHandler.GetType (className);
+				System.Type classType = ORK.Core.TypeHandler.GetType(className);
 				if (classType != null)
 				{
 					for (int i = 0; i < this.field.Length; i++)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using ORK.Core;
 
 namespace MivoDor.Reflection
 {
@@ -93,7 +92,7 @@ namespace MivoDor.Reflection
 			{
 				// Instance lookups pass UnityEngine.Component to TypeHandler, while static lookups
 				// pass only the name.
-				System.Type type = (isStatic == true) ? TypeHandler.GetType (className) : TypeHandler.GetType (className, typeof(UnityEngine.Component));
+				System.Type type = (isStatic == true) ? ORK.Core.TypeHandler.GetType(className) : ORK.Core.TypeHandler.GetType(className, typeof(UnityEngine.Component));
 				if (type != null)
 				{
 					// A null instance for a non-static read returns null without a warning.

@@ -14,7 +14,7 @@ namespace MivoDor.UI
 		// battle menu
 		[ORKEditorHelpAttribute("Battle Menu", "Select the battle menu that will be used.\n" +
 			"If this battle menu uses multi mode, make sure the called battle menu also uses multi mode.", "")]
-		[ORKEditorInfoAttribute(ORKDataType.BattleMenu)]
+		[ORKEditorInfoAttribute(ORKDataType.BattleMenus)]
 		public int battleMenu;
 		
 		// button

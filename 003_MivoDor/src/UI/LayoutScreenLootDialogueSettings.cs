@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using MivoDor;
-using MivoDor.Battle;
 using MivoDor.Behaviour;
 using MivoDor.Condition;
 using MivoDor.Events;

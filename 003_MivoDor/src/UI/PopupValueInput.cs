@@ -273,15 +273,15 @@ namespace MivoDor.UI
 				box.Skins.button,
 				null, parent, this.PopupClick);
 			
-			this.listObject = UI.UIHelper.CreateBaseObject("Popup Scroll " + index, this.listRect, parent);
+			this.listObject = UIHelper.CreateBaseObject("Popup Scroll " + index, this.listRect, parent);
 
 			Rect viewRect = new Rect(0f, 0f, this.listRect.width, this.listRect.height);
-			GameObject viewportOBJ = UI.UIHelper.CreateContentPanel("Content Scroll", box.Skins.contentMask, viewRect, this.listObject);
-			ScrollRect scroll = UI.UIHelper.AddScrollRect(viewportOBJ, box.ScrollSpeed, !box.Skins.limitToScrollbar);
-			UI.UIHelper.AddScrollBar(scroll, box.Settings.scrollPadding, box.Skins.scrollbarPrefab, this.listObject);
+			GameObject viewportOBJ = UIHelper.CreateContentPanel("Content Scroll", box.Skins.contentMask, viewRect, this.listObject);
+			ScrollRect scroll = UIHelper.AddScrollRect(viewportOBJ, box.ScrollSpeed, !box.Skins.limitToScrollbar);
+			UIHelper.AddScrollBar(scroll, box.Settings.scrollPadding, box.Skins.scrollbarPrefab, this.listObject);
 
-			GameObject contentOBJ = UI.UIHelper.CreateBaseObject("Content", viewRect, viewportOBJ);
-			UI.UIHelper.SetScrollContent(scroll, contentOBJ.GetComponent<RectTransform>());
+			GameObject contentOBJ = UIHelper.CreateBaseObject("Content", viewRect, viewportOBJ);
+			UIHelper.SetScrollContent(scroll, contentOBJ.GetComponent<RectTransform>());
 			// add list options
 			this.listObject.SetActive(false);
 			// Entry i sits at i times the field height, e.g. entry 2 with fields 30 high at y 60,

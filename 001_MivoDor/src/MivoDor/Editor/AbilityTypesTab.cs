@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public AbilityTypesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.AbilityType;
+            this.type = ORKDataType.AbilityTypes;
         }
 
         // ################################################################################

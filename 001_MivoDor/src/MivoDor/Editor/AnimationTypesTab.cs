@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public AnimationTypesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Animation;
+			this.type = ORKDataType.AnimationTypes;
 		}
 		
 		public override void ShowTab()

@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public AnimationsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Animation;
+			this.type = ORKDataType.Animations;
 		}
 		
 		public override void ShowTab()

@@ -17,7 +17,7 @@ namespace MivoDor.Editor
 		public AreaTypesTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.AreaType;
+			this.type = ORKDataType.AreaTypes;
 		}
 		
 		

@@ -91,7 +91,7 @@ namespace MivoDor.Editor
 			target.inBlockedControl = EditorGUILayout.Toggle(
 				"In Blocked Control", target.inBlockedControl);
 
-			if (target.startType == EventStartType.Automatic)
+			if (target.startType == EventStartType.Auto)
 			{
 				target.autoStartAfter = EditorGUILayout.FloatField(
 					"Start After (s)", target.autoStartAfter);
@@ -102,7 +102,7 @@ namespace MivoDor.Editor
 					target.autoStartAfter = 0;
 				}
 			}
-			else if (target.startType == EventStartType.Click)
+			else if (target.startType == EventStartType.OnClick)
 			{
 				target.overrideClickDistance = EditorGUILayout.Toggle(
 					"Override Click Distance", target.overrideClickDistance);
@@ -175,7 +175,7 @@ namespace MivoDor.Editor
 					target.moveToSpeed = null;
 				}
 			}
-			else if (target.startType == EventStartType.KeyPress)
+			else if (target.startType == EventStartType.ActionKey)
 			{
 				target.keyToPress = EditorGUILayout.Popup(
 					"Key To Press", target.keyToPress, ORK.InputKeys.GetNames(true));
@@ -216,7 +216,7 @@ namespace MivoDor.Editor
 					EditorAutomation.Automate(target.dropAbility, this.baseEditor);
 				}
 			}
-			else if (target.startType == EventStartType.Action
+			else if (target.startType == EventStartType.Interact
 				|| target.startType == EventStartType.ActionOrAttack
 				|| target.startType == EventStartType.ActionOrSpellItem
 				|| target.startType == EventStartType.ActionOrAbility
@@ -225,7 +225,7 @@ namespace MivoDor.Editor
 			{
 				// Only these three action types offer the collider and trigger toggles. The other
 				// action types show only the root object toggle.
-				if (target.startType == EventStartType.Action
+				if (target.startType == EventStartType.Interact
 					|| target.startType == EventStartType.ActionOrAttack
 					|| target.startType == EventStartType.ActionOrSpellItem)
 				{

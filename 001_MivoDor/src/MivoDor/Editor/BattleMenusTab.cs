@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public BattleMenusTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.BattleMenu;
+			this.type = ORKDataType.BattleMenus;
 		}
 		
 		public override void ShowTab()

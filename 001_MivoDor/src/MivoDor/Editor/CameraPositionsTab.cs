@@ -18,7 +18,7 @@ namespace MivoDor.Editor
 		public CameraPositionsTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.CameraPosition;
+			this.type = ORKDataType.CameraPositions;
 		}
 		
 		

@@ -16,7 +16,7 @@ namespace MivoDor.Editor
 		public ClassesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Class;
+			this.type = ORKDataType.Classes;
 		}
 		
 		public override void ShowTab()

@@ -18,7 +18,7 @@ namespace MivoDor.Editor
 			// The two protected entries line up with indexes 0 and 1, which AutomationCallback
 			// labels as the default text colour and the default text shadow colour.
 			this.noRemoveCount = 2;
-			this.type = ORKDataType.Color;
+			this.type = ORKDataType.Colors;
 		}
 		
 		

@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public CombatantGroupsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.CombatantGroup;
+			this.type = ORKDataType.CombatantGroups;
 		}
 		
 		public override void ShowTab()

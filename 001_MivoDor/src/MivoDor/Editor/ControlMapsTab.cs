@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public ControlMapsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.ControlMap;
+			this.type = ORKDataType.ControlMaps;
 		}
 		
 		public override void ShowTab()

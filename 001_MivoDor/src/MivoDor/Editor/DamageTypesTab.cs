@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public DamageTypesTab() : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.DamageType;
+			this.type = ORKDataType.DamageTypes;
 		}
 
 		public override void ShowTab () {

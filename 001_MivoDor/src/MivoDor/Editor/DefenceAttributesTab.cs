@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public DefenceAttributesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.DefenceAttribute;
+            this.type = ORKDataType.DefenceAttributes;
         }
 
         // ################################################################################
@@ -123,7 +123,7 @@ namespace MivoDor.Editor
             {
                 // this.index is the selected defence attribute, not the position of the new
                 // sub-attribute.
-                DataHelper.Added(ORKDataType.DefenceAttribute, this.index);
+                DataHelper.Added(ORKDataType.DefenceAttributes, this.index);
             }
             else
             {
@@ -145,7 +145,7 @@ namespace MivoDor.Editor
             // attribute's array.
             if (info == "attribute:removed")
             {
-                DataHelper.Removed(ORKDataType.DefenceAttribute, this.index, arrayIndex);
+                DataHelper.Removed(ORKDataType.DefenceAttributes, this.index, arrayIndex);
             }
             else
             {

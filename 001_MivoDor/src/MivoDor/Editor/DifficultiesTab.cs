@@ -15,7 +15,7 @@ namespace MivoDor.Editor
 		{
 			this.filter = new FilteredList(FilteredList.ListType.Difficulties);
 			
-			this.type = ORKDataType.Difficulty;
+			this.type = ORKDataType.Difficulties;
 		}
 		
 		

@@ -79,7 +79,7 @@ namespace MivoDor.Editor
 				return(20);
 			if((ORKDataType)46 == type)
 				return(10);
-			if(ORKDataType.AbilityDevelopment == type)
+			if(ORKDataType.AbilityDevelopments == type)
 				return(10);
 			if((ORKDataType)49 == type)
 				return(20);
@@ -99,7 +99,7 @@ namespace MivoDor.Editor
 				return(10);
 			if((ORKDataType)65 == type)
 				return(3);
-			if(ORKDataType.BattleRangeTemplate == type)
+			if(ORKDataType.BattleRangeTemplates == type)
 				return(10);
 			if((ORKDataType)71 == type)
 				return(10);

@@ -699,15 +699,15 @@ namespace MivoDor.Editor
 			{
 				actorText.Append(actor.actorName[0]);
 			}
-			else if(ActorType.PLAYER == actor.type)
+			else if(ActorType.Player == actor.type)
 			{
 				actorText.Append("Player");
 			}
-			else if(ActorType.MEMBER == actor.type)
+			else if(ActorType.Member == actor.type)
 			{
 				actorText.Append("Member ").Append(actor.memberIndex);
 			}
-			else if(actor.type == ActorType.SCENE)
+			else if(actor.type == ActorType.Object)
 			{
 				if(actor.isEventObject)
 				{
@@ -729,11 +729,11 @@ namespace MivoDor.Editor
 					actorText.Append("Scene Object");
 				}
 			}
-			else if(ActorType.CAMERA == actor.type)
+			else if(ActorType.Camera == actor.type)
 			{
 				actorText.Append("Camera");
 			}
-			else if(ActorType.FOUNDOBJECTS == actor.type)
+			else if(ActorType.FoundObjects == actor.type)
 			{
 				actorText.Append("Found Objects (");
 				
@@ -743,7 +743,7 @@ namespace MivoDor.Editor
 				}
 				actorText.Append(")");
 			}
-			else if(ActorType.GLOBALOBJECTS == actor.type)
+			else if(ActorType.GlobalObjects == actor.type)
 			{
 				actorText.Append("Global Objects (");
 				
@@ -753,7 +753,7 @@ namespace MivoDor.Editor
 				}
 				actorText.Append(")");
 			}
-			else if(ActorType.SELECTEDDATA == actor.type)
+			else if(ActorType.SelectedData == actor.type)
 			{
 				actorText.Append("Selected Data (");
 				

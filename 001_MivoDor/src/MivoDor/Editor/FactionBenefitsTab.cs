@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public FactionBenefitsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.FactionBenefit;
+			this.type = ORKDataType.FactionBenefits;
 		}
 		
 		public override void ShowTab()

@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public FactionsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Faction;
+			this.type = ORKDataType.Factions;
 		}
 		
 		public override void ShowTab()

@@ -16,7 +16,7 @@ namespace MivoDor.Editor
 		public FormulaTypesTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.FormulaType;
+			this.type = ORKDataType.FormulaTypes;
 		}
 		
 		

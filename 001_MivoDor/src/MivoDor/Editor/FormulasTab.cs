@@ -31,7 +31,7 @@ namespace MivoDor.Editor
 				"- Item: An item, equipment, currency, etc.", "")]
 			public ActionType type = ActionType.None;
 			[ORKEditorHelp("Ability", "Select the ability that will be used.", "")]
-			[ORKEditorInfo(ORKDataType.Ability)]
+			[ORKEditorInfo(ORKDataType.Abilities)]
 			[ORKEditorLayout("type", ActionType.Ability)]
 			public int abilityID = 0;
 			[ORKEditorHelp("Ability Level", "Define the ability level that will be used.", ""), ORKEditorLayout(endCheckGroup = true), ORKEditorLimit(1, false)]
@@ -87,7 +87,7 @@ namespace MivoDor.Editor
 			// One filter slot. Index 0 is the formula type filter used by ShowFilter and
 			// CheckFilterCondition.
 			this.filter = new ORKEditorTab.FilteredList(1);
-			this.type = ORKDataType.Formula;
+			this.type = ORKDataType.Formulas;
 			// The node editor adds and removes steps through AddNode and RemoveNode. This keeps
 			// the formula's step array as the array it draws.
 			this.nodeEditor = new ORKNodeEditor(AddNode, RemoveNode);

@@ -13,7 +13,7 @@ namespace MivoDor.Editor
         public GUILayersTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.GUILayer;
+            this.type = ORKDataType.GUILayers;
         }
 
         public override void ShowTab()

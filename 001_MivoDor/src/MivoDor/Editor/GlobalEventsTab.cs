@@ -17,7 +17,7 @@ namespace MivoDor.Editor
 		public GlobalEventsTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.GlobalEvent;
+			this.type = ORKDataType.GlobalEvents;
 		}
 		
 		

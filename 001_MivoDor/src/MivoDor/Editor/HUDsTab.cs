@@ -20,7 +20,7 @@ namespace MivoDor.Editor
             // The filter and data type are set once here, before any ShowTab call uses the list
             // and search.
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.HUD;
+            this.type = ORKDataType.HUDs;
         }
 
         // ################################################################################
@@ -100,19 +100,19 @@ namespace MivoDor.Editor
 
                 // Only these three HUD types hold status elements. They are checked after Automate
                 // so the bars reflect this frame's edits, and other types skip the check.
-                if (HUDType.CombatantHUD == setting.type)
+                if (HUDType.Combatant == setting.type)
                 {
                     CombatantHUDSetting combatant = (CombatantHUDSetting)setting.settings;
 
                     this.CheckBars(combatant.element);
                 }
-                else if (HUDType.TurnOrderHUD == setting.type)
+                else if (HUDType.TurnOrder == setting.type)
                 {
                     TurnOrderHUDSetting order = (TurnOrderHUDSetting)setting.settings;
 
                     this.CheckBars(order.element);
                 }
-                else if (HUDType.LatestTurnHUD == setting.type)
+                else if (HUDType.LatestTurn == setting.type)
                 {
                     LatestTurnHUDSetting latest = (LatestTurnHUDSetting)setting.settings;
 

@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public InputKeysTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.InputKey;
+			this.type = ORKDataType.InputKeys;
 		}
 		
 		public override void ShowTab()

@@ -15,7 +15,7 @@ namespace MivoDor.Editor
 		public MoveAIsTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.MoveAI;
+			this.type = ORKDataType.MoveAIs;
 		}
 		
 		public override void ShowTab()

@@ -17,7 +17,7 @@ namespace MivoDor.Editor
 		public MusicClipsTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.MusicClip;
+			this.type = ORKDataType.MusicClips;
 		}
 		
 		

@@ -354,7 +354,7 @@ namespace MivoDor.Editor
 				{
 					EditorGUILayout.Separator();
 					// Disabled when the HUD limit for this edition is reached.
-					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUD));
+					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUDs));
 					if(ORKEditor.Button(new GUIContent("Create HUD", EditorContent.Instance.AddIcon), "Creates a new 'Combatant' HUD using the defined HUD elements and uses it for the combatant page.", ""))
 					{
 						CombatantPage page = instance as CombatantPage;
@@ -377,7 +377,7 @@ namespace MivoDor.Editor
 				if(instance is InformationPage)
 				{
 					EditorGUILayout.Separator();
-					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUD));
+					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUDs));
 					if(ORKEditor.Button(new GUIContent("Create HUD", EditorContent.Instance.AddIcon), "Creates a new 'Information' HUD using the defined HUD elements and uses it for the information page.", ""))
 					{
 						InformationPage page = instance as InformationPage;
@@ -398,7 +398,7 @@ namespace MivoDor.Editor
 				if(instance is CombatantChoiceLayout)
 				{
 					EditorGUILayout.Separator();
-					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUD));
+					EditorGUI.BeginDisabledGroup(ORK.HUDs.Count >= this.Window.Security.GetLimit(ORKDataType.HUDs));
 					if(ORKEditor.Button(new GUIContent("Create HUD", EditorContent.Instance.AddIcon), "Creates a new 'Combatant' HUD using the defined HUD elements and uses it for the combatant choice layout.", ""))
 					{
 						CombatantChoiceLayout page = instance as CombatantChoiceLayout;
@@ -423,7 +423,7 @@ namespace MivoDor.Editor
 					if(lasetting.atLevel.Length > 0)
 					{
 						EditorGUILayout.Separator();
-						EditorGUI.BeginDisabledGroup(ORK.AbilityDevelopments.Count >= this.Window.Security.GetLimit(ORKDataType.AbilityDevelopment));
+						EditorGUI.BeginDisabledGroup(ORK.AbilityDevelopments.Count >= this.Window.Security.GetLimit(ORKDataType.AbilityDevelopments));
 						if(ORKEditor.Button(new GUIContent("Create Ability Development", EditorContent.Instance.AddIcon), "Creates a new ability development using the defined abilities and adds it to the combatant's ability development list.", ""))
 						{
 							// The learned abilities move into the new development and the inline
@@ -442,7 +442,7 @@ namespace MivoDor.Editor
 				if(instance is UseRange)
 				{
 					EditorGUILayout.Separator();
-					EditorGUI.BeginDisabledGroup(ORK.BattleRangeTemplates.Count >= this.Window.Security.GetLimit(ORKDataType.BattleRangeTemplate));
+					EditorGUI.BeginDisabledGroup(ORK.BattleRangeTemplates.Count >= this.Window.Security.GetLimit(ORKDataType.BattleRangeTemplates));
 					if(ORKEditor.Button(new GUIContent("Create Battle Range Template", EditorContent.Instance.AddIcon), "Creates a new battle range template using the defined range settings.", ""))
 					{
 						UseRange setting = instance as UseRange;

@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public LanguagesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Language;
+			this.type = ORKDataType.Languages;
 		}
 		
 		
@@ -81,7 +81,7 @@ namespace MivoDor.Editor
 		public LogTypesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.LogType;
+			this.type = ORKDataType.LogTypes;
 		}
 		
 		
@@ -117,7 +117,7 @@ namespace MivoDor.Editor
 				{
 					// Adding is disabled once the log count reaches the security limit for logs.
 					EditorGUI.BeginDisabledGroup((
-						ORK.Logs.Count >= this.Window.Security.GetLimit(ORKDataType.Log)));
+						ORK.Logs.Count >= this.Window.Security.GetLimit(ORKDataType.Logs)));
 					if(ORKEditor.Button("Add Log", "Add a new log to this log type.", ""))
 					{
 						int i = ORK.Logs.Add();
@@ -135,7 +135,7 @@ namespace MivoDor.Editor
 						if(ORKEditor.MicroButton("Edit", "Edit this log.", ""))
 						{
 							// Passes the log's own index from loglist, not the row position i.
-							this.Window.EditSetting(ORKDataType.Log, loglist[i]);
+							this.Window.EditSetting(ORKDataType.Logs, loglist[i]);
 						}
 						EditorGUILayout.Separator();
 						ORKEditor.Label(ORK.Logs.GetName(loglist[i]));
@@ -283,7 +283,7 @@ namespace MivoDor.Editor
 		public CraftingTypesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.CraftingType;
+			this.type = ORKDataType.CraftingTypes;
 		}
 		
 		
@@ -326,7 +326,7 @@ namespace MivoDor.Editor
 		{
 			// One filter slot, used for the crafting type; the tabs built with 0 have no filter.
 			this.filter = new FilteredList(1);
-			this.type = ORKDataType.CraftingRecipe;
+			this.type = ORKDataType.CraftingRecipes;
 		}
 		
 		
@@ -393,7 +393,7 @@ namespace MivoDor.Editor
 		public SceneObjectTypesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.SceneObjectType;
+			this.type = ORKDataType.SceneObjectTypes;
 		}
 		
 		
@@ -435,7 +435,7 @@ namespace MivoDor.Editor
 		public SceneObjectsTab()
 		{
 			this.filter = new FilteredList(1);
-			this.type = ORKDataType.SceneObject;
+			this.type = ORKDataType.SceneObjects;
 		}
 		
 		

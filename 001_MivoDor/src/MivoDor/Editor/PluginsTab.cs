@@ -7,7 +7,7 @@ namespace MivoDor.Editor
 	{
 		public PluginsTab () : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Plugin;
+			this.type = ORKDataType.Plugins;
 		}
 
 		public override void ShowTab () {

@@ -19,7 +19,7 @@ namespace MivoDor.Editor
         public QuantitySelectionsTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.QuantitySelection;
+            this.type = ORKDataType.QuantitySelections;
         }
 
         // ################################################################################

@@ -16,7 +16,7 @@ namespace MivoDor.Editor
 		public RequirementsTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.Requirement;
+			this.type = ORKDataType.Requirements;
 		}
 		
 		

@@ -19,7 +19,7 @@ namespace MivoDor.Editor
 		public ShopLayoutsTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.ShopLayout;
+            this.type = ORKDataType.ShopLayouts;
         }
 
 		// ################################################################################

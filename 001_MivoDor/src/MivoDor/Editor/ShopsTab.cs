@@ -19,7 +19,7 @@ namespace MivoDor.Editor
         public ShopsTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.Shop;
+            this.type = ORKDataType.Shops;
         }
 
         // ################################################################################

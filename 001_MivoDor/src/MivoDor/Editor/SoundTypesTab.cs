@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public SoundTypesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.SoundType;
+			this.type = ORKDataType.SoundTypes;
 		}
 		
 		public override void ShowTab()

@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public StatusBonusesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.StatusBonus;
+            this.type = ORKDataType.StatusBonuses;
         }
 
         // ################################################################################

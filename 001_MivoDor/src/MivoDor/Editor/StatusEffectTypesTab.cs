@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public StatusEffectTypesTab () : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.StatusEffectType;
+			this.type = ORKDataType.StatusEffectTypes;
 		}
 		
 		public override void ShowTab () {

@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public StatusRequirementTemplatesTab() : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.StatusRequirementTemplate;
+			this.type = ORKDataType.StatusRequirementTemplates;
 		}
 
 		public override void ShowTab () {

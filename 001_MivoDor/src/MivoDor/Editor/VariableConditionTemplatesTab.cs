@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public VariableConditionTemplatesTab() : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.VariableConditionTemplate;
+			this.type = ORKDataType.VariableConditionTemplates;
 		}
 		
 		public override void ShowTab () {

@@ -21,7 +21,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorHelp("AI Type", "Select the AI type that will be used.", "")]
 		public int typeID;
 		[ORKEditorHelp("AI Behaviour", "Select the AI behaviour that will be added.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.AIBehaviour)]
+		[ORKEditorInfo(dataType = ORKDataType.AIBehaviours)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int aiBehaviourID;
 
@@ -107,7 +107,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorHelp("AI Type", "Select the AI type that will be used.", "")]
 		public int typeID;
 		[ORKEditorHelp("AI Behaviour", "Select the AI behaviour that will be removed.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.AIBehaviour)]
+		[ORKEditorInfo(dataType = ORKDataType.AIBehaviours)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int aiBehaviourID;
 

@@ -1,5 +1,6 @@
 using MivoDor;
 using MivoDor.Events;
+using MivoDor.AI;
 
 namespace MivoDor.Events.Steps
 {

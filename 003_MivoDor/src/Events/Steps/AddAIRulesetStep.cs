@@ -44,7 +44,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorHelp("AI Type", "Select the AI type that will be used.", "")]
 		public int typeID;
 		[ORKEditorHelp("AI Ruleset", "Select the AI ruleset that will be added.", "")]
-		[ORKEditorInfo(ORKDataType.AIRuleset), ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
+		[ORKEditorInfo(ORKDataType.AIRulesets), ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int aiRulesetID;
 		
 		

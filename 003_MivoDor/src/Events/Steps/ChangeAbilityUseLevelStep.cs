@@ -27,7 +27,7 @@ namespace MivoDor.Events.Steps
 		public EventSelectedData selectedData;
 
         [ORKEditorHelp("Ability", "Select the ability that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.Ability)]
+		[ORKEditorInfo(ORKDataType.Abilities)]
 		[ORKEditorLayout(elseCheckGroup = true)]
 		public int abilityID = 0;
 

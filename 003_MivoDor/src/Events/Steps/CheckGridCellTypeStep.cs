@@ -24,7 +24,7 @@ namespace MivoDor.Events.Steps
 		public Needed needed = Needed.All;	
 		
 		[ORKEditorHelp("Grid Cell Type", "Select the grid cell type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.BattleGridCellType, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.BattleGridCellTypes, noAutoAdd = true)]
 		[ORKEditorArray(false, "Add Grid Cell Type", "Adds a grid cell type that will be used.", "",
 		                "Remove", "Removes the grid cell type.", "", noRemoveCount = 1, isHorizontal = true)]
 		public int[] gridCellTypeID = new int[1];

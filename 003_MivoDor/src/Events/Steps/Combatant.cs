@@ -47,7 +47,7 @@ namespace MivoDor.Events.Steps
 		/// </summary>
 		[ORKEditorHelp("Needed", "Either all or only one of the combatants will be used.", ""),
 		ORKEditorInfo(isEnumToolbar = true, toolbarWidth = 75)]
-		public Needed userNeeded = Needed.First;
+		public Needed userNeeded = Needed.One;
 
 		/// <summary>
 		/// Gets or sets if the found objects will be filtered by range.
@@ -104,9 +104,9 @@ namespace MivoDor.Events.Steps
 				{
 					users = userObject.GetCombatant(baseEvent);
 				}
-				else if (Needed.First == this.userNeeded)
+				else if (Needed.One == this.userNeeded)
 				{
-					// First yields a list of at most one combatant, so both modes share the loop
+					// One yields a list of at most one combatant, so both modes share the loop
 					// below.
 					users = new List<Combatant>();
 					Combatant user = userObject.GetFirstCombatant(baseEvent);
@@ -115,7 +115,7 @@ namespace MivoDor.Events.Steps
 						users.Add(user);
 					}
 				}
-				// users stays null only for a Needed value other than All or First, and then
+				// users stays null only for a Needed value other than All or One, and then
 				// nothing is stored.
 				if (users != null)
 				{

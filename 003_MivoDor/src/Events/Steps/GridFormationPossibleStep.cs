@@ -18,7 +18,7 @@ namespace MivoDor.Events.Steps
 		public bool useCurrentFormation = true;
 		
 		[ORKEditorHelp("Grid Formation", "Select the grid formation that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.BattleGridFormation)]
+		[ORKEditorInfo(ORKDataType.BattleGridFormations)]
 		[ORKEditorLayout("useCurrentFormation", false, endCheckGroup = true)]
         public int formationID = 0;
 		

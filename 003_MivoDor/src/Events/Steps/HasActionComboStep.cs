@@ -69,7 +69,7 @@ namespace MivoDor.Events.Steps
                     if(list[i].Actions.HasActionCombo(this.comboID))
                     {
                         // Any: the first combatant holding the combo ends the check with success.
-                        if(Needed.Any == this.needed)
+                        if(Needed.One == this.needed)
                         {
                             return true;
                         }

@@ -56,7 +56,7 @@ namespace MivoDor.Events.Steps
                     if (list[i].Group.InGridFormation == true
                         && list[i].Group.GridFormation.IsInPosition(list[i]) == true)
                     {
-                        if (this.needed == Needed.Any)
+                        if (this.needed == Needed.One)
                         {
                             // With Any, the first combatant in position decides and later entries
                             // are not checked.

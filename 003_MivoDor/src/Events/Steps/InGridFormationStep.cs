@@ -80,7 +80,7 @@ namespace MivoDor.Events.Steps
                        ? list[i].Group.GridFormation.IsInFormation(list[i])
                        : (this.anyFormation || list[i].Group.GridFormation.IsFormation(this.formationID))))
                     {
-                        if(Needed.Any == this.needed)
+                        if(Needed.One == this.needed)
                         {
                             return true;
                         }

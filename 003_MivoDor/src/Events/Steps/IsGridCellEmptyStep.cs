@@ -58,7 +58,7 @@ namespace MivoDor.Events.Steps
 					BattleGridCellComponent cell = list[i].GetComponent<BattleGridCellComponent>();
 					if (cell != null && cell.IsEmpty)
 					{
-						if (Needed.Needs1 == this.needed)
+						if (Needed.One == this.needed)
 						{
 							return true;
 						}

@@ -55,7 +55,7 @@ namespace MivoDor.Events.Steps
                     if (list[i].Group.InGridFormation == true
                         && list[i].Group.GridFormation.Leader == list[i])
                     {
-                        if (this.needed == Needed.Any)
+                        if (this.needed == Needed.One)
                         {
                             return true;
                         }

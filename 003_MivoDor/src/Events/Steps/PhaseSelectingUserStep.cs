@@ -1,6 +1,5 @@
 using MivoDor;
 using MivoDor.Events;
-using MivoDor.Utilities;
 
 namespace MivoDor.Events.Steps
 {

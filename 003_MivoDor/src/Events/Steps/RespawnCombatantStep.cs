@@ -7,7 +7,6 @@ using MivoDor.Formulas;
 using MivoDor.UI;
 using MivoDor.UI.Content;
 using MivoDor.UI.Images;
-using MivoDor.UI.Windows;
 
 namespace MivoDor.Events.Steps
 {

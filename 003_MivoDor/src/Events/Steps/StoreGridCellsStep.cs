@@ -26,7 +26,7 @@ namespace MivoDor.Events.Steps
 		public StoreGridCellType type = StoreGridCellType.BattleRangeTemplate;
 
 		[ORKEditorHelp("Battle Range Template", "Select the battle range template that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.BattleRangeTemplate)]
+		[ORKEditorInfo(ORKDataType.BattleRangeTemplates)]
 		[ORKEditorLayout("type", StoreGridCellType.BattleRangeTemplate, endCheckGroup = true)]
 		public int templateID = 0;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using MivoDor.Behaviours;
 using MivoDor.Events;
-using MivoDor.Events.Conditions;
 
 namespace MivoDor.Events.Steps
 {

@@ -33,7 +33,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(
 			expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		[ORKEditorLayout("useTypeTitle", true, 
 			endCheckGroup = true,
 			endGroups = 2,
@@ -45,7 +45,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorInfo(
 			expandWidth = true,
 			label = new string[] {"%n = type name (only if 'Merged' isn't selected)"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		[ORKEditorLayout("useTitle", true, 
 			endCheckGroup = true,
 			autoInit = true,
@@ -176,7 +176,7 @@ namespace MivoDor.Menu.Parts
 			"Only sub types of the selected parent type will be displayed.", 
 			"")]
 		[ORKEditorInfo(
-			 ORKDataType.CombatantType)]
+			 ORKDataType.CombatantTypes)]
 		[ORKEditorLayout("setStartParentType", true,
 			 endCheckGroup = true)]
 		public int startParentTypeID;
@@ -227,7 +227,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the next combatant type.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKey)]
+			ORKDataType.InputKeys)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey;
 		
@@ -238,7 +238,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the previous combatant type.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKey)]
+			ORKDataType.InputKeys)]
 		public int prevTypeKey;
 
 		/// <summary>
@@ -315,7 +315,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Type Box", "Select the GUI box used to display the combatant types.", "")]
 		[ORKEditorInfo(
-			ORKDataType.GUIBox)]
+			ORKDataType.GUIBoxes)]
 		[ORKEditorLayout(
 			"display", MenuBoxDisplay.Same,
 			elseCheckGroup = true,
@@ -411,7 +411,7 @@ namespace MivoDor.Menu.Parts
 			"Select the GUI box used to display the bestiary list.\n" +
 			"If 'Same' box display is selected, this box will also display the combatant types.", "")]
 		[ORKEditorInfo(
-			ORKDataType.GUIBox)]
+			ORKDataType.GUIBoxes)]
 		[ORKEditorLayout(
 			"displayText", MenuBoxDisplay.Same,
 			elseCheckGroup = true,
@@ -434,7 +434,7 @@ namespace MivoDor.Menu.Parts
 			"Select the portrait type that will be used.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.PortraitType)]
+			ORKDataType.PortraitTypes)]
 		[ORKEditorLayout("showBestiaryPortrait", true,
 			endCheckGroup = true)]
 		public int bestiaryPortraitType;
@@ -555,7 +555,7 @@ namespace MivoDor.Menu.Parts
 			"Select the portrait type that will be used.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.PortraitType)]
+			ORKDataType.PortraitTypes)]
 		[ORKEditorLayout("showEntryPortrait", true,
 			endCheckGroup = true)]
 		public int entryPortraitType;
@@ -596,7 +596,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to display the next bestiary entry.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKey)]
+			ORKDataType.InputKeys)]
 		public int nextEntryKey;
 		
 		/// <summary>
@@ -606,7 +606,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the previous bestiary entry.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKey)]
+			ORKDataType.InputKeys)]
 		public int prevEntryKey;
 
 		/// <summary>
@@ -697,7 +697,7 @@ namespace MivoDor.Menu.Parts
 		{
 			get
 			{
-				return ORKDataType.CombatantType;
+				return ORKDataType.CombatantTypes;
 			}
 		}
 
@@ -1084,7 +1084,7 @@ namespace MivoDor.Menu.Parts
 					}
 				}
 			}
-			this.typeSorter.Sort(ref this.combatantTypes, ORKDataType.CombatantType);
+			this.typeSorter.Sort(ref this.combatantTypes, ORKDataType.CombatantTypes);
 			
 			// The 'All' choice (-2) is added only at the starting level, meaning the start parent
 			// type or the root (-1). It is also added only when allTypes is set.

@@ -900,7 +900,7 @@ namespace MivoDor.Menu.Parts
 		{
 			get
 			{
-				return ORKDataType.ResearchType;
+				return ORKDataType.ResearchTypes;
 			}
 		}
 		
@@ -1291,7 +1291,7 @@ namespace MivoDor.Menu.Parts
 			}
 			// Sorting happens before the 'All' entry is added, so -2 stays first or last as
 			// configured.
-			this.typeSorter.Sort(ref researchTypes, ORKDataType.ResearchType);
+			this.typeSorter.Sort(ref researchTypes, ORKDataType.ResearchTypes);
 			// The 'All' choice only appears at the top level, meaning the start parent when one is
 			// set and root (-1) otherwise, so it is not shown inside sub-type levels.
 			if(this.allTypes && this.addAllTypeChoice && 

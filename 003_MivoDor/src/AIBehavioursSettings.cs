@@ -1,0 +1,65 @@
+using MivoDor.AI;
+
+namespace MivoDor
+{
+	/// <summary>
+	/// The AI behaviours of the project.
+	/// </summary>
+	public class AIBehavioursSettings : BaseLanguageSettings<AIBehaviour>
+	{
+		/// <summary>
+		/// Loads the entries from the project.
+		/// </summary>
+		/// <param name="project">The project.</param>
+		public AIBehavioursSettings(ORKProjectAsset project) : base()
+		{
+			this.LoadProject(project);
+			BaseIndexData[] clb = this.data;
+			this.SetRealIDs(clb);
+		}
+
+		/// <summary>
+		/// The file name of the data.
+		/// </summary>
+		public override string FILENAME
+		{
+			get
+			{
+				return "aiBehaviours";
+			}
+		}
+
+		/// <summary>
+		/// The data type of the entries.
+		/// </summary>
+		public override ORKDataType DataType
+		{
+			get
+			{
+				return ORKDataType.AIBehaviours;
+			}
+		}
+
+		/// <summary>
+		/// Gets the names with their type names in front.
+		/// </summary>
+		/// <returns>The typed names.</returns>
+		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
+		public string[] GetTypedNames(bool addIndex)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				if(addIndex)
+				{
+					list[i] = ORK.AITypes.GetName(this.data[i].typeID) + "/" + i + ": " + this.GetName(i);
+				}
+				else
+				{
+					list[i] = ORK.AITypes.GetName(this.data[i].typeID) + "/" + this.GetName(i);
+				}
+			}
+			return list;
+		}
+	}
+}

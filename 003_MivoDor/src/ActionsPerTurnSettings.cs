@@ -1,0 +1,48 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// How many actions a combatant can use in its turn and what actions cost.
+	/// </summary>
+	public class ActionsPerTurnSettings : BaseData
+	{
+		/// <summary>
+		/// The actions per turn of a combatant.
+		/// </summary>
+		[ORKEditorHelp("Actions Per Turn", "The number of actions a combatant can use in a turn.", "")]
+		public FloatValue actionsPerTurn = new FloatValue(1);
+
+		/// <summary>
+		/// Abilities use their own default action cost.
+		/// </summary>
+		[ORKEditorHelp("Own Ability Cost", "Abilities use a different default action cost than other actions.", "")]
+		public bool ownAbilityCost = false;
+
+		/// <summary>
+		/// The default action cost of abilities.
+		/// </summary>
+		[ORKEditorLayout("ownAbilityCost", true, endCheckGroup = true)]
+		public ActionCost defaultAbilityCostSetting = new ActionCost();
+
+		/// <summary>
+		/// The default action cost of actions.
+		/// </summary>
+		public ActionCost defaultActionCostSetting = new ActionCost();
+
+		/// <summary>
+		/// Creates the settings.
+		/// </summary>
+		public ActionsPerTurnSettings()
+		{
+		}
+
+		/// <summary>
+		/// Gets the actions per turn of a combatant.
+		/// </summary>
+		/// <returns>The actions per turn.</returns>
+		/// <param name="combatant">The combatant.</param>
+		public float GetActionsPerTurn(Combatant combatant)
+		{
+			return this.actionsPerTurn.GetValue(combatant, combatant, null, null);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// How several attributes are combined.
+	/// </summary>
+	public enum AttributeCalculationType { Continuously, Highest, Lowest, PerAttributeDivided }
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// The trait of an attribute value.
+	/// </summary>
+	public enum AttributeTraitType { Strength, Weakness, Immunity, Recovery }
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// The battle system of a battle.
+	/// </summary>
+	public enum BattleSystemType { TurnBased, ActiveTime, RealTime, Phase }
+}

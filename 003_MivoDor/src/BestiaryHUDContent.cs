@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor
+{
+	/// <summary>
+	/// The content of a bestiary page.
+	/// </summary>
+	public class BestiaryHUDContent : GUIBoxContent
+	{
+	}
+}

@@ -1,0 +1,512 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MivoDor
+{
+	/// <summary>
+	/// The battle state of a combatant: in battle, action bar, action time, grid move range,
+	/// delay and reuse blocks, defending, last targets, statistic and battle menu.
+	/// </summary>
+	public class CombatantBattle : ISaveData
+	{
+		private Combatant owner;
+
+		private bool inBattle = false;
+
+		private float actionBar = 0;
+
+		private float usedActionBar = 0;
+
+		private float actionTime = 0;
+
+		private float actionTimeMax = 0;
+
+		private float gridMoveRange = 0;
+
+		private float gridMoveRangeMax = 0;
+
+		private float delayTime = 0;
+
+		private List<UseBlock> useBlocks = new List<UseBlock>();
+
+		private List<Combatant> lastTargets = new List<Combatant>();
+
+		private BattleStatistic statistic = new BattleStatistic();
+
+		private BattleMenuCall battleMenu;
+
+		private Notify actionBarChangedHandler;
+
+		private Notify actionTimeChangedHandler;
+
+		private Notify gridMoveRangeChangedHandler;
+
+		/// <summary>
+		/// Occurs when the action bar or the used action bar changed.
+		/// </summary>
+		public event Notify SimpleActionBarChanged
+		{
+			add { this.actionBarChangedHandler += value; }
+			remove { this.actionBarChangedHandler -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when the action time changed.
+		/// </summary>
+		public event Notify ActionTimeChanged
+		{
+			add { this.actionTimeChangedHandler += value; }
+			remove { this.actionTimeChangedHandler -= value; }
+		}
+
+		/// <summary>
+		/// Occurs when the grid move range changed.
+		/// </summary>
+		public event Notify SimpleGridMoveRangeChanged
+		{
+			add { this.gridMoveRangeChangedHandler += value; }
+			remove { this.gridMoveRangeChangedHandler -= value; }
+		}
+
+		/// <summary>
+		/// Creates the battle state of the combatant.
+		/// </summary>
+		/// <param name="owner">The combatant.</param>
+		public CombatantBattle(Combatant owner)
+		{
+			this.owner = owner;
+		}
+
+		/// <summary>
+		/// True while the combatant takes part in a battle.
+		/// </summary>
+		public bool InBattle
+		{
+			get { return this.inBattle; }
+		}
+
+		/// <summary>
+		/// The combatant joins the battle: action bar, grid move range and statistic are reset.
+		/// </summary>
+		public void StartBattle()
+		{
+			this.inBattle = true;
+			this.Defending = false;
+			this.ActionBar = 0;
+			this.UsedActionBar = 0;
+			this.GridMoveRangeMax = this.owner.Status.GetGridMoveRangeBonus();
+			this.GridMoveRange = this.gridMoveRangeMax;
+			this.lastTargets.Clear();
+			this.statistic.Clear();
+			ORK.Game.Combatants.AddInBattle(this.owner);
+			this.owner.FireChanged();
+		}
+
+		/// <summary>
+		/// The combatant leaves the battle: the battle menu closes and status effects ending with
+		/// the battle are removed.
+		/// </summary>
+		public void EndBattle()
+		{
+			this.inBattle = false;
+			this.Defending = false;
+			this.EndBattleMenu(true);
+			this.ActionBar = 0;
+			this.UsedActionBar = 0;
+			this.ActionTime = 0;
+			this.lastTargets.Clear();
+			this.owner.Status.Effects.RemoveOnBattleEnd();
+			ORK.Game.Combatants.RemoveInBattle(this.owner);
+			this.owner.FireChanged();
+		}
+
+		/// <summary>
+		/// Called when the combatant died: the battle checks its deaths and end.
+		/// </summary>
+		/// <param name="killedBy">The combatant that caused the death, or <c>null</c>.</param>
+		public void Died(Combatant killedBy)
+		{
+			this.EndBattleMenu(true);
+			if(this.inBattle && ORK.Battle.IsBattleRunning())
+			{
+				ORK.Battle.CheckDeaths();
+				ORK.Battle.CheckBattleEnd();
+			}
+		}
+
+		/// <summary>
+		/// The player group escapes the battle.
+		/// </summary>
+		public void Escape()
+		{
+			ORK.Battle.Escape();
+		}
+
+		/// <summary>
+		/// True while the combatant defends.
+		/// </summary>
+		public bool Defending
+		{
+			get;
+			set;
+		}
+
+		#region Action bar and time
+		/// <summary>
+		/// The action bar (actions per turn or the timebar).
+		/// </summary>
+		public float ActionBar
+		{
+			get { return this.actionBar; }
+			set
+			{
+				if(this.actionBar != value)
+				{
+					this.actionBar = value;
+					this.FireActionBarChanged();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The used part of the action bar.
+		/// </summary>
+		public float UsedActionBar
+		{
+			get { return this.usedActionBar; }
+			set
+			{
+				if(this.usedActionBar != value)
+				{
+					this.usedActionBar = value;
+					this.FireActionBarChanged();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The maximum of the action bar (what the combatant got for the turn).
+		/// </summary>
+		public float MaxActionBar
+		{
+			get { return this.actionBar; }
+		}
+
+		private void FireActionBarChanged()
+		{
+			if(this.actionBarChangedHandler != null)
+			{
+				this.actionBarChangedHandler();
+			}
+		}
+
+		/// <summary>
+		/// True if the action cost fits into the remaining action bar (always outside battles).
+		/// </summary>
+		/// <param name="actionCost">The action cost.</param>
+		public bool CanUse(float actionCost)
+		{
+			return !this.inBattle || this.actionBar - this.usedActionBar >= actionCost;
+		}
+
+		/// <summary>
+		/// The remaining action time of the combatant's turn.
+		/// </summary>
+		public float ActionTime
+		{
+			get { return this.actionTime; }
+			set
+			{
+				if(this.actionTime != value)
+				{
+					this.actionTime = value;
+					if(this.actionTimeChangedHandler != null)
+					{
+						this.actionTimeChangedHandler();
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The action time at the start of the turn.
+		/// </summary>
+		public float ActionTimeMax
+		{
+			get { return this.actionTimeMax; }
+			set { this.actionTimeMax = value; }
+		}
+
+		/// <summary>
+		/// Ends the combatant's turn by command: the rest of the action bar is used.
+		/// </summary>
+		/// <param name="useAction">If set to <c>true</c> the end counts as an action.</param>
+		public void EndTurnCommand(bool useAction)
+		{
+			this.EndBattleMenu(true);
+			this.UsedActionBar = this.actionBar;
+			if(useAction)
+			{
+				ORK.Battle.ActionSkipped(this.owner);
+			}
+		}
+		#endregion
+
+		#region Grid
+		/// <summary>
+		/// The remaining grid move range.
+		/// </summary>
+		public float GridMoveRange
+		{
+			get { return this.gridMoveRange; }
+			set
+			{
+				if(this.gridMoveRange != value)
+				{
+					this.gridMoveRange = value;
+					if(this.gridMoveRangeChangedHandler != null)
+					{
+						this.gridMoveRangeChangedHandler();
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The maximum grid move range.
+		/// </summary>
+		public float GridMoveRangeMax
+		{
+			get { return this.gridMoveRangeMax; }
+			set
+			{
+				if(this.gridMoveRangeMax != value)
+				{
+					this.gridMoveRangeMax = value;
+					if(this.gridMoveRangeChangedHandler != null)
+					{
+						this.gridMoveRangeChangedHandler();
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the combatant can move on the grid in this turn.
+		/// </summary>
+		public GridMoveState GridMoveState
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Starts choosing the grid orientation of the combatant through its battle menu.
+		/// </summary>
+		/// <param name="notify">Called when the orientation was chosen.</param>
+		/// <param name="canCancel">If set to <c>true</c> the selection can be canceled.</param>
+		public void ChooseGridOrientation(Notify notify, bool canCancel)
+		{
+			this.BattleMenu.StartGridOrientationSelection(notify, canCancel);
+		}
+		#endregion
+
+		#region Delay and reuse
+		/// <summary>
+		/// The time the combatant has to wait before using an action.
+		/// </summary>
+		public float DelayTime
+		{
+			get { return this.delayTime; }
+			set { this.delayTime = value; }
+		}
+
+		/// <summary>
+		/// Adds a reuse block of an ability or item.
+		/// </summary>
+		/// <param name="block">The use block.</param>
+		public void AddUseBlock(UseBlock block)
+		{
+			this.useBlocks.Add(block);
+			this.owner.UI.MarkChangeReuseTime();
+		}
+
+		/// <summary>
+		/// Removes the reuse blocks of abilities or items.
+		/// </summary>
+		/// <param name="type">The use block type.</param>
+		public void ClearUseBlock(UseBlockType type)
+		{
+			this.useBlocks.RemoveAll(b => b.Type == type);
+			this.owner.UI.MarkChangeReuseTime();
+		}
+
+		/// <summary>
+		/// True if the ability or item can't be used again yet.
+		/// </summary>
+		/// <param name="type">The use block type.</param>
+		/// <param name="id">The ability or item ID.</param>
+		public bool IsReuseBlocked(UseBlockType type, int id)
+		{
+			return this.GetReuseTime(type, id) > 0;
+		}
+
+		/// <summary>
+		/// The remaining reuse time (or turns) of the ability or item, 0 if not blocked.
+		/// </summary>
+		/// <param name="type">The use block type.</param>
+		/// <param name="id">The ability or item ID.</param>
+		public float GetReuseTime(UseBlockType type, int id)
+		{
+			float time = 0;
+			for(int i = 0; i < this.useBlocks.Count; i++)
+			{
+				if(this.useBlocks[i].Blocks(type, id) && this.useBlocks[i].Time > time)
+				{
+					time = this.useBlocks[i].Time;
+				}
+			}
+			return time;
+		}
+
+		/// <summary>
+		/// The remaining reuse time (or turns) as text, empty if not blocked.
+		/// </summary>
+		/// <param name="type">The use block type.</param>
+		/// <param name="id">The ability or item ID.</param>
+		/// <param name="decimals">The number of decimals.</param>
+		public string GetReuseTimeText(UseBlockType type, int id, int decimals)
+		{
+			float time = this.GetReuseTime(type, id);
+			return time > 0 ? time.ToString("F" + decimals) : "";
+		}
+
+		/// <summary>
+		/// Counts the turn based reuse blocks down by one turn.
+		/// </summary>
+		public void TurnEnd()
+		{
+			for(int i = this.useBlocks.Count - 1; i >= 0; i--)
+			{
+				if(EndAfter.Turn == this.useBlocks[i].EndAfter && this.useBlocks[i].Reduce(1))
+				{
+					this.useBlocks.RemoveAt(i);
+				}
+			}
+			this.owner.Status.Effects.TurnCheck(false);
+			this.owner.UI.MarkChangeReuseTime();
+		}
+
+		/// <summary>
+		/// Updates the status effects at the start of the turn.
+		/// </summary>
+		public void TurnStart()
+		{
+			this.owner.Status.Effects.TurnCheck(true);
+		}
+		#endregion
+
+		/// <summary>
+		/// The combatant's last targets.
+		/// </summary>
+		public List<Combatant> LastTargets
+		{
+			get { return this.lastTargets; }
+		}
+
+		/// <summary>
+		/// The combatant's battle statistic.
+		/// </summary>
+		public BattleStatistic Statistic
+		{
+			get { return this.statistic; }
+		}
+
+		#region Battle menu
+		/// <summary>
+		/// The combatant's battle menu.
+		/// </summary>
+		public BattleMenuCall BattleMenu
+		{
+			get
+			{
+				if(this.battleMenu == null)
+				{
+					this.battleMenu = new BattleMenuCall(this.owner, this.owner.Setting.battleMenuID);
+				}
+				return this.battleMenu;
+			}
+		}
+
+		/// <summary>
+		/// Closes the battle menu.
+		/// </summary>
+		/// <param name="closeAll">If set to <c>true</c> the sub menus close, too.</param>
+		public void EndBattleMenu(bool closeAll)
+		{
+			if(this.battleMenu != null && this.battleMenu.IsOpen)
+			{
+				this.battleMenu.Close(closeAll);
+			}
+		}
+		#endregion
+
+		/// <summary>
+		/// Updates the delay time and time based reuse blocks.
+		/// </summary>
+		/// <param name="time">The game time since the last tick.</param>
+		/// <param name="battleTime">The battle time since the last tick.</param>
+		public void Tick(float time, float battleTime)
+		{
+			float t = this.inBattle ? battleTime : time;
+			if(this.delayTime > 0)
+			{
+				this.delayTime -= t;
+			}
+			bool changed = false;
+			for(int i = this.useBlocks.Count - 1; i >= 0; i--)
+			{
+				if(EndAfter.Time == this.useBlocks[i].EndAfter)
+				{
+					changed = true;
+					if(this.useBlocks[i].Reduce(t))
+					{
+						this.useBlocks.RemoveAt(i);
+					}
+				}
+			}
+			if(changed)
+			{
+				this.owner.UI.MarkChangeReuseTime();
+			}
+		}
+
+		#region Save game
+		/// <summary>
+		/// Saves the battle state kept outside of battles (grid move range and statistic).
+		/// </summary>
+		public DataObject SaveGame()
+		{
+			DataObject data = new DataObject();
+			data.Set("gridMoveRange", this.gridMoveRange);
+			data.Set("gridMoveRangeMax", this.gridMoveRangeMax);
+			data.Set("statistic", this.statistic.SaveGame());
+			return data;
+		}
+
+		/// <summary>
+		/// Loads the battle state.
+		/// </summary>
+		/// <param name="data">The save data.</param>
+		public void LoadGame(DataObject data)
+		{
+			if(data != null)
+			{
+				data.Get("gridMoveRange", ref this.gridMoveRange);
+				data.Get("gridMoveRangeMax", ref this.gridMoveRangeMax);
+				this.statistic.LoadGame(data.GetFile("statistic"));
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,9 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// A line of the console.
+	/// </summary>
+	public class ConsoleLine
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// What a content layout shows as info.
+	/// </summary>
+	public enum ContentLayoutInfoType { None, Info, LevelUpCost }
+}

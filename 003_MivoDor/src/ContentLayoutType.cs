@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// What a content layout shows.
+	/// </summary>
+	public enum ContentLayoutType { Text, Icon, Both }
+}

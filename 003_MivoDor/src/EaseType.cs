@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// How values are interpolated over time.
+	/// </summary>
+	public enum EaseType { Linear }
+}

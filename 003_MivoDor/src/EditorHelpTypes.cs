@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// How the editor shows help texts.
+	/// </summary>
+	public enum EditorHelpTypes { Panel, None }
+}

@@ -1,0 +1,9 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// Fades a float value over time.
+	/// </summary>
+	public class FloatFader
+	{
+	}
+}

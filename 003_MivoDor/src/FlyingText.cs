@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor
+{
+	/// <summary>
+	/// Shows a flying text at a game object.
+	/// </summary>
+	public class FlyingText : MonoBehaviour
+	{
+	}
+}

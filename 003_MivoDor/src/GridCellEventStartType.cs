@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// When a grid cell event starts.
+	/// </summary>
+	public enum GridCellEventStartType { None, MoveTo, MoveFrom, MoveOver, Any }
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// How a rotation is snapped to a grid direction.
+	/// </summary>
+	public enum GridDirectionRotationType { Nearest, Target }
+}

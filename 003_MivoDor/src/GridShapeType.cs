@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// The shape of a grid range.
+	/// </summary>
+	public enum GridShapeType { Range, Mask }
+}

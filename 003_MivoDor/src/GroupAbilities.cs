@@ -1,0 +1,19 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// Part of a group.
+	/// </summary>
+	public class GroupAbilities
+	{
+		private Group owner;
+
+		/// <summary>
+		/// Creates the part for the group.
+		/// </summary>
+		/// <param name="owner">The group.</param>
+		public GroupAbilities(Group owner)
+		{
+			this.owner = owner;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// What a research item HUD element shows.
+	/// </summary>
+	public enum HUDResearchItemType { Information, Progress, ResearchCount }
+}

@@ -1,0 +1,13 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// A content with level up costs.
+	/// </summary>
+	public interface ILevelUpCostText
+	{
+		/// <summary>
+		/// Gets the text of the level up costs.
+		/// </summary>
+		string GetLevelUpCostString(Combatant combatant);
+	}
+}

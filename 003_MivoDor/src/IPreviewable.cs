@@ -1,0 +1,13 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// A content whose use can be previewed on status values.
+	/// </summary>
+	public interface IPreviewable
+	{
+		/// <summary>
+		/// Gets the status preview of using this on a combatant.
+		/// </summary>
+		StatusPreview GetPreview(Combatant combatant, PreviewSelection selectedPreview);
+	}
+}

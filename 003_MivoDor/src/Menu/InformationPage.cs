@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor.Menu
+{
+	/// <summary>
+	/// A page of information.
+	/// </summary>
+	public class InformationPage : BaseData
+	{
+	}
+}

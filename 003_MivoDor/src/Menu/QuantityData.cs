@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor.Menu
+{
+	/// <summary>
+	/// The data of a quantity selection.
+	/// </summary>
+	public class QuantityData
+	{
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The asset of a battle event.
+/// </summary>
+public class ORKBattleEvent : ORKEventAsset
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The asset of a game event.
+/// </summary>
+public class ORKGameEvent : ORKEventAsset
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The asset of a move event.
+/// </summary>
+public class ORKMoveEvent : ORKEventAsset
+{
+}

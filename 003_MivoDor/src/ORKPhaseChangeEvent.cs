@@ -1,0 +1,6 @@
+/// <summary>
+/// The asset of a phase change event.
+/// </summary>
+public class ORKPhaseChangeEvent : ORKEventAsset
+{
+}

@@ -1,0 +1,19 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// Part of a combatant.
+	/// </summary>
+	public class SelectedTargets
+	{
+		private Combatant owner;
+
+		/// <summary>
+		/// Creates the part for the combatant.
+		/// </summary>
+		/// <param name="owner">The combatant.</param>
+		public SelectedTargets(Combatant owner)
+		{
+			this.owner = owner;
+		}
+	}
+}

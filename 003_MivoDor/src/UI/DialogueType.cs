@@ -1,0 +1,7 @@
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// The type of a dialogue.
+	/// </summary>
+	public enum DialogueType { Message, Choice, AutoClose, Notification }
+}

@@ -1,0 +1,7 @@
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// The GUI system used to display GUI boxes.
+	/// </summary>
+	public enum GUISystemType { ORKGUI, NewUI }
+}

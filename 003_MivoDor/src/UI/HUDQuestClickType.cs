@@ -1,0 +1,7 @@
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// What clicking a quest HUD element does.
+	/// </summary>
+	public enum HUDQuestClickType { None, ToggleTasks }
+}

@@ -1,0 +1,7 @@
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// What clicking a quest task HUD element does.
+	/// </summary>
+	public enum HUDQuestTaskClickType { None, ToggleMarkers }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// A status HUD element of a combatant.
+	/// </summary>
+	public class HUDStatus : HUDElement
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// The content of a navigation HUD.
+	/// </summary>
+	public class NavigationHUDContent : GUIBoxContent
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MivoDor.UI
+{
+	/// <summary>
+	/// A label of a shortcut slot.
+	/// </summary>
+	public class ShortcutLabel : BaseLabel
+	{
+	}
+}
