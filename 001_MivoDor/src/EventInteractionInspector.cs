@@ -69,7 +69,7 @@ public class EventInteractionInspector : BaseInspector
             //create event
             if (ORKEditor.Button("Create New Event"))
             {
-                ORKWindow.Init(null);
+                ORKWindow.Init((ORKEventAsset)null);
                 // Ends this GUI pass right after opening the window, so nothing below runs for
                 // this event, including the dirty check.
                 GUIUtility.ExitGUI();
@@ -189,7 +189,7 @@ public class EventInteractionInspector : BaseInspector
                     target.interactionType = (InteractionType)EditorGUILayout.EnumPopup(
 						"Interaction Type",
 						target.interactionType);
-                    if (InteractionType.OwnInteract == target.interactionType)
+                    if (InteractionType.Custom == target.interactionType)
                     {
                         target.customType = EditorGUILayout.TextField(
 							"Custom Type",

@@ -41,17 +41,17 @@ public class MusicPlayerInspector : BaseInspector
 			target.playType = (MusicPlayType)EditorGUILayout.EnumPopup("Play Type", target.playType);
 			
 			EditorGUILayout.Separator();
-			// Stop and NoOverlay use no clip, volume or start time, so those fields are hidden for
+			// Stop and FadeOut use no clip, volume or start time, so those fields are hidden for
 			// them.
-			if (MusicPlayType.Stop != target.playType && MusicPlayType.NoOverlay != target.playType)
+			if (MusicPlayType.Stop != target.playType && MusicPlayType.FadeOut != target.playType)
 			{
 				target.musicID = EditorGUILayout.Popup("Music", target.musicID, ORK.MusicClips.GetNames(true));
 				target.targetVolume = EditorGUILayout.Slider("Target Volume (0-1)", target.targetVolume, 0, 1);
 				target.fromCurrentTime = EditorGUILayout.Toggle("From Current Time", target.fromCurrentTime);
 			}
-			// Instant and NoOverlay do not fade, so easing and fade time are hidden; a negative
+			// Play and Stop do not fade, so easing and fade time are hidden; a negative
 			// fade time is clamped to 0.
-			if (target.playType != MusicPlayType.Instant && target.playType != MusicPlayType.NoOverlay)
+			if (target.playType != MusicPlayType.Play && target.playType != MusicPlayType.Stop)
 			{
 			    target.interpolate = (EaseType)EditorGUILayout.EnumPopup("Interpolation", target.interpolate);
 				target.fadeTime = EditorGUILayout.FloatField("Fade Time (s)", target.fadeTime);

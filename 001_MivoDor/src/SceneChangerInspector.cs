@@ -1,3 +1,4 @@
+using MivoDor;
 using MivoDor.Behaviours;
 using MivoDor.Editor;
 using UnityEditor;

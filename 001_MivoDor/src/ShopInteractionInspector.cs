@@ -1,4 +1,5 @@
 using System;
+using MivoDor;
 using MivoDor.Behaviours;
 using MivoDor.Editor;
 using UnityEditor;

@@ -33,18 +33,18 @@ public class UpdateUISliderInspector : BaseInspector
 			}
 			EditorGUILayout.Separator();
 			target.valueOrigin = (UINumberOrigin)EditorGUILayout.EnumPopup("Value Origin", target.valueOrigin, new GUILayoutOption[0]);
-			if (target.valueOrigin == UINumberOrigin.StatusValueOrigin)
+			if (target.valueOrigin == UINumberOrigin.StatusValue)
 			{
 				target.statusValueID = EditorGUILayout.Popup("Status Value", target.statusValueID, ORK.StatusValues.GetNames(true), new GUILayoutOption[0]);
 			}
-			else if (UINumberOrigin.AttackAttributeOrigin == target.valueOrigin)
+			else if (UINumberOrigin.AttackAttribute == target.valueOrigin)
 			{
 				target.attributeID = EditorGUILayout.Popup("Attack Attribute", target.attributeID, ORK.AttackAttributes.GetNames(true), new GUILayoutOption[0]);
 				// This list depends on the attack attribute chosen just above, so it must be drawn
 				// after it.
 				target.subAttributeID = EditorGUILayout.Popup("Attribute", target.subAttributeID, ORK.AttackAttributes.GetNames(target.attributeID, true), new GUILayoutOption[0]);
 			}
-			else if (UINumberOrigin.DefenceAttributeOrigin == target.valueOrigin)
+			else if (UINumberOrigin.DefenceAttribute == target.valueOrigin)
 			{
 				target.attributeID = EditorGUILayout.Popup("Defence Attribute", target.attributeID, ORK.DefenceAttributes.GetNames(true), new GUILayoutOption[0]);
 				target.subAttributeID = EditorGUILayout.Popup("Attribute", target.subAttributeID, ORK.DefenceAttributes.GetNames(target.attributeID, true), new GUILayoutOption[0]);
@@ -53,12 +53,12 @@ public class UpdateUISliderInspector : BaseInspector
 			target.contentOrigin = (UIContentOrigin)EditorGUILayout.EnumPopup("Content Origin", target.contentOrigin, new GUILayoutOption[0]);
 			// References the chosen origin does not use are set to null, so stale objects are not
 			// kept in the component.
-			if (target.contentOrigin == UIContentOrigin.Self)
+			if (target.contentOrigin == UIContentOrigin.Player)
 			{
 				target.contentObject = null;
 				target.findObject = null;
 			}
-			else if (UIContentOrigin.Contents == target.contentOrigin)
+			else if (UIContentOrigin.Member == target.contentOrigin)
 			{
 				target.contentObject = null;
 				target.findObject = null;
@@ -69,7 +69,7 @@ public class UpdateUISliderInspector : BaseInspector
 					target.memberIndex = 0;
 				}
 			}
-			else if (UIContentOrigin.Find == target.contentOrigin)
+			else if (UIContentOrigin.FindObject == target.contentOrigin)
 			{
 				target.contentObject = null;
 				if (target.findObject == null)
@@ -78,7 +78,7 @@ public class UpdateUISliderInspector : BaseInspector
 				}
 				EditorAutomation.Automate(target.findObject, this.baseEditor);
 			}
-			else if (UIContentOrigin.Custom == target.contentOrigin)
+			else if (UIContentOrigin.GameObject == target.contentOrigin)
 			{
 				// Custom turns off object updates, and the toggle below is hidden for Custom, so
 				// it stays off.
@@ -87,7 +87,7 @@ public class UpdateUISliderInspector : BaseInspector
 				target.contentObject = (GameObject)EditorGUILayout.ObjectField("Content Object", target.contentObject, typeof(GameObject), true, new GUILayoutOption[0]);
 			}
 			EditorGUILayout.Separator();
-			if (UIContentOrigin.Custom != target.contentOrigin)
+			if (UIContentOrigin.GameObject != target.contentOrigin)
 			{
 				target.updateObject = EditorGUILayout.Toggle("Update Object", target.updateObject, new GUILayoutOption[0]);
 				if (target.updateObject)

@@ -70,12 +70,12 @@ public class UpdateUITextInspector : BaseInspector
 			target.contentOrigin = (UIContentOrigin)EditorGUILayout.EnumPopup("Content Origin", target.contentOrigin);
 			// Each content origin clears the references the other origins use, so only the
 			// selected source stays stored on the component.
-			if (UIContentOrigin.None == target.contentOrigin)
+			if (UIContentOrigin.Player == target.contentOrigin)
 			{
 				target.contentObject = null;
 				target.findObject = null;
 			}
-			else if (UIContentOrigin.Self == target.contentOrigin)
+			else if (UIContentOrigin.Member == target.contentOrigin)
 			{
 				target.contentObject = null;
 				target.findObject = null;
@@ -86,7 +86,7 @@ public class UpdateUITextInspector : BaseInspector
 					target.memberIndex = 0;
 				}
 			}
-			else if (UIContentOrigin.Find == target.contentOrigin)
+			else if (UIContentOrigin.FindObject == target.contentOrigin)
 			{
 				target.contentObject = null;
 				// A find setting is created on demand when Find is first selected, since the
@@ -125,7 +125,7 @@ public class UpdateUITextInspector : BaseInspector
 			
 			ORKEditor.BoldLabel("Variable Origin");
 			target.variableOrigin = (UIVariableOrigin)EditorGUILayout.EnumPopup("Variable Origin", target.variableOrigin);
-			if (UIVariableOrigin.ObjectComponent == target.variableOrigin)
+			if (UIVariableOrigin.Object == target.variableOrigin)
 			{
 				target.objectVariablesComponent = (ObjectVariablesComponent)EditorGUILayout.ObjectField("Object Variables Component", target.objectVariablesComponent, typeof(ObjectVariablesComponent), true);
 				EditorGUILayout.Separator();

@@ -753,7 +753,7 @@ namespace MivoDor
 				// before CheckLevelUp runs, because the level and points change during that call.
 				int diff = this.Setting.level[this.level].lvlPoints - this.lvlPoints;
 				this.CheckLevelUp(combatant, diff);
-				combatant.Status[this.Setting.expID].AddValueAccess(-diff);
+				combatant.Status[this.Setting.expID].AddValueAccess(-diff, false, false, false, false, false, false, null);
 			}
 		}
 		
@@ -1616,7 +1616,7 @@ namespace MivoDor
 						}
 						else
 						{
-							lvl.UseAccess(this, user, targets, null, false, true, false, true, 1.0f, 1.0f, null, dataHandler);
+							lvl.UseAccess(this, user, targets, null, false, true, false, true, 1.0f, 1.0f, null, dataHandler, null, null);
 						}
 						return true;
 					}
@@ -1641,7 +1641,7 @@ namespace MivoDor
 				List<Combatant> deads = new List<Combatant>();
             	// Gathers the living and dead combatants in battle range for automatic target
             	// choice.
-            	ORK.Game.Combatants.Get(ref actives, ref deads, user, true, Range.Battle, Consider.Ignore, Consider.Ignore);
+            	ORK.Game.Combatants.Get(ref actives, ref deads, user, true, Range.Battle, Consider.Ignore, Consider.Ignore, null);
 				
 				action.AutoTarget(null, actives, deads);
 				user.Actions.AddAccess(action);

@@ -132,6 +132,7 @@ namespace MivoDor
 			this.choosing.Remove(combatant);
 			combatant.Battle.ActionBar = 0;
 			combatant.Battle.UsedActionBar = 0;
+			combatant.Battle.TurnEnd();
 		}
 
 		/// <summary>
@@ -149,6 +150,7 @@ namespace MivoDor
 					user.Battle.ActionBar = 0;
 				}
 				user.Battle.UsedActionBar = 0;
+				user.Battle.TurnEnd();
 			}
 		}
 
@@ -181,7 +183,7 @@ namespace MivoDor
 					if(c.Battle.ActionBar >= this.menuBorder)
 					{
 						this.choosing.Add(c);
-						c.Actions.ChooseAccess(true, true);
+						c.Battle.TurnStart(() => c.Actions.ChooseAccess(true, true));
 					}
 				}
 			}

@@ -65,6 +65,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the asset bundle and asset name.
+		/// </summary>
+		public override string GetInfoText()
+		{
+			return "Asset Bundle: " + this.assetBundle.Name + "/" + this.assetName;
+		}
+
+		/// <summary>
 		/// Loads the asset from the bundle.
 		/// </summary>
 		public override UnityEngine.Object GetAsset()

@@ -11,7 +11,7 @@ namespace MivoDor
 			"- Reference: The asset is referenced directly.\n" +
 			"- Resources: The asset is loaded from a Resources folder.\n" +
 			"- Asset Bundle: The asset is loaded from an asset bundle.", "")]
-		[ORKEditorInfo(settingBaseType = typeof(BaseAssetSource), settingAutoSetup = "source")]
+		[ORKEditorInfo(settingBaseType = typeof(BaseAssetSource), settingAutoSetup = "settings")]
 		public string type = ReflectionTypeHandler.GetGenericTypeName(typeof(ReferenceAssetSource<>));
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace MivoDor
 	/// </summary>
 	public class AssetSource<T> : AssetSource where T : UnityEngine.Object
 	{
-		public BaseAssetSource source = new ReferenceAssetSource<T>();
+		public BaseAssetSource settings = new ReferenceAssetSource<T>();
 
 		private T storedAsset;
 
@@ -23,7 +23,7 @@ namespace MivoDor
 		/// </summary>
 		public override BaseAssetSource Source
 		{
-			get { return this.source; }
+			get { return this.settings; }
 		}
 
 		/// <summary>
@@ -41,9 +41,9 @@ namespace MivoDor
 		{
 			get
 			{
-				if(this.storedAsset == null && this.source != null)
+				if(this.storedAsset == null && this.settings != null)
 				{
-					this.storedAsset = this.source.GetAsset() as T;
+					this.storedAsset = this.settings.GetAsset() as T;
 				}
 				return this.storedAsset;
 			}
@@ -78,12 +78,12 @@ namespace MivoDor
 		/// </summary>
 		public override void SetSettingsType(string type)
 		{
-			if(this.type != type || this.source == null)
+			if(this.type != type || this.settings == null)
 			{
-				UnityEngine.Object asset = this.source != null ? this.source.EditorAsset : null;
+				UnityEngine.Object asset = this.settings != null ? this.settings.EditorAsset : null;
 				this.type = type;
-				this.source = CreateSource(type);
-				this.source.EditorAsset = asset;
+				this.settings = CreateSource(type);
+				this.settings.EditorAsset = asset;
 				this.storedAsset = null;
 			}
 		}
@@ -93,7 +93,7 @@ namespace MivoDor
 		/// </summary>
 		public override void EditorAutoSetup(string fieldName)
 		{
-			if(this.source == null || ReflectionTypeHandler.GetGenericTypeName(this.source.GetType()) != this.type)
+			if(this.settings == null || ReflectionTypeHandler.GetGenericTypeName(this.settings.GetType()) != this.type)
 			{
 				string selected = this.type;
 				this.type = "";
@@ -110,7 +110,7 @@ namespace MivoDor
 			{
 				string selected = this.type;
 				data.Get("type", ref selected);
-				this.source = CreateSource(selected);
+				this.settings = CreateSource(selected);
 				this.storedAsset = null;
 				base.SetData(data);
 			}
@@ -125,8 +125,8 @@ namespace MivoDor
 			if(data != null && data.Get(key, ref asset))
 			{
 				this.type = ReflectionTypeHandler.GetGenericTypeName(typeof(ReferenceAssetSource<>));
-				this.source = new ReferenceAssetSource<T>();
-				this.source.EditorAsset = asset;
+				this.settings = new ReferenceAssetSource<T>();
+				this.settings.EditorAsset = asset;
 				this.storedAsset = null;
 			}
 		}

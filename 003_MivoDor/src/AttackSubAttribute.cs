@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace MivoDor
 {
-	using ORKEditor;
 	
 	/// <summary>
 	/// Attack sub attribute.

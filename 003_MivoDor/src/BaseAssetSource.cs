@@ -39,6 +39,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets a short text naming the source's asset (e.g. for inspectors).
+		/// </summary>
+		public virtual string GetInfoText()
+		{
+			return this.EditorAsset != null ? this.EditorAsset.name : "None";
+		}
+
+		/// <summary>
 		/// Loads the asset.
 		/// </summary>
 		public abstract UnityEngine.Object GetAsset();

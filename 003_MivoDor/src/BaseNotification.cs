@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using MivoDor.Behaviours;
 using MivoDor.AI;
-using MivoDor.Conditions;
 using MivoDor.Formulas;
 
 namespace MivoDor
@@ -175,6 +174,17 @@ namespace MivoDor
 				ORK.Audio.GetSoundChannel(this.channel).PlayOneShot((AudioClip)this.audioClip, this.volume);
 			}
 		}
+		/// <summary>
+		/// Creates the notification box using the GUI box's own position.
+		/// </summary>
+		/// <param name="text">Text.</param>
+		/// <param name="name">Name.</param>
+		/// <param name="portrait">Portrait.</param>
+		public GUIBox CreateBox(string text, string name, IPortrait portrait)
+		{
+			return this.CreateBox(text, name, portrait, null, Vector2.zero);
+		}
+
 		/// <summary>
 		/// Creates the notification box.
 		/// </summary>

@@ -353,7 +353,7 @@ namespace MivoDor
 		public bool CanUseMoveAI(Combatant combatant)
 		{
 			return combatant != null && !combatant.Status.IsDead && this.grid == null &&
-				(!combatant.Battle.InBattle || this.IsRealTime() ||
+				((!combatant.Battle.InBattle && ORK.BattleSystem.fieldMode.useMoveAI) || this.IsRealTime() ||
 				(this.system != null && this.system.UseMoveAI()));
 		}
 

@@ -76,32 +76,41 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Shows the block flying text on a combatant.
+		/// Shows the block flying text on a combatant (unless the combatant blocks them).
 		/// </summary>
 		public virtual void ShowBlockFlyingText(string text, Combatant combatant, GameObject flyingTextTargetObject,
 			IContent content)
 		{
-			BattleAccessHandler.ShowText(ORK.BattleTexts.blockFlyingText, text, combatant,
-				flyingTextTargetObject, content);
+			if(!combatant.Setting.blockFlyingTextsBlocking)
+			{
+				BattleAccessHandler.ShowText(ORK.BattleTexts.blockFlyingText, text, combatant,
+					flyingTextTargetObject, content);
+			}
 		}
 
 		/// <summary>
-		/// Shows the miss flying text on a combatant.
+		/// Shows the miss flying text on a combatant (unless the combatant blocks them).
 		/// </summary>
 		public virtual void ShowMissFlyingText(string text, Combatant combatant, GameObject flyingTextTargetObject,
 			IContent content)
 		{
-			BattleAccessHandler.ShowText(ORK.BattleTexts.missFlyingText, text, combatant,
-				flyingTextTargetObject, content);
+			if(!combatant.Setting.blockFlyingTextsMiss)
+			{
+				BattleAccessHandler.ShowText(ORK.BattleTexts.missFlyingText, text, combatant,
+					flyingTextTargetObject, content);
+			}
 		}
 
 		/// <summary>
-		/// Shows the class level up flying text on a combatant.
+		/// Shows the class level up flying text on a combatant (unless the combatant blocks them).
 		/// </summary>
 		public virtual void ShowClassLevelUpFlyingText(string text, Combatant combatant, GameObject flyingTextTargetObject)
 		{
-			BattleAccessHandler.ShowText(ORK.BattleTexts.classLevelUpFlyingText, text, combatant,
-				flyingTextTargetObject, null);
+			if(!combatant.Setting.blockFlyingTextsLevelUp)
+			{
+				BattleAccessHandler.ShowText(ORK.BattleTexts.classLevelUpFlyingText, text, combatant,
+					flyingTextTargetObject, null);
+			}
 		}
 
 		private static void ShowText(FlyingTextGroup<FlyingTextSettings>[] groups, string text,

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MivoDor.Menu;
 using MivoDor.UI;
 
 namespace MivoDor

@@ -6,6 +6,12 @@ namespace MivoDor
 	public class BattleSystemSettings : BaseSettings
 	{
 		/// <summary>
+		/// The field mode settings (outside of battles).
+		/// </summary>
+		[ORKEditorInfo("Field Mode", "The settings of the field mode (outside of battles).", "", endFoldout = true)]
+		public FieldModeSettings fieldMode = new FieldModeSettings();
+
+		/// <summary>
 		/// The turn based battle settings.
 		/// </summary>
 		[ORKEditorInfo("Turn Based Battles", "The settings of turn based battles.", "", endFoldout = true)]

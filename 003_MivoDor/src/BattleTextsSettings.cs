@@ -96,6 +96,30 @@ namespace MivoDor
 			foldoutText = new string[] {"Status Effect Flying Text", "The flying text of status effects.", ""})]
 		public FlyingTextGroup<StatusEffectFlyingTextSettings>[] statusEffectFlyingText = new FlyingTextGroup<StatusEffectFlyingTextSettings>[0];
 
+		/// <summary>
+		/// The flying texts shown on a combatant for a blocked action.
+		/// </summary>
+		[ORKEditorArray(false, "Add Flying Text", "Adds a block flying text.", "",
+			"Remove", "Removes the flying text.", "", foldout = true,
+			foldoutText = new string[] {"Block Flying Text", "The flying text shown for a blocked action.", ""})]
+		public FlyingTextGroup<FlyingTextSettings>[] blockFlyingText = new FlyingTextGroup<FlyingTextSettings>[0];
+
+		/// <summary>
+		/// The flying texts shown on a combatant for a missed action.
+		/// </summary>
+		[ORKEditorArray(false, "Add Flying Text", "Adds a miss flying text.", "",
+			"Remove", "Removes the flying text.", "", foldout = true,
+			foldoutText = new string[] {"Miss Flying Text", "The flying text shown for a missed action.", ""})]
+		public FlyingTextGroup<FlyingTextSettings>[] missFlyingText = new FlyingTextGroup<FlyingTextSettings>[0];
+
+		/// <summary>
+		/// The flying texts shown on a combatant for a class level up.
+		/// </summary>
+		[ORKEditorArray(false, "Add Flying Text", "Adds a class level up flying text.", "",
+			"Remove", "Removes the flying text.", "", foldout = true,
+			foldoutText = new string[] {"Class Level Up Flying Text", "The flying text shown for a class level up.", ""})]
+		public FlyingTextGroup<FlyingTextSettings>[] classLevelUpFlyingText = new FlyingTextGroup<FlyingTextSettings>[0];
+
 		private DefendShortcut dummyDefend;
 
 		private EscapeShortcut dummyEscape;

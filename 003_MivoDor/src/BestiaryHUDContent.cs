@@ -3,9 +3,53 @@ using UnityEngine;
 namespace MivoDor
 {
 	/// <summary>
-	/// The content of a bestiary page.
+	/// The content of a bestiary page: the page text with the status elements of a combatant,
+	/// showing only what the bestiary knows of it.
 	/// </summary>
-	public class BestiaryHUDContent : GUIBoxContent
+	public class BestiaryHUDContent : DialogueContent
 	{
+		private bool useBestiaryInfo = true;
+
+		private bool showOKCancel = false;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="MivoDor.BestiaryHUDContent"/> class.
+		/// </summary>
+		/// <param name="parent">The choice interface receiving the box events.</param>
+		/// <param name="showOKCancel">The box shows OK and cancel buttons.</param>
+		public BestiaryHUDContent(IChoice parent, bool showOKCancel) : base("", "", null, parent)
+		{
+			this.showOKCancel = showOKCancel;
+		}
+
+		/// <summary>
+		/// Gets or sets whether only the bestiary's knowledge of the combatant is shown.
+		/// </summary>
+		public bool UseBestiaryInfo
+		{
+			get
+			{
+				return this.useBestiaryInfo;
+			}
+			set
+			{
+				if(this.useBestiaryInfo != value)
+				{
+					this.useBestiaryInfo = value;
+					this.NewContent = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets whether the box shows OK and cancel buttons.
+		/// </summary>
+		public bool ShowOKCancel
+		{
+			get
+			{
+				return this.showOKCancel;
+			}
+		}
 	}
 }

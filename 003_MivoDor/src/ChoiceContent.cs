@@ -14,6 +14,11 @@ namespace MivoDor
 		public bool isButton = true;
 
 		/// <summary>
+		/// The GUI box's choice icon is shown on the choice.
+		/// </summary>
+		public bool showChoiceIcon = false;
+
+		/// <summary>
 		/// The choice shows a tooltip.
 		/// </summary>
 		public bool isTooltip = false;
@@ -104,6 +109,13 @@ namespace MivoDor
 		private MultiContent titleLabel;
 
 		private float alpha = 1;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="MivoDor.ChoiceContent"/> class with an empty content.
+		/// </summary>
+		public ChoiceContent() : this(new GUIContent(""))
+		{
+		}
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.ChoiceContent"/> class.

@@ -41,6 +41,20 @@ namespace MivoDor
 		public LearnAbilitySetting abilityDevelopment = new LearnAbilitySetting();
 
 		/// <summary>
+		/// The class has a class ability, available to combatants of the class.
+		/// </summary>
+		[ORKEditorHelp("Use Class Ability", "Combatants of this class can use a class ability.", "")]
+		[ORKEditorInfo("Class Ability", "Define the class ability of this class.", "")]
+		public bool useClassAbility = false;
+
+		/// <summary>
+		/// The class ability.
+		/// </summary>
+		[ORKEditorInfo(endFoldout = true)]
+		[ORKEditorLayout("useClassAbility", true, endCheckGroup = true, autoInit = true)]
+		public AbilitySelection classAbility;
+
+		/// <summary>
 		/// The start values of attack attributes.
 		/// </summary>
 		[ORKEditorInfo("Attribute Settings", "Define the start values of attack and defence attributes.", "")]
@@ -53,6 +67,12 @@ namespace MivoDor
 		public DefAttrStartValue[] defAttrStart = new DefAttrStartValue[0];
 
 		/// <summary>
+		/// The equipment parts that are available.
+		/// </summary>
+		[ORKEditorInfo("Available Equipment", "Define the equipment parts, weapons and armors that are available.", "", endFoldout = true)]
+		public AvailableEquipment availableEquipment = new AvailableEquipment();
+
+		/// <summary>
 		/// The status bonuses of the class.
 		/// </summary>
 		[ORKEditorInfo("Bonus Settings", "Define the status bonuses of this class.", "", endFoldout = true)]
@@ -63,6 +83,12 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorInfo("Auto Status Effects", "Define status effects that are applied automatically.", "", endFoldout = true)]
 		public AutoEffects autoEffects = new AutoEffects();
+
+		/// <summary>
+		/// Places new shortcuts automatically in shortcut slots.
+		/// </summary>
+		[ORKEditorInfo("Auto Shortcut Slots", "Place new shortcuts automatically in shortcut slots.", "", endFoldout = true)]
+		public AutoShortcutSlots[] autoShortcutSlots = new AutoShortcutSlots[0];
 
 		/// <summary>
 		/// The control maps used while a member of the class is the player.
@@ -84,14 +110,6 @@ namespace MivoDor
 		/// <param name="name">The name.</param>
 		public Class(string name) : base(name)
 		{
-		}
-
-		/// <summary>
-		/// The ID of the class.
-		/// </summary>
-		public int ID
-		{
-			get { return this.realID; }
 		}
 
 		/// <summary>

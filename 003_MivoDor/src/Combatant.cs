@@ -7,7 +7,7 @@ namespace MivoDor
 	/// <summary>
 	/// A combatant of the game: its status, battle state, abilities, equipment and inventory.
 	/// </summary>
-	public class Combatant : IGUID, IContent, IContentSimple, IVariableSource, IRenameable, ISaveData
+	public class Combatant : IGUID, IContent, IContentSimple, IVariableSource, IRenameable, ISaveData, ICustomTextCodes
 	{
 		private int realID = 0;
 
@@ -110,7 +110,7 @@ namespace MivoDor
 		{
 			this.variables = new VariableHandler(false);
 			this.selectedData = new SelectedDataHandler();
-			this.selectedTargets = new SelectedTargets(this);
+			this.selectedTargets = new SelectedTargets();
 			this.console = new ConsoleHandler(true);
 			this.status = new CombatantStatus(this);
 			this.combatantClass = new CombatantClass(this);
@@ -154,6 +154,11 @@ namespace MivoDor
 			this.shortcuts.Init();
 			this.status.ResetStatus(true);
 			this.initialized = true;
+			FactionEventSetting events = this.setting.eventSettings.InitEvents;
+			if(events != null)
+			{
+				events.StartEvent(this, null);
+			}
 		}
 
 		/// <summary>
@@ -173,7 +178,6 @@ namespace MivoDor
 		{
 			this.status.Tick(time, battleTime);
 			this.battle.Tick(time, battleTime);
-			this.abilities.Tick(time);
 			this.research.Tick(time);
 			this.ui.Tick();
 			if(this.markedChanged)
@@ -611,6 +615,16 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Replaces the variable text codes in a text with the combatant's object variables
+		/// (e.g. in dialogues the combatant speaks).
+		/// </summary>
+		/// <param name="text">The text.</param>
+		public void ReplaceCustomTextCodes(ref string text)
+		{
+			TextHelper.ReplaceVariables(ref text, this.variables);
+		}
+
+		/// <summary>
 		/// Called when game variables changed, marks the status for a new check.
 		/// </summary>
 		public void VariablesHaveChanged()
@@ -641,7 +655,7 @@ namespace MivoDor
 		/// </summary>
 		public int GetInventoryLimit()
 		{
-			return this.setting.inventorySpace + this.status.GetInventorySpaceBonus();
+			return (int)this.setting.inventorySpace + this.status.GetInventorySpaceBonus();
 		}
 
 		/// <summary>
@@ -696,6 +710,61 @@ namespace MivoDor
 			{
 				this.markedChanged = true;
 			}
+		}
+
+		/// <summary>
+		/// Adds the battle events of a battle command's animation to the list.
+		/// </summary>
+		/// <param name="type">The battle animation type.</param>
+		/// <param name="events">The list the battle events are added to.</param>
+		/// <returns><c>true</c> if the combatant animates the command.</returns>
+		public bool GetBattleAnimation(BattleAnimationType type, ref List<ORKBattleEvent> events)
+		{
+			int index = (int)type;
+			if(index < this.setting.battleAnimation.Length && this.setting.battleAnimation[index].animate)
+			{
+				events.AddRange(this.setting.battleAnimation[index].animation);
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Adds the battle events the combatant uses for an ability to the list.
+		/// </summary>
+		/// <param name="abilityID">The ability ID.</param>
+		/// <param name="events">The list the battle events are added to.</param>
+		/// <returns><c>true</c> if the combatant has its own battle events for the ability.</returns>
+		public bool GetAbilityAnimation(int abilityID, ref List<ORKBattleEvent> events)
+		{
+			for(int i = 0; i < this.setting.abilityAnimation.Length; i++)
+			{
+				if(this.setting.abilityAnimation[i].abilityID == abilityID && this.setting.abilityAnimation[i].animate)
+				{
+					this.setting.abilityAnimation[i].GetBattleAnimation(this, ref events);
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Adds the battle events the combatant uses for an item to the list.
+		/// </summary>
+		/// <param name="itemID">The item ID.</param>
+		/// <param name="events">The list the battle events are added to.</param>
+		/// <returns><c>true</c> if the combatant has its own battle events for the item.</returns>
+		public bool GetItemAnimation(int itemID, ref List<ORKBattleEvent> events)
+		{
+			for(int i = 0; i < this.setting.itemAnimation.Length; i++)
+			{
+				if(this.setting.itemAnimation[i].itemID == itemID && this.setting.itemAnimation[i].animate)
+				{
+					this.setting.itemAnimation[i].GetBattleAnimation(this, ref events);
+					return true;
+				}
+			}
+			return false;
 		}
 
 		#region Save game

@@ -239,7 +239,17 @@ namespace MivoDor
 					finished();
 				}
 			};
-			action.PerformAction();
+			ICastTime castTime = action.Shortcut as ICastTime;
+			float time = castTime != null ? castTime.GetCastTime(this.owner) : 0;
+			if(time > 0)
+			{
+				castTime.PlayCastAudio(this.owner);
+				this.StartCast(action, time);
+			}
+			else
+			{
+				action.PerformAction();
+			}
 		}
 
 		/// <summary>
@@ -256,7 +266,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Lets the cast time run.
+		/// Lets the cast time run; the cast action is performed when the cast time is over.
 		/// </summary>
 		/// <returns>The cast action when the cast is finished, else <c>null</c>.</returns>
 		/// <param name="t">The passed time.</param>
@@ -269,7 +279,8 @@ namespace MivoDor
 				{
 					BaseAction action = this.casting;
 					this.casting = null;
-					this.actionState = ActionStateType.None;
+					this.actionState = ActionStateType.InAction;
+					action.PerformAction();
 					return action;
 				}
 			}
@@ -277,16 +288,18 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Cancels the current cast.
+		/// Cancels the current cast if its action can be cancelled; the action ends unperformed.
 		/// </summary>
 		public void CancelCast()
 		{
-			if(this.casting != null)
+			ICastTime castTime = this.casting != null ? this.casting.Shortcut as ICastTime : null;
+			if(castTime != null && castTime.CastTimeSettings != null && castTime.CastTimeSettings.cancelable)
 			{
+				BaseAction action = this.casting;
 				this.casting = null;
 				this.castTime = 0;
 				this.castTimeMax = 0;
-				this.actionState = ActionStateType.None;
+				action.EndAction();
 			}
 		}
 

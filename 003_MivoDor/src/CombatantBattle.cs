@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using MivoDor.Combatants;
 
 namespace MivoDor
 {
@@ -34,6 +35,8 @@ namespace MivoDor
 		private BattleStatistic statistic = new BattleStatistic();
 
 		private BattleMenuCall battleMenu;
+
+		private Notify gridOrientationNotify;
 
 		private Notify actionBarChangedHandler;
 
@@ -98,6 +101,7 @@ namespace MivoDor
 			this.GridMoveRange = this.gridMoveRangeMax;
 			this.lastTargets.Clear();
 			this.statistic.Clear();
+			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleStart);
 			ORK.Game.Combatants.AddInBattle(this.owner);
 			this.owner.FireChanged();
 		}
@@ -116,6 +120,7 @@ namespace MivoDor
 			this.ActionTime = 0;
 			this.lastTargets.Clear();
 			this.owner.Status.Effects.RemoveOnBattleEnd();
+			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleEnd);
 			ORK.Game.Combatants.RemoveInBattle(this.owner);
 			this.owner.FireChanged();
 		}
@@ -127,6 +132,7 @@ namespace MivoDor
 		public void Died(Combatant killedBy)
 		{
 			this.EndBattleMenu(true);
+			this.owner.Group.GridFormation.RemoveCombatant(this.owner);
 			if(this.inBattle && ORK.Battle.IsBattleRunning())
 			{
 				ORK.Battle.CheckDeaths();
@@ -307,7 +313,33 @@ namespace MivoDor
 		/// <param name="canCancel">If set to <c>true</c> the selection can be canceled.</param>
 		public void ChooseGridOrientation(Notify notify, bool canCancel)
 		{
-			this.BattleMenu.StartGridOrientationSelection(notify, canCancel);
+			if(this.owner.IsPlayerControlled() && !this.owner.IsAIControlled())
+			{
+				this.gridOrientationNotify = notify;
+				if(this.owner.Shortcuts.GridOrientationShortcut == null)
+				{
+					this.owner.Shortcuts.GridOrientationShortcut = new GridOrientationShortcut(false);
+				}
+				this.BattleMenu.StartGridOrientationSelection(this.owner.Shortcuts.GridOrientationShortcut, canCancel);
+			}
+			else if(notify != null)
+			{
+				notify();
+			}
+		}
+
+		/// <summary>
+		/// Called when the grid orientation was chosen: notifies the caller of
+		/// <see cref="ChooseGridOrientation"/>.
+		/// </summary>
+		public void GridOrientationChosen()
+		{
+			Notify notify = this.gridOrientationNotify;
+			this.gridOrientationNotify = null;
+			if(notify != null)
+			{
+				notify();
+			}
 		}
 		#endregion
 
@@ -382,7 +414,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Counts the turn based reuse blocks down by one turn.
+		/// Ends the combatant's turn: turn based reuse blocks count down by one turn, status effects
+		/// and use counts are updated and the turn end events start.
 		/// </summary>
 		public void TurnEnd()
 		{
@@ -394,15 +427,29 @@ namespace MivoDor
 				}
 			}
 			this.owner.Status.Effects.TurnCheck(false);
+			this.owner.Abilities.ResetUseCounts(UseCountResetType.TurnEnd);
 			this.owner.UI.MarkChangeReuseTime();
+			FactionEventSetting events = this.owner.Setting.eventSettings.TurnEndEvents;
+			if(events != null)
+			{
+				events.StartEvent(this.owner, null);
+			}
 		}
 
 		/// <summary>
-		/// Updates the status effects at the start of the turn.
+		/// Starts the combatant's turn: status effects and use counts are updated, then the turn
+		/// start events run.
 		/// </summary>
-		public void TurnStart()
+		/// <param name="finished">Called when the turn start events finished (at once without events).</param>
+		public void TurnStart(Notify finished)
 		{
 			this.owner.Status.Effects.TurnCheck(true);
+			this.owner.Abilities.ResetUseCounts(UseCountResetType.TurnStart);
+			FactionEventSetting events = this.owner.Setting.eventSettings.TurnStartEvents;
+			if((events == null || !events.StartEvent(this.owner, finished)) && finished != null)
+			{
+				finished();
+			}
 		}
 		#endregion
 
@@ -441,12 +488,16 @@ namespace MivoDor
 		/// <summary>
 		/// Closes the battle menu.
 		/// </summary>
-		/// <param name="closeAll">If set to <c>true</c> the sub menus close, too.</param>
+		/// <param name="closeAll">If set to <c>true</c> a running grid orientation selection ends, too.</param>
 		public void EndBattleMenu(bool closeAll)
 		{
 			if(this.battleMenu != null && this.battleMenu.IsOpen)
 			{
-				this.battleMenu.Close(closeAll);
+				this.battleMenu.Close();
+			}
+			if(closeAll)
+			{
+				this.gridOrientationNotify = null;
 			}
 		}
 		#endregion
@@ -459,6 +510,7 @@ namespace MivoDor
 		public void Tick(float time, float battleTime)
 		{
 			float t = this.inBattle ? battleTime : time;
+			this.owner.Actions.TickCast(t);
 			if(this.delayTime > 0)
 			{
 				this.delayTime -= t;

@@ -1,4 +1,5 @@
 using System;
+using MivoDor.UI;
 
 namespace MivoDor
 {

@@ -9,11 +9,11 @@ namespace MivoDor
 	public class CombatantNameList : BaseData
 	{
 		[ORKEditorHelp("Separator", "The text between two names.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		public string[] separator = ArrayHelper.CreateArray<string>(ORK.Languages.Count, ", ");
 
 		[ORKEditorHelp("Last Separator", "The text between the last two names.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Languages)]
 		public string[] lastSeparator = ArrayHelper.CreateArray<string>(ORK.Languages.Count, " and ");
 
 		[ORKEditorHelp("Use Short Names", "The short names of the combatants are used.", "")]

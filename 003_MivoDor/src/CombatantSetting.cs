@@ -96,6 +96,25 @@ namespace MivoDor
 		public LevelUpBonus lvlUp = new LevelUpBonus();
 
 		/// <summary>
+		/// The base attacks of the combatant (used without a weapon's own attacks).
+		/// </summary>
+		[ORKEditorInfo("Base Attack Settings", "Define the base attacks and counter attack of this combatant.", "")]
+		public ActiveAbilitySelection[] baseAttack = new ActiveAbilitySelection[0];
+
+		/// <summary>
+		/// The combatant can counter attack.
+		/// </summary>
+		[ORKEditorHelp("Use Counter Attack", "The combatant can counter attacks.", "")]
+		public bool useCounterAttack = false;
+
+		/// <summary>
+		/// The counter attack of the combatant.
+		/// </summary>
+		[ORKEditorInfo(endFoldout = true)]
+		[ORKEditorLayout("useCounterAttack", true, endCheckGroup = true, autoInit = true)]
+		public ActiveAbilitySelection counterAttack;
+
+		/// <summary>
 		/// The abilities learned by the combatant.
 		/// </summary>
 		[ORKEditorInfo("Ability Development", "Define the abilities this combatant learns.", "", endFoldout = true)]
@@ -131,6 +150,12 @@ namespace MivoDor
 		public AutoEffects autoEffects = new AutoEffects();
 
 		/// <summary>
+		/// The equipment parts that are available.
+		/// </summary>
+		[ORKEditorInfo("Available Equipment", "Define the equipment parts, weapons and armors that are available.", "", endFoldout = true)]
+		public AvailableEquipment availableEquipment = new AvailableEquipment();
+
+		/// <summary>
 		/// The equipment the combatant starts with.
 		/// </summary>
 		[ORKEditorInfo("Start Equipment", "Define the equipment this combatant starts with.", "", endFoldout = true)]
@@ -141,6 +166,20 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorInfo("Start Inventory", "Define the items this combatant starts with.", "", endFoldout = true)]
 		public ItemGain[] startInventory = new ItemGain[0];
+
+		/// <summary>
+		/// The number of shortcut lists of the combatant.
+		/// </summary>
+		[ORKEditorHelp("Shortcut List Count", "The number of shortcut lists of this combatant.", "")]
+		[ORKEditorInfo("Shortcut Settings", "Define the shortcut lists of this combatant.", "")]
+		[ORKEditorLimit(0, false)]
+		public int shortcutListCount = 1;
+
+		/// <summary>
+		/// Places new shortcuts automatically in shortcut slots.
+		/// </summary>
+		[ORKEditorInfo(endFoldout = true)]
+		public AutoShortcutSlots[] autoShortcutSlots = new AutoShortcutSlots[0];
 
 		/// <summary>
 		/// The AI behaviour slots.
@@ -231,6 +270,28 @@ namespace MivoDor
 		[ORKEditorInfo(endFoldout = true)]
 		[ORKEditorLayout("useGridCellSize", true, endCheckGroup = true, autoInit = true)]
 		public GridRangeSetting gridCellSize;
+
+		/// <summary>
+		/// The battle animations of the combatant's battle commands (index is the battle
+		/// animation type).
+		/// </summary>
+		[ORKEditorInfo("Battle Animations", "Define the battle events used for the combatant's battle commands.", "")]
+		public BattleAnimationSetting[] battleAnimation = new BattleAnimationSetting[0];
+
+		/// <summary>
+		/// The battle events the combatant uses for abilities instead of the abilities' own.
+		/// </summary>
+		[ORKEditorArray(false, "Add Ability Animation", "Adds battle events used for an ability.", "",
+			"Remove", "Removes the ability animation.", "")]
+		public AbilityBattleAnimation[] abilityAnimation = new AbilityBattleAnimation[0];
+
+		/// <summary>
+		/// The battle events the combatant uses for items instead of the items' own.
+		/// </summary>
+		[ORKEditorArray(false, "Add Item Animation", "Adds battle events used for an item.", "",
+			"Remove", "Removes the item animation.", "")]
+		[ORKEditorInfo(endFoldout = true)]
+		public ItemBattleAnimation[] itemAnimation = new ItemBattleAnimation[0];
 
 		/// <summary>
 		/// The combatant's events.
@@ -351,14 +412,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The ID of the combatant setting.
-		/// </summary>
-		public int ID
-		{
-			get { return this.realID; }
-		}
-
-		/// <summary>
 		/// The combatant type ID.
 		/// </summary>
 		public int TypeID
@@ -430,6 +483,17 @@ namespace MivoDor
 		public int GetBuyPrice(Combatant user, VariableHandler localVariables, SelectedDataHandler selectedData)
 		{
 			return this.price.GetBuyPrice(user, localVariables, selectedData);
+		}
+
+		/// <summary>
+		/// Gets a portrait of a portrait set.
+		/// </summary>
+		/// <param name="portraitSetIndex">The portrait set index.</param>
+		/// <param name="typeID">The portrait type ID.</param>
+		public IPortrait GetPortrait(int portraitSetIndex, int typeID)
+		{
+			return portraitSetIndex >= 0 && portraitSetIndex < this.portraitSet.Length ?
+				CombatantPrefabViewPortrait.GetPortrait(typeID, this.portraitSet[portraitSetIndex].portrait) : null;
 		}
 
 		/// <summary>

@@ -759,6 +759,28 @@ namespace MivoDor
 		}
 		#endregion
 
+		#region Regenerate
+		/// <summary>
+		/// Sets the consumable status values to their maximum (a dead combatant only if revived).
+		/// </summary>
+		/// <param name="reviveDead">If set to <c>true</c> a dead combatant is revived.</param>
+		public void Regenerate(bool reviveDead)
+		{
+			if(this.IsDead && !reviveDead)
+			{
+				return;
+			}
+			this.DeathState = CombatantDeathState.Alive;
+			for(int i = 0; i < this.statusValue.Length; i++)
+			{
+				if(this.statusValue[i].IsConsumable())
+				{
+					this.statusValue[i].SetValue(this.statusValue[i].GetMaxValue(), false, true, false, false, null);
+				}
+			}
+		}
+		#endregion
+
 		#region Death
 		/// <summary>
 		/// True if a consumable status value reached its death value (or the combatant is dying or

@@ -53,6 +53,21 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// True if another combatant type has this type as its parent type.
+		/// </summary>
+		public bool HasSubTypes()
+		{
+			for(int i = 0; i < ORK.CombatantTypes.Count; i++)
+			{
+				if(ORK.CombatantTypes.Get(i).ParentType == this.realID)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// True if this type is a (direct or indirect) sub type of the parent type.
 		/// </summary>
 		/// <param name="parentID">The parent type ID.</param>

@@ -6,7 +6,6 @@ using UnityEngine;
 namespace MivoDor
 {
 	using MivoDor.Behaviours;
-	using ORK.Core;
 	
 	/// <summary>
 	/// Class for component-functions.

@@ -75,6 +75,21 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets a choice of selected data: a content uses its name and icon, other data its text.
+		/// </summary>
+		/// <returns>The choice.</returns>
+		/// <param name="data">The data.</param>
+		public ChoiceContent GetChoiceContent(object data)
+		{
+			IContentSimple content = data as IContentSimple;
+			if(content != null)
+			{
+				return this.GetChoiceContent(content);
+			}
+			return new ChoiceContent(this.GetContent(data != null ? data.ToString() : "", null));
+		}
+
+		/// <summary>
 		/// Gets a choice of a content with the info for a combatant.
 		/// </summary>
 		/// <returns>The choice.</returns>

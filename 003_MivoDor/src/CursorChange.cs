@@ -3,14 +3,20 @@ using UnityEngine;
 namespace MivoDor
 {
 	/// <summary>
-	/// Changes the mouse cursor over an object.
+	/// The mouse cursor shown while the mouse is over an object.
 	/// </summary>
 	public class CursorChange : BaseData
 	{
+		[ORKEditorHelp("Cursor Texture", "The texture of the cursor.", "")]
+		public AssetSource<Texture2D> texture = new AssetSource<Texture2D>();
+
+		[ORKEditorHelp("Hot Spot", "The point of the texture that is the cursor position.", "")]
+		public Vector2 hotSpot = Vector2.zero;
+
 		/// <summary>
-		/// Initializes a new instance of the <see cref="CursorChange"/> class.
+		/// Initializes a new instance of the <see cref="MivoDor.CursorChange"/> class.
 		/// </summary>
-		public CursorChange() : base()
+		public CursorChange()
 		{
 		}
 	}

@@ -5,6 +5,11 @@ namespace MivoDor
 	/// </summary>
 	public class CursorSettings : BaseSettings
 	{
+		[ORKEditorInfo("Default Cursor", "The default mouse cursor.", "", endFoldout = true)]
+		public CursorChange defaultCursor = new CursorChange();
+
+		private CursorType current = CursorType.Default;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.CursorSettings"/> class.
 		/// </summary>
@@ -23,6 +28,26 @@ namespace MivoDor
 			{
 				return "cursorSettings";
 			}
+		}
+
+		/// <summary>
+		/// Gets the cursor that is shown.
+		/// </summary>
+		public CursorType Current
+		{
+			get
+			{
+				return this.current;
+			}
+		}
+
+		/// <summary>
+		/// Shows a cursor.
+		/// </summary>
+		/// <param name="type">The cursor.</param>
+		public void ShowCursor(CursorType type)
+		{
+			this.current = type;
 		}
 	}
 }

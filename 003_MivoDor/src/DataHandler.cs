@@ -94,7 +94,7 @@ namespace MivoDor
 		{
 			if(this.settings[index] == null)
 			{
-				this.settings[index] = (CoreSettings)Activator.CreateInstance(this.types[index], this.projectAsset);
+				this.settings[index] = (CoreSettings)Activator.CreateInstance(this.types[index], new object[] { this.projectAsset });
 			}
 			return this.settings[index];
 		}

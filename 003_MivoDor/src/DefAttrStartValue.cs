@@ -2,7 +2,6 @@ using System;
 
 namespace MivoDor
 {
-	using ORKEditor;
 	
 	/// <summary>
 	/// Def attribute start value.

@@ -334,7 +334,7 @@ namespace MivoDor
 					}
 					combatant.Status[this.statusID].AddValueAccess(
 						change,
-						false, false, false, false, this.showFlyingText, this.showConsole);
+						false, false, false, false, this.showFlyingText, this.showConsole, null);
 					return true;
 				}
 				else if (LearnCostType.Item == this.type)
@@ -366,7 +366,7 @@ namespace MivoDor
 					}
 					combatant.Status[this.statusID].AddValueAccess(
 						change,
-						false, false, false, false, this.showFlyingText, this.showConsole);
+						false, false, false, false, this.showFlyingText, this.showConsole, null);
 				}
 				else if (LearnCostType.Item == this.type)
 				{

@@ -396,7 +396,7 @@ namespace MivoDor
 		/// Accepts the selected choice, or the box without choices.
 		/// </summary>
 		/// <returns><c>true</c> if accepted.</returns>
-		public bool Accept()
+		public virtual bool Accept()
 		{
 			if(this.box == null || this.box.disableChoice)
 			{

@@ -159,7 +159,7 @@ namespace MivoDor
 	/// </summary>
 	public enum SaveGameType { PlayerPrefs, FilePersistentDataPath, Custom, FileDataPath }
 
-	public enum SaveOption { None, Game, Save }
+	public enum SaveOption { DoNotSave, Game, Save }
 
 	public enum SavePointType { SavePoint, AutoSave, RetryPoint }
 

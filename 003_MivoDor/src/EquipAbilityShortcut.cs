@@ -199,7 +199,7 @@ namespace MivoDor
 				// afterwards. It is deducted only after the points were added, and only if
 				// CanLevelUpSpend held.
 				this.CheckLevelUp(combatant, value);
-				combatant.Status[this.equipAbility.expID].AddValueAccess(-value);
+				combatant.Status[this.equipAbility.expID].AddValueAccess(-value, false, true, true, false, false, false, null);
 			}
 		}
 		

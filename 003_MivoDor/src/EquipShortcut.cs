@@ -1059,7 +1059,7 @@ namespace MivoDor
 				// second level-up pass. The cost is calculated before CheckLevelUp changes the
 				// level.
 				this.CheckLevelUp(combatant, points);
-				combatant.Status[this.Setting.expID].AddValueAccess(-points);
+				combatant.Status[this.Setting.expID].AddValueAccess(-points, false, true, true, false, false, false, null);
 			}
 		}
 

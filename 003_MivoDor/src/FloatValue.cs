@@ -81,6 +81,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the value for a combatant (as user and target).
+		/// </summary>
+		public float GetValue(Combatant combatant)
+		{
+			return this.GetValue(combatant, combatant, null, null);
+		}
+
+		/// <summary>
 		/// Gets the value for the user and target.
 		/// </summary>
 		public float GetValue(Combatant user, Combatant target)

@@ -165,6 +165,24 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Closes boxes that are open and not closing (e.g. the boxes of background images).
+		/// </summary>
+		/// <param name="boxes">The boxes, can be <c>null</c>.</param>
+		public static void Close(GUIBox[] boxes)
+		{
+			if(boxes != null)
+			{
+				for(int i = 0; i < boxes.Length; i++)
+				{
+					if(GUIBox.IsActive(boxes[i]))
+					{
+						boxes[i].InitOut();
+					}
+				}
+			}
+		}
+
+		/// <summary>
 		/// Gets the settings of the box.
 		/// </summary>
 		public GUIBoxSetting Settings
@@ -482,7 +500,7 @@ namespace MivoDor
 			{
 				Vector3 screen = this.GUILayer.WorldToScreenPosition(this.atObject.transform.position);
 				this.basePosition = new Vector2(screen.x, screen.y) -
-					GUIHelper.GetVector2Anchor(this.bounds.width, this.bounds.height, this.settings.boxAnchor);
+					GUIHelper.GetVector2Anchor(this.bounds.size, this.settings.boxAnchor);
 			}
 			this.UpdatePosition();
 		}
@@ -496,7 +514,7 @@ namespace MivoDor
 			if(this.relativeBox != null)
 			{
 				position = new Vector2(this.relativeBox.bounds.x, this.relativeBox.bounds.y) +
-					GUIHelper.GetVector2Anchor(this.relativeBox.bounds.width, this.relativeBox.bounds.height, this.relativeTo);
+					GUIHelper.GetVector2Anchor(this.relativeBox.bounds.size, this.relativeTo);
 			}
 			this.bounds.x = position.x + this.baseOffset.x;
 			this.bounds.y = position.y + this.baseOffset.y;
@@ -608,7 +626,7 @@ namespace MivoDor
 		/// Opens the box after a delay.
 		/// </summary>
 		/// <param name="delay">The delay in seconds.</param>
-		public void DelayInitIn(float delay)
+		public void InitIn(float delay)
 		{
 			if(delay > 0 && !this.added)
 			{

@@ -394,6 +394,59 @@ namespace MivoDor
 			}
 		}
 
+
+		/// <summary>
+		/// Sets the box height to a content height when the box adjusts its height automatically.
+		/// </summary>
+		/// <param name="height">The content height.</param>
+		protected void FitHeight(float height)
+		{
+			if(BoxHeightAdjustment.Auto == this.box.Settings.heightAdjustment && !this.box.forceSize)
+			{
+				this.box.bounds.height = height + this.box.boxPadding.y + this.box.boxPadding.w;
+				if(this.box.Settings.useAutoMinHeight && this.box.bounds.height < this.box.Settings.boxBounds.height)
+				{
+					this.box.bounds.height = this.box.Settings.boxBounds.height;
+				}
+				this.contentBounds.height = this.box.bounds.height - (this.box.boxPadding.y + this.box.boxPadding.w);
+			}
+			this.scrollRect = new Rect(0, 0, this.contentBounds.width, height);
+			this.box.ContentUpdated();
+		}
+
+		/// <summary>
+		/// Draws labels in the content bounds.
+		/// </summary>
+		/// <param name="labels">The labels.</param>
+		protected void ShowLabels(System.Collections.Generic.List<UI.BaseLabel> labels)
+		{
+			GUI.BeginGroup(this.contentBounds);
+			if(labels != null)
+			{
+				for(int i = 0; i < labels.Count; i++)
+				{
+					labels[i].Show();
+				}
+			}
+			GUI.EndGroup();
+		}
+
+		/// <summary>
+		/// Creates the new UI objects of labels in a new content panel.
+		/// </summary>
+		/// <param name="labels">The labels.</param>
+		protected void CreateLabelObjects(System.Collections.Generic.List<UI.BaseLabel> labels)
+		{
+			if(this.box != null && this.box.gameObject != null && labels != null)
+			{
+				GameObject parent = this.UpdatePanel();
+				for(int i = 0; i < labels.Count; i++)
+				{
+					labels[i].CreateObject(this.box, parent, false, false);
+				}
+			}
+		}
+
 		#endregion
 
 		#region Positions

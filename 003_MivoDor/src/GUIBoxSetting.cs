@@ -97,12 +97,12 @@ namespace MivoDor
 		[ORKEditorHelp("Column Spacing", "The space between text columns.", "")]
 		public float textColumnSpacing = 10;
 
-		[ORKEditorHelp("Invert Text Order", "Texts added to the box are displayed before the old texts.", "")]
-		public bool invertTextOrder = false;
-
 		[ORKEditorHelp("Input Field Spacing", "The space between value input fields.", "")]
 		[ORKEditorInfo(endFoldout = true)]
 		public float inputFieldSpacing = 5;
+
+		[ORKEditorInfo("Number Input", "The buttons or slider of number value inputs.", "", endFoldout = true)]
+		public NumberInputSettings numberInput = new NumberInputSettings();
 
 		[ORKEditorInfo("Header Settings", "The settings of the header texts.", "", endFoldout = true)]
 		public HeaderSettings header = new HeaderSettings();
@@ -115,8 +115,8 @@ namespace MivoDor
 		[ORKEditorHelp("Choice Spacing", "The space between choices (x, y).", "")]
 		public Vector2 choiceSpacing = new Vector2(5, 5);
 
-		[ORKEditorHelp("Selected Choice Offset", "The offset of the selected choice.", "")]
-		public Vector2 selectedChoiceOffset = Vector2.zero;
+		[ORKEditorHelp("Selected Choice Offset", "The horizontal offset of the selected choice.", "")]
+		public float selectedChoiceOffset = 0;
 
 		[ORKEditorHelp("Set Title Width", "Choice titles use a fixed width.", "")]
 		public bool choiceSetTitleWidth = false;

@@ -64,6 +64,11 @@ namespace MivoDor
 		private int blockNotifications = 0;
 		
 		private int blockFlyingTexts = 0;
+
+		/// <summary>
+		/// The new UI objects the mouse is over (see UIMouseOverComponent).
+		/// </summary>
+		private List<GameObject> mouseOverObjects = new List<GameObject>();
 		
 		private int hideAutocloseDialogues = 0;
 		
@@ -645,6 +650,28 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Add notification box to queue, queued or replacing the shown notification.
+		/// </summary>
+		/// <param name="key">The notification key.</param>
+		/// <param name="box">The box, <c>null</c> closes the shown notification.</param>
+		/// <param name="doQueue">Queue the notification, else it replaces the shown one.</param>
+		public void AddNotification(string key, GUIBox box, bool doQueue)
+		{
+			this.AddNotification(key, box, doQueue ? NotificationQueueType.Queue : NotificationQueueType.Replace);
+		}
+
+		/// <summary>
+		/// Add notification box to a queue, queued or replacing the shown notification.
+		/// </summary>
+		/// <param name="notifications">The notification queue.</param>
+		/// <param name="box">The box, <c>null</c> closes the shown notification.</param>
+		/// <param name="doQueue">Queue the notification, else it replaces the shown one.</param>
+		public void AddNotification(List<GUIBox> notifications, GUIBox box, bool doQueue)
+		{
+			this.AddNotification(notifications, box, doQueue ? NotificationQueueType.Queue : NotificationQueueType.Replace);
+		}
+
+		/// <summary>
 		/// Determines whether the notification contains the specified box.
 		/// </summary>
 		/// <returns><c>true</c> if this instance contains the notification ; otherwise, <c>false</c>.</returns>
@@ -1175,6 +1202,27 @@ namespace MivoDor
 		}
 		
 		/// <summary>
+		/// Adds a new UI object the mouse is over, the cursor counts as over the GUI.
+		/// </summary>
+		/// <param name="gameObject">The game object.</param>
+		public void AddMouseOverObject(GameObject gameObject)
+		{
+			if (!this.mouseOverObjects.Contains(gameObject))
+			{
+				this.mouseOverObjects.Add(gameObject);
+			}
+		}
+
+		/// <summary>
+		/// Removes a new UI object the mouse left (or that was disabled).
+		/// </summary>
+		/// <param name="gameObject">The game object.</param>
+		public void RemoveMouseOverObject(GameObject gameObject)
+		{
+			this.mouseOverObjects.Remove(gameObject);
+		}
+
+		/// <summary>
 		/// Updates whether the cursor is over GUI.
 		/// </summary>
 		public void UpdateCursorOver()
@@ -1189,7 +1237,7 @@ namespace MivoDor
 			}
 			// With the canvas UI, pointerOver can also come from the EventSystem, which reports
 			// any UI object and not just GUI boxes.
-			if (this.forceCursorOver || (this.IsNewUI && this.settings.newUI.usePointerOverGameObject && this.EventSystem != null && this.EventSystem.IsPointerOverGameObject()))
+			if (this.forceCursorOver || this.mouseOverObjects.Count > 0 || (this.IsNewUI && this.settings.newUI.usePointerOverGameObject && this.EventSystem != null && this.EventSystem.IsPointerOverGameObject()))
 			{
 				this.IsCursorOver = true;
 			}

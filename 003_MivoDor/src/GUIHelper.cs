@@ -49,12 +49,11 @@ namespace MivoDor
 		/// Gets the offset of an anchor in a size.
 		/// </summary>
 		/// <returns>The offset.</returns>
-		/// <param name="width">The width.</param>
-		/// <param name="height">The height.</param>
+		/// <param name="size">The size.</param>
 		/// <param name="anchor">The anchor.</param>
-		public static Vector2 GetVector2Anchor(float width, float height, TextAnchor anchor)
+		public static Vector2 GetVector2Anchor(Vector2 size, TextAnchor anchor)
 		{
-			return new Vector2(GetXAnchor(width, anchor), GetYAnchor(height, anchor));
+			return new Vector2(GetXAnchor(size.x, anchor), GetYAnchor(size.y, anchor));
 		}
 
 		/// <summary>

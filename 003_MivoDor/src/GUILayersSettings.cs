@@ -36,5 +36,16 @@ namespace MivoDor
 				return ORKDataType.GUILayers;
 			}
 		}
+
+		/// <summary>
+		/// Initializes the UI matrices of the GUI layers.
+		/// </summary>
+		public void InitUIMatrices()
+		{
+			for(int i = 0; i < this.data.Length; i++)
+			{
+				this.data[i].InitializeMatrix();
+			}
+		}
 	}
 }

@@ -1,3 +1,6 @@
+using UnityEngine;
+using MivoDor.UI;
+
 namespace MivoDor
 {
 	/// <summary>
@@ -35,6 +38,21 @@ namespace MivoDor
 			{
 				return ORKDataType.GUILayouts;
 			}
+		}
+
+		/// <summary>
+		/// Creates the layouts of the GUI layouts.
+		/// </summary>
+		/// <returns>The layouts, one for each GUI layout.</returns>
+		public GUIBaseLayout[] CreateLayouts()
+		{
+			GUIBaseLayout[] layouts = new GUIBaseLayout[this.data.Length];
+			for(int i = 0; i < layouts.Length; i++)
+			{
+				layouts[i] = this.data[i].settings.Create(new Rect(0, 0,
+					ORK.GameSettings.defaultScreen.x, ORK.GameSettings.defaultScreen.y));
+			}
+			return layouts;
 		}
 	}
 }

@@ -12,7 +12,9 @@ namespace MivoDor
 
 		private int index = 0;
 
-		private Combatant combatant;
+		private List<Combatant> combatants;
+
+		private int combatantIndex = 0;
 
 		private Notify finished;
 
@@ -56,24 +58,31 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Starts the events for a combatant.
+		/// Starts the events for combatants: each combatant runs all events, one after another.
 		/// </summary>
-		/// <param name="combatant">The combatant.</param>
+		/// <param name="combatants">The combatants.</param>
 		/// <param name="finished">Called when all events finished, or <c>null</c>.</param>
-		public void Start(Combatant combatant, Notify finished)
+		public void Start(List<Combatant> combatants, Notify finished)
 		{
-			this.combatant = combatant;
+			this.combatants = combatants;
 			this.finished = finished;
 			this.index = 0;
+			this.combatantIndex = 0;
 			this.StartNext();
 		}
 
 		private void StartNext()
 		{
-			if(this.index < this.events.Count)
+			if(this.index >= this.events.Count)
+			{
+				this.index = 0;
+				this.combatantIndex++;
+			}
+			if(this.events.Count > 0 && this.combatantIndex < this.combatants.Count)
 			{
 				GridCellEvent cellEvent = this.events[this.index++];
-				ORK.GameEventTicker.StartEvent(cellEvent.gameEvent, this.combatant, this.combatant,
+				Combatant combatant = this.combatants[this.combatantIndex];
+				ORK.GameEventTicker.StartEvent(cellEvent.gameEvent, combatant, combatant,
 					null, null, true, this.StartNext);
 			}
 			else if(this.finished != null)

@@ -67,7 +67,7 @@ namespace MivoDor
 			this.inventory = new Inventory(this);
 			this.shortcuts = new GroupShortcuts(this);
 			this.abilities = new GroupAbilities(this);
-			this.selectedTargets = new SelectedTargets(null);
+			this.selectedTargets = new SelectedTargets();
 			this.gridFormation = new GroupGridFormation(this);
 		}
 
@@ -179,7 +179,7 @@ namespace MivoDor
 		/// </summary>
 		public bool InGridFormation
 		{
-			get { return this.gridFormation.IsFormation; }
+			get { return this.gridFormation.InFormation; }
 		}
 
 		/// <summary>
@@ -225,7 +225,6 @@ namespace MivoDor
 		/// <param name="battleTime">The battle time since the last tick.</param>
 		public void Tick(float time, float battleTime)
 		{
-			this.abilities.Tick(time);
 			if(this.SpawnOrigin != null)
 			{
 				this.SpawnOrigin.DespawnTick(time);
@@ -290,6 +289,7 @@ namespace MivoDor
 			if(combatant != null && this.member.Remove(combatant))
 			{
 				this.battle.Remove(combatant);
+				this.gridFormation.RemoveCombatant(combatant);
 				this.battleReserve.Remove(combatant);
 				this.hidden.Remove(combatant);
 				if(this.leader == combatant)
@@ -564,6 +564,7 @@ namespace MivoDor
 		{
 			if(this.battle.Remove(combatant))
 			{
+				this.gridFormation.RemoveCombatant(combatant);
 				this.FireChanged();
 				return true;
 			}
@@ -619,6 +620,22 @@ namespace MivoDor
 				if(this.member[i].ID == combatantID)
 				{
 					return this.member[i];
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Gets the first battle member of the combatant setting.
+		/// </summary>
+		/// <param name="combatantID">The combatant setting ID.</param>
+		public Combatant GetBattle(int combatantID)
+		{
+			for(int i = 0; i < this.battle.Count; i++)
+			{
+				if(this.battle[i].ID == combatantID)
+				{
+					return this.battle[i];
 				}
 			}
 			return null;
@@ -706,6 +723,17 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the member (or battle member) at an offset to the current one, looping around.
+		/// </summary>
+		/// <param name="current">The current combatant.</param>
+		/// <param name="offset">The offset.</param>
+		/// <param name="onlyBattle">If set to <c>true</c> only battle members are used.</param>
+		public Combatant GetOffset(Combatant current, int offset, bool onlyBattle)
+		{
+			return this.GetOffset(current, offset, onlyBattle ? MenuCombatantScope.Battle : MenuCombatantScope.Group);
+		}
+
+		/// <summary>
 		/// Gets the member at an offset to the current one that can be controlled (spawned, and
 		/// optionally in battle and not dead), looping around.
 		/// </summary>
@@ -774,15 +802,74 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Called when a combatant changed the aggression of its faction: the members' move AI
-		/// check the combatant again.
+		/// Called when a combatant changed the aggression of the group's faction: the members'
+		/// move AI hunt the combatant if it is an enemy.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void AggressionChangeFaction(Combatant combatant)
 		{
 			for(int i = 0; i < this.member.Count; i++)
 			{
-				this.member[i].Object.FactionAggressionChanged(combatant);
+				if(this.member[i].Object.MoveAI != null && this.member[i].IsEnemy(combatant))
+				{
+					this.member[i].Object.MoveAI.SetTarget(combatant, MoveAIMode.Hunt);
+				}
+			}
+		}
+		#endregion
+
+		#region Field
+		/// <summary>
+		/// Regenerates the members (consumable status values to their maximum).
+		/// </summary>
+		/// <param name="onlyBattle">If set to <c>true</c> only battle members are regenerated.</param>
+		/// <param name="reviveDead">If set to <c>true</c> dead members are revived.</param>
+		public void Regenerate(bool onlyBattle, bool reviveDead)
+		{
+			List<Combatant> list = onlyBattle ? this.GetBattle() : this.GetGroup();
+			for(int i = 0; i < list.Count; i++)
+			{
+				list[i].Status.Regenerate(reviveDead);
+			}
+		}
+
+		/// <summary>
+		/// Spawns the members that aren't spawned around the spawned leader.
+		/// </summary>
+		/// <param name="onlyBattle">If set to <c>true</c> only battle members are spawned.</param>
+		/// <param name="checkLevelZone">If set to <c>true</c> level zones are checked.</param>
+		public void SpawnGroup(bool onlyBattle, bool checkLevelZone)
+		{
+			Combatant spawnedLeader = this.FieldLeader;
+			if(spawnedLeader != null && spawnedLeader.GameObject != null)
+			{
+				Vector3 position = spawnedLeader.GameObject.transform.position;
+				List<Combatant> list = onlyBattle ? this.GetBattle() : this.GetGroup();
+				for(int i = 0; i < list.Count; i++)
+				{
+					if(list[i].GameObject == null && !list[i].Status.IsDead)
+					{
+						Vector3 offset = Quaternion.Euler(0, 360.0f * i / list.Count, 0) *
+							(Vector3.forward * ORK.GameSettings.playerGroup.spawnDistance);
+						list[i].Object.Spawn(position + offset, false, 0, false, Vector3.one);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Destroys the game objects of the members (all, or all but the field leader).
+		/// </summary>
+		/// <param name="all">If set to <c>true</c> the field leader's game object is destroyed, too.</param>
+		public void DestroyInstances(bool all)
+		{
+			Combatant keep = all ? null : this.FieldLeader;
+			for(int i = 0; i < this.member.Count; i++)
+			{
+				if(this.member[i] != keep)
+				{
+					this.member[i].Object.Destroy();
+				}
 			}
 		}
 		#endregion

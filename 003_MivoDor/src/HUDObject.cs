@@ -33,7 +33,7 @@ namespace MivoDor
 		
 		[ORKEditorHelp("Line Alignment", "Select how text lines will be aligned vertically.\nThis is used to align text lines consisting of labels with different heights (e.g. text and icons).", "")]
 		[ORKEditorInfo(isEnumToolbar=true, toolbarWidth=75)]
-		public VerticalTextAlignment vAlignment = VerticalTextAlignment.CenteredToFirstLine;
+		public VerticalTextAlignment vAlignment = VerticalTextAlignment.Middle;
 		
 		[ORKEditorInfo(separator=true, endFoldout=true)]
 		public TextFormatSetting textFormat = TextFormatSetting.Default;

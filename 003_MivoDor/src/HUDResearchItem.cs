@@ -36,7 +36,7 @@ namespace MivoDor
 			}
 			// Non-text displays use bar bounds: the position is offset from the element's own,
 			// while width and height replace it, e.g. 10 + 5 = 15 for x.
-			if(this.display.type != ResearchHUDType.Text
+			if(this.display.type != HUDResearchItemType.Information
 				&& data.ContainsArray<float>("barBounds"))
 			{
 				float[] floatValue;

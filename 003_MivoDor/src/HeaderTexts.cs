@@ -1,4 +1,3 @@
-using MivoDor.GUI;
 
 namespace MivoDor
 {

@@ -62,5 +62,30 @@ namespace MivoDor
 		{
 			get;
 		}
+
+		/// <summary>
+		/// Marks the shortcut as new content when first added.
+		/// </summary>
+		bool MarkFirstAdd();
+
+		/// <summary>
+		/// Marks the shortcut as new content on each add.
+		/// </summary>
+		bool MarkEachAdd();
+
+		/// <summary>
+		/// Marks the shortcut as new content on each change.
+		/// </summary>
+		bool MarkEachChange();
+
+		/// <summary>
+		/// Unmarks the new content when viewed.
+		/// </summary>
+		bool UnmarkView(Combatant owner, int unmarkID);
+
+		/// <summary>
+		/// Unmarks the new content when selected.
+		/// </summary>
+		bool UnmarkSelection(Combatant owner, int unmarkID);
 	}
 }

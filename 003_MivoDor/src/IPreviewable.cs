@@ -3,7 +3,7 @@ namespace MivoDor
 	/// <summary>
 	/// A content whose use can be previewed on status values.
 	/// </summary>
-	public interface IPreviewable
+	public interface IPreviewable : IContent
 	{
 		/// <summary>
 		/// Gets the status preview of using this on a combatant.

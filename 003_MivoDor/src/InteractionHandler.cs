@@ -172,7 +172,7 @@ namespace MivoDor
 			}
 			// Interactions started by Interact are also removed from the interaction controller
 			// when one exists.
-			if (interaction.startType == StartType.Interact
+			if (interaction.startType == EventStartType.Interact
 				&& ORK.Control.InteractionController != null)
 			{
 				ORK.Control.InteractionController.Remove(interaction);

@@ -75,7 +75,7 @@ namespace MivoDor
 			                       			  this.addCraftingRecipes);
 		}
 		public bool HasItemType(IInventoryExchange inventory, bool checkParent, int typeID, bool onlySellable,
-		                        bool checkNewContent)
+		                        bool checkNewContent = false)
 		{
 			return inventory.HasItemType(checkParent, typeID, onlySellable,
 			                             this.addMoney, this.addEmptyMoney, this.addItems, this.addWeapons, this.addArmors,

@@ -321,14 +321,14 @@ namespace MivoDor
 					this.AutoTarget(
 						_targets, 
 						ORK.Game.Combatants.Get(this.user, true, Range.Battle,
-						                    Consider.No),
+						                    Consider.No, this.targetDead ? Consider.Ignore : Consider.No, Consider.Yes, null),
 						_targets);
 				}
 				else if (this.item.Setting.targetSettings.TargetAlly())
 				{
 					this.AutoTarget(_targets, _targets,
 						ORK.Game.Combatants.Get(this.user, true, Range.Battle,
-						                    Consider.Yes));
+						                    Consider.Yes, this.targetDead ? Consider.Ignore : Consider.No, Consider.Yes, null));
 				}
 				else if (this.item.Setting.targetSettings.TargetAll())
 				{
@@ -340,7 +340,8 @@ namespace MivoDor
 			{
 				var allies = new System.Collections.Generic.List<Combatant>();
 				var enemies = new System.Collections.Generic.List<Combatant>();
-				ORK.Game.Combatants.Get(ref allies, ref enemies, this.user, true, Range.Battle);
+				ORK.Game.Combatants.Get(ref allies, ref enemies, this.user, true, Range.Battle,
+					this.targetDead ? Consider.Ignore : Consider.No, Consider.Yes, null);
 				
 				this.AutoTarget(null, allies, enemies);
 			}

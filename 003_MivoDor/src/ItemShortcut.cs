@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using MivoDor;
-using MivoDor.GUIComponents;
 using MivoDor.Events;
 using MivoDor.Behaviours;
 

@@ -254,7 +254,7 @@ namespace MivoDor
     /// <summary>
     /// Runtime ability tree setting.
     /// </summary>
-    public class AbilityTree : BaseLanguageData
+    public class AbilityTree : BaseLanguageData, IContent
     {
         public AbilityTree()
         {
@@ -300,6 +300,30 @@ namespace MivoDor
 
         public AbilityLeaf[] ability;
 
+
+        /// <summary>
+        /// The type of a tree is its parent tree (-1 for a root tree).
+        /// </summary>
+        public int TypeID
+        {
+            get { return this.ParentTree; }
+        }
+
+        /// <summary>
+        /// Gets the parent tree, <c>null</c> for a root tree.
+        /// </summary>
+        public IContentSimple GetTypeContent()
+        {
+            return this.ParentTree >= 0 ? ORK.AbilityTrees.Get(this.ParentTree) : null;
+        }
+
+        /// <summary>
+        /// Gets the information text (empty for ability trees).
+        /// </summary>
+        public string GetInfo(Combatant combatant)
+        {
+            return "";
+        }
 
         /// <summary>
         /// ID of the parent ability tree.

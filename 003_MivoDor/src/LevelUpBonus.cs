@@ -69,7 +69,7 @@ namespace MivoDor
 			{
 				// Status effects are changed before recovery, so a full recovery reset follows any
 				// effects added here.
-				this.effect[i].ChangeEffect(combatant, combatant, false);
+				this.effect[i].ChangeEffect(combatant, combatant, false, null, null, null, null);
 			}
 
 			// full recover

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace MivoDor
 {
 	/// <summary>
@@ -35,6 +37,40 @@ namespace MivoDor
 			{
 				return ORKDataType.LogTexts;
 			}
+		}
+
+		/// <summary>
+		/// Gets the log texts of a log.
+		/// </summary>
+		/// <returns>The log text IDs.</returns>
+		/// <param name="logID">The log.</param>
+		public List<int> GetLogTexts(int logID)
+		{
+			List<int> list = new List<int>();
+			for(int i = 0; i < this.data.Length; i++)
+			{
+				if(this.data[i].logID == logID)
+				{
+					list.Add(i);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Gets the names with their log names in front.
+		/// </summary>
+		/// <returns>The typed names.</returns>
+		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
+		public string[] GetTypedNames(bool addIndex)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				list[i] = ORK.Logs.GetName(this.data[i].logID) + "/" +
+					(addIndex ? i + ": " : "") + this.GetName(i);
+			}
+			return list;
 		}
 	}
 }

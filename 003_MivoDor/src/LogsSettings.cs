@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace MivoDor
 {
 	/// <summary>
@@ -35,6 +37,40 @@ namespace MivoDor
 			{
 				return ORKDataType.Logs;
 			}
+		}
+
+		/// <summary>
+		/// Gets the logs of a log type.
+		/// </summary>
+		/// <returns>The log IDs.</returns>
+		/// <param name="typeID">The log type.</param>
+		public List<int> GetLogs(int typeID)
+		{
+			List<int> list = new List<int>();
+			for(int i = 0; i < this.data.Length; i++)
+			{
+				if(this.data[i].logTypeID == typeID)
+				{
+					list.Add(i);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Gets the names with their log type names in front.
+		/// </summary>
+		/// <returns>The typed names.</returns>
+		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
+		public string[] GetTypedNames(bool addIndex)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				list[i] = ORK.LogTypes.GetName(this.data[i].logTypeID) + "/" +
+					(addIndex ? i + ": " : "") + this.GetName(i);
+			}
+			return list;
 		}
 	}
 }

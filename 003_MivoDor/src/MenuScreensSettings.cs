@@ -1,3 +1,5 @@
+using MivoDor.Menu;
+
 namespace MivoDor
 {
 	/// <summary>

@@ -117,6 +117,11 @@ namespace MivoDor
 			foldoutText = new string[] {"Shop Background", "The default background image of shops.", ""})]
 		public BackgroundImage[] defaultShopBG = new BackgroundImage[0];
 
+		[ORKEditorArray(false, "Add General Shop Background", "Adds a background image shown while any shop is open.", "",
+			"Remove", "Removes this background image.", "", foldout = true,
+			foldoutText = new string[] {"General Shop Background", "A background image shown while any shop is open.", ""})]
+		public BackgroundImage[] generalShopBG = new BackgroundImage[0];
+
 		// new content
 		[ORKEditorInfo("New Items", "When items are marked as new.", "", endFoldout = true)]
 		public MarkNewContent newItem = new MarkNewContent();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MivoDor.GUIComponents;
 using MivoDor.Behaviours;
 
 namespace MivoDor

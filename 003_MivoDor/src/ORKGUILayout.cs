@@ -3,7 +3,6 @@ using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using MivoDor.Behaviours;
 using MivoDor.AI;
-using MivoDor.Conditions;
 using MivoDor.Formulas;
 
 namespace MivoDor

@@ -1,7 +1,7 @@
 namespace MivoDor
 {
 	/// <summary>
-	/// The kind of text a text area holds.
+	/// The text codes a text area offers (0 = default, 1 = actor).
 	/// </summary>
-	public enum ORKTextAreaType { Text, Number }
+	public enum ORKTextAreaType { Text, Actor }
 }

@@ -18,6 +18,8 @@ namespace MivoDor
 
 		private List<Combatant> phaseCombatants = new List<Combatant>();
 
+		private List<Combatant> phaseTurn = new List<Combatant>();
+
 		private Combatant selecting;
 
 		private bool advance = false;
@@ -52,6 +54,11 @@ namespace MivoDor
 
 		private void StartPhase(bool player)
 		{
+			for(int i = 0; i < this.phaseTurn.Count; i++)
+			{
+				this.phaseTurn[i].Battle.TurnEnd();
+			}
+			this.phaseTurn.Clear();
 			this.playerPhase = player;
 			this.endPhase = false;
 			this.selecting = null;
@@ -64,7 +71,13 @@ namespace MivoDor
 					this.order[i].Battle.UsedActionBar = 0;
 					this.order[i].Battle.Defending = false;
 					this.phaseCombatants.Add(this.order[i]);
+					this.phaseTurn.Add(this.order[i]);
 				}
+			}
+			List<Combatant> starting = new List<Combatant>(this.phaseTurn);
+			for(int i = 0; i < starting.Count; i++)
+			{
+				starting[i].Battle.TurnStart(null);
 			}
 			this.advance = true;
 		}
@@ -209,6 +222,7 @@ namespace MivoDor
 		{
 			base.EndBattle();
 			this.phaseCombatants.Clear();
+			this.phaseTurn.Clear();
 			this.selecting = null;
 			this.advance = false;
 		}

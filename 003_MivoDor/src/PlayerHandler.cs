@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using MivoDor.Behaviours;
 
 namespace MivoDor
 {

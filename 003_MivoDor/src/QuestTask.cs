@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using MivoDor;
-using MivoDor.Math;
 
 namespace MivoDor
 {

@@ -103,5 +103,17 @@ namespace MivoDor
 				inRange = false;
 			}
 		}
+
+		/// <summary>
+		/// Sets in range to false if the target is out of range of the user (in range, if
+		/// inverted).
+		/// </summary>
+		public void CheckInRangeStatus(Combatant user, Combatant target, bool invert, ref bool inRange)
+		{
+			if(this.InRange(user, target) == invert)
+			{
+				inRange = false;
+			}
+		}
 	}
 }

@@ -6,7 +6,7 @@ namespace MivoDor
 	/// A research item of a combatant's research tree: its state, progress and how often it was
 	/// researched.
 	/// </summary>
-	public class ResearchItem : IContent, IMarkNewContent, ISaveData
+	public class ResearchItem : IPreviewable, IMarkNewContent, ISaveData
 	{
 		private ResearchTree tree;
 
@@ -326,6 +326,16 @@ namespace MivoDor
 		public string GetInfo(Combatant c)
 		{
 			return this.Setting.settings.GetInfo(c);
+		}
+
+		/// <summary>
+		/// Gets the preview of the research costs.
+		/// </summary>
+		/// <param name="combatant">Combatant.</param>
+		/// <param name="selectedPreview">Selected preview.</param>
+		public StatusPreview GetPreview(Combatant combatant, PreviewSelection selectedPreview)
+		{
+			return this.Setting.settings.GetPreview(this.Setting, combatant, selectedPreview);
 		}
 		#endregion
 

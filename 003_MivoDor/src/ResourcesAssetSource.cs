@@ -65,6 +65,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the resources path of the asset.
+		/// </summary>
+		public override string GetInfoText()
+		{
+			return "Resources: " + this.path;
+		}
+
+		/// <summary>
 		/// Loads the asset from the path.
 		/// </summary>
 		public override UnityEngine.Object GetAsset()

@@ -167,7 +167,7 @@ namespace MivoDor
 		public SaveOption shopsSaveOption = SaveOption.Save;
 
 		[ORKEditorHelp("Spawned Combatants", "Select how spawned combatants are saved.", "")]
-		public SaveOption saveSpawnedCombatants = SaveOption.None;
+		public CombatantSaveOption saveSpawnedCombatants = CombatantSaveOption.DoNotSave;
 
 		[ORKEditorHelp("Save Scene Position", "The positions of scene data are saved.", "")]
 		public bool saveScenePosition = true;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using MivoDor.UI;
+using MivoDor.Behaviours;
 
 namespace MivoDor
 {

@@ -206,7 +206,7 @@ namespace MivoDor
 			// restart; only otherwise, and when not blocked, do they count down.
 			if (isScene)
 			{
-				if (SaveOption.None != ORK.SaveGameMenu.dropSaveOption)
+				if (SaveOption.DoNotSave != ORK.SaveGameMenu.dropSaveOption)
 				{
 					this.DropAll();
 				}
@@ -456,7 +456,7 @@ namespace MivoDor
 				// Accepts the array of spawnerID/spawnerData pairs written by SaveCombatants,
 				// otherwise a single file read as a dictionary. Dictionary.Add throws on a
 				// repeated spawnerID.
-				if (SaveOption.None != ORK.SaveGameMenu.saveSpawnedCombatants)
+				if (CombatantSaveOption.DoNotSave != ORK.SaveGameMenu.saveSpawnedCombatants)
 				{
 					DataObject[] sdFile = data.GetFileArray("spawnerData");
 					if (sdFile != null)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ORK.Core;
 using MivoDor.Behaviours;
 using UnityEngine;
 

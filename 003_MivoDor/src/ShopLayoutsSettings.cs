@@ -1,3 +1,5 @@
+using MivoDor.Shop;
+
 namespace MivoDor
 {
 	/// <summary>

@@ -69,7 +69,7 @@ namespace MivoDor
 		/// </summary>
 		/// <param name="shortcut">The shortcut.</param>
 		/// <param name="price">The price.</param>
-		public ShopWrapperShortcut(IShortcut shortcut, int price)
+		public ShopWrapperShortcut(IShortcut shortcut, int price = -1)
 		{
 			// A price of -1 means no custom shop price, so BuyPrice falls back to the wrapped
 			// shortcut's own buy price.

@@ -37,5 +37,26 @@ namespace MivoDor
 				return ORKDataType.StatusEffects;
 			}
 		}
+
+		/// <summary>
+		/// Gets the status effect names with their type names in front (e.g. for typed popups).
+		/// </summary>
+		/// <param name="addIndex">If set to <c>true</c> the index is added to each name.</param>
+		public string[] GetTypedNames(bool addIndex)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				if(addIndex)
+				{
+					list[i] = ORK.StatusEffectTypes.GetName(this.data[i].typeID) + "/" + i + ": " + this.GetName(i);
+				}
+				else
+				{
+					list[i] = ORK.StatusEffectTypes.GetName(this.data[i].typeID) + "/" + this.GetName(i);
+				}
+			}
+			return list;
+		}
 	}
 }

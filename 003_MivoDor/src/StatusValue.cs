@@ -416,7 +416,7 @@ namespace MivoDor
 				}
 				if(showConsole && ORK.ConsoleSettings.displayStatus)
 				{
-					if(StatusValueNotificationType.Set == type ||
+					if(StatusValueNotificationType.NormalSet == type ||
 					   StatusValueNotificationType.CriticalSet == type)
 					{
 						if(this.setting.ownConsoleSet)
@@ -1012,7 +1012,7 @@ namespace MivoDor
 				if(this.notificationHandler != null)
 				{
 					this.notificationHandler(this.owner, this.realID, change, 
-						(isCritical ? StatusValueNotificationType.CriticalSet : StatusValueNotificationType.Set),
+						(isCritical ? StatusValueNotificationType.CriticalSet : StatusValueNotificationType.NormalSet),
 						showFlyingText, showConsole, source);
 				}
 			}
@@ -1144,7 +1144,7 @@ namespace MivoDor
 				if(this.notificationHandler != null)
 				{
 					this.notificationHandler(this.owner, this.realID, addValue, 
-						(isCritical ? StatusValueNotificationType.CriticalAdd : StatusValueNotificationType.Add),
+						(isCritical ? StatusValueNotificationType.CriticalAdd : StatusValueNotificationType.NormalAdd),
 						showFlyingText, showConsole, source);
 				}
 			}
@@ -1362,9 +1362,9 @@ namespace MivoDor
 			
 			if(this.IsConsumable())
 			{
-				// Death is only checked for consumables whose deathOn isn't Never. Level-up is
+				// Death is only checked for consumables whose deathOn isn't None. Level-up is
 				// only checked for base or class level experience.
-				if(StatusValueDeathType.Never != this.setting.deathOn && checkDeath)
+				if(StatusValueDeathType.None != this.setting.deathOn && checkDeath)
 				{
 					this.owner.Status.CheckDeath();
 				}

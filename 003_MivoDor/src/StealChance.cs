@@ -39,7 +39,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Steals from the loot of a target into the user's inventory.
+		/// Steals from the loot of a target into the user's inventory; the user's steal bonuses add
+		/// to the chances.
 		/// </summary>
 		/// <param name="user">The user.</param>
 		/// <param name="target">The target.</param>
@@ -53,7 +54,7 @@ namespace MivoDor
 			}
 			List<IShortcut> loot = target.Group.Loot;
 			if(this.stealItem && ORK.GameSettings.CheckRandom(
-				this.itemChance.GetValue(user, target, localVariables, selectedData)))
+				this.itemChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetItemStealBonus()))
 			{
 				for(int i = 0; i < loot.Count; i++)
 				{
@@ -67,7 +68,7 @@ namespace MivoDor
 				}
 			}
 			if(this.stealMoney && ORK.GameSettings.CheckRandom(
-				this.moneyChance.GetValue(user, target, localVariables, selectedData)))
+				this.moneyChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetMoneyStealBonus()))
 			{
 				for(int i = 0; i < loot.Count; i++)
 				{

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Runtime.Serialization.Formatters.Binary;
 using MivoDor.Behaviours;
 using MivoDor.AI;
-using MivoDor.Conditions;
 using MivoDor.Formulas;
-using MivoDor.Model;
 
 namespace MivoDor
 {

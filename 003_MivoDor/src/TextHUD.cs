@@ -32,7 +32,7 @@ namespace MivoDor
         [ORKEditorHelp("Line Alignment", "Select how text lines will be aligned vertically.\n" +
             "This is used to align text lines consisting of labels with different heights (e.g. text and icons).", "")]
         [ORKEditorInfo(isEnumToolbar = true, toolbarWidth = 75f)]
-        public VerticalTextAlignment vAlignment = VerticalTextAlignment.Center;
+        public VerticalTextAlignment vAlignment = VerticalTextAlignment.Middle;
         /// <summary>
         /// Text format.
         /// </summary>

@@ -35,6 +35,24 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the name.
+		/// </summary>
+		/// <returns>The name.</returns>
+		public string GetName()
+		{
+			return this.name;
+		}
+
+		/// <summary>
+		/// Gets the description.
+		/// </summary>
+		/// <returns>The description.</returns>
+		public string GetDescription()
+		{
+			return this.description;
+		}
+
+		/// <summary>
 		/// Gets the name and icon as GUI content.
 		/// </summary>
 		/// <returns>The GUI content.</returns>

@@ -118,7 +118,7 @@ namespace MivoDor
 		public bool IsPhase(int fingerID, InputHandling ih)
 		{
 			return (fingerID != -1 && 
-				((ih == InputHandling.Press && this.start.ContainsKey(fingerID) == true) ||
+				((ih == InputHandling.Down && this.start.ContainsKey(fingerID) == true) ||
 				(ih == InputHandling.Hold && this.hold.ContainsKey(fingerID) == true) ||
 				(ih == InputHandling.Up && this.end.ContainsKey(fingerID) == true) ||
 				(ih == InputHandling.Any && (this.start.ContainsKey(fingerID) == true || 
@@ -134,7 +134,7 @@ namespace MivoDor
 			for(int i = 0; i < fingerID.Count; i++)
 			{
 				if((fingerID[i] != -1 && 
-				((ih == InputHandling.Press && this.start.ContainsKey(fingerID[i]) == true) ||
+				((ih == InputHandling.Down && this.start.ContainsKey(fingerID[i]) == true) ||
 				(ih == InputHandling.Hold && this.hold.ContainsKey(fingerID[i]) == true) ||
 				(ih == InputHandling.Up && this.end.ContainsKey(fingerID[i]) == true))) ||
 				(ih == InputHandling.Any && (this.start.ContainsKey(fingerID[i]) == true || 

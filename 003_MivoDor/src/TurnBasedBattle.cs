@@ -110,6 +110,7 @@ namespace MivoDor
 		{
 			if(combatant == this.Current)
 			{
+				combatant.Battle.TurnEnd();
 				this.advance = true;
 			}
 		}
@@ -132,6 +133,10 @@ namespace MivoDor
 			}
 			else
 			{
+				if(user != null && user == this.Current)
+				{
+					user.Battle.TurnEnd();
+				}
 				this.advance = true;
 			}
 			this.FireUpdateHUD();
@@ -183,7 +188,7 @@ namespace MivoDor
 				current.Battle.UsedActionBar = 0;
 				current.Battle.Defending = false;
 				this.FireUpdateHUD();
-				current.Actions.ChooseAccess(true, true);
+				current.Battle.TurnStart(() => current.Actions.ChooseAccess(true, true));
 			}
 		}
 

@@ -37,7 +37,7 @@ namespace MivoDor
 		
 		
 		/// <summary>
-		/// Resets useCount and maxUseCount through the ref parameters. UseCountResetType.Always
+		/// Resets useCount and maxUseCount through the ref parameters. UseCountResetType.All
 		/// resets regardless of the auto reset flags, and the other reset types only reset when
 		/// their matching flag is set.
 		/// </summary>
@@ -50,7 +50,7 @@ namespace MivoDor
 		{
 			if(this.use)
 			{
-				if(resetType == UseCountResetType.Always
+				if(resetType == UseCountResetType.All
 				|| (resetType == UseCountResetType.BattleStart && this.resetOnBattleStart)
 				|| (resetType == UseCountResetType.BattleEnd && this.resetOnBattleEnd)
 				|| (resetType == UseCountResetType.TurnStart && this.resetOnTurnStart)

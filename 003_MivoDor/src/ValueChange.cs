@@ -90,12 +90,20 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The change for the user and target, scaled by the damage factor and multiplier.
+		/// The change for the user and target, scaled by the damage factor and multiplier and, for
+		/// consumable status values, by the target's positive or negative change percent.
 		/// </summary>
 		public int GetChange(Combatant user, Combatant target, float damageFactor, float damageMultiplier,
 			VariableHandler localVariables, SelectedDataHandler selectedData, DamageType damageType, bool isCritical)
 		{
-			return (int)(this.value.GetValue(user, target, localVariables, selectedData) * damageFactor * damageMultiplier);
+			float change = this.value.GetValue(user, target, localVariables, selectedData) * damageFactor * damageMultiplier;
+			if(!this.IsSet && target != null && target.Status[this.statusID].IsConsumable())
+			{
+				change *= ((this.IsSub ? -change : change) >= 0 ?
+					target.Status.GetPositiveChange(this.statusID) :
+					target.Status.GetNegativeChange(this.statusID)) / 100.0f;
+			}
+			return (int)change;
 		}
 
 		/// <summary>

@@ -16,6 +16,10 @@ namespace MivoDor
 		/// <summary>
 		/// The text moves to the bottom.
 		/// </summary>
-		Bottom = 2
+		Bottom = 2,
+		/// <summary>
+		/// The text isn't moved.
+		/// </summary>
+		None = 3
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEditor
 		/// <summary>A small space.</summary>
 		public static void Separator() { }
 
-		/// <summary>A space.</summary>
 		public static void Space() { }
 
 		/// <summary>Starts a row.</summary>
@@ -207,6 +206,18 @@ namespace UnityEditor
 		/// <summary>A 4D vector field; returns the value passed.</summary>
 		public static Vector4 Vector4Field(string label, Vector4 value, params GUILayoutOption[] options) { return value; }
 
+		/// <summary>A rectangle field; returns the value passed.</summary>
+		public static Rect RectField(GUIContent label, Rect value, params GUILayoutOption[] options) { return value; }
+
+		/// <summary>A curve field; returns the curve passed.</summary>
+		public static AnimationCurve CurveField(GUIContent label, AnimationCurve value, params GUILayoutOption[] options) { return value; }
+
+		/// <summary>A layer field; returns the layer passed.</summary>
+		public static int LayerField(GUIContent label, int layer, params GUILayoutOption[] options) { return layer; }
+
+		/// <summary>A mask field of named bits; returns the mask passed.</summary>
+		public static int MaskField(string label, int mask, string[] displayedOptions, params GUILayoutOption[] options) { return mask; }
+
 		/// <summary>A colour field; returns the value passed.</summary>
 		public static Color ColorField(string label, Color value, params GUILayoutOption[] options) { return value; }
 
@@ -260,27 +271,6 @@ namespace UnityEditor
 
 		/// <summary>Fills a rectangle with a colour.</summary>
 		public static void DrawRect(Rect rect, Color color) { }
-
-		/// <summary>A label.</summary>
-		public static void LabelField(Rect position, string label) { }
-
-		/// <summary>A label.</summary>
-		public static void LabelField(Rect position, string label, GUIStyle style) { }
-
-		/// <summary>A text field; returns the text passed.</summary>
-		public static string TextField(Rect position, string text) { return text; }
-
-		/// <summary>A text field; returns the text passed.</summary>
-		public static string TextField(Rect position, string text, GUIStyle style) { return text; }
-
-		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(Rect position, bool value) { return value; }
-
-		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(Rect position, int selectedIndex, string[] displayedOptions) { return selectedIndex; }
-
-		/// <summary>A foldout; returns the state passed.</summary>
-		public static bool Foldout(Rect position, bool foldout, string content) { return foldout; }
 	}
 
 	/// <summary>Editor GUI helpers.</summary>
@@ -288,12 +278,6 @@ namespace UnityEditor
 	{
 		/// <summary>The clipboard.</summary>
 		public static string systemCopyBuffer { get; set; } = "";
-
-		/// <summary>The width of labels.</summary>
-		public static float labelWidth { get; set; } = 150;
-
-		/// <summary>True with the dark skin.</summary>
-		public static bool isProSkin { get { return false; } }
 
 		/// <summary>Sets the mouse cursor over a rectangle (nothing shows here).</summary>
 		public static void AddCursorRect(Rect position, MouseCursor mouse) { }
@@ -308,29 +292,14 @@ namespace UnityEditor
 		/// <summary>A bold label.</summary>
 		public static GUIStyle boldLabel { get; } = new GUIStyle { name = "boldLabel", fontStyle = FontStyle.Bold };
 
-		/// <summary>A label with wrapped text.</summary>
-		public static GUIStyle wordWrappedLabel { get; } = new GUIStyle { name = "wordWrappedLabel", wordWrap = true };
-
 		/// <summary>A foldout.</summary>
 		public static GUIStyle foldout { get; } = new GUIStyle { name = "foldout" };
-
-		/// <summary>A text field.</summary>
-		public static GUIStyle textField { get; } = new GUIStyle { name = "textField" };
 
 		/// <summary>A text area.</summary>
 		public static GUIStyle textArea { get; } = new GUIStyle { name = "textArea" };
 
 		/// <summary>A mini button.</summary>
 		public static GUIStyle miniButton { get; } = new GUIStyle { name = "miniButton" };
-
-		/// <summary>A help box.</summary>
-		public static GUIStyle helpBox { get; } = new GUIStyle { name = "helpBox" };
-
-		/// <summary>A toolbar.</summary>
-		public static GUIStyle toolbar { get; } = new GUIStyle { name = "toolbar" };
-
-		/// <summary>A toolbar button.</summary>
-		public static GUIStyle toolbarButton { get; } = new GUIStyle { name = "toolbarButton" };
 	}
 
 	/// <summary>Drawing in scene and GUI views (draws nothing).</summary>
@@ -355,32 +324,18 @@ namespace UnityEditor
 		/// <summary>A callback of an item.</summary>
 		public delegate void MenuFunction();
 
-		/// <summary>A callback of an item with user data.</summary>
-		public delegate void MenuFunction2(object userData);
-
-		private List<KeyValuePair<GUIContent, Delegate>> items = new List<KeyValuePair<GUIContent, Delegate>>();
-
-		private List<object> data = new List<object>();
+		private List<KeyValuePair<GUIContent, MenuFunction>> items = new List<KeyValuePair<GUIContent, MenuFunction>>();
 
 		/// <summary>Adds an item.</summary>
 		public void AddItem(GUIContent content, bool on, MenuFunction func)
 		{
-			this.items.Add(new KeyValuePair<GUIContent, Delegate>(content, func));
-			this.data.Add(null);
-		}
-
-		/// <summary>Adds an item with user data.</summary>
-		public void AddItem(GUIContent content, bool on, MenuFunction2 func, object userData)
-		{
-			this.items.Add(new KeyValuePair<GUIContent, Delegate>(content, func));
-			this.data.Add(userData);
+			this.items.Add(new KeyValuePair<GUIContent, MenuFunction>(content, func));
 		}
 
 		/// <summary>Adds a disabled item.</summary>
 		public void AddDisabledItem(GUIContent content)
 		{
-			this.items.Add(new KeyValuePair<GUIContent, Delegate>(content, null));
-			this.data.Add(null);
+			this.items.Add(new KeyValuePair<GUIContent, MenuFunction>(content, null));
 		}
 
 		/// <summary>Adds a separator.</summary>
@@ -397,8 +352,5 @@ namespace UnityEditor
 
 		/// <summary>Shows the menu at the mouse (nothing is picked here).</summary>
 		public void ShowAsContext() { }
-
-		/// <summary>Shows the menu at a rectangle (nothing is picked here).</summary>
-		public void DropDown(Rect position) { }
 	}
 }

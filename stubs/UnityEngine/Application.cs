@@ -21,6 +21,9 @@ namespace UnityEngine
 		/// <summary>True when run in the editor (never here).</summary>
 		public static bool isEditor { get { return false; } }
 
+		/// <summary>The engine version this stand-in plays.</summary>
+		public static string unityVersion { get { return "2019.4.40f1"; } }
+
 		/// <summary>The platform the game runs on.</summary>
 		public static RuntimePlatform platform
 		{

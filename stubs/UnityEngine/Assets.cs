@@ -45,10 +45,18 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The colour of a pixel.</summary>
-		public Color GetPixel(int x, int y)
+		/// <summary>Takes the size of a PNG image (its pixels are not decoded: nothing is drawn); false if it is no PNG.</summary>
+		public bool LoadImage(byte[] data)
 		{
-			return x >= 0 && y >= 0 && x < this.width && y < this.height ? this.pixels[y * this.width + x] : Color.clear;
+			byte[] signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
+			if(data == null || data.Length < 24 || !data.AsSpan(0, 8).SequenceEqual(signature))
+			{
+				return false;
+			}
+			this.width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+			this.height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+			this.pixels = new Color[this.width * this.height];
+			return true;
 		}
 
 		/// <summary>Sends the pixels to the graphics card (nothing to do here).</summary>
@@ -117,6 +125,13 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Hears the sounds; holds the global volume.</summary>
+	public class AudioListener : Behaviour
+	{
+		/// <summary>The global volume (0..1).</summary>
+		public static float volume { get; set; } = 1;
+	}
+
 	/// <summary>Plays sounds; a clip plays for its length in game time.</summary>
 	public class AudioSource : Behaviour
 	{
@@ -127,9 +142,6 @@ namespace UnityEngine
 
 		/// <summary>The volume (0..1).</summary>
 		public float volume { get; set; } = 1;
-
-		/// <summary>The pitch.</summary>
-		public float pitch { get; set; } = 1;
 
 		/// <summary>Loops the clip.</summary>
 		public bool loop { get; set; }
@@ -229,9 +241,6 @@ namespace UnityEngine
 		/// <summary>The near clipping distance.</summary>
 		public float nearClipPlane { get; set; } = 0.3f;
 
-		/// <summary>The far clipping distance.</summary>
-		public float farClipPlane { get; set; } = 1000;
-
 		/// <summary>The render order.</summary>
 		public float depth { get; set; }
 
@@ -240,14 +249,6 @@ namespace UnityEngine
 
 		/// <summary>The clear colour.</summary>
 		public Color backgroundColor { get; set; } = Color.black;
-
-		/// <summary>A screen point in the world at the z distance (perspective).</summary>
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			Ray ray = this.ScreenPointToRay(position);
-			float cos = Vector3.Dot(ray.direction, this.transform.forward);
-			return ray.GetPoint(cos != 0 ? position.z / cos : position.z);
-		}
 
 		/// <summary>A world point on the screen; z is the distance along the view.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -283,6 +284,12 @@ namespace UnityEngine
 
 		/// <summary>The material.</summary>
 		public Material material { get; set; }
+
+		/// <summary>True if it draws: enabled on an active object with a camera.</summary>
+		public bool isVisible
+		{
+			get { return this.enabled && this.gameObject.activeInHierarchy && Camera.allCamerasCount > 0; }
+		}
 
 		/// <summary>The box around the renderer in the world.</summary>
 		public Bounds bounds { get { return new Bounds(this.transform.position, this.transform.lossyScale); } }
@@ -368,31 +375,11 @@ namespace UnityEngine
 	/// <summary>Plays animations by state machine.</summary>
 	public class Animator : Behaviour
 	{
-		private Dictionary<string, object> parameters = new Dictionary<string, object>();
-
 		/// <summary>The controller.</summary>
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
 		/// <summary>The playback speed.</summary>
 		public float speed { get; set; } = 1;
-
-		/// <summary>Sets a float parameter.</summary>
-		public void SetFloat(string name, float value) { this.parameters[name] = value; }
-
-		/// <summary>A float parameter.</summary>
-		public float GetFloat(string name) { return this.parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
-
-		/// <summary>Sets a bool parameter.</summary>
-		public void SetBool(string name, bool value) { this.parameters[name] = value; }
-
-		/// <summary>A bool parameter.</summary>
-		public bool GetBool(string name) { return this.parameters.TryGetValue(name, out object v) && v is bool b && b; }
-
-		/// <summary>Sets an int parameter.</summary>
-		public void SetInteger(string name, int value) { this.parameters[name] = value; }
-
-		/// <summary>An int parameter.</summary>
-		public int GetInteger(string name) { return this.parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 	}
 
 	/// <summary>The state of a clip in an animation.</summary>
@@ -433,6 +420,22 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			this.states[newName] = new AnimationState { clip = clip, name = newName };
+		}
+
+		/// <summary>Plays the named clip, stopping the others; false if there is no such clip.</summary>
+		public bool Play(string animation)
+		{
+			AnimationState state = this[animation];
+			if(state == null)
+			{
+				return false;
+			}
+			foreach(AnimationState other in this.states.Values)
+			{
+				other.enabled = false;
+			}
+			state.enabled = true;
+			return true;
 		}
 
 		/// <summary>True while the named clip plays.</summary>
@@ -488,27 +491,5 @@ namespace UnityEngine
 
 		/// <summary>The key at the index.</summary>
 		public Keyframe this[int index] { get { return this.keys[index]; } }
-
-		/// <summary>The value at a time.</summary>
-		public float Evaluate(float time)
-		{
-			if(this.keys == null || this.keys.Length == 0)
-			{
-				return 0;
-			}
-			if(time <= this.keys[0].time)
-			{
-				return this.keys[0].value;
-			}
-			for(int i = 1; i < this.keys.Length; i++)
-			{
-				if(time <= this.keys[i].time)
-				{
-					Keyframe a = this.keys[i - 1], b = this.keys[i];
-					return b.time > a.time ? a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time) : b.value;
-				}
-			}
-			return this.keys[this.keys.Length - 1].value;
-		}
 	}
 }

@@ -196,9 +196,7 @@ namespace UnityEngine
 				this.fixedWidth = other.fixedWidth;
 				this.fixedHeight = other.fixedHeight;
 				this.stretchWidth = other.stretchWidth;
-				this.stretchHeight = other.stretchHeight;
 				this.padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
-				this.margin = new RectOffset(other.margin.left, other.margin.right, other.margin.top, other.margin.bottom);
 				this.border = new RectOffset(other.border.left, other.border.right, other.border.top, other.border.bottom);
 				this.overflow = new RectOffset(other.overflow.left, other.overflow.right, other.overflow.top, other.overflow.bottom);
 				this.normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
@@ -254,14 +252,8 @@ namespace UnityEngine
 		/// <summary>Stretches horizontally in layouts.</summary>
 		public bool stretchWidth { get; set; } = true;
 
-		/// <summary>Stretches vertically in layouts.</summary>
-		public bool stretchHeight { get; set; }
-
 		/// <summary>Space inside.</summary>
 		public RectOffset padding { get; set; } = new RectOffset();
-
-		/// <summary>Space outside.</summary>
-		public RectOffset margin { get; set; } = new RectOffset();
 
 		/// <summary>The unscaled border of the background.</summary>
 		public RectOffset border { get; set; } = new RectOffset();
@@ -311,32 +303,12 @@ namespace UnityEngine
 			if(this.fixedHeight > 0) result.y = this.fixedHeight;
 			return result;
 		}
-
-		/// <summary>The height of the content wrapped to a width.</summary>
-		public float CalcHeight(GUIContent content, float width)
-		{
-			if(this.fixedHeight > 0)
-			{
-				return this.fixedHeight;
-			}
-			int size = this.fontSize > 0 ? this.fontSize : 13;
-			float inner = Math.Max(1, width - this.padding.horizontal);
-			int lines = 0;
-			foreach(string line in (content != null && content.text != null ? content.text : "").Split('\n'))
-			{
-				lines += this.wordWrap ? Math.Max(1, (int)Math.Ceiling(line.Length * size * 0.5f / inner)) : 1;
-			}
-			return lines * this.lineHeight + this.padding.vertical;
-		}
 	}
 
 	/// <summary>A set of styles.</summary>
 	[Serializable]
 	public class GUISkin : ScriptableObject
 	{
-		/// <summary>The font (null = default).</summary>
-		public Font font { get; set; }
-
 		/// <summary>Boxes.</summary>
 		public GUIStyle box { get; set; } = new GUIStyle { name = "box" };
 
@@ -346,23 +318,8 @@ namespace UnityEngine
 		/// <summary>Buttons.</summary>
 		public GUIStyle button { get; set; } = new GUIStyle { name = "button" };
 
-		/// <summary>Text fields.</summary>
-		public GUIStyle textField { get; set; } = new GUIStyle { name = "textfield" };
-
-		/// <summary>Text areas.</summary>
-		public GUIStyle textArea { get; set; } = new GUIStyle { name = "textarea" };
-
-		/// <summary>Toggles.</summary>
-		public GUIStyle toggle { get; set; } = new GUIStyle { name = "toggle" };
-
-		/// <summary>Windows.</summary>
-		public GUIStyle window { get; set; } = new GUIStyle { name = "window" };
-
 		/// <summary>Vertical scrollbars.</summary>
 		public GUIStyle verticalScrollbar { get; set; } = new GUIStyle { name = "verticalscrollbar" };
-
-		/// <summary>Horizontal scrollbars.</summary>
-		public GUIStyle horizontalScrollbar { get; set; } = new GUIStyle { name = "horizontalscrollbar" };
 	}
 
 	/// <summary>A font.</summary>
@@ -403,12 +360,6 @@ namespace UnityEngine
 
 		/// <summary>The tint of backgrounds.</summary>
 		public static Color backgroundColor { get; set; } = Color.white;
-
-		/// <summary>The tint of text.</summary>
-		public static Color contentColor { get; set; } = Color.white;
-
-		/// <summary>False greys out and blocks controls.</summary>
-		public static bool enabled { get; set; } = true;
 
 		/// <summary>The drawing order of this OnGUI.</summary>
 		public static int depth { get; set; }
@@ -553,17 +504,8 @@ namespace UnityEngine
 		/// <summary>A fixed height.</summary>
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
 
-		/// <summary>A minimum width.</summary>
-		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("MinWidth", minWidth); }
-
 		/// <summary>A minimum height.</summary>
 		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("MinHeight", minHeight); }
-
-		/// <summary>A maximum width.</summary>
-		public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption("MaxWidth", maxWidth); }
-
-		/// <summary>A maximum height.</summary>
-		public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption("MaxHeight", maxHeight); }
 
 		/// <summary>Expands horizontally or not.</summary>
 		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ExpandWidth", expand); }
@@ -625,71 +567,12 @@ namespace UnityEngine
 		/// <summary>Draws a toggle; returns the value passed.</summary>
 		public static bool Toggle(bool value, GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return value; }
 
-		/// <summary>Draws a text field; returns the text passed.</summary>
-		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>Draws a text field; returns the text passed.</summary>
-		public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>Draws a text area; returns the text passed.</summary>
-		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>Draws a text area; returns the text passed.</summary>
-		public static string TextArea(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-
 		/// <summary>Draws a toolbar; returns the selection passed.</summary>
 		public static int Toolbar(int selected, string[] texts, params GUILayoutOption[] options) { return selected; }
-
-		/// <summary>Draws a toolbar; returns the selection passed.</summary>
-		public static int Toolbar(int selected, GUIContent[] contents, params GUILayoutOption[] options) { return selected; }
 
 		/// <summary>Draws a grid of buttons; returns the selection passed.</summary>
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return selected; }
 
-		/// <summary>Draws a slider; returns the value passed.</summary>
-		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>Starts a row.</summary>
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
-
-		/// <summary>Starts a row.</summary>
-		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
-
-		/// <summary>Starts a row.</summary>
-		public static void BeginHorizontal(string text, GUIStyle style, params GUILayoutOption[] options) { }
-
-		/// <summary>Ends a row.</summary>
-		public static void EndHorizontal() { }
-
-		/// <summary>Starts a column.</summary>
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-
-		/// <summary>Starts a column.</summary>
-		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
-
-		/// <summary>Starts a column.</summary>
-		public static void BeginVertical(string text, GUIStyle style, params GUILayoutOption[] options) { }
-
-		/// <summary>Ends a column.</summary>
-		public static void EndVertical() { }
-
-		/// <summary>Starts an area.</summary>
-		public static void BeginArea(Rect screenRect) { }
-
-		/// <summary>Starts an area.</summary>
-		public static void BeginArea(Rect screenRect, GUIStyle style) { }
-
-		/// <summary>Ends an area.</summary>
-		public static void EndArea() { }
-
-		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-
-		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) { return scrollPosition; }
-
-		/// <summary>Ends a scroll view.</summary>
-		public static void EndScrollView() { }
 	}
 
 	/// <summary>GUI control state.</summary>
@@ -697,9 +580,6 @@ namespace UnityEngine
 	{
 		/// <summary>The control with keyboard focus (0 = none).</summary>
 		public static int keyboardControl { get; set; }
-
-		/// <summary>The control under a drag (0 = none).</summary>
-		public static int hotControl { get; set; }
 
 		/// <summary>Leaves the current GUI call at once.</summary>
 		public static void ExitGUI()
@@ -720,12 +600,6 @@ namespace UnityEngine
 		public static Rect GetLastRect()
 		{
 			return new Rect(0, 0, 1, 1);
-		}
-
-		/// <summary>A rectangle of a size in the layout.</summary>
-		public static Rect GetRect(float width, float height, params GUILayoutOption[] options)
-		{
-			return new Rect(0, 0, width, height);
 		}
 	}
 

@@ -127,17 +127,6 @@ namespace UnityEngine
 			c.Step();
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach(Coroutine c in coroutines)
-			{
-				if(c.owner == owner && (routine == null || c.Runs(routine)))
-				{
-					c.done = true;
-				}
-			}
-		}
-
 		private static void StepCoroutines(bool endOfFrame)
 		{
 			foreach(Coroutine c in coroutines.ToArray())
@@ -359,11 +348,6 @@ namespace UnityEngine
 			{
 				this.done = true;
 			}
-		}
-
-		internal bool Runs(IEnumerator routine)
-		{
-			return this.stack.Contains(routine);
 		}
 
 		/// <summary>Runs the routine to its next wait, unless it still waits.</summary>

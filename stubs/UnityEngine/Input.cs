@@ -41,14 +41,8 @@ namespace UnityEngine
 		/// <summary>The position in pixels.</summary>
 		public Vector2 position { get; set; }
 
-		/// <summary>The movement since the last frame.</summary>
-		public Vector2 deltaPosition { get; set; }
-
 		/// <summary>The phase.</summary>
 		public TouchPhase phase { get; set; }
-
-		/// <summary>The number of taps.</summary>
-		public int tapCount { get; set; }
 	}
 
 	/// <summary>The input of the current frame; nothing is pressed unless the host sets it.</summary>
@@ -123,6 +117,14 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 		}
 
+		/// <summary>Sets all axes to 0 and releases all keys and buttons for this frame.</summary>
+		public static void ResetInputAxes()
+		{
+			axes.Clear();
+			frameKeys.Clear();
+			frameButtons.Clear();
+		}
+
 		/// <summary>True while the key is held.</summary>
 		public static bool GetKey(KeyCode key) { return frameKeys.Contains(key); }
 
@@ -148,9 +150,6 @@ namespace UnityEngine
 			return axes.TryGetValue(name, out value) ? value : 0;
 		}
 
-		/// <summary>The value of the named axis (-1..1).</summary>
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
-
 		/// <summary>True while the mouse button (0 left, 1 right, 2 middle) is held.</summary>
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 
@@ -160,14 +159,9 @@ namespace UnityEngine
 		/// <summary>True in the frame the mouse button was released.</summary>
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-		/// <summary>True while any key or button is held.</summary>
-		public static bool anyKey { get { return frameKeys.Count > 0 || frameButtons.Count > 0; } }
-
 		/// <summary>The touches of this frame.</summary>
-		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
-		/// <summary>The number of touches.</summary>
-		public static int touchCount { get { return touchList.Length; } }
+		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
 		/// <summary>The touch at the index.</summary>
 		public static Touch GetTouch(int index) { return touchList[index]; }

@@ -21,9 +21,6 @@ namespace UnityEngine
 		/// <summary>Radians to degrees.</summary>
 		public const float Rad2Deg = 180f / PI;
 
-		/// <summary>The smallest float above 0.</summary>
-		public const float Epsilon = float.Epsilon;
-
 		/// <summary>The smaller value.</summary>
 		public static float Min(float a, float b) { return a < b ? a : b; }
 
@@ -70,9 +67,6 @@ namespace UnityEngine
 		/// <summary>Rounds to the nearest int.</summary>
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 
-		/// <summary>Rounds down to int.</summary>
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-
 		/// <summary>Rounds up to int.</summary>
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
@@ -85,9 +79,6 @@ namespace UnityEngine
 		/// <summary>The logarithm in a base.</summary>
 		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
 
-		/// <summary>The square root.</summary>
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
 		/// <summary>The sine.</summary>
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 
@@ -96,9 +87,6 @@ namespace UnityEngine
 
 		/// <summary>The angle of y/x in radians.</summary>
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-
-		/// <summary>The sign: 1 for 0 and above, else -1.</summary>
-		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 
 		/// <summary>Clamps between min and max.</summary>
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -112,23 +100,14 @@ namespace UnityEngine
 		/// <summary>Linear interpolation, t clamped to 0..1.</summary>
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-		/// <summary>Where value lies between a and b, 0..1.</summary>
-		public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0; }
-
-		/// <summary>Moves current towards target by at most maxDelta.</summary>
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		}
-
 		/// <summary>t looped into 0..length.</summary>
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 
-		/// <summary>t going back and forth in 0..length.</summary>
-		public static float PingPong(float t, float length)
+		/// <summary>The shortest difference between two angles in degrees (-180..180).</summary>
+		public static float DeltaAngle(float current, float target)
 		{
-			t = Repeat(t, length * 2);
-			return length - Math.Abs(t - length);
+			float delta = Repeat(target - current, 360);
+			return delta > 180 ? delta - 360 : delta;
 		}
 
 		/// <summary>True if a and b are nearly equal.</summary>
@@ -154,9 +133,6 @@ namespace UnityEngine
 		{
 			return max <= min ? min : random.Next(min, max);
 		}
-
-		/// <summary>A float from 0 to 1.</summary>
-		public static float value { get { return (float)random.NextDouble(); } }
 	}
 
 	/// <summary>A rectangle: position and size.</summary>
@@ -236,18 +212,6 @@ namespace UnityEngine
 		public bool Contains(Vector3 point)
 		{
 			return this.Contains(new Vector2(point.x, point.y));
-		}
-
-		/// <summary>True if the rectangles overlap.</summary>
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > this.xMin && other.xMin < this.xMax && other.yMax > this.yMin && other.yMin < this.yMax;
-		}
-
-		/// <summary>A rectangle from its edges.</summary>
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
-		{
-			return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 		}
 
 		public static bool operator ==(Rect a, Rect b) { return a.Equals(b); }
@@ -347,18 +311,8 @@ namespace UnityEngine
 		/// <summary>(0, 1, 0, 1).</summary>
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
 
-		/// <summary>(0, 0, 1, 1).</summary>
-		public static Color blue { get { return new Color(0, 0, 1, 1); } }
-
 		/// <summary>(0, 0, 0, 0).</summary>
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-
-		/// <summary>Linear interpolation, t clamped to 0..1.</summary>
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 
 		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
 		public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }

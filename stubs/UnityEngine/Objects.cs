@@ -96,18 +96,13 @@ namespace UnityEngine
 		/// <summary>Clones an object: a game object with its children and components, a component with its game object.</summary>
 		public static Object Instantiate(Object original)
 		{
-			return Instantiate(original, (Transform)null);
-		}
-
-		private static Object Instantiate(Object original, Transform parent)
-		{
 			if(original is GameObject go)
 			{
-				return CloneGameObject(go, parent);
+				return CloneGameObject(go);
 			}
 			else if(original is Component c)
 			{
-				GameObject clone = CloneGameObject(c.gameObject, parent);
+				GameObject clone = CloneGameObject(c.gameObject);
 				return clone.FindClone(c);
 			}
 			Object copy = (Object)original.MemberwiseClone();
@@ -146,16 +141,10 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, position, rotation);
 		}
 
-		/// <summary>Clones an object under a parent.</summary>
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
-		private static GameObject CloneGameObject(GameObject original, Transform parent)
+		private static GameObject CloneGameObject(GameObject original)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject clone = CopyHierarchy(original, parent, map);
+			GameObject clone = CopyHierarchy(original, null, map);
 			clone.name = original.name + "(Clone)";
 			foreach(Object copy in map.Values)
 			{
@@ -1057,27 +1046,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			return this.StartCoroutine((IEnumerator)Host.CallMethod(this, methodName));
-		}
-
-		/// <summary>Stops a coroutine.</summary>
-		public void StopCoroutine(Coroutine routine)
-		{
-			if(routine != null)
-			{
-				routine.done = true;
-			}
-		}
-
-		/// <summary>Stops the coroutine running the routine.</summary>
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Host.StopCoroutines(this, routine);
-		}
-
-		/// <summary>Stops all coroutines of this behaviour.</summary>
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this, null);
 		}
 
 		/// <summary>Calls the method of that name after time seconds.</summary>

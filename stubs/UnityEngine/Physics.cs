@@ -178,9 +178,6 @@ namespace UnityEngine
 
 		/// <summary>Frozen axes.</summary>
 		public RigidbodyConstraints constraints { get; set; }
-
-		/// <summary>The speed.</summary>
-		public Vector3 velocity { get; set; }
 	}
 
 	/// <summary>A 2D collider.</summary>
@@ -269,9 +266,6 @@ namespace UnityEngine
 
 		/// <summary>Frozen axes.</summary>
 		public RigidbodyConstraints2D constraints { get; set; }
-
-		/// <summary>The speed.</summary>
-		public Vector2 velocity { get; set; }
 	}
 
 	/// <summary>A set of layers as bits.</summary>
@@ -291,12 +285,6 @@ namespace UnityEngine
 		public static string LayerToName(int layer)
 		{
 			return layer >= 0 && layer < names.Length ? names[layer] : "";
-		}
-
-		/// <summary>The layer of a name, or -1.</summary>
-		public static int NameToLayer(string layerName)
-		{
-			return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
 		}
 	}
 

@@ -42,12 +42,6 @@ namespace UnityEngine.SceneManagement
 		/// <summary>True if the scene is loaded.</summary>
 		public bool isLoaded { get { return SceneManager.loaded.Contains(this); } }
 
-		/// <summary>True for a real scene.</summary>
-		public bool IsValid()
-		{
-			return !string.IsNullOrEmpty(this.name);
-		}
-
 		public static bool operator ==(Scene a, Scene b) { return a.Equals(b); }
 		public static bool operator !=(Scene a, Scene b) { return !a.Equals(b); }
 

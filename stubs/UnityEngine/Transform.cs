@@ -1,11 +1,10 @@
 // Stand-in for the engine: transforms (position, rotation, scale, parents and children).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	/// <summary>Position, rotation and scale of a game object, and its place in the hierarchy.</summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		private Transform parentTransform;
 
@@ -157,18 +156,6 @@ namespace UnityEngine
 		{
 			this.SetSiblingIndex(int.MaxValue);
 		}
-
-		/// <summary>Moves to the start of the parent's children.</summary>
-		public void SetAsFirstSibling()
-		{
-			this.SetSiblingIndex(0);
-		}
-
-		/// <summary>The children.</summary>
-		public IEnumerator GetEnumerator()
-		{
-			return this.children.ToArray().GetEnumerator();
-		}
 		#endregion
 
 		#region Local
@@ -273,12 +260,6 @@ namespace UnityEngine
 			return this.rotation * direction;
 		}
 
-		/// <summary>A world direction in local space (scale ignored).</summary>
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(this.rotation) * direction;
-		}
-
 		/// <summary>A local direction in world space (scale ignored).</summary>
 		public Vector3 TransformDirection(float x, float y, float z)
 		{
@@ -290,12 +271,6 @@ namespace UnityEngine
 		{
 			this.position = position;
 			this.rotation = rotation;
-		}
-
-		/// <summary>Moves by a distance in local (self) space.</summary>
-		public void Translate(Vector3 translation)
-		{
-			this.position += this.TransformDirection(translation);
 		}
 
 		/// <summary>Rotates by Euler angles in local space.</summary>

@@ -76,18 +76,6 @@ namespace UnityEngine
 		{
 			return this.tint;
 		}
-
-		/// <summary>Sets the alpha of the tint.</summary>
-		public void SetAlpha(float alpha)
-		{
-			this.tint.a = alpha;
-		}
-
-		/// <summary>The alpha of the tint.</summary>
-		public float GetAlpha()
-		{
-			return this.tint.a;
-		}
 	}
 
 	/// <summary>The settings of a text generation.</summary>
@@ -125,12 +113,6 @@ namespace UnityEngine
 
 		/// <summary>Vertical overflow.</summary>
 		public VerticalWrapMode verticalOverflow;
-
-		/// <summary>The size to generate into.</summary>
-		public Vector2 generationExtents;
-
-		/// <summary>The alignment.</summary>
-		public TextAnchor textAnchor;
 	}
 
 	/// <summary>Measures text: each character half the font size wide, lines 1.2 font sizes high.</summary>
@@ -182,12 +164,6 @@ namespace UnityEngine.Events
 		public void RemoveListener(UnityAction<T0> call)
 		{
 			this.listeners.Remove(call);
-		}
-
-		/// <summary>Removes all callbacks.</summary>
-		public void RemoveAllListeners()
-		{
-			this.listeners.Clear();
 		}
 
 		/// <summary>Calls all callbacks.</summary>
@@ -265,19 +241,10 @@ namespace UnityEngine.EventSystems
 		/// <summary>The drag threshold in pixels.</summary>
 		public int pixelDragThreshold { get; set; } = 10;
 
-		/// <summary>The selected object.</summary>
-		public GameObject currentSelectedGameObject { get; private set; }
-
 		/// <summary>True if the pointer is over a UI object (never: nothing is drawn).</summary>
 		public bool IsPointerOverGameObject()
 		{
 			return false;
-		}
-
-		/// <summary>Selects an object.</summary>
-		public void SetSelectedGameObject(GameObject selected)
-		{
-			this.currentSelectedGameObject = selected;
 		}
 
 		private void OnEnable()
@@ -344,9 +311,6 @@ namespace UnityEngine.UI
 
 		/// <summary>The font style.</summary>
 		public FontStyle fontStyle { get; set; }
-
-		/// <summary>Rich text tags are read.</summary>
-		public bool supportRichText { get; set; } = true;
 
 		/// <summary>The alignment.</summary>
 		public TextAnchor alignment { get; set; }
@@ -485,8 +449,5 @@ namespace UnityEngine.UI
 
 		/// <summary>When the vertical scrollbar shows.</summary>
 		public ScrollbarVisibility verticalScrollbarVisibility { get; set; }
-
-		/// <summary>The vertical position (0 bottom .. 1 top).</summary>
-		public float verticalNormalizedPosition { get; set; } = 1;
 	}
 }

@@ -28,16 +28,6 @@ namespace UnityEngine
 		/// <summary>The length.</summary>
 		public float magnitude { get { return (float)Math.Sqrt(this.x * this.x + this.y * this.y); } }
 
-		/// <summary>The vector with length 1.</summary>
-		public Vector2 normalized
-		{
-			get
-			{
-				float m = this.magnitude;
-				return m > 1E-05f ? this / m : zero;
-			}
-		}
-
 		/// <summary>Sets both components.</summary>
 		public void Set(float x, float y)
 		{
@@ -125,14 +115,8 @@ namespace UnityEngine
 		/// <summary>(1, 0, 0).</summary>
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
-		/// <summary>(-1, 0, 0).</summary>
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-
 		/// <summary>(0, 0, 1).</summary>
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-
-		/// <summary>(0, 0, -1).</summary>
-		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 
 		/// <summary>The length.</summary>
 		public float magnitude { get { return (float)Math.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z); } }
@@ -163,18 +147,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01(t);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-
-		/// <summary>Moves current towards target by at most maxDistanceDelta.</summary>
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if(m <= maxDistanceDelta || m == 0)
-			{
-				return target;
-			}
-			return current + d / m * maxDistanceDelta;
 		}
 
 		/// <summary>The distance between two points.</summary>
@@ -461,13 +433,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		/// <summary>The angle in degrees between two rotations.</summary>
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1);
-			return d > 0.999999f ? 0 : (float)(Math.Acos(d) * 2 * Mathf.Rad2Deg);
-		}
-
 		/// <summary>Spherical interpolation, t clamped to 0..1.</summary>
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
@@ -494,11 +459,12 @@ namespace UnityEngine
 			return new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb).Normalized();
 		}
 
-		/// <summary>Rotates from towards to by at most maxDegreesDelta.</summary>
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+		/// <summary>Linear interpolation, normalized, t clamped to 0..1.</summary>
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
-			float angle = Angle(from, to);
-			return angle == 0 ? to : Slerp(from, to, Math.Min(1, maxDegreesDelta / angle));
+			t = Mathf.Clamp01(t);
+			float s = Dot(a, b) < 0 ? -1 : 1;
+			return new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t).Normalized();
 		}
 
 		private Quaternion Normalized()
@@ -608,14 +574,6 @@ namespace UnityEngine
 				this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z + this[0, 3],
 				this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3],
 				this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]);
-		}
-
-		/// <summary>Transforms a point with the projective divide.</summary>
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			Vector3 r = this.MultiplyPoint3x4(p);
-			float w = this[3, 0] * p.x + this[3, 1] * p.y + this[3, 2] * p.z + this[3, 3];
-			return w == 0 ? r : r / w;
 		}
 
 		/// <summary>The inverse matrix (zero if singular).</summary>

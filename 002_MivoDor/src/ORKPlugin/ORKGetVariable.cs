@@ -42,7 +42,7 @@ namespace ORKPlugin
 		/// The axis of a Vector3 variable.
 		/// </summary>
 		[EditorHelp("Axis", "Select the axis of the Vector3 variable that will be used.", "")]
-		[EditorLayout("type", VariableType.Vector3Axis, endCheckGroup = true)]
+		[EditorLayout("type", VariableType.AxisVector3, endCheckGroup = true)]
 		public AxisType axisType = AxisType.X;
 		
 		/// <summary>
@@ -109,7 +109,7 @@ namespace ORKPlugin
 					                       key, GetORKVector3(orkKeyValue, schematic),
 					                       Vector3Operator.Set, false);
 				}
-				else if(VariableType.Vector3Axis == type)
+				else if(VariableType.AxisVector3 == type)
 				{
 					// Only the chosen axis of the Makinom Vector3 is replaced with the ORK float;
 					// the other two axes keep their values.

@@ -42,7 +42,7 @@ namespace ORKPlugin
 		/// The axis of the vector3 makinom variable.
 		/// </summary>
 		[EditorHelp("Axis", "Select the axis of the Vector3 variable that will be used.", "")]
-		[EditorLayout("type", VariableType.Vector3Axis, endCheckGroup = true)]
+		[EditorLayout("type", VariableType.AxisVector3, endCheckGroup = true)]
 		public AxisType axisType = AxisType.X;
 		
 		/// <summary>
@@ -179,7 +179,7 @@ namespace ORKPlugin
 			{
 				return variable.GetVector3(schematic, handler, key);
 			}
-			else if(VariableType.Vector3Axis == type)
+			else if(VariableType.AxisVector3 == type)
 			{
 				// For Axis Vector3 only one component is sent, as a float.
 				Vector3 vector = variable.GetVector3(schematic, handler, key);
@@ -223,7 +223,7 @@ namespace ORKPlugin
 				// float would throw an InvalidCastException.
 				handler.Set(key, (float) (int) value);
 			}
-			else if((VariableType.Float == type || VariableType.Vector3Axis == type) && value is float)
+			else if((VariableType.Float == type || VariableType.AxisVector3 == type) && value is float)
 			{
 				// Axis Vector3 shares the float branch because GetMakinomVariable returns a single
 				// float component for it.

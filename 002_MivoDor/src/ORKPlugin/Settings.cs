@@ -137,8 +137,8 @@ namespace ORKPlugin
 				ORK.Control.SceneChangeInfo -= MakinomPlugin.Settings.Instance.SceneChangeInfo;
 				
 				// Makinom gives no load type, so every forwarded notice is reported to ORK as a
-				// Scene load.
-				ORK.Control.FireSceneChangeInfo (inOldScene, beforeFade, MivoDor.SceneLoadType.Scene);
+				// scene change.
+				ORK.Control.FireSceneChangeInfo (inOldScene, beforeFade, MivoDor.SceneLoadType.SceneChange);
 				
 				// Reattaches even if it was not attached before, so the handler is subscribed
 				// after the first forwarded notice.

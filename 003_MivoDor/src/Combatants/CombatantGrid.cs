@@ -470,7 +470,7 @@ namespace MivoDor.Combatants
 		/// <param name="checkFor2">Value distance-check 2.</param>
 		/// <param name="valueCheck">Type of equation.</param>
 		/// <param name="check">Additional cell check.</param>
-		public bool CheckDistance(Combatant combatant, bool blockDiagonalDistance1, int checkFor, int checkFor2, ValueCheckType valueCheck, GridCellOriginCheck check)
+		public bool CheckDistance(Combatant combatant, bool blockDiagonalDistance1, int checkFor, int checkFor2, ValueCheckType valueCheck, GridCellOriginCheck check = null)
 		{
 			// This is true if any cell of this combatant passes the check against the other's base
 			// cell or any of its size cells.
@@ -505,7 +505,7 @@ namespace MivoDor.Combatants
 		/// <param name="checkFor2">Value distance-check 2.</param>
 		/// <param name="valueCheck">Type of equation.</param>
 		/// <param name="check">Additional cell check.</param>
-		public bool CheckDistance(BattleGridCellComponent cell, bool blockDiagonalDistance1, int checkFor, int checkFor2, ValueCheckType valueCheck, GridCellOriginCheck check)
+		public bool CheckDistance(BattleGridCellComponent cell, bool blockDiagonalDistance1, int checkFor, int checkFor2, ValueCheckType valueCheck, GridCellOriginCheck check = null)
 		{
 			if (this.gridCell != null && cell != null)
 			{

@@ -4,7 +4,6 @@ using UnityEngine;
 using MivoDor;
 using MivoDor.Behaviours;
 using MivoDor.UI;
-using MivoDor.Primitives;
 
 namespace MivoDor.Combatants
 {

@@ -2,7 +2,6 @@ namespace MivoDor.Menu
 {
 using System;
 using MivoDor;
-using MivoDor.Utilities;
 
 using MivoDor.Menu.Parts;
 

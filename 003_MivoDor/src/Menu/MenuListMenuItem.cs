@@ -3,7 +3,6 @@ namespace MivoDor.Menu
 using System;
 using System.Collections.Generic;
 using MivoDor;
-using MivoDor.Utilities;
 
 using MivoDor.Menu.Parts;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MivoDor.Behaviours;
-using MivoDor.Condition;
 
 namespace MivoDor.Shop
 {

@@ -30,9 +30,9 @@ namespace MivoDor.Shop
 		{
 			if(this.CanSell())
 			{
-				int quantity = this.limitQuantity ? (int)this.quantityValue.GetValue(ORK.Game.ActiveGroup.Leader) : -1;
+				int quantity = this.limitQuantity ? (int)this.quantityValue.GetValue(ORK.Game.ActiveGroup.Leader, ORK.Game.ActiveGroup.Leader) : -1;
 				list.Add(new ShopWrapperShortcut(new CombatantShortcut(this.combatant.Create(new Group(), false, Vector3.zero), quantity),
-					this.overridePrice ? (int)this.priceValue.GetValue(ORK.Game.ActiveGroup.Leader) : -1));
+					this.overridePrice ? (int)this.priceValue.GetValue(ORK.Game.ActiveGroup.Leader, ORK.Game.ActiveGroup.Leader) : -1));
 			}
 		}
 	}

@@ -31,9 +31,9 @@ namespace MivoDor.Shop
 		{
 			if(this.CanSell())
 			{
-				int quantity = this.limitQuantity ? (int)this.quantityValue.GetValue(ORK.Game.ActiveGroup.Leader) : -1;
+				int quantity = this.limitQuantity ? (int)this.quantityValue.GetValue(ORK.Game.ActiveGroup.Leader, ORK.Game.ActiveGroup.Leader) : -1;
 				list.Add(new ShopWrapperShortcut(new CraftingRecipeShortcut(this.recipeID, quantity),
-					this.overridePrice ? (int)this.priceValue.GetValue(ORK.Game.ActiveGroup.Leader) : -1));
+					this.overridePrice ? (int)this.priceValue.GetValue(ORK.Game.ActiveGroup.Leader, ORK.Game.ActiveGroup.Leader) : -1));
 			}
 		}
 	}

@@ -684,9 +684,9 @@ namespace MivoDor.Shop
 					// re-registers and refreshes.
 					this.User = ORK.Game.ActiveGroup.GetOffset(combatant, -1,
 						this.layout.changeOnlyBattle
-						? MenuCombatantScope.BattleGroup
+						? MenuCombatantScope.Battle
 							: this.layout.changeBattleSorted
-							? MenuCombatantScope.GroupBattleFallenBehindFallen
+							? MenuCombatantScope.GroupBattleSorted
 							: MenuCombatantScope.Group);
 				}
 				else if(ORK.InputKeys.Get(this.layout.nextKeyID).GetButton())
@@ -694,9 +694,9 @@ namespace MivoDor.Shop
 					origin.Audio.PlayUserChange();
 					this.User = ORK.Game.ActiveGroup.GetOffset(combatant, 1,
 						this.layout.changeOnlyBattle
-						? MenuCombatantScope.BattleGroup
+						? MenuCombatantScope.Battle
 							: this.layout.changeBattleSorted
-							? MenuCombatantScope.GroupBattleFallenBehindFallen
+							? MenuCombatantScope.GroupBattleSorted
 							: MenuCombatantScope.Group);
 				}
 			}

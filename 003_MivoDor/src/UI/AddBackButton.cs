@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MivoDor;
 using MivoDor.UI;
-using MivoDor.UI.Components;
 
 namespace MivoDor.UI
 {

@@ -1,5 +1,4 @@
 using MivoDor;
-using MivoDor.Contents;
 
 namespace MivoDor.UI
 {

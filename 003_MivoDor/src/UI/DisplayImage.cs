@@ -1,5 +1,4 @@
 using UnityEngine;
-using MivoDor.Utility;
 
 namespace MivoDor.UI
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 
 using MivoDor;
-using MivoDor.Math;
 
 namespace MivoDor.UI
 {

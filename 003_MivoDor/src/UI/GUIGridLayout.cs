@@ -1,4 +1,3 @@
-using MivoDor.Utility;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using MivoDor.Utility;
 using UnityEngine;
 
 namespace MivoDor.UI

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using MivoDor;
-using MivoDor.Utility;
 using MivoDor.Behaviours;
-using MivoDor.Conditions;
-using MivoDor.Miscellaneous;
 using UnityEngine;
-using MivoDor.GUIComponents;
 using MivoDor.AI;
 
 

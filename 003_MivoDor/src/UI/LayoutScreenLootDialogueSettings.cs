@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using MivoDor;
-using MivoDor.Behaviour;
-using MivoDor.Condition;
 using MivoDor.Events;
 
 namespace MivoDor.UI

@@ -1,4 +1,3 @@
-using MivoDor.GUIComponents;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using MivoDor;
 using MivoDor.Behaviours;
-using MivoDor.Utility;
 
 namespace MivoDor.UI
 {

@@ -162,11 +162,11 @@ namespace MivoDor.Editor
 
 				EditorAutomation.Automate(data.level[this.arrayIndex], this);
 
-				// Experience is not kept as a level-up type for armors. It is switched to Disabled
-				// on every redraw.
-				if (LevelUpType.Experience == data.lvlType)
+				// Uses (level up by use) is not kept as a level-up type for armors. It is switched to
+				// None on every redraw.
+				if (LevelUpType.Uses == data.lvlType)
 				{
-					data.lvlType = LevelUpType.Disabled;
+					data.lvlType = LevelUpType.None;
 				}
 
 				// exp order fix

@@ -153,12 +153,12 @@ namespace MivoDor.Editor
 						"Override Speed", target.overrideMoveToSpeed);
 					if (target.overrideMoveToSpeed)
 					{
-						// Creates a default speed (Normal, 5) the first time the override is
+						// Creates a default speed (Walk, 5) the first time the override is
 						// enabled, so Automate always has an instance to draw.
 						if (target.moveToSpeed == null)
 						{
 							target.moveToSpeed = new MoveSpeed(
-								MoveSpeedType.Normal, 5);
+								MoveSpeedType.Walk, 5);
 						}
 
 						EditorAutomation.Automate(target.moveToSpeed, this.baseEditor);

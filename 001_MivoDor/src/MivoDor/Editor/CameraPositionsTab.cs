@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEditor;
 using MivoDor;
-using MivoDor.TransformCalc;
 
 namespace MivoDor.Editor
 {

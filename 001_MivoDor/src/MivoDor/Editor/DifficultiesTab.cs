@@ -13,7 +13,7 @@ namespace MivoDor.Editor
 	{
 		public DifficultiesTab()
 		{
-			this.filter = new FilteredList(FilteredList.ListType.Difficulties);
+			this.filter = new FilteredList(0);
 			
 			this.type = ORKDataType.Difficulties;
 		}
@@ -56,7 +56,7 @@ namespace MivoDor.Editor
 			// difficulty is removed.
 			if(this.index >= 0 && this.index < ORK.Difficulties.Count)
 			{
-				this.EditorAutomation.Automate(ORK.Difficulties.Get(this.index), this);
+				EditorAutomation.Automate(ORK.Difficulties.Get(this.index), this);
 			}
 		}
 	}

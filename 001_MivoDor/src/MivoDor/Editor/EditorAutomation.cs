@@ -7,8 +7,6 @@ namespace MivoDor.Editor
 	using UnityEngine;
 	using UnityEditor;
 	using MivoDor;
-	using MivoDor.States;
-	using MivoDor.Mechanics;
 	using MivoDor.Bonus;
 
 	/// <summary>

@@ -146,7 +146,7 @@ namespace MivoDor.Editor
 		public float waitTime = 1.0f;
 		public float xPosition = 0.0f;
 		public float yPosition = 0.0f;
-		public IconSizeType iconSizeMode = IconSizeType.Default;
+		public IconSizeType iconSizeMode = IconSizeType.OriginalSize;
 		public int iconWidth = 100;
 		public int iconHeight = 100;
 
@@ -381,15 +381,15 @@ namespace MivoDor.Editor
 		/// </summary>
 		private void AddIconText(ref string text, string icon)
 		{
-			if(iconSizeMode == IconSizeType.Default)
+			if(iconSizeMode == IconSizeType.OriginalSize)
 			{
 				InsertText(ref text, icon);
 			}
-			else if(iconSizeMode == IconSizeType.WidthOnly)
+			else if(iconSizeMode == IconSizeType.WidthScale)
 			{
 				InsertText(ref text, icon + TextCode.IconWidthAttach + iconWidth + "#");
 			}
-			else if(iconSizeMode == IconSizeType.HeightOnly)
+			else if(iconSizeMode == IconSizeType.HeightScale)
 			{
 				InsertText(ref text, icon + TextCode.IconHeightAttach + iconHeight + "#");
 			}
@@ -407,7 +407,7 @@ namespace MivoDor.Editor
 			ORKEditor.NoTitleEnumPopup("Icon Size", ref iconSizeMode,
 				"Select the icon size definition that will be used.");
 			// Width and height are clamped to zero and above. Zero is allowed.
-			if(IconSizeType.WidthOnly == iconSizeMode || IconSizeType.WidthAndHeight == iconSizeMode)
+			if(IconSizeType.WidthScale == iconSizeMode || IconSizeType.WidthAndHeight == iconSizeMode)
 			{
 				ORKEditor.NoTitleField("Icon Width", ref iconWidth,
 					"Select the font size that will be used.", "", ORKEditor.W_MICRO_BUTTON);
@@ -416,7 +416,7 @@ namespace MivoDor.Editor
 					iconWidth = 0;
 				}
 			}
-			if(IconSizeType.HeightOnly == iconSizeMode || IconSizeType.WidthAndHeight == iconSizeMode)
+			if(IconSizeType.HeightScale == iconSizeMode || IconSizeType.WidthAndHeight == iconSizeMode)
 			{
 				ORKEditor.NoTitleField("Icon Width", ref iconHeight,
 					"Select the font size that will be used.", "", ORKEditor.W_MICRO_BUTTON);

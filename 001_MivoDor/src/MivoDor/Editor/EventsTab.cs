@@ -563,15 +563,15 @@ namespace MivoDor.Editor
 							
 							if(this.BeginFoldout(typeText[0], typeText[1], typeText[2]))
 							{
-								this.EditorAutomation.Automate("active", this.nodeEditor.Selected, this);
-								this.EditorAutomation.Automate("overrideNodeName", this.nodeEditor.Selected, this);
-								this.EditorAutomation.Automate("nodeName", this.nodeEditor.Selected, this);
+								EditorAutomation.Automate("active", this.nodeEditor.Selected, this);
+								EditorAutomation.Automate("overrideNodeName", this.nodeEditor.Selected, this);
+								EditorAutomation.Automate("nodeName", this.nodeEditor.Selected, this);
 								
 								if(this.nodeEditor.Selected.IsEnabled)
 								{
 									EditorGUILayout.Separator();
 									
-									this.EditorAutomation.Automate(this.nodeEditor.Selected, this);
+									EditorAutomation.Automate(this.nodeEditor.Selected, this);
 								}
 								EditorGUILayout.Separator();
 							}
@@ -580,7 +580,7 @@ namespace MivoDor.Editor
 						// event
 						else
 						{
-							this.EditorAutomation.Automate(this.nodeEditor.Selected, this);
+							EditorAutomation.Automate(this.nodeEditor.Selected, this);
 							
 							this.DoChecks();
 						}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEditor;
 using MivoDor;
-using MivoDor.GUIComponents;
 
 namespace MivoDor.Editor
 {

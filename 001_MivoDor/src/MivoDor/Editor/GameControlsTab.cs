@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEditor;
 using MivoDor;
-using MivoDor.Behaviors;
 
 namespace MivoDor.Editor
 {
@@ -42,12 +41,12 @@ namespace MivoDor.Editor
 		public override void AutomationCallback(string info)
 		{
 			// The key must match the string passed in by the automated settings exactly. The
-			// button appears only for the PolyNav2D component type. Clicking it fills in the
+			// button appears only for the Custom component type. Clicking it fills in the
 			// component name and its speed, destination and stop method names. All other keys go
 			// to the base class.
 			if(info == "button:movecomopnent")
 			{
-				if (MoveComponentType.PolyNav2D == ORK.GameControls.interaction.moveToInteraction.compType)
+				if (MoveComponentType.Custom == ORK.GameControls.interaction.moveToInteraction.compType)
 				{
 					if (ORKEditor.MediumButton("Poly|Nav 2D", "Set up the component name and functions for the ORK PolyNav 2D Wrapper component.\n"
 						+ "The component isn't part of ORK Framework and must be added to the Unity project separately.\nPlease note that you also need Poly|Nav 2D in your Unity project.", ""))

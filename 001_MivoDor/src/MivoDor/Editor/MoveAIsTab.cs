@@ -71,8 +71,8 @@ namespace MivoDor.Editor
 			{
 				if(moveAI != null)
 				{
-					// The preset button only appears when the component type is Poly2Nav.
-					if(MoveComponentType.Poly2Nav == moveAI.compType)
+					// The preset button only appears when the component type is Custom.
+					if(MoveComponentType.Custom == moveAI.compType)
 					{
 						if(ORKEditor.MediumButton("Poly|Nav 2D",
 							                          "Set up the component name and functions for the ORK PolyNav 2D Wrapper component.\nThe component isn't part of ORK Framework and must be added to the Unity project separately.\nPlease note that you also need PolyNav 2D in your Unity project.",""))

@@ -224,6 +224,14 @@ namespace MivoDor.Editor
 			}
 		}
 
+		/// <summary>
+		/// Gets the data type of the tab's list (the window finds the tab of a data type by it).
+		/// </summary>
+		public ORKDataType DataType
+		{
+			get { return this.type; }
+		}
+
 		private EditorGridShapeMaskControl maskControl;
 		
 		

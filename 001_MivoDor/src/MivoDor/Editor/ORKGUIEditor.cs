@@ -1,11 +1,9 @@
 using System;
 using System.Reflection;
 using MivoDor;
-using MivoDor.GUI;
 using MivoDor.Behaviours;
 using UnityEditor;
 using UnityEngine;
-using GUIBase = MivoDor.GUI.Base;
 
 namespace MivoDor.Editor
 {
@@ -921,7 +919,7 @@ namespace MivoDor.Editor
 			
 			// A portrait placed on the box, or set relative, is offset by the chosen anchor point
 			// of the box bounds; otherwise its position is in screen coordinates.
-			if(GUIBase.PortraitBoxPosition.AbsoluteBox == pp.boxPosition)
+			if(PortraitBoxPosition.Within == pp.boxPosition)
 			{
 				Vector2 anchor = GUIHelper.GetRectAnchor(tmpBoxBounds, pp.relativeTo);
 				
@@ -950,7 +948,7 @@ namespace MivoDor.Editor
 					// The editing offsets are undone in reverse order, first the box anchor and
 					// then the portrait's own anchor, so the stored position keeps the form it was
 					// read in.
-					if(GUIBase.PortraitBoxPosition.AbsoluteBox == pp.boxPosition)
+					if(PortraitBoxPosition.Within == pp.boxPosition)
 					{
 						Vector2 anchor = GUIHelper.GetRectAnchor(tmpBoxBounds, pp.relativeTo);
 						

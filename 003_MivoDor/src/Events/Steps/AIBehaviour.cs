@@ -71,7 +71,7 @@ namespace MivoDor.Events.Steps
 					{
 						// The quantity is read again for each inventory. The behaviour ID and
 						// quantity travel together in the shortcut handed to the inventory.
-						combatants[i].Inventory.AddAccess(new AIBehaviourShortcut(this.aiBehaviourID, (int)this.quantityValue.GetValue(baseEvent)), this.showNotification, this.showConsole);
+						combatants[i].Inventory.AddAccess(new AIBehaviourShortcut(this.aiBehaviourID, (int)this.quantityValue.GetValue(baseEvent)), this.showNotification, this.showConsole, true);
 					}
 					combatantInventories.Add(combatants[i].Inventory);
 				}

@@ -5,8 +5,6 @@ using MivoDor.Behaviours;
 using MivoDor.Events;
 using MivoDor.Formulas;
 using MivoDor.UI;
-using MivoDor.UI.Content;
-using MivoDor.UI.Images;
 
 namespace MivoDor.Events.Steps
 {

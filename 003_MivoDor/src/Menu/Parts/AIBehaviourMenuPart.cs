@@ -26,7 +26,7 @@ namespace MivoDor.Menu.Parts
         [ORKEditorHelp("AI Type", "Select the AI type that will be available.", "")]
         [ORKEditorArray(false, "Add AI Type", "Adds an AI type that will be available.", "", "Remove",
             "Removes this AI type.", "", noRemoveCount = 1, isHorizontal = true)]
-        [ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true, autoInit = true, autoSize = LayoutSizeType.Children)]
+        [ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true, autoInit = true, autoSize = 1)]
         public int[] availableTypeID;
 
         [ORKEditorHelp("Enable Tooltip", "A tooltip HUD can be displayed when the mouse position is over a type menu item.", "")]
@@ -200,7 +200,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorInfo("Header Texts", "The header texts displayed above the choices.", "", endFoldout = true, endFolds = 2)]
         [ORKEditorLayout("typeDisplay", MenuTypeDisplay.GUIBox, endCheckGroup = true)]
-        public HeaderTexts typeHeaderTexts = new HeaderTexts();
+        public UI.HeaderTexts typeHeaderTexts = new UI.HeaderTexts();
 
 
         [ORKEditorHelp("AI Behaviour Box", "Select the GUI box used to display the AI behaviours.\n" +
@@ -251,7 +251,7 @@ namespace MivoDor.Menu.Parts
         public ContentLayout newContentLayout = new ContentLayout(ContentLayoutType.Both, ContentLayoutInfoType.Info);
         
         [ORKEditorInfo("Header Texts", "The header texts displayed above the choices.", "", endFoldout = true)]
-        public HeaderTexts headerTexts = new HeaderTexts();
+        public UI.HeaderTexts headerTexts = new UI.HeaderTexts();
 
 
         [ORKEditorHelp("Enable Dragging", "AI behaviours can be dragged.\n" +

@@ -227,7 +227,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorInfo("Type Header Texts", "The header texts displayed above the choices.", "",
 			endFoldout = true, endFolds = 2)]
 		[ORKEditorLayout("typeDisplay", MenuTypeDisplay.GUIBox, endCheckGroup = true)]
-		public HeaderTexts typeHeaderTexts = new HeaderTexts();
+		public UI.HeaderTexts typeHeaderTexts = new UI.HeaderTexts();
 		/// <summary>
 		/// Defines the ID of the GUI box displaying the abilities.
 		/// </summary>
@@ -394,7 +394,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorInfo("Header Texts", "The header texts displayed above the choices.", "",
 			endFoldout = true, endFolds = 2)]
-		public HeaderTexts headerTexts = new HeaderTexts();
+		public UI.HeaderTexts headerTexts = new UI.HeaderTexts();
 		/// <summary>
 		/// If enabled, the ability level points will be displayed in the menu item of the ability (if it can be leveled up).
 		/// </summary>

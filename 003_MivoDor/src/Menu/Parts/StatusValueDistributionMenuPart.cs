@@ -27,7 +27,7 @@ namespace MivoDor.Menu.Parts
 		
 		[ORKEditorHelp("Message", "The text displayed in the dialogue.", "")]
 		[ORKEditorInfo(separator = true, labelText = "Message Settings", 
-			isTextArea = true, textAreaType = ORKTextAreaType.Text, label = new string[] { "% = remaining points, %m = max/start points, %s = spent points" })]
+			isTextArea = true, textAreaType = (int)ORKTextAreaType.Text, label = new string[] { "% = remaining points, %m = max/start points, %s = spent points" })]
 		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.TextField)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count,"");
 		[ORKEditorInfo("Distribution Points", "Define the points that are available for distribution.", "", endFoldout = true)]

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using MivoDor;
 using MivoDor.Events;
-using Makinom.Maki;
 using Makinom.Schematics;
 using Makinom.Schematics.Nodes;
 

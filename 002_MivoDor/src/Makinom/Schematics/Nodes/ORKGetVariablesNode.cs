@@ -1,6 +1,5 @@
 using System.Text;
 using ORKPlugin;
-using Makinom.Maki;
 
 /// <summary>
 /// Schematic Node defintion for getting ORK game variables.

@@ -105,7 +105,7 @@ namespace MivoDor.Events.Steps
 		               "Either all or only one of the tags must match.", "")]
 		[ORKEditorInfo(isEnumToolbar=true, toolbarWidth=75, separator=true,
 		               labelText="Tag Settings")]
-		public Needed needed = Needed.One;
+		public Makinom.Needed needed = Makinom.Needed.One;
 		/// <summary>
 		/// The tag that has to match for starting a tagged machine.
 		/// </summary>

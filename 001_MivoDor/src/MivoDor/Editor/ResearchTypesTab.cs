@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEditor;
+
+namespace MivoDor.Editor
+{
+	/// <summary>
+	/// Editor tab for research types: the list on the left, the selected entry's settings drawn by EditorAutomation.
+	/// </summary>
+	public sealed class ResearchTypesTab : ORKEditorTab
+	{
+		/// <summary>
+		/// Creates the tab.
+		/// </summary>
+		public ResearchTypesTab() : base()
+		{
+			this.filter = new FilteredList(0);
+			this.type = ORKDataType.ResearchTypes;
+		}
+
+		/// <summary>
+		/// Shows the list and the settings of the selected entry.
+		/// </summary>
+		public override void ShowTab()
+		{
+			this.ClearShow();
+			EditorGUILayout.BeginHorizontal();
+			this.ShowList(ORK.ResearchTypes);
+			ORKWindow.Instance().TabListDrag();
+			EditorGUILayout.BeginVertical();
+			this.ShowSearchSettings();
+			this.settingsScroll = EditorGUILayout.BeginScrollView(this.settingsScroll);
+			EditorGUI.BeginDisabledGroup(!this.editable);
+			this.ShowSettings();
+			EditorGUI.EndDisabledGroup();
+			GUILayout.FlexibleSpace();
+			EditorGUILayout.EndScrollView();
+			EditorGUILayout.EndVertical();
+			EditorGUILayout.EndHorizontal();
+		}
+
+		/// <summary>
+		/// Shows the settings of the selected entry.
+		/// </summary>
+		public override void ShowSettings()
+		{
+			if(this.index >= 0 && this.index < ORK.ResearchTypes.Count)
+			{
+				EditorAutomation.Automate(ORK.ResearchTypes.Get(this.index), this);
+			}
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEditor;
+
+namespace MivoDor.Editor
+{
+	/// <summary>
+	/// Editor tab for the text codes (a single settings object, no list), drawn by EditorAutomation.
+	/// </summary>
+	public sealed class TextCodeSettingsTab : ORKEditorTab
+	{
+		/// <summary>
+		/// Creates the tab.
+		/// </summary>
+		public TextCodeSettingsTab() : base()
+		{
+		}
+
+		/// <summary>
+		/// Shows the settings.
+		/// </summary>
+		public override void ShowTab()
+		{
+			this.ClearShow();
+			this.ShowSearchSettings();
+			this.settingsScroll = EditorGUILayout.BeginScrollView(this.settingsScroll);
+			EditorGUI.BeginDisabledGroup(!this.editable);
+			this.ShowSettings();
+			EditorGUI.EndDisabledGroup();
+			GUILayout.FlexibleSpace();
+			EditorGUILayout.EndScrollView();
+		}
+
+		/// <summary>
+		/// Shows the settings.
+		/// </summary>
+		public override void ShowSettings()
+		{
+			EditorAutomation.Automate(ORK.TextCodes, this);
+		}
+	}
+}

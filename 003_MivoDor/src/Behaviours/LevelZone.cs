@@ -1,0 +1,62 @@
+using UnityEngine;
+
+namespace MivoDor.Behaviours
+{
+	/// <summary>
+	/// A zone that sets the levels of combatants spawned within it (the bounds of the object's colliders, or the whole scene without colliders).
+	/// </summary>
+	public class LevelZone : MonoBehaviour
+	{
+		/// <summary>
+		/// The level of combatants spawned within the zone.
+		/// </summary>
+		public int level = 1;
+
+		/// <summary>
+		/// The class level of combatants spawned within the zone.
+		/// </summary>
+		public int classLevel = 1;
+
+
+		/// <summary>
+		/// Registers the zone with the scene.
+		/// </summary>
+		protected virtual void OnEnable()
+		{
+			ORK.Game.Scene.AddLevelZone(this);
+		}
+
+		/// <summary>
+		/// Removes the zone from the scene.
+		/// </summary>
+		protected virtual void OnDisable()
+		{
+			ORK.Game.Scene.RemoveLevelZone(this);
+		}
+
+		/// <summary>
+		/// The zone has colliders (otherwise it covers the whole scene).
+		/// </summary>
+		public bool HasCollider
+		{
+			get { return this.GetComponent<Collider>() != null; }
+		}
+
+		/// <summary>
+		/// Checks if a point is within the bounds of the object's colliders.
+		/// </summary>
+		/// <param name="point">The point.</param>
+		public bool IsWithin(Vector3 point)
+		{
+			Collider[] colliders = this.GetComponents<Collider>();
+			for(int i = 0; i < colliders.Length; i++)
+			{
+				if(colliders[i].enabled && colliders[i].bounds.Contains(point))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+}

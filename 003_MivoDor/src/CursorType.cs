@@ -1,0 +1,7 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// The cursor that is shown.
+	/// </summary>
+	public enum CursorType { Default }
+}

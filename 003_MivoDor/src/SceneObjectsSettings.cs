@@ -1,0 +1,50 @@
+namespace MivoDor
+{
+	/// <summary>
+	/// The scene objects of the project.
+	/// </summary>
+	public class SceneObjectsSettings : BaseLanguageSettings<SceneObject>
+	{
+		/// <summary>
+		/// Creates the settings with the project's data.
+		/// </summary>
+		/// <param name="project">The project.</param>
+		public SceneObjectsSettings(ORKProjectAsset project)
+		{
+			this.LoadProject(project);
+			this.SetRealIDs();
+		}
+
+		/// <summary>
+		/// The file name of the data.
+		/// </summary>
+		public override string FILENAME
+		{
+			get { return "sceneObjects"; }
+		}
+
+		/// <summary>
+		/// The data type of the entries.
+		/// </summary>
+		public override ORKDataType DataType
+		{
+			get { return ORKDataType.SceneObjects; }
+		}
+
+		/// <summary>
+		/// Gets the names with their type names in front.
+		/// </summary>
+		/// <returns>The typed names.</returns>
+		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
+		public string[] GetTypedNames(bool addIndex)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				list[i] = ORK.SceneObjectTypes.GetName(this.data[i].typeID) + "/" +
+					(addIndex ? i + ": " : "") + this.GetName(i);
+			}
+			return list;
+		}
+	}
+}

@@ -1,7 +1,0 @@
-namespace MivoDor.UI
-{
-	/// <summary>
-	/// How a research item HUD element is displayed.
-	/// </summary>
-	public enum ResearchHUDType { Text, ValueBar }
-}
