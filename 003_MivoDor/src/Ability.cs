@@ -135,7 +135,7 @@ namespace MivoDor
 		public bool useScreenCombatant;
 		[ORKEditorHelpAttribute("Combatant Selection", "Select the combatant selection that will be used.", ""), 
 		ORKEditorInfo(ORKDataType.CombatantSelections), 
-		ORKEditorLayout("useScreenCombatant", false, endCheckGroup = true, endGroups = 3)]
+		ORKEditorLayout("useScreenCombatant", false, endCheckGroup = true, endGroups = 2)]
 		public int selectionID;
 
 		[ORKEditorHelpAttribute("Level Up Type", "Select how this ability will level up:\n" +

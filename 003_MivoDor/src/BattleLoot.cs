@@ -81,8 +81,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Collects the gains of a defeated combatant once: the loot of its group and the
-		/// experience it gives.
+		/// Collects the gains of a defeated combatant once: the loot of its group and its loot
+		/// tables, and the experience it gives.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void GetGainsFrom(Combatant combatant)
@@ -96,6 +96,16 @@ namespace MivoDor
 			{
 				this.Loot.AddRange(combatant.Group.Loot);
 				combatant.Group.Loot.Clear();
+			}
+			combatant.GetLoot(ORK.Game.ActiveGroup.Leader, ref this.Loot, true);
+			for(int i = 0; i < combatant.Setting.experienceReward.Length; i++)
+			{
+				ExperienceReward reward = combatant.Setting.experienceReward[i];
+				if(!reward.useChance || ORK.GameSettings.CheckRandom(reward.chance.GetValue(combatant)))
+				{
+					this.AddExperience(reward.statusID, new ExperienceLoot((int)reward.rewardValue.GetValue(combatant),
+						combatant.Status.Level, combatant.Class.Level, null));
+				}
 			}
 			for(int i = 0; i < ORK.StatusValues.Count; i++)
 			{

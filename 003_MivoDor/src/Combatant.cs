@@ -152,7 +152,8 @@ namespace MivoDor
 			this.ai.Init();
 			this.research.Init();
 			this.shortcuts.Init();
-			this.status.ResetStatus(true);
+			this.status.ResetStatus(false);
+			this.status.InitConsumables();
 			this.initialized = true;
 			FactionEventSetting events = this.setting.eventSettings.InitEvents;
 			if(events != null)

@@ -113,6 +113,27 @@ namespace MivoDor
 			this.deathState = CombatantDeathState.Alive;
 		}
 
+		/// <summary>
+		/// Sets the consumable status values to their start values (in percent of their maximum or
+		/// as value), then checks the bounds of all status values.
+		/// </summary>
+		public void InitConsumables()
+		{
+			for(int i = 0; i < this.statusValue.Length; i++)
+			{
+				if(this.statusValue[i].IsConsumable())
+				{
+					StatusValueSetting setting = this.statusValue[i].Setting;
+					this.statusValue[i].InitValue(ValueSetter.Percent == setting.startSetIn ?
+						this.statusValue[i].GetMaxValue() * setting.startValue / 100 : setting.startValue);
+				}
+			}
+			for(int i = 0; i < this.statusValue.Length; i++)
+			{
+				this.statusValue[i].CheckBounds(true, false);
+			}
+		}
+
 		private void CreateAttributes()
 		{
 			this.attackAttribute = new AttackAttribute[ORK.AttackAttributes.Count];

@@ -52,6 +52,11 @@ namespace MivoDor
 		/// </summary>
 		public void Add(T item)
 		{
+			// an item without ID gets a new one (e.g. a split stack)
+			if(string.IsNullOrEmpty(item.GUID))
+			{
+				item.GUID = this.CreateGUID();
+			}
 			T old;
 			if(this.byGUID.TryGetValue(item.GUID, out old))
 			{

@@ -12,6 +12,13 @@ namespace MivoDor
 	[Serializable]
 	public class TargetAffectRangeSettings : BaseData
 	{
+		[ORKEditorHelp("Affect Range", "Select if affect range is used and when affected targets will be selected:\n- None: No affect range is used.\n" +
+			"- Calculation: Each time the outcome is calculated (targets not available in battle events).\n-" +
+			" Execution: When the action is started (targets available in battle events).", "")]
+		public AffectRangeType type = AffectRangeType.None;
+		[ORKEditorHelp("From User", "The affect range is based on the user instead of the targets.", "")]
+		[ORKEditorLayout("type", AffectRangeType.None, elseCheckGroup = true)]
+		public bool fromUser = false;
 		[ORKEditorInfo(separator = true)]
 		[ORKEditorLayout(autoInit = true)]
 		public UseRangeSettings range;
@@ -22,13 +29,6 @@ namespace MivoDor
 				"The first conditional affect range with valid conditions will be used. If none is valid, the base affect range will be used.", ""})]
 		[ORKEditorLayout(endCheckGroup = true, autoInit = true)]
 		public ConditionalAffectRange[] conditionalRange;
-		[ORKEditorHelp("Affect Range", "Select if affect range is used and when affected targets will be selected:\n- None: No affect range is used.\n" +
-			"- Calculation: Each time the outcome is calculated (targets not available in battle events).\n-" +
-			" Execution: When the action is started (targets available in battle events).", "")]
-		public AffectRangeType type = AffectRangeType.None;
-		[ORKEditorHelp("From User", "The affect range is based on the user instead of the targets.", "")]
-		[ORKEditorLayout("type", AffectRangeType.None, elseCheckGroup = true)]
-		public bool fromUser = false;
 
 		public TargetAffectRangeSettings()
 		{

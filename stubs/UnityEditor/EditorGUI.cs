@@ -324,12 +324,21 @@ namespace UnityEditor
 		/// <summary>A callback of an item.</summary>
 		public delegate void MenuFunction();
 
+		/// <summary>A callback of an item that gets the item's data.</summary>
+		public delegate void MenuFunction2(object userData);
+
 		private List<KeyValuePair<GUIContent, MenuFunction>> items = new List<KeyValuePair<GUIContent, MenuFunction>>();
 
 		/// <summary>Adds an item.</summary>
 		public void AddItem(GUIContent content, bool on, MenuFunction func)
 		{
 			this.items.Add(new KeyValuePair<GUIContent, MenuFunction>(content, func));
+		}
+
+		/// <summary>Adds an item whose callback gets the data.</summary>
+		public void AddItem(GUIContent content, bool on, MenuFunction2 func, object userData)
+		{
+			this.items.Add(new KeyValuePair<GUIContent, MenuFunction>(content, () => func(userData)));
 		}
 
 		/// <summary>Adds a disabled item.</summary>

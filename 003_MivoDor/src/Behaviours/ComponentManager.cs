@@ -3,11 +3,16 @@ using UnityEngine;
 namespace MivoDor.Behaviours
 {
 	/// <summary>
-	/// Enables the other components (behaviours, colliders, renderers) of the game object while the
-	/// requirements are valid and disables them otherwise.
+	/// Enables the added components (behaviours, colliders, renderers) while the requirements are
+	/// valid and disables them otherwise.
 	/// </summary>
 	public class ComponentManager : MonoBehaviour
 	{
+		/// <summary>
+		/// The components that are enabled or disabled.
+		/// </summary>
+		public Component[] components = new Component[0];
+
 		/// <summary>
 		/// The requirements for the components to be enabled.
 		/// </summary>
@@ -49,23 +54,20 @@ namespace MivoDor.Behaviours
 			{
 				this.changed = false;
 				bool active = this.settings.Check(this.gameObject);
-				Behaviour[] behaviours = this.GetComponents<Behaviour>();
-				for(int i = 0; i < behaviours.Length; i++)
+				for(int i = 0; i < this.components.Length; i++)
 				{
-					if(behaviours[i] != this)
+					if(this.components[i] is Behaviour)
 					{
-						behaviours[i].enabled = active;
+						((Behaviour)this.components[i]).enabled = active;
 					}
-				}
-				Collider[] colliders = this.GetComponents<Collider>();
-				for(int i = 0; i < colliders.Length; i++)
-				{
-					colliders[i].enabled = active;
-				}
-				Renderer[] renderers = this.GetComponents<Renderer>();
-				for(int i = 0; i < renderers.Length; i++)
-				{
-					renderers[i].enabled = active;
+					else if(this.components[i] is Collider)
+					{
+						((Collider)this.components[i]).enabled = active;
+					}
+					else if(this.components[i] is Renderer)
+					{
+						((Renderer)this.components[i]).enabled = active;
+					}
 				}
 			}
 		}

@@ -3,12 +3,17 @@ using UnityEngine;
 namespace MivoDor.Behaviours
 {
 	/// <summary>
-	/// Activates the child game objects while the requirements are valid and deactivates them otherwise.
+	/// Activates the added game objects while the requirements are valid and deactivates them otherwise.
 	/// </summary>
 	public class GameObjectManager : MonoBehaviour
 	{
 		/// <summary>
-		/// The requirements for the child game objects to be active.
+		/// The game objects that are activated or deactivated.
+		/// </summary>
+		public GameObject[] gameObjects = new GameObject[0];
+
+		/// <summary>
+		/// The requirements for the game objects to be active.
 		/// </summary>
 		public ObjectRequirement settings = new ObjectRequirement();
 
@@ -48,9 +53,12 @@ namespace MivoDor.Behaviours
 			{
 				this.changed = false;
 				bool active = this.settings.Check(this.gameObject);
-				for(int i = 0; i < this.transform.childCount; i++)
+				for(int i = 0; i < this.gameObjects.Length; i++)
 				{
-					this.transform.GetChild(i).gameObject.SetActive(active);
+					if(this.gameObjects[i] != null)
+					{
+						this.gameObjects[i].SetActive(active);
+					}
 				}
 			}
 		}

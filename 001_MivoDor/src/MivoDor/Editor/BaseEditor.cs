@@ -23,7 +23,7 @@ namespace MivoDor.Editor
 		/// <summary>
 		/// The results of the open check groups (innermost on top).
 		/// </summary>
-		public Stack<bool> checkGroupStack = new Stack<bool>();
+		public CheckGroupStack checkGroupStack = new CheckGroupStack();
 
 		/// <summary>
 		/// The text the settings are searched for ("" shows all settings).
@@ -54,6 +54,21 @@ namespace MivoDor.Editor
 		/// The popup list of the tab popups with ID 3 (e.g. audio clips).
 		/// </summary>
 		public string[] popupList3 = new string[0];
+
+		/// <summary>
+		/// The results of the open check groups: a group end without an open group (an empty stack)
+		/// ends nothing, as an empty stack shows all settings.
+		/// </summary>
+		public sealed class CheckGroupStack : Stack<bool>
+		{
+			/// <summary>
+			/// Ends the innermost check group and returns its result (true if no group is open).
+			/// </summary>
+			public new bool Pop()
+			{
+				return this.Count == 0 || base.Pop();
+			}
+		}
 
 		private int foldoutIndex = 0;
 

@@ -65,14 +65,14 @@ namespace MivoDor.Editor
 			{
 				SaveGameMenuSettings setting = ORK.SaveGameMenu;
 
-				// With no selector, the list is dropped so no leftover variable names are kept.
-				if (setting.gameVariableSelector == Selector.Null)
+				// With no variables saved, the list is dropped so no leftover variable names are kept.
+				if (setting.gameVariableSelector == Selector.None)
 				{
 					setting.gameVariableList = null;
 				}
 				else
 				{
-					// Include or Exclude needs an array to edit, so a null list becomes an empty
+					// Select (include) or All (exclude) needs an array to edit, so a null list becomes an empty
 					// one.
 					if (setting.gameVariableList == null)
 					{
@@ -80,11 +80,11 @@ namespace MivoDor.Editor
 					}
 					// The heading follows the selector, so the same list is labelled as either
 					// included or excluded variables.
-					if (Selector.Include == setting.gameVariableSelector)
+					if (Selector.Select == setting.gameVariableSelector)
 					{
 						ORKEditor.BoldLabel("Include Game Variables");
 					}
-					else if (Selector.Exclude == setting.gameVariableSelector)
+					else if (Selector.All == setting.gameVariableSelector)
 					{
 						ORKEditor.BoldLabel("Exclude Game Variables");
 					}
