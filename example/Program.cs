@@ -77,6 +77,8 @@ public static class Program
 
 	private static int Game(int frames)
 	{
+		// the scripting framework starts next to the game with its plug-in for the runtime
+		Makinom.Maki.Initialize(new ORKPlugin.Settings { forwardBlockPlayer = true, forwardBlockCamera = true });
 		Program.CreateStarter(Program.LoadProject(Program.FindData()));
 		for(int i = 0; i < frames; i++)
 		{
@@ -119,27 +121,10 @@ public static class Program
 
 	private static int Editor(string folder)
 	{
-		// the engine's editor finds the menu item by its attribute
-		MethodInfo menuItem = null;
-		try
-		{
-			Assembly editor = Assembly.Load("MivoDor.Editor");
-			Type window = editor.GetType("ORKWindow");
-			menuItem = window != null ? window.GetMethod("Init", BindingFlags.Static | BindingFlags.NonPublic,
-				null, Type.EmptyTypes, null) : null;
-		}
-		catch(Exception)
-		{
-			menuItem = null;
-		}
-		Type helper = menuItem != null ? menuItem.DeclaringType.Assembly.GetType("MivoDor.Editor.ORKAssetHelper") : null;
-		if(menuItem == null || helper == null)
-		{
-			Console.WriteLine("The editor isn't there yet.");
-			return 0;
-		}
-
-		// the project asset holds the shipped data
+		// the engine's editor: assets under the folder, not playing
+		Host.SetPlaying(false);
+		Directory.CreateDirectory(folder);
+		Directory.SetCurrentDirectory(folder);
 		UnityEditor.AssetDatabase.Root = folder;
 		if(UnityEditor.AssetDatabase.LoadAssetAtPath(ORK.PROJECT_PATH, typeof(ORKProjectAsset)) == null)
 		{
@@ -147,16 +132,22 @@ public static class Program
 			UnityEditor.AssetDatabase.CreateAsset(Program.LoadProject(Program.FindData()), ORK.PROJECT_PATH);
 		}
 
-		menuItem.Invoke(null, null);
-		UnityEditor.EditorWindow window2 = UnityEditor.EditorWindow.GetWindow(
-			menuItem.DeclaringType.Assembly.GetType("MivoDor.Editor.ORKEditorWindow"), false, "ORK Framework", true);
-		MethodInfo onGUI = window2.GetType().GetMethod("OnGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if(onGUI != null)
+		// the menu item opens the window, then each section's tabs are drawn once
+		typeof(ORKWindow).GetMethod("Init", BindingFlags.Static | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(null, null);
+		MivoDor.Editor.ORKEditorWindow window = ORKWindow.Instance();
+		int tabs = 0;
+		for(int i = 0; i < window.Sections.Length; i++)
 		{
-			onGUI.Invoke(window2, null);
+			window.section = i;
+			for(int j = 0; j < window.Sections[i].TABS.Length; j++)
+			{
+				window.Sections[i].SetIndex(j);
+				window.OnGUI();
+				tabs++;
+			}
 		}
-		helper.GetMethod("SaveORKProject").Invoke(null, new object[] { true });
-		Console.WriteLine("Editor window: " + window2.titleContent.text);
+		MivoDor.Editor.ORKAssetHelper.SaveORKProject(true);
+		Console.WriteLine("Editor window: " + window.titleContent.text + ", " + tabs + " tabs drawn");
 		Console.WriteLine("Project saved: " + Path.Combine(folder, ORK.PROJECT_PATH));
 		return 0;
 	}

@@ -840,6 +840,11 @@ namespace MivoDor
 			{
 				ability.UseCount--;
 			}
+			// level up by uses
+			if (ability != null)
+			{
+				ability.UsesExperience(user, 1);
+			}
 		}
 		
 		/// <summary>

@@ -408,18 +408,28 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Adds the targets to the bestiary, when the user is controlled by the player.
+		/// Adds the enemy to the bestiary: the targets attacked by a user controlled by the player,
+		/// or the user attacking targets controlled by the player.
 		/// </summary>
 		/// <param name="ts">The targets.</param>
 		protected void CheckBestiary(List<Combatant> ts)
 		{
-			if(this.user != null && this.user.IsPlayerControlled() && ts != null)
+			if(this.user != null && ts != null)
 			{
 				for(int i = 0; i < ts.Count; i++)
 				{
 					if(ts[i] != null && ts[i].IsEnemy(this.user))
 					{
-						ORK.Game.Bestiary.Encounter(ts[i]);
+						if(this.user.IsPlayerControlled())
+						{
+							ORK.Game.Bestiary.Encounter(ts[i]);
+							ORK.Game.Bestiary.Attack(ts[i]);
+						}
+						else if(ts[i].IsPlayerControlled())
+						{
+							ORK.Game.Bestiary.Encounter(this.user);
+							ORK.Game.Bestiary.AttackedBy(this.user);
+						}
 					}
 				}
 			}

@@ -578,7 +578,8 @@ namespace MivoDor
 
 		/// <summary>
 		/// A combatant in battle chooses its action through its AI: the battle AIs of its equipped
-		/// AI behaviours, else its base attack on a random enemy.
+		/// AI behaviours, then its own battle AIs, else its base attack on a random enemy (unless its
+		/// AI rulesets block it).
 		/// </summary>
 		/// <returns><c>true</c> if an action was added.</returns>
 		/// <param name="combatant">The combatant.</param>
@@ -613,11 +614,21 @@ namespace MivoDor
 					}
 				}
 			}
+			for(int i = 0; i < combatant.Setting.battleAIID.Length; i++)
+			{
+				BaseAction aiAction = ORK.BattleAIs.Get(combatant.Setting.battleAIID[i]).GetAction(call);
+				if(aiAction != null)
+				{
+					combatant.Actions.AddAccess(aiAction);
+					return true;
+				}
+			}
 			AbilityShortcut attack = combatant.Abilities.GetCurrentBaseAttack();
 			if(attack != null)
 			{
 				AbilityAction action = new AbilityAction(combatant, attack);
-				if(action.AutoTarget(null, allies, enemies) && action.target.Count > 0)
+				if(combatant.AI.CanUseAction(action) &&
+					action.AutoTarget(null, allies, enemies) && action.target.Count > 0)
 				{
 					combatant.Actions.AddAccess(action);
 					return true;

@@ -81,6 +81,7 @@ namespace MivoDor
 			{
 				ability = new AbilityShortcut(abilityID, level, AbilityState.None);
 				this.learned.Add(abilityID, ability);
+				ability.RegisterStatusChanges(this.owner);
 			}
 			Ability setting = ORK.Abilities.Get(abilityID);
 			if(showNotification && setting.ownNotifications)
@@ -108,6 +109,7 @@ namespace MivoDor
 			if(this.learned.TryGetValue(abilityID, out ability))
 			{
 				this.learned.Remove(abilityID);
+				ability.UnregisterStatusChanges(this.owner);
 				Ability setting = ORK.Abilities.Get(abilityID);
 				if(showNotification && setting.ownNotifications)
 				{
@@ -625,6 +627,10 @@ namespace MivoDor
 		/// <param name="data">The save data.</param>
 		public void LoadGame(DataObject data)
 		{
+			foreach(AbilityShortcut ability in this.learned.Values)
+			{
+				ability.UnregisterStatusChanges(this.owner);
+			}
 			this.learned.Clear();
 			this.trees.Clear();
 			this.newTrees.Clear();
@@ -638,6 +644,7 @@ namespace MivoDor
 						AbilityShortcut ability = new AbilityShortcut();
 						ability.LoadGame(list[i]);
 						this.learned[ability.ID] = ability;
+						ability.RegisterStatusChanges(this.owner);
 					}
 				}
 				int[] tmp = null;

@@ -144,7 +144,6 @@ namespace MivoDor
 			}
 			else if(this.owner.IsPlayerControlled() && !this.owner.IsAIControlled())
 			{
-				this.actionState = ActionStateType.Choosing;
 				if(ORK.Battle.IsBattleRunning() && this.owner.Battle.InBattle)
 				{
 					ORK.Battle.AddMenuUser(this.owner);

@@ -299,7 +299,8 @@ namespace MivoDor
 		#region Equip
 		/// <summary>
 		/// Equips an equipment on a part (-1 for the first part it can be equipped on); the
-		/// equipment on the part is unequipped.
+		/// equipment on the part, on the other parts of a multi part equipment and on the parts
+		/// it blocks is unequipped, those parts are linked to or blocked by the part.
 		/// </summary>
 		/// <param name="partID">The equipment part ID, -1 for the first possible part.</param>
 		/// <param name="equip">The equipment.</param>
@@ -317,42 +318,92 @@ namespace MivoDor
 			{
 				partID = this.GetEquipPart(equip);
 			}
+			EquipableOn partSet = null;
+			int partSetIndex = 0;
+			bool equipable = partID >= 0 && partID < this.parts.Length &&
+				equip.Setting.IsEquipableOn(partID, this.owner, out partSet, ref partSetIndex);
 			if(partID < 0 || partID >= this.parts.Length || this.IsPartLocked(partID) ||
-				(checkEquipable && !equip.CanEquip(this.owner)))
+				(checkEquipable && (!equipable || !equip.CanEquip(this.owner))))
 			{
 				return false;
 			}
-			if(this.parts[partID].Equipped)
+			// a multi part equipment takes all its parts, blocked parts are emptied
+			List<int> linked = new List<int>();
+			List<int> blocked = new List<int>();
+			for(int i = 0; partSet != null && i < this.parts.Length; i++)
 			{
-				this.UnequipAccess(partID, toInventory, false, false);
+				if(i != partID && partSet.IsMulti() && i < partSet.equipPart.Length && partSet.equipPart[i])
+				{
+					linked.Add(i);
+				}
+				else if(i != partID && i < partSet.blockPart.Length && partSet.blockPart[i])
+				{
+					blocked.Add(i);
+				}
+			}
+			this.FreePart(partID, toInventory);
+			for(int i = 0; i < linked.Count; i++)
+			{
+				this.FreePart(linked[i], toInventory);
+			}
+			for(int i = 0; i < blocked.Count; i++)
+			{
+				this.FreePart(blocked[i], toInventory);
 			}
 			if(fromInventory != null)
 			{
 				equip = equip.GetCopy(1) as EquipShortcut;
 				fromInventory.Inventory.Remove(equip, 1, false, false);
 			}
+			equip.InitDurability(this.owner);
 			this.parts[partID].Equipment = equip;
+			this.parts[partID].PartSetIndex = partSetIndex;
+			for(int i = 0; i < linked.Count; i++)
+			{
+				this.parts[linked[i]].LinkedPartID = partID;
+			}
+			for(int i = 0; i < blocked.Count; i++)
+			{
+				this.parts[blocked[i]].BlockedByPartID = partID;
+			}
 			equip.Equipped(this.owner);
 			equip.CheckAbilities(this.owner);
 			this.FireChanged();
 			return true;
 		}
 
+		private void FreePart(int partID, Combatant toInventory)
+		{
+			this.parts[partID].GetRealPartID(ref partID);
+			this.UnequipAccess(partID, toInventory, false, false);
+		}
+
 		/// <summary>
-		/// Unequips the equipment of a part.
+		/// Unequips the equipment of a part (a linked or blocked part unequips the equipment it's linked to or blocked by).
 		/// </summary>
 		/// <param name="partID">The equipment part ID.</param>
 		/// <param name="toInventory">The combatant whose inventory the equipment goes to, or <c>null</c>.</param>
-		/// <param name="checkLocked">If set to <c>true</c> locked parts aren't unequipped.</param>
+		/// <param name="checkLocked">If set to <c>true</c> locked parts, parts that don't allow unequipping and equipment that doesn't fit the inventory aren't unequipped.</param>
 		/// <param name="showNotification">If set to <c>true</c> the inventory notification is shown.</param>
 		/// <returns><c>true</c> if the equipment was unequipped.</returns>
 		public bool UnequipAccess(int partID, Combatant toInventory, bool checkLocked, bool showNotification)
 		{
+			if(partID >= 0 && partID < this.parts.Length)
+			{
+				this.parts[partID].GetRealPartID(ref partID);
+			}
 			if(partID >= 0 && partID < this.parts.Length && this.parts[partID].Equipped &&
-				(!checkLocked || !this.IsPartLocked(partID)))
+				(!checkLocked || (!this.IsPartLocked(partID) && this.parts[partID].CheckAllowUnequip(partID, toInventory))))
 			{
 				EquipShortcut equip = this.parts[partID].Equipment;
 				this.parts[partID].Equipment = null;
+				for(int i = 0; i < this.parts.Length; i++)
+				{
+					if(this.parts[i].LinkedPartID == partID || this.parts[i].BlockedByPartID == partID)
+					{
+						this.parts[i].LinkedPartID = -1;
+					}
+				}
 				equip.Unequipped(this.owner);
 				this.owner.Abilities.ResetEquipmentAbilities();
 				for(int i = 0; i < this.parts.Length; i++)

@@ -782,7 +782,8 @@ namespace MivoDor
 
 		#region Regenerate
 		/// <summary>
-		/// Sets the consumable status values to their maximum (a dead combatant only if revived).
+		/// Sets the consumable status values to their maximum (a dead combatant only if revived),
+		/// except those without regeneration.
 		/// </summary>
 		/// <param name="reviveDead">If set to <c>true</c> a dead combatant is revived.</param>
 		public void Regenerate(bool reviveDead)
@@ -794,7 +795,7 @@ namespace MivoDor
 			this.DeathState = CombatantDeathState.Alive;
 			for(int i = 0; i < this.statusValue.Length; i++)
 			{
-				if(this.statusValue[i].IsConsumable())
+				if(this.statusValue[i].IsConsumable() && !this.statusValue[i].Setting.noRegeneration)
 				{
 					this.statusValue[i].SetValue(this.statusValue[i].GetMaxValue(), false, true, false, false, null);
 				}
@@ -856,7 +857,8 @@ namespace MivoDor
 
 		/// <summary>
 		/// Checks if the combatant died (killed by a user): the combatant dies, its status effects
-		/// that end on death are removed and the battle is told.
+		/// that end on death are removed, the killer's faction loses sympathy, the bestiary learns
+		/// and the battle is told.
 		/// </summary>
 		/// <param name="killedBy">The combatant that caused the death, or <c>null</c>.</param>
 		public void CheckDeath(Combatant killedBy)
@@ -865,6 +867,11 @@ namespace MivoDor
 			{
 				this.DeathState = CombatantDeathState.Dead;
 				this.effects.RemoveOnDeath();
+				if(killedBy != null)
+				{
+					ORK.Game.Faction.MemberKilled(this.owner.Group.FactionID, killedBy.Group.FactionID, 0);
+				}
+				ORK.Game.Bestiary.Killed(this.owner);
 				this.owner.Battle.Died(killedBy);
 			}
 		}

@@ -427,7 +427,8 @@ namespace MivoDor
 				this.box.Audio.PlayAccept();
 				if(this.ControlInterface != null)
 				{
-					this.ControlInterface.ChoiceSelected(-1, this.box);
+					// without choices, the accept (OK button) counts as index 0
+					this.ControlInterface.ChoiceSelected(0, this.box);
 				}
 				else
 				{

@@ -4,7 +4,7 @@ using MivoDor.Behaviours;
 namespace MivoDor
 {
 	/// <summary>
-	/// Finds the paths of a combatant on the battle grid (breadth first, one move cost per cell).
+	/// Finds the cheapest paths of a combatant on the battle grid (the move costs of the cells' types).
 	/// </summary>
 	public class GridPathFinder
 	{
@@ -46,11 +46,13 @@ namespace MivoDor
 				for(int i = 0; i < neighbours.Count; i++)
 				{
 					BattleGridCellComponent next = neighbours[i];
-					if(!this.cost.ContainsKey(next) && !next.IsBlocked &&
+					if(!next.IsBlocked &&
 						(next.IsEmpty || next.Combatant == user || !next.Combatant.IsEnemy(user)))
 					{
 						float nextCost = this.cost[cell] + next.Settings.GetMoveCost(user, next, null);
-						if(maxCost < 0 || nextCost <= maxCost)
+						float oldCost;
+						if((maxCost < 0 || nextCost <= maxCost) &&
+							(!this.cost.TryGetValue(next, out oldCost) || nextCost < oldCost))
 						{
 							this.cost[next] = nextCost;
 							this.previous[next] = cell;

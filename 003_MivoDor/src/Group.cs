@@ -219,12 +219,20 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Updates the group's timed parts.
+		/// Updates the group's timed parts and the members that the combatant handler doesn't tick
+		/// (e.g. the player group after a scene change).
 		/// </summary>
 		/// <param name="time">The game time since the last tick.</param>
 		/// <param name="battleTime">The battle time since the last tick.</param>
 		public void Tick(float time, float battleTime)
 		{
+			for(int i = 0; i < this.member.Count; i++)
+			{
+				if(ORK.Game.Combatants.Get(this.member[i].GUID) != this.member[i])
+				{
+					this.member[i].Tick(time, battleTime);
+				}
+			}
 			if(this.SpawnOrigin != null)
 			{
 				this.SpawnOrigin.DespawnTick(time);

@@ -292,6 +292,7 @@ namespace MivoDor
 			{
 				open[i].Tick();
 			}
+			System.Console.WriteLine("MH tick " + ORK.Game.Running + ORK.Control.MenuBlocked + ORK.GUI.FocusBlocked + this.AnyShop + " n " + ORK.MenuScreens.Count);
 			if(ORK.Game.Running && !ORK.Control.MenuBlocked && !ORK.GUI.FocusBlocked && !this.AnyShop)
 			{
 				for(int i = 0; i < ORK.MenuScreens.Count; i++)

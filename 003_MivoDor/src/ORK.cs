@@ -129,6 +129,11 @@ namespace MivoDor
                 {
                     instance.menuHandler.Clear();
                 }
+                if (instance.battle != null)
+                {
+                    instance.battle.SetSettings();
+                    instance.battle.ClearBattle();
+                }
                 // The access handler is dropped so that the Access getter takes it again from the
                 // GameSettings of the new project on next use. The save game, audio and event
                 // ticker handlers are kept like the other handlers, since nothing here recreates
@@ -421,10 +426,12 @@ namespace MivoDor
                 // Moving a line changes where that tick falls within the frame.
                 ORKCore.Instance.Tick += audioHandler.Tick;
                 ORKCore.Instance.Tick += controlHandler.UpdateMousePosition;
-                ORKCore.Instance.Tick += InputKeys.Tick;
+                // The input keys and global events are read through their properties, since a
+                // reload through Initialize replaces the settings.
+                ORKCore.Instance.Tick += delegate() { InputKeys.Tick(); };
                 ORKCore.Instance.Tick += gameHandler.Tick;
                 ORKCore.Instance.Tick += menuHandler.Tick;
-                ORKCore.Instance.Tick += GlobalEvents.Tick;
+                ORKCore.Instance.Tick += delegate() { GlobalEvents.Tick(); };
                 ORKCore.Instance.Tick += guiHandler.Tick;
                 ORKCore.Instance.Tick += battle.Tick;
                 // ScreenFader and Drag are evaluated once, at subscription. The ticks stay bound
@@ -456,7 +463,10 @@ namespace MivoDor
                 ORKCore.Instance.SceneNameLoaded += gameHandler.SceneLoaded;
                 
                 // register global scene changed event notification
-                Control.SceneChangeInfo += GlobalEvents.SceneChangeEvents;
+                Control.SceneChangeInfo += delegate(bool inOldScene, bool beforeFade, SceneLoadType loadType)
+                {
+                    GlobalEvents.SceneChangeEvents(inOldScene, beforeFade, loadType);
+                };
                 
                 // This runs after all ticks and scene hooks are in place, and before plugins are
                 // initialised and registered.

@@ -172,6 +172,7 @@ namespace MivoDor
 					this.ActiveGroup.Join(combatant, false, false);
 				}
 				this.ActiveGroup.Leader = combatant;
+				ORK.Control.ResetControlledPlayer();
 				this.FirePlayerChanged(oldPlayer);
 			}
 		}
@@ -213,6 +214,7 @@ namespace MivoDor
 			if(player != null)
 			{
 				player.Object.Spawn(position, setRotation, yRotation, setScale, scale);
+				ORK.Control.ResetControlledPlayer();
 				if(ORK.GameSettings.playerGroup.spawnGroup &&
 					!ORK.GameSettings.playerGroup.onlyInBattleArea)
 				{

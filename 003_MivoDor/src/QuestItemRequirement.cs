@@ -63,11 +63,14 @@ namespace MivoDor
         /// <param name="quantity">The quantity of the item.</param>
         public bool Check(ItemDropType type, int id, int level, int quantity)
         {
-            // Matches only the same drop type and id. A zero or negative quantity change counts
-            // only when allowRemove is set, so removals reduce the tracked amount only if the
-            // requirement allows it.
+            // Matches only the same drop type and id, and for weapons and armors at least the
+            // minimum level (at most the equipment's last level). A zero or negative quantity
+            // change counts only when allowRemove is set, so removals reduce the tracked amount
+            // only if the requirement allows it.
             return this.type == type && this.id == id
-                && (ItemDropType.Weapon != this.type || ItemDropType.Armor != this.type || this.level >= level)
+                && ((ItemDropType.Weapon != this.type && ItemDropType.Armor != this.type) ||
+                    level >= Math.Min(this.level, ItemDropType.Weapon == this.type ?
+                        ORK.Weapons.Get(this.id).level.Length : ORK.Armors.Get(this.id).level.Length))
 				&& (allowRemove || quantity > 0);
         }
 

@@ -146,8 +146,9 @@ namespace MivoDor
 			}
 			else
 			{
+				// death is checked by the status change after all its changes, knowing the user
 				target.Status[this.statusID].AddValue(this.IsSub ? -change : change, isCritical,
-					true, true, this.ignoreBarrier, true, true, source);
+					false, true, this.ignoreBarrier, true, true, source);
 			}
 		}
 	}

@@ -246,7 +246,7 @@ namespace UnityEditor
 	/// <summary>Editor controls at rectangles: draw nothing and hand the values back.</summary>
 	public static class EditorGUI
 	{
-		private static int disabledDepth;
+		private static Stack<bool> enabledBefore = new Stack<bool>();
 
 		/// <summary>The text editor of the focused text field (none: nothing is drawn).</summary>
 		private static TextEditor activeEditor;
@@ -254,18 +254,19 @@ namespace UnityEditor
 		/// <summary>The indent level of labels.</summary>
 		public static int indentLevel { get; set; }
 
-		/// <summary>Starts a disabled group.</summary>
+		/// <summary>Starts a group whose controls are disabled if disabled is true (or an outer group is).</summary>
 		public static void BeginDisabledGroup(bool disabled)
 		{
-			disabledDepth++;
+			enabledBefore.Push(GUI.enabled);
+			GUI.enabled = GUI.enabled && !disabled;
 		}
 
 		/// <summary>Ends a disabled group.</summary>
 		public static void EndDisabledGroup()
 		{
-			if(disabledDepth > 0)
+			if(enabledBefore.Count > 0)
 			{
-				disabledDepth--;
+				GUI.enabled = enabledBefore.Pop();
 			}
 		}
 

@@ -364,6 +364,23 @@ namespace UnityEngine
 		/// <summary>The drawing order of this OnGUI.</summary>
 		public static int depth { get; set; }
 
+		/// <summary>False while controls are disabled: buttons can't be clicked.</summary>
+		public static bool enabled { get; set; } = true;
+
+		/// <summary>The text of the button the host clicks next (null: none).</summary>
+		internal static string pressed;
+
+		/// <summary>True once for the first enabled button with the text the host clicks.</summary>
+		internal static bool Click(string text)
+		{
+			if(pressed != null && enabled && pressed == text)
+			{
+				pressed = null;
+				return true;
+			}
+			return false;
+		}
+
 		/// <summary>The matrix applied to all GUI drawing.</summary>
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
@@ -395,14 +412,14 @@ namespace UnityEngine
 		/// <summary>Draws a box.</summary>
 		public static void Box(Rect position, GUIContent content, GUIStyle style) { }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(Rect position, string text) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(Rect position, string text) { return GUI.Click(text); }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(Rect position, string text, GUIStyle style) { return GUI.Click(text); }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return GUI.Click(content.text); }
 
 		/// <summary>Draws a slider; returns the value passed.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
@@ -540,17 +557,17 @@ namespace UnityEngine
 		/// <summary>Draws a box.</summary>
 		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Click(text); }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Click(text); }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return GUI.Click(content.text); }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return false; }
+		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
+		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return GUI.Click(content.text); }
 
 		/// <summary>Draws a button; false: nothing clicks it.</summary>
 		public static bool Button(Texture image, params GUILayoutOption[] options) { return false; }

@@ -183,6 +183,12 @@ namespace UnityEngine
 			Input.SetButton(name, down);
 		}
 
+		/// <summary>Clicks the next enabled GUI button with the text (once).</summary>
+		public static void PressButton(string text)
+		{
+			GUI.pressed = text;
+		}
+
 		/// <summary>Sets a named axis.</summary>
 		public static void SetAxis(string name, float value)
 		{
@@ -240,6 +246,8 @@ namespace UnityEngine
 			destroyTimed.Clear();
 			resources.Clear();
 			playing = true;
+			GUI.pressed = null;
+			GUI.enabled = true;
 			Application.quit = false;
 			Screen.width = 1280;
 			Screen.height = 720;

@@ -252,6 +252,19 @@ namespace MivoDor.Behaviours
 			this.PlaceCombatants(enemies);
 			if(this.StartBattle(enemies))
 			{
+				if(GridUseBattleType.NoGrid != this.gridUseType)
+				{
+					ORK.Battle.Grid = GridUseBattleType.NearestGrid == this.gridUseType ?
+						ComponentHelper.GetNearest<BattleGridComponent>(this.transform.position) : this.gridObject;
+				}
+				for(int i = 0; ORK.Battle.Grid != null && i < ORK.Battle.Combatants.Count; i++)
+				{
+					BattleGridCellComponent cell = ORK.Battle.Grid.GetNearestDeploymentCell(ORK.Battle.Combatants[i], true);
+					if(cell != null)
+					{
+						cell.SetCombatant(ORK.Battle.Combatants[i], true);
+					}
+				}
 				for(int i = 0; i < this.itemGains.Length; i++)
 				{
 					if(this.itemGains[i].CheckChance())

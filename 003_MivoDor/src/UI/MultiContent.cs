@@ -66,6 +66,9 @@ namespace MivoDor.UI
 			{
 				text = "";
 			}
+			// no in-text format is applied here, so its reset and restore codes (e.g. #!all) are dropped
+			text = System.Text.RegularExpressions.Regex.Replace(text,
+				"#[!<](all|color|shadow|size|style|valignment|alignment)?", "");
 			if(oneline)
 			{
 				text = text.Replace("\n", " ");

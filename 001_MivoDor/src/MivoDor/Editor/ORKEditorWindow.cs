@@ -212,6 +212,10 @@ namespace MivoDor.Editor
 
 				EditorGUILayout.BeginHorizontal();
 				EditorGUILayout.BeginVertical(GUILayout.Width(150));
+				if(this.sections[this.section] == this.eventsSection)
+				{
+					this.eventsSection.ShowEventSaveButtons();
+				}
 				this.sections[this.section].ShowSubsection();
 				EditorGUILayout.EndVertical();
 				EditorGUILayout.BeginVertical();
