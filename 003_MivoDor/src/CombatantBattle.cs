@@ -121,7 +121,6 @@ namespace MivoDor
 			this.lastTargets.Clear();
 			this.owner.Status.Effects.RemoveOnBattleEnd();
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleEnd);
-			ORK.Game.Combatants.RemoveInBattle(this.owner);
 			this.owner.FireChanged();
 		}
 
@@ -141,11 +140,18 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The player group escapes the battle.
+		/// The combatant escapes: the player group escapes the battle, other combatants leave it.
 		/// </summary>
 		public void Escape()
 		{
-			ORK.Battle.Escape();
+			if(this.owner.Group == ORK.Game.ActiveGroup)
+			{
+				ORK.Battle.Escape();
+			}
+			else
+			{
+				ORK.Battle.RemoveCombatant(this.owner);
+			}
 		}
 
 		/// <summary>

@@ -292,9 +292,10 @@ namespace MivoDor
 			{
 				open[i].Tick();
 			}
-			System.Console.WriteLine("MH tick " + ORK.Game.Running + ORK.Control.MenuBlocked + ORK.GUI.FocusBlocked + this.AnyShop + " n " + ORK.MenuScreens.Count);
-			if(ORK.Game.Running && !ORK.Control.MenuBlocked && !ORK.GUI.FocusBlocked && !this.AnyShop)
+			if(ORK.Game.Running && !ORK.GUI.FocusBlocked)
 			{
+				// an open screen's own pause and control block don't keep its key from closing it
+				bool canOpen = !ORK.Control.MenuBlocked && !this.AnyShop;
 				for(int i = 0; i < ORK.MenuScreens.Count; i++)
 				{
 					MenuScreen screen = ORK.MenuScreens.Get(i);
@@ -304,7 +305,7 @@ namespace MivoDor
 						{
 							screen.Close();
 						}
-						else if(MenuStatus.Closed == screen.Status)
+						else if(canOpen && MenuStatus.Closed == screen.Status)
 						{
 							screen.Combatant = ORK.Game.ActiveGroup.Leader;
 							screen.Show();

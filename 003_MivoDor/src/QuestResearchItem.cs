@@ -35,7 +35,7 @@ namespace MivoDor
 			return ORK.Game.Quests.HasQuest (this.questID);
 		}
 
-		public virtual bool ResearchOnce
+		public override bool ResearchOnce
 		{
 			get
 			{

@@ -20,6 +20,8 @@ namespace MivoDor
 
 		private int researchCount = 0;
 
+		private int paidCost = -1;
+
 		private bool isNewContent = false;
 
 		/// <summary>
@@ -151,7 +153,7 @@ namespace MivoDor
 			if(this.CanResearch())
 			{
 				Combatant owner = this.tree.Owner;
-				this.Setting.ConsumeCosts(owner);
+				this.paidCost = this.Setting.ConsumeCosts(owner);
 				this.state = ResearchItemState.InResearch;
 				this.progress = 0;
 				this.duration = ResearchItemDuration.None == this.Setting.durationType ? 0 :
@@ -177,7 +179,7 @@ namespace MivoDor
 			if(this.CanCancel())
 			{
 				Combatant owner = this.tree.Owner;
-				this.Setting.RefundCosts(owner);
+				this.Setting.RefundCosts(owner, this.paidCost);
 				this.state = this.researchCount > 0 ? ResearchItemState.Researched : ResearchItemState.Unresearched;
 				this.progress = 0;
 				this.StartEvent(this.Setting.eventSettings.cancelGameEvent);
@@ -409,6 +411,7 @@ namespace MivoDor
 			data.Set("progress", this.progress);
 			data.Set("duration", this.duration);
 			data.Set("count", this.researchCount);
+			data.Set("paidCost", this.paidCost);
 			data.Set("newContent", this.isNewContent);
 			return data;
 		}
@@ -427,6 +430,7 @@ namespace MivoDor
 				data.Get("progress", ref this.progress);
 				data.Get("duration", ref this.duration);
 				data.Get("count", ref this.researchCount);
+				data.Get("paidCost", ref this.paidCost);
 				data.Get("newContent", ref this.isNewContent);
 			}
 		}

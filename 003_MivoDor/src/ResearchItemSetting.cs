@@ -133,31 +133,33 @@ namespace MivoDor
 		/// <summary>
 		/// Consumes the costs.
 		/// </summary>
+		/// <returns>The index of the one cost taken when only one is needed, else -1.</returns>
 		/// <param name="combatant">Combatant.</param>
-		public void ConsumeCosts(Combatant combatant)
+		public int ConsumeCosts(Combatant combatant)
 		{
 			for(int i = 0; i < this.cost.Length; i++)
 			{
 				if(this.cost[i].CheckCosts(combatant) && this.cost[i].Consume(combatant)
 					&& Needed.One == this.costsNeeded)
 				{
-					break;
+					return i;
 				}
 			}
+			return -1;
 		}
 
 		/// <summary>
 		/// Gives the costs back.
 		/// </summary>
 		/// <param name="combatant">Combatant.</param>
-		public void RefundCosts(Combatant combatant)
+		/// <param name="index">The index of the one cost taken, -1 for all.</param>
+		public void RefundCosts(Combatant combatant, int index)
 		{
 			for(int i = 0; i < this.cost.Length; i++)
 			{
-				this.cost[i].Refund(combatant);
-				if(Needed.One == this.costsNeeded)
+				if(index < 0 || index == i)
 				{
-					break;
+					this.cost[i].Refund(combatant);
 				}
 			}
 		}

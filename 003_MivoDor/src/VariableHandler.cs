@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -298,24 +299,51 @@ namespace MivoDor
 		/// </summary>
 		public DataObject GetCopyData()
 		{
-			return this.SaveGame();
+			return this.GetData(false);
 		}
 
 		/// <summary>
-		/// Returns the variables as data: one key and one value array per variable type.
+		/// Returns the variables as data: one key and one value array per variable type. The game's
+		/// global variables are saved as the save game menu settings select them.
 		/// </summary>
 		public DataObject SaveGame()
 		{
+			return this.GetData(this.isGlobal);
+		}
+
+		private DataObject GetData(bool select)
+		{
 			DataObject data = new DataObject();
-			data.Set("stringKeys", new List<string>(this.stringVariables.Keys).ToArray());
-			data.Set("stringValues", new List<string>(this.stringVariables.Values).ToArray());
-			data.Set("boolKeys", new List<string>(this.boolVariables.Keys).ToArray());
-			data.Set("boolValues", new List<bool>(this.boolVariables.Values).ToArray());
-			data.Set("floatKeys", new List<string>(this.floatVariables.Keys).ToArray());
-			data.Set("floatValues", new List<float>(this.floatVariables.Values).ToArray());
-			data.Set("vector3Keys", new List<string>(this.vector3Variables.Keys).ToArray());
-			data.Set("vector3Values", new List<Vector3>(this.vector3Variables.Values).ToArray());
+			Save(data, "string", this.stringVariables, select);
+			Save(data, "bool", this.boolVariables, select);
+			Save(data, "float", this.floatVariables, select);
+			Save(data, "vector3", this.vector3Variables, select);
 			return data;
+		}
+
+		private static void Save<T>(DataObject data, string name, Dictionary<string, T> variables, bool select)
+		{
+			List<string> keys = new List<string>();
+			List<T> values = new List<T>();
+			foreach(KeyValuePair<string, T> pair in variables)
+			{
+				if(!select || IsSaved(pair.Key))
+				{
+					keys.Add(pair.Key);
+					values.Add(pair.Value);
+				}
+			}
+			data.Set(name + "Keys", keys.ToArray());
+			data.Set(name + "Values", values.ToArray());
+		}
+
+		private static bool IsSaved(string key)
+		{
+			SaveGameMenuSettings settings = ORK.SaveGameMenu;
+			bool listed = settings.gameVariableList != null &&
+				Array.IndexOf(settings.gameVariableList, key) >= 0;
+			return Selector.All == settings.gameVariableSelector ? !listed :
+				Selector.Select == settings.gameVariableSelector && listed;
 		}
 
 		/// <summary>

@@ -132,6 +132,7 @@ namespace MivoDor.Tests
 			Assert.False(ORK.Battle.IsBattleRunning());
 			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
 			Assert.False(player.Battle.InBattle);
+			Assert.False(enemy.Battle.InBattle);
 			Assert.Equal(15, player.Status[EXP].GetValue());
 			Assert.Equal(2, player.Status.Level);
 			Assert.Equal(60, player.Status[MaxHP].GetValue());

@@ -118,5 +118,27 @@ namespace MivoDor.Tests
 			Assert.Equal(1, player.Inventory.GetCount(new ItemShortcut(Potion, 1)));
 			Assert.True(other.CanResearch());
 		}
+
+		[Fact]
+		public void QuestResearchAddsTheQuestAndIsResearchedOnlyOnce()
+		{
+			TestGame.Start();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.QuestTypes.Add();
+			ORK.Quests.Add();
+			ResearchTreeSetting setting = ORK.ResearchTrees.Get(ORK.ResearchTrees.Add());
+			ResearchItemSetting questItem = new ResearchItemSetting();
+			questItem.settings = new QuestResearchItem();
+			questItem.limitResearchTimes = false;
+			setting.item = new ResearchItemSetting[] { questItem };
+			player.Research.Add(0);
+			ResearchItem item = player.Research.Get(0).GetItems()[0];
+
+			Assert.True(item.StartResearch());
+
+			Assert.True(ORK.Game.Quests.HasQuest(0));
+			Assert.Equal(ResearchItemState.Complete, item.State);
+			Assert.False(item.CanResearch());
+		}
 	}
 }

@@ -162,5 +162,27 @@ namespace MivoDor.Tests
 			Assert.Equal(3, answers);
 			Assert.False(answer);
 		}
+
+		[Fact]
+		public void ConsolePrintsStatusTextsAndKeepsTheNewestLinesOfEachType()
+		{
+			TestGame.Start();
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			leader.Status[0].SetValue(15, false, true, false, true, null);
+			string end = TextCode.ResetFormat + "\n";
+			Assert.Equal(leader.GetName() + ": " + ORK.StatusValues.GetName(0) + " set to 15." + end,
+				ORK.Game.Console.GetLines(false));
+
+			// the limit counts the lines of each type
+			ORK.ConsoleSettings.maxLines = 2;
+			ORK.Game.Console.Clear();
+			ORK.Game.Console.AddLine("a", 0);
+			ORK.Game.Console.AddLine("b", 1);
+			ORK.Game.Console.AddLine("c", 0);
+			ORK.Game.Console.AddLine("d", 0);
+			Assert.Equal("c" + end + "d" + end, ORK.Game.Console.GetLines(0, false));
+			Assert.Equal("b" + end, ORK.Game.Console.GetLines(1, false));
+			Assert.Equal("d" + end + "c" + end, ORK.Game.Console.GetLines(0, true));
+		}
 	}
 }

@@ -7,12 +7,12 @@ namespace MivoDor.Tests
 {
 	public class HUDTests
 	{
-		private static T AddHUD<T>(HUDType type) where T : BaseHUDSetting
+		private static HUDSetting AddHUD(HUDType type)
 		{
 			HUDSetting hud = ORK.HUDs.Get(ORK.HUDs.Add());
 			hud.type = type;
 			hud.EditorAutoSetup("settings");
-			return (T)hud.settings;
+			return hud;
 		}
 
 		private static List<string> ShownTexts()
@@ -34,15 +34,19 @@ namespace MivoDor.Tests
 			ORK.GUI.Init();
 			Combatant leader = ORK.Game.ActiveGroup.Leader;
 
-			CombatantHUDSetting combatant = HUDTests.AddHUD<CombatantHUDSetting>(HUDType.Combatant);
+			CombatantHUDSetting combatant = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
 			combatant.player = true;
 			HUDStatus value = new HUDStatus();
 			value.status = new HUDStatusList();
 			combatant.element = new HUDStatus[] { value };
 
-			HUDTests.AddHUD<ConsoleHUDSetting>(HUDType.Console);
+			HUDSetting console = HUDTests.AddHUD(HUDType.Console);
+			InputKey key = ORK.InputKeys.Get(ORK.InputKeys.Add());
+			key.keyCode = KeyCode.H;
+			console.toggleKey.useKey = true;
+			console.toggleKey.keyID = key.RealID;
 
-			InformationHUDSetting information = HUDTests.AddHUD<InformationHUDSetting>(HUDType.Information);
+			InformationHUDSetting information = (InformationHUDSetting)HUDTests.AddHUD(HUDType.Information).settings;
 			information.updateByVariables = true;
 			HUDText text = new HUDText();
 			text.text[0] = "Quest: #varstringquest#";
@@ -65,6 +69,19 @@ namespace MivoDor.Tests
 			Assert.Contains(name + ": " + (before + 5), shown);
 			Assert.Contains("Found a potion", shown);
 			Assert.Contains("Quest: Find the key", shown);
+
+			// the console HUD's toggle key hides and shows it
+			Host.SetKey(KeyCode.H, true);
+			TestGame.Frames(1);
+			Host.SetKey(KeyCode.H, false);
+			TestGame.Frames(2);
+			Assert.DoesNotContain("Found a potion", HUDTests.ShownTexts());
+			Assert.Contains("Quest: Find the key", HUDTests.ShownTexts());
+			Host.SetKey(KeyCode.H, true);
+			TestGame.Frames(1);
+			Host.SetKey(KeyCode.H, false);
+			TestGame.Frames(2);
+			Assert.Contains("Found a potion", HUDTests.ShownTexts());
 		}
 	}
 }

@@ -99,5 +99,29 @@ namespace MivoDor.Tests
 			Assert.True(ORK.Game.Running);
 			Assert.Equal("open", ORK.Game.Variables.GetString("door"));
 		}
+
+		[Fact]
+		public void SaveGameMenuSelectsWhichGameVariablesAreSaved()
+		{
+			TestGame.Start();
+			ORK.Game.Variables.Set("kept", "yes");
+			ORK.Game.Variables.Set("dropped", "yes");
+			ORK.SaveGameMenu.gameVariableList = new string[] { "kept" };
+
+			ORK.SaveGameMenu.gameVariableSelector = Selector.Select;
+			ORK.Game.Variables.LoadGame(ORK.Game.Variables.SaveGame());
+			Assert.Equal("yes", ORK.Game.Variables.GetString("kept"));
+			Assert.Equal("", ORK.Game.Variables.GetString("dropped"));
+
+			ORK.Game.Variables.Set("dropped", "yes");
+			ORK.SaveGameMenu.gameVariableSelector = Selector.All;
+			ORK.Game.Variables.LoadGame(ORK.Game.Variables.SaveGame());
+			Assert.Equal("", ORK.Game.Variables.GetString("kept"));
+			Assert.Equal("yes", ORK.Game.Variables.GetString("dropped"));
+
+			ORK.SaveGameMenu.gameVariableSelector = Selector.None;
+			ORK.Game.Variables.LoadGame(ORK.Game.Variables.SaveGame());
+			Assert.Equal("", ORK.Game.Variables.GetString("dropped"));
+		}
 	}
 }
