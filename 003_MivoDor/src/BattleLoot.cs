@@ -100,11 +100,11 @@ namespace MivoDor
 			combatant.GetLoot(ORK.Game.ActiveGroup.Leader, ref this.Loot, true);
 			for(int i = 0; i < combatant.Setting.experienceReward.Length; i++)
 			{
-				ExperienceReward reward = combatant.Setting.experienceReward[i];
+				CombatantExperienceReward reward = combatant.Setting.experienceReward[i];
 				if(!reward.useChance || ORK.GameSettings.CheckRandom(reward.chance.GetValue(combatant)))
 				{
 					this.AddExperience(reward.statusID, new ExperienceLoot((int)reward.rewardValue.GetValue(combatant),
-						combatant.Status.Level, combatant.Class.Level, null));
+						combatant.Status.Level, combatant.Class.Level, reward.forKiller ? combatant.Battle.KilledBy : null));
 				}
 			}
 			for(int i = 0; i < ORK.StatusValues.Count; i++)

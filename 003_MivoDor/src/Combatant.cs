@@ -181,6 +181,8 @@ namespace MivoDor
 			this.battle.Tick(time, battleTime);
 			this.research.Tick(time);
 			this.ui.Tick();
+			// the inventory's changes are handed on once a tick
+			this.inventory.FireChanged();
 			if(this.markedChanged)
 			{
 				this.FireChanged(true);

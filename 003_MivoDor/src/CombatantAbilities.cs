@@ -83,6 +83,7 @@ namespace MivoDor
 				this.learned.Add(abilityID, ability);
 				ability.RegisterStatusChanges(this.owner);
 			}
+			ability.UseAddEvent(this.owner);
 			Ability setting = ORK.Abilities.Get(abilityID);
 			if(showNotification && setting.ownNotifications)
 			{
@@ -110,6 +111,7 @@ namespace MivoDor
 			{
 				this.learned.Remove(abilityID);
 				ability.UnregisterStatusChanges(this.owner);
+				ability.UseRemoveEvent(this.owner);
 				Ability setting = ORK.Abilities.Get(abilityID);
 				if(showNotification && setting.ownNotifications)
 				{
@@ -396,6 +398,7 @@ namespace MivoDor
 			AbilityShortcut ability = equipmentAbility.ability.CreateShortcut(AbilityState.Equipment);
 			this.equipment.Add(ability);
 			this.equipmentSource.Add(ability, equip);
+			ability.UseAddEvent(this.owner);
 			this.Changed();
 		}
 
@@ -411,6 +414,7 @@ namespace MivoDor
 				if(this.equipmentSource[this.equipment[i]] == equip && this.equipment[i].ID == equipmentAbility.ability.abilityID)
 				{
 					this.equipmentSource.Remove(this.equipment[i]);
+					this.equipment[i].UseRemoveEvent(this.owner);
 					this.equipment.RemoveAt(i);
 					this.Changed();
 				}

@@ -231,6 +231,7 @@ namespace MivoDor
 				if(this.current == action)
 				{
 					this.current = null;
+					this.PlayerActionsBlock(-1);
 					this.actionState = ActionStateType.None;
 				}
 				if(finished != null)
@@ -247,7 +248,17 @@ namespace MivoDor
 			}
 			else
 			{
+				this.PlayerActionsBlock(1);
 				action.PerformAction();
+			}
+		}
+
+		// while the player is in action, the battle blocks the player's actions
+		private void PlayerActionsBlock(int change)
+		{
+			if(ActionStateType.InAction == this.actionState && this.owner == ORK.Game.ActiveGroup.Leader)
+			{
+				ORK.Battle.DoPlayerActionsBlock(change);
 			}
 		}
 
@@ -279,6 +290,7 @@ namespace MivoDor
 					BaseAction action = this.casting;
 					this.casting = null;
 					this.actionState = ActionStateType.InAction;
+					this.PlayerActionsBlock(1);
 					action.PerformAction();
 					return action;
 				}

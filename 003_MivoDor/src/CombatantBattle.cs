@@ -125,11 +125,21 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// The combatant that caused the last death, or <c>null</c>.
+		/// </summary>
+		public Combatant KilledBy
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>
 		/// Called when the combatant died: the battle checks its deaths and end.
 		/// </summary>
 		/// <param name="killedBy">The combatant that caused the death, or <c>null</c>.</param>
 		public void Died(Combatant killedBy)
 		{
+			this.KilledBy = killedBy;
 			this.EndBattleMenu(true);
 			this.owner.Group.GridFormation.RemoveCombatant(this.owner);
 			if(this.inBattle && ORK.Battle.IsBattleRunning())

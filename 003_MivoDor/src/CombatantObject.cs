@@ -53,6 +53,11 @@ namespace MivoDor
 						}
 						this.component.combatant = this.owner;
 						this.moveAI = this.gameObject.GetComponentInChildren<MoveAIComponent>();
+						if(this.moveAI == null)
+						{
+							this.moveAI = this.gameObject.AddComponent<MoveAIComponent>();
+							this.moveAI.moveID = this.owner.Setting.moveAIID;
+						}
 						this.renderer = this.gameObject.GetComponentInChildren<Renderer>();
 						this.audioSource = this.gameObject.GetComponentInChildren<AudioSource>();
 					}

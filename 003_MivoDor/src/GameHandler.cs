@@ -1326,6 +1326,10 @@ namespace MivoDor {
             // The Camera getter may find a camera lazily here.
             this.interactionHandler.Tick(this.Camera);
             this.consoleHandler.Tick();
+            // the changes marked since the last tick are handed on once a tick
+            this.questHandler.FireChanged();
+            this.logHandler.FireChanged();
+            this.bestiary.FireChanged();
         }
 
         #endregion

@@ -277,6 +277,7 @@ namespace MivoDor
 				ORK.Game.Combatants.Add(combatant, false);
 				if(this.IsPlayerControlled())
 				{
+					ORK.Game.Combatants.Lock(combatant);
 					if(showNotification)
 					{
 						ORK.GameSettings.playerGroup.notifications.joinGroup.Show(combatant);
@@ -300,6 +301,7 @@ namespace MivoDor
 				this.gridFormation.RemoveCombatant(combatant);
 				this.battleReserve.Remove(combatant);
 				this.hidden.Remove(combatant);
+				ORK.Game.Combatants.Unlock(combatant);
 				if(this.leader == combatant)
 				{
 					this.leader = this.battle.Count > 0 ? this.battle[0] :

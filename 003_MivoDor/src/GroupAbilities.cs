@@ -44,6 +44,10 @@ namespace MivoDor
 				ability = new AbilityShortcut(abilityID, level, AbilityState.None);
 				this.learned.Add(abilityID, ability);
 			}
+			if(this.owner.Leader != null)
+			{
+				ability.UseAddEvent(this.owner.Leader);
+			}
 			Ability setting = ORK.Abilities.Get(abilityID);
 			if(showNotification && setting.ownNotifications && this.owner.Leader != null)
 			{
@@ -70,6 +74,10 @@ namespace MivoDor
 			if(this.learned.TryGetValue(abilityID, out ability))
 			{
 				this.learned.Remove(abilityID);
+				if(this.owner.Leader != null)
+				{
+					ability.UseRemoveEvent(this.owner.Leader);
+				}
 				Ability setting = ORK.Abilities.Get(abilityID);
 				if(showNotification && setting.ownNotifications && this.owner.Leader != null)
 				{

@@ -434,13 +434,12 @@ namespace MivoDor
                 ORKCore.Instance.Tick += delegate() { GlobalEvents.Tick(); };
                 ORKCore.Instance.Tick += guiHandler.Tick;
                 ORKCore.Instance.Tick += battle.Tick;
-                // ScreenFader and Drag are evaluated once, at subscription. The ticks stay bound
-                // to the objects these properties returned at this moment, even if the GUI handler
-                // later returns other ones.
-                ORKCore.Instance.Tick += guiHandler.ScreenFader.Tick;
+                // The screen fader and the combatant handler are read through their properties,
+                // since a reload (GUI and game handler Init) replaces them.
+                ORKCore.Instance.Tick += delegate() { GUI.ScreenFader.Tick(); };
                 ORKCore.Instance.Tick += guiHandler.Drag.Tick;
                 ORKCore.Instance.Tick += controlHandler.Tick;
-                ORKCore.Instance.Tick += gameHandler.Combatants.Tick;
+                ORKCore.Instance.Tick += delegate() { Game.Combatants.Tick(); };
                 // With the new UI, the UI camera is refreshed now for the scene already open and
                 // again on every scene load. Otherwise the GUI is drawn through ShowGUI on every
                 // GUI tick, and no camera update is hooked to scene loads.

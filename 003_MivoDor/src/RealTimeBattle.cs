@@ -93,6 +93,13 @@ namespace MivoDor
 		/// <param name="t">The passed time.</param>
 		public override void Tick(float t)
 		{
+			// the player uses its control map while not in action
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			if(this.useControlMap && player != null && !ORK.Control.ControlMapsBlocked &&
+				!ORK.Battle.PlayerActionsBlocked)
+			{
+				player.ControlMapTick();
+			}
 			List<Combatant> list = new List<Combatant>(this.order);
 			for(int i = 0; i < list.Count; i++)
 			{

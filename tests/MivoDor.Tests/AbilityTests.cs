@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
+using UnityEngine;
 using Xunit;
 
 namespace MivoDor.Tests
@@ -47,6 +50,51 @@ namespace MivoDor.Tests
 			Assert.True(player.Abilities.Forget(id, false, false));
 			Assert.False(player.Abilities.Has(id, 1));
 			Assert.False(player.Abilities.Forget(id, false, false));
+		}
+
+		/// <summary>
+		/// A game event source whose event sets a float game variable.
+		/// </summary>
+		private static ReferenceAssetSource<ORKGameEvent> SetVariable(string key, float value)
+		{
+			ChangeGameVariableStep change = new ChangeGameVariableStep();
+			VariableChange variable = new VariableChange();
+			variable.key = key;
+			variable.type = VariableType.Float;
+			variable.floatValue = value;
+			change.change.change = new VariableChange[] { variable };
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.step = new BaseEventStep[] { change };
+			gameEvent.next = 0;
+			ReferenceAssetSource<ORKGameEvent> source = new ReferenceAssetSource<ORKGameEvent>();
+			source.asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			source.asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			return source;
+		}
+
+		[Fact]
+		public void LearningRaisingAndForgettingStartTheLevelsAddAndRemoveEvents()
+		{
+			TestGame.Start();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int id = BattleTests.AddAttack(10);
+			AddLevel(ORK.Abilities.Get(id), 0);
+			AbilityLevel[] level = ORK.Abilities.Get(id).level;
+			level[0].addGameEvent.settings = SetVariable("added", 1);
+			level[1].addGameEvent.settings = SetVariable("added", 2);
+			level[1].removeGameEvent.settings = SetVariable("removed", 2);
+
+			player.Abilities.Learn(id, 1, false, false);
+			TestGame.Frames(1);
+			Assert.Equal(1, ORK.Game.Variables.GetFloat("added"));
+			// raising the level starts the new level's add event
+			player.Abilities.Learn(id, 2, false, false);
+			TestGame.Frames(1);
+			Assert.Equal(2, ORK.Game.Variables.GetFloat("added"));
+			Assert.Equal(0, ORK.Game.Variables.GetFloat("removed"));
+			player.Abilities.Forget(id, false, false);
+			TestGame.Frames(1);
+			Assert.Equal(2, ORK.Game.Variables.GetFloat("removed"));
 		}
 
 		[Fact]

@@ -140,6 +140,34 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void ExperienceForTheKillerGoesOnlyToTheKiller()
+		{
+			Combatant enemy = SetUp(60, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.Battle.PlayerMaxBattleGroupSize = 1;
+			ORK.BattleEnd.wholePartyExp = true;
+			Combatant member = ORK.Combatants.Create(0, ORK.Game.ActiveGroup, false, false);
+			member.Init();
+			CombatantExperienceReward killer = new CombatantExperienceReward();
+			killer.statusID = EXP;
+			killer.rewardValue = new FloatValue(15);
+			killer.forKiller = true;
+			CombatantExperienceReward all = new CombatantExperienceReward();
+			all.statusID = EXP;
+			all.rewardValue = new FloatValue(4);
+			enemy.Setting.experienceReward = new CombatantExperienceReward[] { killer, all };
+
+			ORK.Battle.StartBattle(BattleSystemType.TurnBased, new List<Combatant> { enemy });
+			Assert.True(WaitForMenu(player));
+			ChooseAttack(player);
+			TestGame.Frames(5);
+
+			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
+			Assert.Equal(19, player.Status[EXP].GetValue());
+			Assert.Equal(4, member.Status[EXP].GetValue());
+		}
+
+		[Fact]
 		public void BattleEndsInDefeatWithoutGainsWhenThePlayerGroupDies()
 		{
 			Combatant enemy = SetUp(30, 60);
@@ -186,6 +214,63 @@ namespace MivoDor.Tests
 			Assert.True(ORK.Game.Scene.IsBattleFinished(SceneManager.GetActiveScene().name, 3));
 			Assert.False(component.Interact());
 			Assert.False(ORK.Battle.IsBattleRunning());
+		}
+
+		/// <summary>
+		/// An event asset whose event sets a float game variable.
+		/// </summary>
+		private static T EventAsset<T>(MivoDor.Events.BaseEvent baseEvent, string key, float value) where T : ORKEventAsset
+		{
+			MivoDor.Events.Steps.ChangeGameVariableStep change = new MivoDor.Events.Steps.ChangeGameVariableStep();
+			VariableChange variable = new VariableChange();
+			variable.key = key;
+			variable.type = VariableType.Float;
+			variable.floatValue = value;
+			change.change.change = new VariableChange[] { variable };
+			baseEvent.step = new MivoDor.Events.BaseEventStep[] { change };
+			baseEvent.next = 0;
+			T asset = ScriptableObject.CreateInstance<T>();
+			asset.SetData(baseEvent.GetData().GetDataFile("event", false));
+			return asset;
+		}
+
+		[Fact]
+		public void BattleComponentStartsItsOwnEventsAndNearbyEnemiesJoin()
+		{
+			Combatant enemy = SetUp(60, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			enemy.Object.Spawn(new Vector3(3, 0, 0), false, 0, false, Vector3.one);
+			Combatant far = ORK.Combatants.Create(enemy.Setting.RealID, new Group(1), false, false);
+			far.Init();
+			far.Object.Spawn(new Vector3(30, 0, 0), false, 0, false, Vector3.one);
+			BattleComponent component = new GameObject("Battle").AddComponent<BattleComponent>();
+			BattleCombatant battleCombatant = new BattleCombatant();
+			battleCombatant.combatantID = enemy.Setting.RealID;
+			battleCombatant.factionID = 1;
+			component.combatant = new BattleCombatant[] { battleCombatant };
+			component.useDefaultAutoJoin = false;
+			component.autoJoin = new AutoJoinBattle();
+			component.autoJoin.autoJoin = true;
+			component.useDefaultStart = false;
+			component.startEventAsset = EventAsset<ORKBattleStartEvent>(new MivoDor.Events.BattleStartEvent(), "started", 1);
+			component.useDefaultEnd = false;
+			component.victoryEventAsset = EventAsset<ORKBattleEndEvent>(new MivoDor.Events.BattleEndEvent(), "ended", 1);
+			component.escapeEventAsset = EventAsset<ORKBattleEndEvent>(new MivoDor.Events.BattleEndEvent(), "ended", 2);
+			TestGame.Frames(1);
+
+			Assert.True(component.Interact());
+			TestGame.Frames(1);
+			Assert.Equal(1, ORK.Game.Variables.GetFloat("started"));
+			Assert.Equal(3, ORK.Battle.Combatants.Count);
+			Assert.Contains(enemy, ORK.Battle.Combatants);
+			Assert.DoesNotContain(far, ORK.Battle.Combatants);
+
+			// the end event of the outcome starts
+			Assert.Equal(0, ORK.Game.Variables.GetFloat("ended"));
+			ORK.Battle.Escape();
+			TestGame.Frames(1);
+			Assert.Equal(BattleOutcome.Escape, ORK.Battle.Outcome);
+			Assert.Equal(2, ORK.Game.Variables.GetFloat("ended"));
 		}
 
 		[Fact]

@@ -117,5 +117,33 @@ namespace MivoDor.Tests
 			ControlTests.Hold(KeyCode.Q, 1);
 			Assert.Equal(potions - 2, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
+
+		[Fact]
+		public void RealTimeBattleUsesThePlayersControlMapWhileThePlayerIsNotInAction()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int map = ORK.ControlMaps.Add();
+			ControlMapKey key = new ControlMapKey();
+			key.inputKeyID = ControlTests.AddKey(KeyCode.Q, KeyCode.None);
+			key.type = ShortcutType.Attack;
+			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
+			player.Setting.controlMapID = new int[] { map };
+			player.ClearControlMaps();
+			ORK.Battle.StartBattle(BattleSystemType.RealTime, new System.Collections.Generic.List<Combatant> { enemy });
+
+			ORK.Battle.DoPlayerActionsBlock(1);
+			ControlTests.Hold(KeyCode.Q, 1);
+			Assert.Equal(50, enemy.Status[BattleTests.HP].GetValue());
+			ORK.Battle.DoPlayerActionsBlock(-1);
+			ControlTests.Hold(KeyCode.Q, 1);
+			TestGame.Frames(5);
+			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
+			// the player's finished action no longer blocks it
+			Assert.False(ORK.Battle.PlayerActionsBlocked);
+			ControlTests.Hold(KeyCode.Q, 1);
+			TestGame.Frames(5);
+			Assert.Equal(30, enemy.Status[BattleTests.HP].GetValue());
+		}
 	}
 }

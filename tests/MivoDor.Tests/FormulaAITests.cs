@@ -163,5 +163,33 @@ namespace MivoDor.Tests
 			TestGame.Frames(30);
 			Assert.Equal(6, enemyObject.transform.position.x, 2);
 		}
+
+		[Fact]
+		public void SpawnedCombatantUsesItsMoveAIToHuntADetectedEnemyUnlessBlocked()
+		{
+			Combatant enemy = BattleTests.SetUp(1, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			MoveAISetting setting = ORK.MoveAIs.Get(ORK.MoveAIs.Add());
+			setting.useDetection = true;
+			setting.detectionRange = 20;
+			setting.runSpeed = 6;
+			setting.stopDistance = 1;
+			enemy.Setting.moveAIID = setting.RealID;
+			player.Object.Spawn(new Vector3(10, 0, 0), false, 0, false, Vector3.one);
+			enemy.Object.Spawn(Vector3.zero, false, 0, false, Vector3.one);
+
+			// nothing moves while the move AI is blocked
+			ORK.Control.SetBlockMoveAI(1);
+			TestGame.Frames(30);
+			Assert.Same(setting, enemy.Object.MoveAI.settings);
+			Assert.Equal(0, enemy.GameObject.transform.position.x, 2);
+
+			ORK.Control.SetBlockMoveAI(-1);
+			TestGame.Frames(30);
+			Assert.Equal(MoveAIMode.Hunt, enemy.Object.MoveAI.Mode);
+			Assert.Equal(3, enemy.GameObject.transform.position.x, 2);
+			// the player isn't moved by its move AI
+			Assert.Equal(10, player.GameObject.transform.position.x, 2);
+		}
 	}
 }

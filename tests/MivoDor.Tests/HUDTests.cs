@@ -52,6 +52,11 @@ namespace MivoDor.Tests
 			text.text[0] = "Quest: #varstringquest#";
 			information.element = new HUDText[] { text };
 
+			QuestHUDSetting quest = (QuestHUDSetting)HUDTests.AddHUD(HUDType.Quest).settings;
+			quest.element = new HUDQuest[] { new HUDQuest() };
+			int questID = ORK.Quests.Add();
+			ORK.Quests.Get(questID).languageInfo[0].name = "Find the key";
+
 			ORK.GUI.RecreateHUDs();
 			TestGame.Frames(3);
 			string name = ORK.StatusValues.GetName(0);
@@ -59,16 +64,19 @@ namespace MivoDor.Tests
 			Assert.True(ORK.GUI.AnyHUD);
 			Assert.Contains(name + ": " + before, HUDTests.ShownTexts());
 			Assert.Contains("Quest: ", HUDTests.ShownTexts());
+			Assert.DoesNotContain("Find the key", HUDTests.ShownTexts());
 
-			// the HUDs follow the status value, the console and the variables
+			// the HUDs follow the status value, the console, the variables and the quests
 			leader.Status[0].SetBaseValue(leader.Status[0].GetBaseValue() + 5);
 			ORK.Game.Console.AddLine("Found a potion", 0);
 			ORK.Game.Variables.Set("quest", "Find the key");
+			ORK.Game.Quests.AddQuest(questID, true, false, false);
 			TestGame.Frames(3);
 			List<string> shown = HUDTests.ShownTexts();
 			Assert.Contains(name + ": " + (before + 5), shown);
 			Assert.Contains("Found a potion", shown);
 			Assert.Contains("Quest: Find the key", shown);
+			Assert.Contains("Find the key", shown);
 
 			// the console HUD's toggle key hides and shows it
 			Host.SetKey(KeyCode.H, true);

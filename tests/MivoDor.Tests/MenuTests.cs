@@ -1,6 +1,6 @@
 using MivoDor.Menu;
-using UnityEngine;
 using MivoDor.Menu.Parts;
+using UnityEngine;
 using Xunit;
 
 namespace MivoDor.Tests

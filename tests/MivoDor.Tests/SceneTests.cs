@@ -194,6 +194,38 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void PlayerGroupStaysRegisteredAfterSceneChangeUntilMemberLeaves()
+		{
+			TestGame.Start();
+			SceneTests.SpawnPlayer(Vector3.zero);
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			Combatant member = ORK.Combatants.Create(0, ORK.Game.ActiveGroup, false, false);
+			Combatant enemy = ORK.Combatants.Create(0, new Group(1), false, false);
+			UnityEngine.Events.UnityAction<Scene, LoadSceneMode> town = delegate(Scene scene, LoadSceneMode mode)
+			{
+				new GameObject("Spawn").AddComponent<SpawnPoint>().sceneID = 0;
+			};
+			SceneManager.sceneLoaded += town;
+			try
+			{
+				SceneTests.ChangeScene("Town", false);
+				Assert.Same(leader, ORK.Game.Combatants.Get(leader.GUID));
+				Assert.Same(member, ORK.Game.Combatants.Get(member.GUID));
+				Assert.Null(ORK.Game.Combatants.Get(enemy.GUID));
+
+				// a member who left the group is dropped with the next scene
+				ORK.Game.ActiveGroup.Leave(member, false, false);
+				SceneTests.ChangeScene("Town", false);
+				Assert.Same(leader, ORK.Game.Combatants.Get(leader.GUID));
+				Assert.Null(ORK.Game.Combatants.Get(member.GUID));
+			}
+			finally
+			{
+				SceneManager.sceneLoaded -= town;
+			}
+		}
+
+		[Fact]
 		public void TeleportStepTeleportsPlayerToTargetPositionAfterEventEnds()
 		{
 			TestGame.Start();

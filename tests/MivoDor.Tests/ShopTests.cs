@@ -86,6 +86,13 @@ namespace MivoDor.Tests
 			Assert.Equal(count + 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 			Assert.Equal(money - 2 * price + price / 2, leader.Inventory.GetMoney(0));
 
+			// the sell list follows the inventory
+			Assert.Single(ShopTests.Focused().Choices);
+			ORK.Items.Get(2).price.sellable = true;
+			leader.Inventory.Add(new ItemShortcut(2, 1), false, false, false);
+			TestGame.Frames(2);
+			Assert.Equal(2, ShopTests.Focused().Choices.Length);
+
 			// exit closes the shop
 			ShopTests.Focused().Cancel();
 			TestGame.Frames(2);

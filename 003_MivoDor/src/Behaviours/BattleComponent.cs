@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using MivoDor.Events;
 
 namespace MivoDor.Behaviours
 {
@@ -250,6 +251,10 @@ namespace MivoDor.Behaviours
 				return false;
 			}
 			this.PlaceCombatants(enemies);
+			if(!this.useDefaultAutoJoin && this.autoJoin != null)
+			{
+				enemies.AddRange(this.autoJoin.GetJoining(this.transform.position));
+			}
 			if(this.StartBattle(enemies))
 			{
 				if(GridUseBattleType.NoGrid != this.gridUseType)
@@ -276,9 +281,33 @@ namespace MivoDor.Behaviours
 						}
 					}
 				}
+				if(!this.useDefaultStart && this.startEventAsset != null)
+				{
+					BattleStartEvent startEvent = new BattleStartEvent();
+					startEvent.LoadEvent(this.startEventAsset);
+					startEvent.StartEvent(this.gameObject, null);
+				}
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Called when the battle ended: the own end event of the outcome starts.
+		/// </summary>
+		protected override void BattleEnded()
+		{
+			base.BattleEnded();
+			ORKBattleEndEvent asset = BattleOutcome.Victory == ORK.Battle.Outcome ? this.victoryEventAsset :
+				BattleOutcome.Escape == ORK.Battle.Outcome ? this.escapeEventAsset :
+				BattleOutcome.Defeat == ORK.Battle.Outcome ? this.defeatEventAsset :
+				BattleOutcome.LeaveArena == ORK.Battle.Outcome ? this.leaveArenaEventAsset : null;
+			if(!this.useDefaultEnd && asset != null)
+			{
+				BattleEndEvent endEvent = new BattleEndEvent();
+				endEvent.LoadEvent(asset);
+				endEvent.StartEvent(this.gameObject, null);
+			}
 		}
 
 		/// <summary>

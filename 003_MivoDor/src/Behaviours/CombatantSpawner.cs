@@ -150,6 +150,19 @@ namespace MivoDor.Behaviours
 			this.spawned[index] = group;
 			group.BattleType = this.battleType;
 			group.SpawnOrigin = new SpawnOrigin(group, this, index, this.respawn, -1);
+			List<Combatant> members = group.GetGroup();
+			for(int i = 0; i < members.Count; i++)
+			{
+				MoveAIComponent moveAI = members[i].Object.MoveAI;
+				if(moveAI != null)
+				{
+					if(group.SpawnOrigin.OwnMoveAI())
+					{
+						moveAI.ChangeMoveAI(group.SpawnOrigin.GetMoveAI());
+					}
+					moveAI.blocked = group.SpawnOrigin.IsBlockMoveAI();
+				}
+			}
 		}
 
 		private Vector3 GetSpawnPosition()

@@ -214,12 +214,26 @@ namespace MivoDor.Behaviours
 		protected virtual void Update()
 		{
 			if(this.blocked || this.settings == null || !ORK.Game.Running || ORK.Game.Paused ||
-				MoveAIUseMode.Idle == this.useMode)
+				MoveAIUseMode.Idle == this.useMode || ORK.Control.MoveAIBlocked ||
+				(this.Combatant != null && (this.Combatant == ORK.Game.ActiveGroup.Leader ||
+					!ORK.Battle.CanUseMoveAI(this.Combatant))))
 			{
 				return;
 			}
 			float delta = ORK.Game.DeltaMovementTime;
 			Vector3 position = this.transform.position;
+
+			// without a target, enemies are detected: hunted, or fled from in flee mode
+			if(this.targetObject == null && this.settings.useDetection && this.Combatant != null &&
+				(MoveAIUseMode.Auto == this.useMode || MoveAIUseMode.Hunt == this.useMode || MoveAIUseMode.Flee == this.useMode))
+			{
+				Combatant detected = ORK.Game.Combatants.GetNearest(this.Combatant, true, null,
+					Consider.Yes, Consider.No, Consider.Ignore, this.settings.Detect);
+				if(detected != null)
+				{
+					this.SetTarget(detected, MoveAIUseMode.Flee == this.useMode ? MoveAIMode.Flee : MoveAIMode.Hunt);
+				}
+			}
 
 			// target position is checked in intervals depending on the distance
 			if(this.targetObject != null)
