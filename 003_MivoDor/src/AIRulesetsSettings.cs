@@ -47,19 +47,7 @@ namespace MivoDor
 		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
 		public string[] GetTypedNames(bool addIndex)
 		{
-			string[] list = new string[this.data.Length];
-			for(int i = 0; i < list.Length; i++)
-			{
-				if(addIndex)
-				{
-					list[i] = ORK.AITypes.GetName(this.data[i].typeID) + "/" + i + ": " + this.GetName(i);
-				}
-				else
-				{
-					list[i] = ORK.AITypes.GetName(this.data[i].typeID) + "/" + this.GetName(i);
-				}
-			}
-			return list;
+			return this.GetTypedNames(addIndex, entry => ORK.AITypes.GetName(entry.typeID));
 		}
 	}
 }

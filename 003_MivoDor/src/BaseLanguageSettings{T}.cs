@@ -78,6 +78,22 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Returns the names of all entries with the name of their type in front ("type/name"),
+		/// optionally with their index before the name.
+		/// </summary>
+		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
+		/// <param name="typeName">Gets the type name of an entry.</param>
+		protected string[] GetTypedNames(bool addIndex, Func<T, string> typeName)
+		{
+			string[] list = new string[this.data.Length];
+			for(int i = 0; i < list.Length; i++)
+			{
+				list[i] = typeName(this.data[i]) + "/" + (addIndex ? i + ": " : "") + this.GetName(i);
+			}
+			return list;
+		}
+
+		/// <summary>
 		/// Returns the short name of the entry at the index (its name if it has no language content).
 		/// </summary>
 		public override string GetShortName(int index)
@@ -136,12 +152,8 @@ namespace MivoDor
 		/// </summary>
 		public override int Add()
 		{
-			T entry = (T)ReflectionTypeHandler.Instance.CreateInstance(typeof(T),
-				new Type[] {typeof(string)}, new object[] {"New"});
-			ArrayHelper.Add(ref this.data, entry);
-			this.SetRealIDs();
-			DataHelper.Added(this.DataType);
-			return this.data.Length - 1;
+			return this.AddEntry(ref this.data, (T)ReflectionTypeHandler.Instance.CreateInstance(typeof(T),
+				new Type[] {typeof(string)}, new object[] {"New"}));
 		}
 
 		/// <summary>
@@ -149,15 +161,7 @@ namespace MivoDor
 		/// </summary>
 		public override int Copy(int index)
 		{
-			T entry = new T();
-			if(index >= 0 && index < this.data.Length)
-			{
-				entry.SetData(this.data[index].GetData());
-			}
-			ArrayHelper.Add(ref this.data, entry);
-			this.SetRealIDs();
-			DataHelper.Added(this.DataType);
-			return this.data.Length - 1;
+			return this.CopyEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -165,9 +169,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Remove(int index)
 		{
-			ArrayHelper.RemoveAt(ref this.data, index);
-			this.SetRealIDs();
-			DataHelper.Removed(this.DataType, index);
+			this.RemoveEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -175,16 +177,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Move(int index, bool down)
 		{
-			if(down)
-			{
-				ArrayHelper.MoveDown(ref this.data, index);
-			}
-			else
-			{
-				ArrayHelper.MoveUp(ref this.data, index);
-			}
-			this.SetRealIDs();
-			DataHelper.Moved(this.DataType, down, index);
+			this.MoveEntry(ref this.data, index, down);
 		}
 
 		#endregion

@@ -104,5 +104,66 @@ namespace MivoDor
 				}
 			}
 		}
+
+		/// <summary>
+		/// Adds an entry to the list and returns its index.
+		/// </summary>
+		/// <param name="data">The list.</param>
+		/// <param name="entry">The entry.</param>
+		protected int AddEntry<T>(ref T[] data, T entry) where T : BaseIndexData
+		{
+			ArrayHelper.Add(ref data, entry);
+			this.SetRealIDs();
+			DataHelper.Added(this.DataType);
+			return data.Length - 1;
+		}
+
+		/// <summary>
+		/// Adds a copy of the entry at the index to the list (a new entry if the index is out of
+		/// range) and returns the copy's index.
+		/// </summary>
+		/// <param name="data">The list.</param>
+		/// <param name="index">The index of the copied entry.</param>
+		protected int CopyEntry<T>(ref T[] data, int index) where T : BaseIndexData, new()
+		{
+			T entry = new T();
+			if(index >= 0 && index < data.Length)
+			{
+				entry.SetData(data[index].GetData());
+			}
+			return this.AddEntry(ref data, entry);
+		}
+
+		/// <summary>
+		/// Removes the entry at the index from the list.
+		/// </summary>
+		/// <param name="data">The list.</param>
+		/// <param name="index">The index.</param>
+		protected void RemoveEntry<T>(ref T[] data, int index) where T : BaseIndexData
+		{
+			ArrayHelper.RemoveAt(ref data, index);
+			this.SetRealIDs();
+			DataHelper.Removed(this.DataType, index);
+		}
+
+		/// <summary>
+		/// Moves the entry at the index down or up by one in the list.
+		/// </summary>
+		/// <param name="data">The list.</param>
+		/// <param name="index">The index.</param>
+		/// <param name="down">Move down (or up).</param>
+		protected void MoveEntry<T>(ref T[] data, int index, bool down) where T : BaseIndexData
+		{
+			if(down)
+			{
+				ArrayHelper.MoveDown(ref data, index);
+			}
+			else
+			{
+				ArrayHelper.MoveUp(ref data, index);
+			}
+			this.SetRealIDs();
+			DataHelper.Moved(this.DataType, down, index);
+		}
 	}
 }

@@ -102,10 +102,7 @@ namespace MivoDor
 		/// </summary>
 		public override int Add()
 		{
-			ArrayHelper.Add(ref this.data, new ColorSetting("New", Color.white));
-			this.SetRealIDs();
-			DataHelper.Added(ORKDataType.Colors);
-			return this.data.Length - 1;
+			return this.AddEntry(ref this.data, new ColorSetting("New", Color.white));
 		}
 
 		/// <summary>
@@ -113,15 +110,7 @@ namespace MivoDor
 		/// </summary>
 		public override int Copy(int index)
 		{
-			ColorSetting color = new ColorSetting();
-			if(index >= 0 && index < this.data.Length)
-			{
-				color.SetData(this.data[index].GetData());
-			}
-			ArrayHelper.Add(ref this.data, color);
-			this.SetRealIDs();
-			DataHelper.Added(ORKDataType.Colors);
-			return this.data.Length - 1;
+			return this.CopyEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -129,9 +118,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Remove(int index)
 		{
-			ArrayHelper.RemoveAt(ref this.data, index);
-			this.SetRealIDs();
-			DataHelper.Removed(ORKDataType.Colors, index);
+			this.RemoveEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -139,16 +126,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Move(int index, bool down)
 		{
-			if(down)
-			{
-				ArrayHelper.MoveDown(ref this.data, index);
-			}
-			else
-			{
-				ArrayHelper.MoveUp(ref this.data, index);
-			}
-			this.SetRealIDs();
-			DataHelper.Moved(ORKDataType.Colors, down, index);
+			this.MoveEntry(ref this.data, index, down);
 		}
 		#endregion
 	}

@@ -38,59 +38,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Adds a text to the console and, with combatant consoles, to the consoles of combatants.
-		/// </summary>
-		/// <param name="text">The text.</param>
-		/// <param name="combatants">The combatants.</param>
-		private void AddLine(string text, List<Combatant> combatants)
-		{
-			if(ORK.Game.Console.Enabled)
-			{
-				ORK.Game.Console.AddLine(text, this.typeID);
-			}
-			if(ORK.ConsoleSettings.useCombatantConsoles)
-			{
-				for(int i = 0; i < combatants.Count; i++)
-				{
-					if(combatants[i] != null)
-					{
-						combatants[i].Console.AddLine(text, this.typeID);
-					}
-				}
-			}
-		}
-
-		/// <summary>
-		/// Replaces the user and content text codes of a text.
-		/// </summary>
-		/// <returns>The text.</returns>
-		/// <param name="text">The text.</param>
-		/// <param name="user">The user, or null.</param>
-		/// <param name="content">The content, or null.</param>
-		private string Replace(string text, IContentSimple user, IContentSimple content)
-		{
-			return text.Replace("%un", user != null ? user.GetName() : "")
-				.Replace("%usn", user != null ? user.GetShortName() : "")
-				.Replace("%ud", user != null ? user.GetDescription() : "")
-				.Replace("%ui", user != null ? user.GetIconTextCode() : "")
-				.Replace("%n", content != null ? content.GetName() : "")
-				.Replace("%sn", content != null ? content.GetShortName() : "")
-				.Replace("%d", content != null ? content.GetDescription() : "")
-				.Replace("%i", content != null ? content.GetIconTextCode() : "");
-		}
-
-		/// <summary>
-		/// Whether the text is printed to any console.
-		/// </summary>
-		private bool Active
-		{
-			get
-			{
-				return this.enabled && (ORK.Game.Console.Enabled || ORK.ConsoleSettings.useCombatantConsoles);
-			}
-		}
-
-		/// <summary>
 		/// Prints the text for a combatant's equipment.
 		/// </summary>
 		/// <param name="user">The combatant.</param>
@@ -98,11 +45,11 @@ namespace MivoDor
 		/// <param name="change">The durability change.</param>
 		public void Print(Combatant user, EquipShortcut equipment, float change)
 		{
-			if(this.Active)
+			if(ConsoleTextHelper.IsActive(this.enabled))
 			{
-				this.AddLine(this.Replace(this.text[ORK.Game.Language], user, equipment).Replace("%",
+				ConsoleTextHelper.AddLine(ConsoleTextHelper.Replace(this.text[ORK.Game.Language], user, equipment).Replace("%",
 					ORK.TextDisplaySettings.numberFormatting.FormatFloat(change)),
-					new List<Combatant>() { user });
+					this.typeID, new List<Combatant>() { user });
 			}
 		}
 	}

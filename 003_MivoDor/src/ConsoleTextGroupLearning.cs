@@ -38,59 +38,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Adds a text to the console and, with combatant consoles, to the consoles of combatants.
-		/// </summary>
-		/// <param name="text">The text.</param>
-		/// <param name="combatants">The combatants.</param>
-		private void AddLine(string text, List<Combatant> combatants)
-		{
-			if(ORK.Game.Console.Enabled)
-			{
-				ORK.Game.Console.AddLine(text, this.typeID);
-			}
-			if(ORK.ConsoleSettings.useCombatantConsoles)
-			{
-				for(int i = 0; i < combatants.Count; i++)
-				{
-					if(combatants[i] != null)
-					{
-						combatants[i].Console.AddLine(text, this.typeID);
-					}
-				}
-			}
-		}
-
-		/// <summary>
-		/// Replaces the user and content text codes of a text.
-		/// </summary>
-		/// <returns>The text.</returns>
-		/// <param name="text">The text.</param>
-		/// <param name="user">The user, or null.</param>
-		/// <param name="content">The content, or null.</param>
-		private string Replace(string text, IContentSimple user, IContentSimple content)
-		{
-			return text.Replace("%un", user != null ? user.GetName() : "")
-				.Replace("%usn", user != null ? user.GetShortName() : "")
-				.Replace("%ud", user != null ? user.GetDescription() : "")
-				.Replace("%ui", user != null ? user.GetIconTextCode() : "")
-				.Replace("%n", content != null ? content.GetName() : "")
-				.Replace("%sn", content != null ? content.GetShortName() : "")
-				.Replace("%d", content != null ? content.GetDescription() : "")
-				.Replace("%i", content != null ? content.GetIconTextCode() : "");
-		}
-
-		/// <summary>
-		/// Whether the text is printed to any console.
-		/// </summary>
-		private bool Active
-		{
-			get
-			{
-				return this.enabled && (ORK.Game.Console.Enabled || ORK.ConsoleSettings.useCombatantConsoles);
-			}
-		}
-
-		/// <summary>
 		/// Prints the text if a member of the group is in the learning range.
 		/// </summary>
 		/// <param name="group">The group members.</param>
@@ -112,14 +59,14 @@ namespace MivoDor
 
 		private void Print(List<Combatant> group, IContent content, ConsoleRange range)
 		{
-			if(this.Active)
+			if(ConsoleTextHelper.IsActive(this.enabled))
 			{
 				for(int i = 0; i < group.Count; i++)
 				{
 					if(range.InRange(group[i]))
 					{
-						this.AddLine(this.Replace(this.text[ORK.Game.Language], null, content)
-							.Replace("%un", ORK.TextDisplaySettings.combatantNameList.GetNames(group)), group);
+						ConsoleTextHelper.AddLine(ConsoleTextHelper.Replace(this.text[ORK.Game.Language], null, content)
+							.Replace("%un", ORK.TextDisplaySettings.combatantNameList.GetNames(group)), this.typeID, group);
 						return;
 					}
 				}

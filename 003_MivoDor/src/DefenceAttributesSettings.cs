@@ -3,7 +3,7 @@ namespace MivoDor
 	/// <summary>
 	/// The defence attributes of the project.
 	/// </summary>
-	public class DefenceAttributesSettings : BaseLanguageSettings<DefenceAttributeSetting>
+	public class DefenceAttributesSettings : BaseAttributesSettings<DefenceAttributeSetting, DefenceSubAttribute>
 	{
 		/// <summary>
 		/// Loads the entries from the project.
@@ -43,7 +43,7 @@ namespace MivoDor
 		/// </summary>
 		/// <param name="index">The defence attribute index.</param>
 		/// <param name="subIndex">The sub attribute index.</param>
-		public DefenceSubAttribute Get(int index, int subIndex)
+		public override DefenceSubAttribute Get(int index, int subIndex)
 		{
 			return this.Get(index).attribute[subIndex];
 		}
@@ -52,63 +52,9 @@ namespace MivoDor
 		/// Gets the number of sub attributes of a defence attribute.
 		/// </summary>
 		/// <param name="index">The defence attribute index.</param>
-		public int AttributeCount(int index)
+		public override int AttributeCount(int index)
 		{
 			return this.Get(index).attribute.Length;
-		}
-
-		/// <summary>
-		/// Gets the sub attribute names of a defence attribute.
-		/// </summary>
-		/// <param name="index">The defence attribute index.</param>
-		public string[] GetNames(int index)
-		{
-			return this.GetNames(index, false);
-		}
-
-		/// <summary>
-		/// Gets the sub attribute names of a defence attribute.
-		/// </summary>
-		/// <param name="index">The defence attribute index.</param>
-		/// <param name="addIndex">If set to <c>true</c> the index is added to each name.</param>
-		public string[] GetNames(int index, bool addIndex)
-		{
-			string[] list = new string[this.AttributeCount(index)];
-			for(int i = 0; i < list.Length; i++)
-			{
-				list[i] = addIndex ? i + ": " + this.GetName(index, i) : this.GetName(index, i);
-			}
-			return list;
-		}
-
-		/// <summary>
-		/// Gets the name of a sub attribute.
-		/// </summary>
-		/// <param name="index">The defence attribute index.</param>
-		/// <param name="subIndex">The sub attribute index.</param>
-		public string GetName(int index, int subIndex)
-		{
-			return this.Get(index, subIndex).GetName();
-		}
-
-		/// <summary>
-		/// Gets the short name of a sub attribute.
-		/// </summary>
-		/// <param name="index">The defence attribute index.</param>
-		/// <param name="subIndex">The sub attribute index.</param>
-		public string GetShortName(int index, int subIndex)
-		{
-			return this.Get(index, subIndex).GetShortName();
-		}
-
-		/// <summary>
-		/// Gets the description of a sub attribute.
-		/// </summary>
-		/// <param name="index">The defence attribute index.</param>
-		/// <param name="subIndex">The sub attribute index.</param>
-		public string GetDescription(int index, int subIndex)
-		{
-			return this.Get(index, subIndex).GetDescription();
 		}
 	}
 }

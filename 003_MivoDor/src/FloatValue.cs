@@ -1,4 +1,3 @@
-using UnityEngine;
 using MivoDor.Formulas;
 
 namespace MivoDor
@@ -122,36 +121,12 @@ namespace MivoDor
 				}
 				return handler != null ? handler.GetFloat(this.key) : 0;
 			}
-			else if(NumberValueType.PlayerPrefs == this.type)
-			{
-				return PlayerPrefs.GetFloat(this.key);
-			}
 			else if(NumberValueType.Formula == this.type)
 			{
 				return ORK.Formulas.Get(this.formulaID).Calculate(
 					new FormulaCall(this.formulaInitial, user, target, selectedData));
 			}
-			else if(NumberValueType.GameTime == this.type)
-			{
-				return ORK.Game.GameTime;
-			}
-			else if(NumberValueType.TimeOfDay == this.type)
-			{
-				return (float)System.DateTime.Now.TimeOfDay.TotalSeconds;
-			}
-			else if(NumberValueType.DateAndTime == this.type)
-			{
-				return (float)(System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalDays;
-			}
-			else if(NumberValueType.Random == this.type)
-			{
-				return UnityWrapper.Range(this.min, this.max);
-			}
-			else if(NumberValueType.DeltaTime == this.type)
-			{
-				return ORK.Game.DeltaTime;
-			}
-			return 0;
+			return NumberValueHelper.GetValue(this.type, this.key, this.min, this.max);
 		}
 
 		/// <summary>
@@ -159,27 +134,11 @@ namespace MivoDor
 		/// </summary>
 		public string GetInfoText()
 		{
-			if(NumberValueType.Value == this.type)
-			{
-				return this.value.ToString();
-			}
-			else if(NumberValueType.GameVariable == this.type)
+			if(NumberValueType.GameVariable == this.type)
 			{
 				return this.key + " (" + this.origin + ")";
 			}
-			else if(NumberValueType.PlayerPrefs == this.type)
-			{
-				return this.key + " (PlayerPrefs)";
-			}
-			else if(NumberValueType.Formula == this.type)
-			{
-				return ORK.Formulas.GetName(this.formulaID);
-			}
-			else if(NumberValueType.Random == this.type)
-			{
-				return this.min + "~" + this.max;
-			}
-			return this.type.ToString();
+			return NumberValueHelper.GetInfoText(this.type, this.value, this.key, this.formulaID, this.min, this.max);
 		}
 	}
 }

@@ -54,13 +54,7 @@ namespace MivoDor
 		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
 		public string[] GetTypedNames(bool addIndex)
 		{
-			string[] list = new string[this.data.Length];
-			for(int i = 0; i < list.Length; i++)
-			{
-				list[i] = ORK.GUILayers.GetName(this.data[i].layerID) + "/" +
-					(addIndex ? i + ": " : "") + this.GetName(i);
-			}
-			return list;
+			return this.GetTypedNames(addIndex, entry => ORK.GUILayers.GetName(entry.layerID));
 		}
 	}
 }

@@ -113,10 +113,7 @@ namespace MivoDor
 		/// </summary>
 		public override int Add()
 		{
-			ArrayHelper.Add(ref this.data, new PluginSetting("New"));
-			this.SetRealIDs();
-			DataHelper.Added(ORKDataType.Plugins);
-			return this.data.Length - 1;
+			return this.AddEntry(ref this.data, new PluginSetting("New"));
 		}
 
 		/// <summary>
@@ -124,15 +121,7 @@ namespace MivoDor
 		/// </summary>
 		public override int Copy(int index)
 		{
-			PluginSetting plugin = new PluginSetting();
-			if(index >= 0 && index < this.data.Length)
-			{
-				plugin.SetData(this.data[index].GetData());
-			}
-			ArrayHelper.Add(ref this.data, plugin);
-			this.SetRealIDs();
-			DataHelper.Added(ORKDataType.Plugins);
-			return this.data.Length - 1;
+			return this.CopyEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -140,9 +129,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Remove(int index)
 		{
-			ArrayHelper.RemoveAt(ref this.data, index);
-			this.SetRealIDs();
-			DataHelper.Removed(ORKDataType.Plugins, index);
+			this.RemoveEntry(ref this.data, index);
 		}
 
 		/// <summary>
@@ -150,16 +137,7 @@ namespace MivoDor
 		/// </summary>
 		public override void Move(int index, bool down)
 		{
-			if(down)
-			{
-				ArrayHelper.MoveDown(ref this.data, index);
-			}
-			else
-			{
-				ArrayHelper.MoveUp(ref this.data, index);
-			}
-			this.SetRealIDs();
-			DataHelper.Moved(ORKDataType.Plugins, down, index);
+			this.MoveEntry(ref this.data, index, down);
 		}
 		#endregion
 

@@ -44,19 +44,7 @@ namespace MivoDor
 		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
 		public string[] GetTypedNames(bool addIndex)
 		{
-			string[] list = new string[this.data.Length];
-			for(int i = 0; i < list.Length; i++)
-			{
-				if(addIndex)
-				{
-					list[i] = ORK.ResearchTypes.GetName(this.data[i].researchTypeID) + "/" + i + ": " + this.GetName(i);
-				}
-				else
-				{
-					list[i] = ORK.ResearchTypes.GetName(this.data[i].researchTypeID) + "/" + this.GetName(i);
-				}
-			}
-			return list;
+			return this.GetTypedNames(addIndex, entry => ORK.ResearchTypes.GetName(entry.researchTypeID));
 		}
 
 		/// <summary>

@@ -40,13 +40,7 @@ namespace MivoDor
 		/// <param name="addIndex">If set to <c>true</c> the index is added.</param>
 		public string[] GetTypedNames(bool addIndex)
 		{
-			string[] list = new string[this.data.Length];
-			for(int i = 0; i < list.Length; i++)
-			{
-				list[i] = ORK.AreaTypes.GetName(this.data[i].typeID) + "/" +
-					(addIndex ? i + ": " : "") + this.GetName(i);
-			}
-			return list;
+			return this.GetTypedNames(addIndex, entry => ORK.AreaTypes.GetName(entry.typeID));
 		}
 
 		/// <summary>

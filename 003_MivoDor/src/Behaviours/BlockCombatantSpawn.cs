@@ -1,11 +1,9 @@
-using UnityEngine;
-
 namespace MivoDor.Behaviours
 {
 	/// <summary>
 	/// A zone (the bounds of the object's colliders) in which no combatants are spawned.
 	/// </summary>
-	public class BlockCombatantSpawn : MonoBehaviour
+	public class BlockCombatantSpawn : BaseColliderZone
 	{
 		/// <summary>
 		/// Registers the zone with the scene.
@@ -21,23 +19,6 @@ namespace MivoDor.Behaviours
 		protected virtual void OnDisable()
 		{
 			ORK.Game.Scene.RemoveNoSpawn(this);
-		}
-
-		/// <summary>
-		/// Checks if a point is within the bounds of the object's colliders.
-		/// </summary>
-		/// <param name="point">The point.</param>
-		public bool IsWithin(Vector3 point)
-		{
-			Collider[] colliders = this.GetComponents<Collider>();
-			for(int i = 0; i < colliders.Length; i++)
-			{
-				if(colliders[i].enabled && colliders[i].bounds.Contains(point))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 	}
 }

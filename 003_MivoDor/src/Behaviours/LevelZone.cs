@@ -5,7 +5,7 @@ namespace MivoDor.Behaviours
 	/// <summary>
 	/// A zone that sets the levels of combatants spawned within it (the bounds of the object's colliders, or the whole scene without colliders).
 	/// </summary>
-	public class LevelZone : MonoBehaviour
+	public class LevelZone : BaseColliderZone
 	{
 		/// <summary>
 		/// The level of combatants spawned within the zone.
@@ -40,23 +40,6 @@ namespace MivoDor.Behaviours
 		public bool HasCollider
 		{
 			get { return this.GetComponent<Collider>() != null; }
-		}
-
-		/// <summary>
-		/// Checks if a point is within the bounds of the object's colliders.
-		/// </summary>
-		/// <param name="point">The point.</param>
-		public bool IsWithin(Vector3 point)
-		{
-			Collider[] colliders = this.GetComponents<Collider>();
-			for(int i = 0; i < colliders.Length; i++)
-			{
-				if(colliders[i].enabled && colliders[i].bounds.Contains(point))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace MivoDor.Behaviours
 	/// <summary>
 	/// An area (the bounds of the object's colliders) in which move AIs are allowed to move, or that move AIs avoid.
 	/// </summary>
-	public class MoveAIArea : MonoBehaviour
+	public class MoveAIArea : BaseColliderZone
 	{
 		/// <summary>
 		/// Move AIs are allowed to move within the area, otherwise they avoid it.
@@ -37,23 +37,6 @@ namespace MivoDor.Behaviours
 		protected virtual void OnDisable()
 		{
 			ORK.Game.Scene.RemoveMoveAIArea(this);
-		}
-
-		/// <summary>
-		/// Checks if a point is within the area.
-		/// </summary>
-		/// <param name="point">The point.</param>
-		public bool IsWithin(Vector3 point)
-		{
-			Collider[] colliders = this.GetComponents<Collider>();
-			for(int i = 0; i < colliders.Length; i++)
-			{
-				if(colliders[i].enabled && colliders[i].bounds.Contains(point))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		/// <summary>

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.UI;
 
 namespace MivoDor.Behaviours
@@ -8,17 +6,12 @@ namespace MivoDor.Behaviours
 	/// Updates a slider with a status value or attack/defence attribute of a combatant (the player,
 	/// a group member or the combatant of a game object).
 	/// </summary>
-	public class UpdateUISlider : MonoBehaviour
+	public class UpdateUISlider : BaseUpdateUI
 	{
 		/// <summary>
 		/// The slider that is updated.
 		/// </summary>
 		public Slider sliderComponent;
-
-		/// <summary>
-		/// The time in seconds between the updates.
-		/// </summary>
-		public float updateTime = 0;
 
 		/// <summary>
 		/// The value that is shown.
@@ -41,98 +34,33 @@ namespace MivoDor.Behaviours
 		public int subAttributeID = 0;
 
 		/// <summary>
-		/// Where the combatant comes from.
+		/// Whether the slider can be updated.
 		/// </summary>
-		public UIContentOrigin contentOrigin = UIContentOrigin.Player;
-
-		/// <summary>
-		/// The index of the player group member.
-		/// </summary>
-		public int memberIndex = 0;
-
-		/// <summary>
-		/// Finds the game object of the combatant.
-		/// </summary>
-		public FindObjectSetting findObject;
-
-		/// <summary>
-		/// The game object of the combatant.
-		/// </summary>
-		public GameObject contentObject;
-
-		/// <summary>
-		/// The combatant is searched again after a time.
-		/// </summary>
-		public bool updateObject = false;
-
-		/// <summary>
-		/// The time in seconds between the searches.
-		/// </summary>
-		public float objectUpdateTime = 1;
-
-
-		// in-game
-		private Combatant combatant;
-
-		private float timeout = 0;
-
-		private float objectTimeout = 0;
-
-
-		/// <summary>
-		/// Gets the combatant of the content origin.
-		/// </summary>
-		private Combatant GetCombatant()
+		protected override bool CanUpdateUI()
 		{
-			if(UIContentOrigin.Player == this.contentOrigin)
-			{
-				return ORK.Game.ActiveGroup.Leader;
-			}
-			else if(UIContentOrigin.Member == this.contentOrigin)
-			{
-				List<Combatant> members = ORK.Game.ActiveGroup.GetGroup();
-				return this.memberIndex < members.Count ? members[this.memberIndex] : null;
-			}
-			else if(UIContentOrigin.FindObject == this.contentOrigin && this.findObject != null)
-			{
-				List<GameObject> found = this.findObject.Find(this.gameObject);
-				return found.Count > 0 ? ComponentHelper.GetCombatant(found[0]) : null;
-			}
-			return this.contentObject != null ? ComponentHelper.GetCombatant(this.contentObject) : null;
+			return this.sliderComponent != null && this.combatant != null;
 		}
 
 		/// <summary>
-		/// Updates the slider after the update time.
+		/// Updates the slider.
 		/// </summary>
-		protected virtual void Update()
+		protected override void UpdateUI()
 		{
-			if(this.combatant == null ||
-				(this.updateObject && UIContentOrigin.GameObject != this.contentOrigin &&
-				(this.objectTimeout -= Time.deltaTime) <= 0))
+			if(UINumberOrigin.StatusValue == this.valueOrigin)
 			{
-				this.combatant = this.GetCombatant();
-				this.objectTimeout = this.objectUpdateTime;
+				StatusValue value = this.combatant.Status[this.statusValueID];
+				this.sliderComponent.minValue = value.GetMinValue();
+				this.sliderComponent.maxValue = value.GetMaxValue();
+				this.sliderComponent.value = value.GetValue();
 			}
-			this.timeout -= Time.deltaTime;
-			if(this.timeout <= 0 && this.sliderComponent != null && this.combatant != null)
+			else
 			{
-				this.timeout = this.updateTime;
-				if(UINumberOrigin.StatusValue == this.valueOrigin)
-				{
-					StatusValue value = this.combatant.Status[this.statusValueID];
-					this.sliderComponent.minValue = value.GetMinValue();
-					this.sliderComponent.maxValue = value.GetMaxValue();
-					this.sliderComponent.value = value.GetValue();
-				}
-				else
-				{
-					AttributeValues attribute = UINumberOrigin.AttackAttribute == this.valueOrigin ?
-						(AttributeValues)this.combatant.Status.GetAttackAttribute(this.attributeID) :
-						(AttributeValues)this.combatant.Status.GetDefenceAttribute(this.attributeID);
-					this.sliderComponent.minValue = attribute.GetMinValue();
-					this.sliderComponent.maxValue = attribute.GetMaxValue();
-					this.sliderComponent.value = attribute.GetValue(this.subAttributeID);
-				}
+				AttributeValues attribute = UINumberOrigin.AttackAttribute == this.valueOrigin ?
+					(AttributeValues)this.combatant.Status.GetAttackAttribute(this.attributeID) :
+					(AttributeValues)this.combatant.Status.GetDefenceAttribute(this.attributeID);
+				this.sliderComponent.minValue = attribute.GetMinValue();
+				this.sliderComponent.maxValue = attribute.GetMaxValue();
+				this.sliderComponent.value = attribute.GetValue(this.subAttributeID);
 			}
 		}
 	}

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,7 +8,7 @@ namespace MivoDor.Behaviours
 	/// Updates a text with variables, text codes and the content (name, description, status values)
 	/// of a combatant (the player, a group member or the combatant of a game object).
 	/// </summary>
-	public class UpdateUIText : MonoBehaviour
+	public class UpdateUIText : BaseUpdateUI
 	{
 		/// <summary>
 		/// The text that is updated.
@@ -22,11 +21,6 @@ namespace MivoDor.Behaviours
 		public string text = "";
 
 		/// <summary>
-		/// The time in seconds between the updates.
-		/// </summary>
-		public float updateTime = 0;
-
-		/// <summary>
 		/// Where the variables of variable text codes come from.
 		/// </summary>
 		public UIVariableOrigin variableOrigin = UIVariableOrigin.Global;
@@ -37,84 +31,19 @@ namespace MivoDor.Behaviours
 		public ObjectVariablesComponent objectVariablesComponent;
 
 		/// <summary>
-		/// Where the combatant comes from.
+		/// Whether the text can be updated.
 		/// </summary>
-		public UIContentOrigin contentOrigin = UIContentOrigin.Player;
-
-		/// <summary>
-		/// The index of the player group member.
-		/// </summary>
-		public int memberIndex = 0;
-
-		/// <summary>
-		/// Finds the game object of the combatant.
-		/// </summary>
-		public FindObjectSetting findObject;
-
-		/// <summary>
-		/// The game object of the combatant.
-		/// </summary>
-		public GameObject contentObject;
-
-		/// <summary>
-		/// The combatant is searched again after a time.
-		/// </summary>
-		public bool updateObject = false;
-
-		/// <summary>
-		/// The time in seconds between the searches.
-		/// </summary>
-		public float objectUpdateTime = 1;
-
-
-		// in-game
-		private Combatant combatant;
-
-		private float timeout = 0;
-
-		private float objectTimeout = 0;
-
-
-		/// <summary>
-		/// Gets the combatant of the content origin.
-		/// </summary>
-		private Combatant GetCombatant()
+		protected override bool CanUpdateUI()
 		{
-			if(UIContentOrigin.Player == this.contentOrigin)
-			{
-				return ORK.Game.ActiveGroup.Leader;
-			}
-			else if(UIContentOrigin.Member == this.contentOrigin)
-			{
-				List<Combatant> members = ORK.Game.ActiveGroup.GetGroup();
-				return this.memberIndex < members.Count ? members[this.memberIndex] : null;
-			}
-			else if(UIContentOrigin.FindObject == this.contentOrigin && this.findObject != null)
-			{
-				List<GameObject> found = this.findObject.Find(this.gameObject);
-				return found.Count > 0 ? ComponentHelper.GetCombatant(found[0]) : null;
-			}
-			return this.contentObject != null ? ComponentHelper.GetCombatant(this.contentObject) : null;
+			return this.textComponent != null;
 		}
 
 		/// <summary>
-		/// Updates the text after the update time.
+		/// Updates the text.
 		/// </summary>
-		protected virtual void Update()
+		protected override void UpdateUI()
 		{
-			if(this.combatant == null ||
-				(this.updateObject && UIContentOrigin.GameObject != this.contentOrigin &&
-				(this.objectTimeout -= Time.deltaTime) <= 0))
-			{
-				this.combatant = this.GetCombatant();
-				this.objectTimeout = this.objectUpdateTime;
-			}
-			this.timeout -= Time.deltaTime;
-			if(this.timeout <= 0 && this.textComponent != null)
-			{
-				this.timeout = this.updateTime;
-				this.textComponent.text = this.GetText();
-			}
+			this.textComponent.text = this.GetText();
 		}
 
 		/// <summary>

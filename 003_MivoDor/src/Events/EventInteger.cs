@@ -134,27 +134,11 @@ namespace MivoDor.Events
 		/// </summary>
 		public string GetInfoText()
 		{
-			if(NumberValueType.Value == this.type)
-			{
-				return this.value.ToString();
-			}
-			else if(NumberValueType.GameVariable == this.type)
+			if(NumberValueType.GameVariable == this.type)
 			{
 				return this.key + " (" + this.variableOrigin.GetInfoText() + ")";
 			}
-			else if(NumberValueType.PlayerPrefs == this.type)
-			{
-				return this.key + " (PlayerPrefs)";
-			}
-			else if(NumberValueType.Formula == this.type)
-			{
-				return ORK.Formulas.GetName(this.formulaID);
-			}
-			else if(NumberValueType.Random == this.type)
-			{
-				return this.min + "~" + this.max;
-			}
-			return this.type.ToString();
+			return NumberValueHelper.GetInfoText(this.type, this.value, this.key, this.formulaID, this.min, this.max);
 		}
 	}
 }

@@ -46,7 +46,7 @@ namespace MivoDor.Events
 				}
 				return list;
 			}
-			return BattleStartEvent.GetObjects(this.GetActorCombatant(index));
+			return BaseBattleEvent.GetObjects(this.GetActorCombatant(index));
 		}
 
 		/// <summary>
@@ -85,7 +85,7 @@ namespace MivoDor.Events
 				}
 				return list;
 			}
-			return BattleStartEvent.GetObjects(this.GetActorCombatant(index));
+			return BaseBattleEvent.GetObjects(this.GetActorCombatant(index));
 		}
 	}
 }

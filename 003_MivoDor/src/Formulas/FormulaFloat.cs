@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace MivoDor.Formulas
 {
 	/// <summary>
@@ -101,37 +99,13 @@ namespace MivoDor.Formulas
 					return ORK.Game.Variables.GetFloat(this.key);
 				}
 			}
-			else if(NumberValueType.PlayerPrefs == this.type)
-			{
-				return PlayerPrefs.GetFloat(this.key);
-			}
 			else if(NumberValueType.Formula == this.type)
 			{
 				FormulaCall call2 = new FormulaCall(this.formulaInitial, call.user, call.target, call.selectedData);
 				call2.isPreview = call.isPreview;
 				return ORK.Formulas.Get(this.formulaID).Calculate(call2);
 			}
-			else if(NumberValueType.GameTime == this.type)
-			{
-				return ORK.Game.GameTime;
-			}
-			else if(NumberValueType.TimeOfDay == this.type)
-			{
-				return (float)System.DateTime.Now.TimeOfDay.TotalSeconds;
-			}
-			else if(NumberValueType.DateAndTime == this.type)
-			{
-				return (float)(System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalDays;
-			}
-			else if(NumberValueType.Random == this.type)
-			{
-				return UnityWrapper.Range(this.min, this.max);
-			}
-			else if(NumberValueType.DeltaTime == this.type)
-			{
-				return ORK.Game.DeltaTime;
-			}
-			return 0;
+			return NumberValueHelper.GetValue(this.type, this.key, this.min, this.max);
 		}
 
 		/// <summary>
@@ -139,27 +113,11 @@ namespace MivoDor.Formulas
 		/// </summary>
 		public string GetInfoText()
 		{
-			if(NumberValueType.Value == this.type)
-			{
-				return this.value.ToString();
-			}
-			else if(NumberValueType.GameVariable == this.type)
+			if(NumberValueType.GameVariable == this.type)
 			{
 				return this.key + (this.useSelectedData ? " (Selected " + this.selectedKey + ")" : " (Global)");
 			}
-			else if(NumberValueType.PlayerPrefs == this.type)
-			{
-				return this.key + " (PlayerPrefs)";
-			}
-			else if(NumberValueType.Formula == this.type)
-			{
-				return ORK.Formulas.GetName(this.formulaID);
-			}
-			else if(NumberValueType.Random == this.type)
-			{
-				return this.min + "~" + this.max;
-			}
-			return this.type.ToString();
+			return NumberValueHelper.GetInfoText(this.type, this.value, this.key, this.formulaID, this.min, this.max);
 		}
 	}
 }
