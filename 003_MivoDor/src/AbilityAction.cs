@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MivoDor.Behaviours;
 
 namespace MivoDor
 {
@@ -157,73 +156,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Chooses targets, the preferred targets replace the side the ability aims at.
-		/// </summary>
-		/// <returns><c>true</c> if a target was found.</returns>
-		public override bool ForceFoundTargets(List<Combatant> preferredTargets, List<Combatant> allies, List<Combatant> enemies)
-		{
-			TargetSettings targetSettings = this.TargetSettings;
-			if(targetSettings == null)
-			{
-				return false;
-			}
-			else if(targetSettings.TargetSelf())
-			{
-				return this.AutoTarget(preferredTargets, allies, enemies);
-			}
-			else if(targetSettings.TargetEnemy())
-			{
-				return this.AutoTarget(preferredTargets, allies, preferredTargets);
-			}
-			else if(targetSettings.TargetAlly())
-			{
-				return this.AutoTarget(preferredTargets, preferredTargets, enemies);
-			}
-			else if(targetSettings.TargetAll())
-			{
-				return this.AutoTarget(preferredTargets, preferredTargets, preferredTargets);
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// Uses the group's selected target.
-		/// </summary>
-		/// <returns><c>true</c> if a target was set.</returns>
-		public override bool SetGroupTarget()
-		{
-			return this.UseSelectedTarget(this.user.Group.SelectedTargets.GetAbilityTarget(this.user, this.ability));
-		}
-
-		/// <summary>
-		/// Uses the user's selected target.
-		/// </summary>
-		/// <returns><c>true</c> if a target was set.</returns>
-		public override bool SetIndividualTarget()
-		{
-			return this.UseSelectedTarget(this.user.SelectedTargets.GetAbilityTarget(this.user, this.ability));
-		}
-
-		private bool UseSelectedTarget(Combatant selected)
-		{
-			if(selected != null)
-			{
-				if(this.ability.IsGroupTarget())
-				{
-					List<Combatant> targets = this.ability.GetPossibleTargets(this.user, null);
-					if(targets.Contains(selected))
-					{
-						this.SetTargets(targets);
-						return true;
-					}
-				}
-				this.SetTarget(selected);
-				return true;
-			}
-			return false;
-		}
-
-		/// <summary>
 		/// Creates the status change information of the targets.
 		/// </summary>
 		protected override void CreateStatusChangeInfos()
@@ -253,43 +185,6 @@ namespace MivoDor
 		public override bool CanTarget(Combatant combatant)
 		{
 			return this.user.Status.Effects.AttackAllies || this.ability.CanTarget(this.user, combatant);
-		}
-
-		/// <summary>
-		/// Checks the damage dealer for this ability.
-		/// </summary>
-		/// <returns><c>true</c> if the dealer belongs to the ability.</returns>
-		/// <param name="dealer">The damage dealer.</param>
-		public override bool CheckDamageDealer(DamageDealer dealer)
-		{
-			for(int i = 0; i < dealer.abilityID.Length; ++i)
-			{
-				if(dealer.abilityID[i] == this.ability.ID)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// Gets the activation tags.
-		/// </summary>
-		/// <returns>The tags.</returns>
-		public override string[] GetActivationTags()
-		{
-			ActiveAbility level = this.ability.GetActiveLevel();
-			return level != null ? level.activationTags : new string[0];
-		}
-
-		/// <summary>
-		/// Gets the damage dealer activation.
-		/// </summary>
-		/// <returns>The activation.</returns>
-		public override DamageDealerActivation GetDamageDealerActivation()
-		{
-			ActiveAbility level = this.ability.GetActiveLevel();
-			return level != null ? level.ddActivation : null;
 		}
 
 		/// <summary>

@@ -21,11 +21,11 @@ namespace MivoDor
 
 		private float soundVolume = 1;
 
-		private VolumeFade globalFade;
+		private FloatFader globalFade;
 
-		private VolumeFade musicFade;
+		private FloatFader musicFade;
 
-		private VolumeFade soundFade;
+		private FloatFader soundFade;
 
 		private AudioHandler()
 		{
@@ -136,7 +136,8 @@ namespace MivoDor
 		/// </summary>
 		public void FadeGlobalVolume(float volume, EaseType interpolation, float time)
 		{
-			this.globalFade = new VolumeFade(this.globalVolume, volume, interpolation, time);
+			this.globalFade = new FloatFader(interpolation, time);
+			this.globalFade.Start(this.globalVolume, volume);
 		}
 
 		/// <summary>
@@ -144,7 +145,8 @@ namespace MivoDor
 		/// </summary>
 		public void FadeMusicVolume(float volume, EaseType interpolation, float time)
 		{
-			this.musicFade = new VolumeFade(this.musicVolume, volume, interpolation, time);
+			this.musicFade = new FloatFader(interpolation, time);
+			this.musicFade.Start(this.musicVolume, volume);
 		}
 
 		/// <summary>
@@ -152,7 +154,8 @@ namespace MivoDor
 		/// </summary>
 		public void FadeSoundVolume(float volume, EaseType interpolation, float time)
 		{
-			this.soundFade = new VolumeFade(this.soundVolume, volume, interpolation, time);
+			this.soundFade = new FloatFader(interpolation, time);
+			this.soundFade.Start(this.soundVolume, volume);
 		}
 		#endregion
 
@@ -165,24 +168,30 @@ namespace MivoDor
 			float delta = ORK.Core.GUITimeDelta;
 			if(this.globalFade != null)
 			{
-				this.GlobalVolume = this.globalFade.Tick(delta);
-				if(this.globalFade.Finished)
+				float volume = this.globalVolume;
+				this.globalFade.Fade(ref volume, delta);
+				this.GlobalVolume = volume;
+				if(!this.globalFade.Fading)
 				{
 					this.globalFade = null;
 				}
 			}
 			if(this.musicFade != null)
 			{
-				this.MusicVolume = this.musicFade.Tick(delta);
-				if(this.musicFade.Finished)
+				float volume = this.musicVolume;
+				this.musicFade.Fade(ref volume, delta);
+				this.MusicVolume = volume;
+				if(!this.musicFade.Fading)
 				{
 					this.musicFade = null;
 				}
 			}
 			if(this.soundFade != null)
 			{
-				this.SoundVolume = this.soundFade.Tick(delta);
-				if(this.soundFade.Finished)
+				float volume = this.soundVolume;
+				this.soundFade.Fade(ref volume, delta);
+				this.SoundVolume = volume;
+				if(!this.soundFade.Fading)
 				{
 					this.soundFade = null;
 				}
@@ -240,38 +249,5 @@ namespace MivoDor
 			}
 		}
 		#endregion
-
-		/// <summary>
-		/// A running volume fade.
-		/// </summary>
-		private class VolumeFade
-		{
-			private float start;
-
-			private float end;
-
-			private float time;
-
-			private float elapsed = 0;
-
-			public VolumeFade(float start, float end, EaseType interpolation, float time)
-			{
-				this.start = start;
-				this.end = end;
-				this.time = time;
-			}
-
-			public bool Finished
-			{
-				get { return this.elapsed >= this.time; }
-			}
-
-			public float Tick(float delta)
-			{
-				this.elapsed += delta;
-				// the ease types are linear
-				return this.time > 0 ? Mathf.Lerp(this.start, this.end, this.elapsed / this.time) : this.end;
-			}
-		}
 	}
 }

@@ -349,8 +349,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Sets the affiliation of the action from its user and targets (an action of an enemy of the
-		/// player group ignores use checks of the player's limits).
+		/// Resets the action's state for a new use; the targets of an auto attacking user must be found.
 		/// </summary>
 		protected void CheckActionAffiliation()
 		{

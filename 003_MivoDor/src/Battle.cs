@@ -428,7 +428,6 @@ namespace MivoDor
 			if(combatant != null && !this.combatants.Contains(combatant))
 			{
 				this.combatants.Add(combatant);
-				ORK.Game.Combatants.AddInBattle(combatant);
 				combatant.Battle.StartBattle();
 				if(this.CombatantJoined != null)
 				{
@@ -757,8 +756,7 @@ namespace MivoDor
 		/// <param name="combatant">The combatant.</param>
 		public float GetDefendActionCost(Combatant combatant)
 		{
-			BaseBattleSystem system = this.GetCostSystem();
-			return system != null ? system.GetDefendActionCost(combatant) : 0;
+			return this.system != null ? this.system.GetDefendActionCost(combatant) : 0;
 		}
 
 		/// <summary>
@@ -768,8 +766,7 @@ namespace MivoDor
 		/// <param name="combatant">The combatant.</param>
 		public float GetEscapeActionCost(Combatant combatant)
 		{
-			BaseBattleSystem system = this.GetCostSystem();
-			return system != null ? system.GetEscapeActionCost(combatant) : 0;
+			return this.system != null ? this.system.GetEscapeActionCost(combatant) : 0;
 		}
 
 		/// <summary>
@@ -779,8 +776,7 @@ namespace MivoDor
 		/// <param name="combatant">The combatant.</param>
 		public float GetNoneActionCost(Combatant combatant)
 		{
-			BaseBattleSystem system = this.GetCostSystem();
-			return system != null ? system.GetNoneActionCost(combatant) : 0;
+			return this.system != null ? this.system.GetNoneActionCost(combatant) : 0;
 		}
 
 		/// <summary>
@@ -790,8 +786,7 @@ namespace MivoDor
 		/// <param name="combatant">The combatant.</param>
 		public float GetGridMoveActionCost(Combatant combatant)
 		{
-			BaseBattleSystem system = this.GetCostSystem();
-			return system != null ? system.GetGridMoveActionCost(combatant) : 0;
+			return this.system != null ? this.system.GetGridMoveActionCost(combatant) : 0;
 		}
 
 		/// <summary>
@@ -801,13 +796,7 @@ namespace MivoDor
 		/// <param name="combatant">The combatant.</param>
 		public float GetChangeMemberActionCost(Combatant combatant)
 		{
-			BaseBattleSystem system = this.GetCostSystem();
-			return system != null ? system.GetChangeMemberActionCost(combatant) : 0;
-		}
-
-		private BaseBattleSystem GetCostSystem()
-		{
-			return this.system;
+			return this.system != null ? this.system.GetChangeMemberActionCost(combatant) : 0;
 		}
 
 

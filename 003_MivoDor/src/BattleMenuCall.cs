@@ -96,14 +96,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the targets that can be selected (target selection).
-		/// </summary>
-		public List<Combatant> Targets
-		{
-			get { return this.targets; }
-		}
-
-		/// <summary>
 		/// Gets the highlight of the selected target.
 		/// </summary>
 		public TargetHighlight TargetHighlight
@@ -418,14 +410,6 @@ namespace MivoDor
 			{
 				BattleGridHelper.Highlight(cell, GridHighlightType.ExamineSelection);
 			}
-		}
-
-		/// <summary>
-		/// Ends a grid command and returns to the stored mode.
-		/// </summary>
-		public void EndGridCommand()
-		{
-			this.mode = this.storedMode;
 		}
 
 

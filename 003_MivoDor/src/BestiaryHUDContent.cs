@@ -10,16 +10,13 @@ namespace MivoDor
 	{
 		private bool useBestiaryInfo = true;
 
-		private bool showOKCancel = false;
-
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.BestiaryHUDContent"/> class.
 		/// </summary>
 		/// <param name="parent">The choice interface receiving the box events.</param>
-		/// <param name="showOKCancel">The box shows OK and cancel buttons.</param>
+		/// <param name="showOKCancel">The box shows OK and cancel buttons (the parent's buttons are used).</param>
 		public BestiaryHUDContent(IChoice parent, bool showOKCancel) : base("", "", null, parent)
 		{
-			this.showOKCancel = showOKCancel;
 		}
 
 		/// <summary>
@@ -38,17 +35,6 @@ namespace MivoDor
 					this.useBestiaryInfo = value;
 					this.NewContent = true;
 				}
-			}
-		}
-
-		/// <summary>
-		/// Gets whether the box shows OK and cancel buttons.
-		/// </summary>
-		public bool ShowOKCancel
-		{
-			get
-			{
-				return this.showOKCancel;
 			}
 		}
 	}

@@ -94,14 +94,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets if actions are queued for the combatant.
-		/// </summary>
-		public bool HasNextAction
-		{
-			get { return this.nextActions.Count > 0; }
-		}
-
-		/// <summary>
 		/// Sets if the combatant's cell highlight is the selecting highlight.
 		/// </summary>
 		/// <param name="selecting">Selecting or not.</param>

@@ -44,14 +44,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the applied status effects.
-		/// </summary>
-		public List<StatusEffect> GetEffects()
-		{
-			return new List<StatusEffect>(this.effect);
-		}
-
-		/// <summary>
 		/// Gets the applied status effects that are shown in HUDs (not hidden).
 		/// </summary>
 		public List<StatusEffect> GetHUDEffects()

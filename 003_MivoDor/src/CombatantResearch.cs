@@ -68,24 +68,8 @@ namespace MivoDor
 			{
 				ResearchTree tree = new ResearchTree(this.owner, treeID);
 				tree.Changed += this.FireStateChanged;
+				tree.MarkFirstAdd();
 				this.trees.Add(tree);
-				this.FireChanged();
-				return true;
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// Removes a research tree.
-		/// </summary>
-		/// <param name="treeID">The research tree ID.</param>
-		public bool Remove(int treeID)
-		{
-			ResearchTree tree = this.Get(treeID);
-			if(tree != null)
-			{
-				tree.Changed -= this.FireStateChanged;
-				this.trees.Remove(tree);
 				this.FireChanged();
 				return true;
 			}

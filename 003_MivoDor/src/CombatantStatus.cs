@@ -89,7 +89,6 @@ namespace MivoDor
 		{
 			this.level = Mathf.Max(1, level);
 			this.CreateAttributes();
-			StatusDevelopment dev = this.owner.Setting.Development;
 			StatusDevelopment classDev = this.owner.Class.Current != null ? this.owner.Class.Current.Development : null;
 			for(int i = 0; i < this.statusValue.Length; i++)
 			{

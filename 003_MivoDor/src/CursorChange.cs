@@ -19,5 +19,13 @@ namespace MivoDor
 		public CursorChange()
 		{
 		}
+
+		/// <summary>
+		/// Shows the cursor texture at its hot spot.
+		/// </summary>
+		public void Show()
+		{
+			Cursor.SetCursor(this.texture, this.hotSpot, CursorMode.Auto);
+		}
 	}
 }

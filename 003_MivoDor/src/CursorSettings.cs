@@ -8,8 +8,6 @@ namespace MivoDor
 		[ORKEditorInfo("Default Cursor", "The default mouse cursor.", "", endFoldout = true)]
 		public CursorChange defaultCursor = new CursorChange();
 
-		private CursorType current = CursorType.Default;
-
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.CursorSettings"/> class.
 		/// </summary>
@@ -31,23 +29,12 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the cursor that is shown.
-		/// </summary>
-		public CursorType Current
-		{
-			get
-			{
-				return this.current;
-			}
-		}
-
-		/// <summary>
 		/// Shows a cursor.
 		/// </summary>
 		/// <param name="type">The cursor.</param>
 		public void ShowCursor(CursorType type)
 		{
-			this.current = type;
+			this.defaultCursor.Show();
 		}
 	}
 }

@@ -74,7 +74,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Nothing to do after defending.
+		/// The user defends (also when its battle events didn't calculate the action).
 		/// </summary>
 		protected override void ActionEndSetup()
 		{

@@ -83,7 +83,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Nothing to do after escaping.
+		/// Clears the user's last used ability.
 		/// </summary>
 		protected override void ActionEndSetup()
 		{

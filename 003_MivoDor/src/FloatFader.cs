@@ -8,11 +8,6 @@ namespace MivoDor
 	public class FloatFader
 	{
 		/// <summary>
-		/// The interpolation of the fade.
-		/// </summary>
-		protected EaseType interpolation;
-
-		/// <summary>
 		/// The time in seconds a fade takes.
 		/// </summary>
 		protected float fadeTime;
@@ -40,11 +35,10 @@ namespace MivoDor
 		/// <summary>
 		/// Initializes a new instance of the <see cref="FloatFader"/> class.
 		/// </summary>
-		/// <param name="interpolation">The interpolation.</param>
+		/// <param name="interpolation">The interpolation (linear).</param>
 		/// <param name="time">The time in seconds a fade takes.</param>
 		public FloatFader(EaseType interpolation, float time)
 		{
-			this.interpolation = interpolation;
 			this.fadeTime = time;
 		}
 

@@ -128,17 +128,5 @@ namespace MivoDor
 			}
 			return NumberValueHelper.GetValue(this.type, this.key, this.min, this.max);
 		}
-
-		/// <summary>
-		/// A short text describing the value (for the editor).
-		/// </summary>
-		public string GetInfoText()
-		{
-			if(NumberValueType.GameVariable == this.type)
-			{
-				return this.key + " (" + this.origin + ")";
-			}
-			return NumberValueHelper.GetInfoText(this.type, this.value, this.key, this.formulaID, this.min, this.max);
-		}
 	}
 }

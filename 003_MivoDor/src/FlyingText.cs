@@ -1,4 +1,5 @@
 using UnityEngine;
+using MivoDor.UI;
 
 namespace MivoDor
 {
@@ -25,22 +26,6 @@ namespace MivoDor
 		private string valueText = "";
 
 		private string valueFormat = "";
-
-		/// <summary>
-		/// The currently displayed text.
-		/// </summary>
-		public string Text
-		{
-			get { return this.text; }
-		}
-
-		/// <summary>
-		/// The text format used to display the text.
-		/// </summary>
-		public TextFormat TextFormat
-		{
-			get { return this.textFormat; }
-		}
 
 		/// <summary>
 		/// Shows a text for the defined time, the flying text is destroyed afterwards.
@@ -103,6 +88,13 @@ namespace MivoDor
 			{
 				Object.Destroy(this.gameObject);
 			}
+		}
+
+		private void OnGUI()
+		{
+			Vector3 position = VectorHelper.WorldToScreenPosition(this.transform.position, true);
+			new TextLabel(this.text, new Rect(position.x, position.y, Screen.width, Screen.height),
+				this.textFormat).Show();
 		}
 	}
 }

@@ -729,22 +729,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Closes the box: starts closing or closes now.
-		/// </summary>
-		/// <param name="closeImmediately">Close now.</param>
-		public void Close(bool closeImmediately)
-		{
-			if(closeImmediately)
-			{
-				this.SetOutDone();
-			}
-			else
-			{
-				this.InitOut();
-			}
-		}
-
-		/// <summary>
 		/// Gives the box the focus.
 		/// </summary>
 		public void SetFocus()
@@ -840,8 +824,33 @@ namespace MivoDor
 				UnityEngine.GUI.BeginGroup(this.windowRect);
 				this.content.ShowWindow();
 				UnityEngine.GUI.EndGroup();
+				this.ShowName();
 				this.content.ShowAfter();
 				UnityEngine.GUI.color = Color.white;
+			}
+		}
+
+		/// <summary>
+		/// Draws the content's name in the name box.
+		/// </summary>
+		private void ShowName()
+		{
+			if(this.content.Name != "")
+			{
+				Rect nameRect = this.settings.nameBounds;
+				if(this.settings.nameRelative)
+				{
+					Vector2 anchor = GUIHelper.GetRectAnchor(this.windowRect, this.settings.nameRelativeTo);
+					nameRect.x += anchor.x;
+					nameRect.y += anchor.y;
+				}
+				GUIHelper.GetRectAnchor(ref nameRect, -nameRect.width, -nameRect.height, this.settings.nameAnchor);
+				if(this.settings.showBox)
+				{
+					UnityEngine.GUI.Box(nameRect, "");
+				}
+				ValueHelper.RectRemovePadding(ref nameRect, this.settings.namePadding);
+				UnityEngine.GUI.Label(nameRect, this.content.Name);
 			}
 		}
 

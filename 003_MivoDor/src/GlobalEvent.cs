@@ -56,14 +56,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets a value indicating whether the global event's game event is running.
-		/// </summary>
-		public bool Running
-		{
-			get { return this.running; }
-		}
-
-		/// <summary>
 		/// Starts the global event's game event if it isn't running and the variable conditions are valid.
 		/// </summary>
 		/// <param name="startingObject">The starting object (e.g. the combatant calling the event), can be null.</param>

@@ -38,14 +38,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the move cost of the path.
-		/// </summary>
-		public float MoveCost
-		{
-			get { return this.moveCost; }
-		}
-
-		/// <summary>
 		/// Checks if the path starts next to the user's cell.
 		/// </summary>
 		/// <returns><c>true</c> if the path can be used.</returns>

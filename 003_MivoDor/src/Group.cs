@@ -192,14 +192,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The formation of the group, -1 if none.
-		/// </summary>
-		public int FormationID
-		{
-			get { return this.formationID; }
-		}
-
-		/// <summary>
 		/// True if this is the player's active group.
 		/// </summary>
 		public bool IsPlayerControlled()
@@ -430,24 +422,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Hides or shows a member.
-		/// </summary>
-		/// <param name="combatant">The combatant.</param>
-		/// <param name="hide">If set to <c>true</c> the member is hidden.</param>
-		public void SetHiddenMember(Combatant combatant, bool hide)
-		{
-			if(hide && this.member.Contains(combatant) && !this.hidden.Contains(combatant))
-			{
-				this.hidden.Add(combatant);
-				this.FireChanged();
-			}
-			else if(!hide && this.hidden.Remove(combatant))
-			{
-				this.FireChanged();
-			}
-		}
-
-		/// <summary>
 		/// Gets all (not hidden) members.
 		/// </summary>
 		public List<Combatant> GetGroup()
@@ -550,38 +524,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Adds a member to the battle group, if there's room.
-		/// </summary>
-		/// <param name="combatant">The combatant.</param>
-		public bool JoinBattle(Combatant combatant)
-		{
-			if(this.member.Contains(combatant) && !this.battle.Contains(combatant) &&
-				this.battle.Count < this.MaxBattleSize)
-			{
-				this.battleReserve.Remove(combatant);
-				this.battle.Add(combatant);
-				this.FireChanged();
-				return true;
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// Removes a member from the battle group.
-		/// </summary>
-		/// <param name="combatant">The combatant.</param>
-		public bool LeaveBattle(Combatant combatant)
-		{
-			if(this.battle.Remove(combatant))
-			{
-				this.gridFormation.RemoveCombatant(combatant);
-				this.FireChanged();
-				return true;
-			}
-			return false;
-		}
-
-		/// <summary>
 		/// Adds the members of the scope to the list.
 		/// </summary>
 		/// <param name="scope">The scope.</param>
@@ -649,15 +591,6 @@ namespace MivoDor
 				}
 			}
 			return null;
-		}
-
-		/// <summary>
-		/// Gets the first member of the combatant setting.
-		/// </summary>
-		/// <param name="combatantID">The combatant setting ID.</param>
-		public Combatant Get(int combatantID)
-		{
-			return this.GetMember(combatantID);
 		}
 
 		/// <summary>

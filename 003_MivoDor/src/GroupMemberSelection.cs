@@ -75,7 +75,7 @@ namespace MivoDor
 			// Same selection as above, but over the whole group rather than only battle members.
 			if (type == GroupMemberSelectionType.Combatant)
 			{
-				return combatant.Group.Get(this.combatantID);
+				return combatant.Group.GetMember(this.combatantID);
 			}
 			else if (GroupMemberSelectionType.Leader == type)
 			{

@@ -20,18 +20,5 @@ namespace MivoDor
 		public GroupSpots()
 		{
 		}
-
-		/// <summary>
-		/// Gets the offset of a group position (the last one for positions past the end).
-		/// </summary>
-		/// <param name="index">The group position.</param>
-		public Vector3 GetOffset(int index)
-		{
-			if(this.spot.Length == 0)
-			{
-				return Vector3.zero;
-			}
-			return this.spot[Mathf.Clamp(index, 0, this.spot.Length - 1)];
-		}
 	}
 }

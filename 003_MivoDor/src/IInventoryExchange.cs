@@ -47,11 +47,6 @@ namespace MivoDor
 		IContentSimple GetContent();
 
 		/// <summary>
-		/// Fires the changed event.
-		/// </summary>
-		void FireChanged();
-
-		/// <summary>
 		/// Fires the changed event if the data of the checked parts changed.
 		/// </summary>
 		void CheckDataChanged(bool checkItems, bool checkWeapons, bool checkArmors, bool checkAIBehaviours, bool checkAIRulesets, bool checkCraftingRecipes);

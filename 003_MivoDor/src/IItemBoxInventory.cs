@@ -6,14 +6,6 @@ namespace MivoDor
 	public interface IItemBoxInventory
 	{
 		/// <summary>
-		/// The inventory of the item box.
-		/// </summary>
-		Inventory Inventory
-		{
-			get;
-		}
-
-		/// <summary>
 		/// The content displayed for the item box.
 		/// </summary>
 		IContent Content
@@ -33,10 +25,5 @@ namespace MivoDor
 		/// Gets the space limit of the item box.
 		/// </summary>
 		float GetInventoryLimit();
-
-		/// <summary>
-		/// Stores the inventory in the item box.
-		/// </summary>
-		void UpdateItemBox();
 	}
 }

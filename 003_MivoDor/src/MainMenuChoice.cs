@@ -52,17 +52,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the box of the main menu, null if it's not shown.
-		/// </summary>
-		public GUIBox Box
-		{
-			get
-			{
-				return this.box;
-			}
-		}
-
-		/// <summary>
 		/// Shows the main menu.
 		/// </summary>
 		public void Show()
@@ -98,17 +87,6 @@ namespace MivoDor
 			else
 			{
 				((DialogueContent)this.box.Content).Update("", this.title[ORK.Game.Language], choices.ToArray(), 0);
-			}
-		}
-
-		/// <summary>
-		/// Closes the main menu.
-		/// </summary>
-		public void Close()
-		{
-			if(GUIBox.IsActive(this.box))
-			{
-				this.box.InitOut();
 			}
 		}
 

@@ -57,17 +57,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the open menu screens.
-		/// </summary>
-		public List<MenuScreen> Screens
-		{
-			get
-			{
-				return this.screens;
-			}
-		}
-
-		/// <summary>
 		/// Adds an opened menu screen.
 		/// </summary>
 		/// <param name="screen">The menu screen.</param>

@@ -51,7 +51,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Registers a listener to changes of the game variables (and the object's combatant).
+		/// Registers a listener to changes of the game variables.
 		/// </summary>
 		/// <param name="gameObject">The game object.</param>
 		/// <param name="notify">The listener.</param>

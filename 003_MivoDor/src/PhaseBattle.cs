@@ -34,14 +34,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets if it's the player group's phase.
-		/// </summary>
-		public bool IsPlayerPhase
-		{
-			get { return this.playerPhase; }
-		}
-
-		/// <summary>
 		/// Starts the battle with the player group's phase.
 		/// </summary>
 		/// <param name="combatants">The combatants.</param>

@@ -100,31 +100,6 @@ namespace MivoDor
 			get { return this.GetGroup(this.activeGroupID); }
 		}
 
-		/// <summary>
-		/// The ID of the active player group.
-		/// </summary>
-		public int ActiveGroupID
-		{
-			get { return this.activeGroupID; }
-		}
-
-		/// <summary>
-		/// Makes another player group the active group.
-		/// </summary>
-		/// <param name="groupID">The player group ID.</param>
-		public void SetActiveGroup(int groupID)
-		{
-			if(this.activeGroupID != groupID)
-			{
-				Combatant oldPlayer = this.Player;
-				this.ActiveGroup.Changed -= this.ActiveGroupChanged;
-				this.activeGroupID = groupID;
-				this.ActiveGroup.Changed += this.ActiveGroupChanged;
-				this.FirePlayerChanged(oldPlayer);
-				this.FireGroupChanged();
-			}
-		}
-
 		private void ActiveGroupChanged(Group group)
 		{
 			this.FireGroupChanged();
@@ -226,7 +201,7 @@ namespace MivoDor
 
 		#region Save game
 		/// <summary>
-		/// Saves the player groups.
+		/// Saves the player groups and, if set, the player's position.
 		/// </summary>
 		public DataObject SaveGame()
 		{
@@ -240,11 +215,17 @@ namespace MivoDor
 				list.Add(groupData);
 			}
 			data.Set("groups", list.ToArray());
+			GameObject player = this.GetPlayer();
+			if(ORK.SaveGameMenu.saveGroupPosition && player != null)
+			{
+				data.Set("position", ArrayHelper.ToArray(player.transform.position));
+				data.Set("rotation", ArrayHelper.ToArray(player.transform.eulerAngles));
+			}
 			return data;
 		}
 
 		/// <summary>
-		/// Loads the player groups.
+		/// Loads the player groups and spawns the player at a saved position.
 		/// </summary>
 		/// <param name="data">The save data.</param>
 		public void LoadGame(DataObject data)
@@ -271,6 +252,16 @@ namespace MivoDor
 				this.ActiveGroup.Changed += this.ActiveGroupChanged;
 				this.FirePlayerChanged(oldPlayer);
 				this.FireGroupChanged();
+
+				float[] position = null;
+				float[] rotation = null;
+				data.Get("position", out position);
+				data.Get("rotation", out rotation);
+				if(ORK.SaveGameMenu.saveGroupPosition && position != null && rotation != null)
+				{
+					this.SpawnPlayer(ArrayHelper.GetVector3(position), true,
+						ArrayHelper.GetVector3(rotation).y, false, Vector3.one);
+				}
 			}
 		}
 		#endregion

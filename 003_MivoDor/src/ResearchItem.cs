@@ -58,14 +58,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the index of the item in the research tree.
-		/// </summary>
-		public int Index
-		{
-			get { return this.index; }
-		}
-
-		/// <summary>
 		/// Gets the state.
 		/// </summary>
 		public ResearchItemState State
@@ -360,43 +352,11 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Marks the item on first add.
-		/// </summary>
-		public bool MarkFirstAdd()
-		{
-			return MarkNewContent.ResearchTree.MarkFirstAdd(this);
-		}
-
-		/// <summary>
-		/// Marks the item on each add.
-		/// </summary>
-		public bool MarkEachAdd()
-		{
-			return MarkNewContent.ResearchTree.MarkEachAdd(this);
-		}
-
-		/// <summary>
 		/// Marks the item on each change.
 		/// </summary>
 		public bool MarkEachChange()
 		{
 			return MarkNewContent.ResearchTree.MarkEachChange(this);
-		}
-
-		/// <summary>
-		/// Unmarks the item when viewed.
-		/// </summary>
-		public bool UnmarkView(Combatant owner, int unmarkID)
-		{
-			return MarkNewContent.ResearchTree.UnmarkView(this, unmarkID);
-		}
-
-		/// <summary>
-		/// Unmarks the item when selected.
-		/// </summary>
-		public bool UnmarkSelection(Combatant owner, int unmarkID)
-		{
-			return MarkNewContent.ResearchTree.UnmarkSelection(this, unmarkID);
 		}
 		#endregion
 

@@ -245,38 +245,6 @@ namespace MivoDor
 		{
 			return MarkNewContent.ResearchTree.MarkFirstAdd(this);
 		}
-
-		/// <summary>
-		/// Marks the tree on each add.
-		/// </summary>
-		public bool MarkEachAdd()
-		{
-			return MarkNewContent.ResearchTree.MarkEachAdd(this);
-		}
-
-		/// <summary>
-		/// Marks the tree on each change.
-		/// </summary>
-		public bool MarkEachChange()
-		{
-			return MarkNewContent.ResearchTree.MarkEachChange(this);
-		}
-
-		/// <summary>
-		/// Unmarks the tree when viewed.
-		/// </summary>
-		public bool UnmarkView(Combatant owner, int unmarkID)
-		{
-			return MarkNewContent.ResearchTree.UnmarkView(this, unmarkID);
-		}
-
-		/// <summary>
-		/// Unmarks the tree when selected.
-		/// </summary>
-		public bool UnmarkSelection(Combatant owner, int unmarkID)
-		{
-			return MarkNewContent.ResearchTree.UnmarkSelection(this, unmarkID);
-		}
 		#endregion
 
 		#region ISaveData

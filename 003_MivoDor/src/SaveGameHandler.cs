@@ -235,12 +235,6 @@ namespace MivoDor
 				if(ORK.SaveGameMenu.saveGroupPosition)
 				{
 					data.Set("scenename", SceneManager.GetActiveScene().name);
-					GameObject player = ORK.Game.PlayerHandler.GetPlayer();
-					if(player != null)
-					{
-						data.Set("position", ArrayHelper.ToArray(player.transform.position));
-						data.Set("rotation", ArrayHelper.ToArray(player.transform.eulerAngles));
-					}
 					//File info
 					info = info.Replace("%a", ORK.Areas.GetName(ORK.Game.AreaID));
 					
@@ -392,15 +386,6 @@ namespace MivoDor
 					}
 					if(ORK.SaveGameMenu.saveGroupPosition)
 					{
-						float[] position = null;
-						float[] rotation = null;
-						data.Get("position", out position);
-						data.Get("rotation", out rotation);
-						if(position != null && rotation != null)
-						{
-							ORK.Game.PlayerHandler.SpawnPlayer(ArrayHelper.GetVector3(position),
-								true, ArrayHelper.GetVector3(rotation).y, false, Vector3.one);
-						}
 						if(ORK.SaveGameMenu.saveCameraPosition
 						   && cam != null)
 						{

@@ -61,17 +61,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the box of the menu, null if it's not shown.
-		/// </summary>
-		public GUIBox Box
-		{
-			get
-			{
-				return this.box;
-			}
-		}
-
-		/// <summary>
 		/// Shows the menu.
 		/// </summary>
 		/// <param name="closed">Called when the menu closes without saving or loading, or null.</param>

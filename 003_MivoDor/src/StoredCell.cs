@@ -17,14 +17,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the stored cell.
-		/// </summary>
-		public BattleGridCellComponent Cell
-		{
-			get { return this.cell; }
-		}
-
-		/// <summary>
 		/// Stores the cell a combatant stands on.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>

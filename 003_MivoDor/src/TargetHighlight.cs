@@ -17,14 +17,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the selected target.
-		/// </summary>
-		public Combatant Selected
-		{
-			get { return this.selected; }
-		}
-
-		/// <summary>
 		/// Gets the shortcut whose use on the target is shown.
 		/// </summary>
 		public IShortcut TooltipShortcut

@@ -44,15 +44,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets or sets the damage multiplier.
-		/// </summary>
-		public float DamageMultiplier
-		{
-			get { return this.damageMultiplier; }
-			set { this.damageMultiplier = value; }
-		}
-
-		/// <summary>
 		/// Sets the target range the action uses.
 		/// </summary>
 		/// <param name="range">The target range.</param>

@@ -129,7 +129,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Changes the target's status value.
+		/// Changes the target's status value; damage plays the damage type's damage animation.
 		/// </summary>
 		public void ChangeValue(Combatant user, Combatant target, GameObject flyingTextTargetObject,
 			float damageFactor, float damageMultiplier, IStatusValueChangeSource changeSource,
@@ -149,6 +149,11 @@ namespace MivoDor
 				// death is checked by the status change after all its changes, knowing the user
 				target.Status[this.statusID].AddValue(this.IsSub ? -change : change, isCritical,
 					false, true, this.ignoreBarrier, true, true, source);
+			}
+			if(this.IsSub && change > 0 && damageType != null && damageType.useDamage &&
+				target.Status[this.statusID].Setting.animateDamage)
+			{
+				target.Animations.Play(damageType.damageAnimationTypeID);
 			}
 		}
 	}

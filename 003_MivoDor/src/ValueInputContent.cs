@@ -211,6 +211,7 @@ namespace MivoDor
 					this.inputs[i].CreateObject(i, this.box, this.panel, delegate(int change)
 					{
 						this.selection = index;
+						this.inputs[index].UpdateObjectInput();
 						this.InputChanged(index);
 					});
 				}

@@ -35,14 +35,6 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// True for the game's global variables.
-		/// </summary>
-		public bool IsGlobal
-		{
-			get { return this.isGlobal; }
-		}
-
-		/// <summary>
 		/// True if no variable is set.
 		/// </summary>
 		public bool IsEmpty

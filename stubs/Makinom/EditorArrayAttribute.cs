@@ -10,21 +10,6 @@ namespace Makinom
 	public class EditorArrayAttribute : Attribute
 	{
 		/// <summary>
-		/// The array is shown.
-		/// </summary>
-		public bool isVisible;
-
-		/// <summary>
-		/// Title, help text and extra text of the add button.
-		/// </summary>
-		public string[] addText;
-
-		/// <summary>
-		/// Title, help text and extra text of the remove button.
-		/// </summary>
-		public string[] removeText;
-
-		/// <summary>
 		/// Shows the copy button.
 		/// </summary>
 		public bool isCopy = false;
@@ -50,9 +35,6 @@ namespace Makinom
 		public EditorArrayAttribute(bool isVisible, string addTitle, string addHelp, string addExtra,
 			string removeTitle, string removeHelp, string removeExtra)
 		{
-			this.isVisible = isVisible;
-			this.addText = new string[] {addTitle, addHelp, addExtra};
-			this.removeText = new string[] {removeTitle, removeHelp, removeExtra};
 		}
 	}
 }

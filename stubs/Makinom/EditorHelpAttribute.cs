@@ -10,16 +10,10 @@ namespace Makinom
 	public class EditorHelpAttribute : Attribute
 	{
 		/// <summary>
-		/// Title, help text and extra text.
-		/// </summary>
-		public string[] text;
-
-		/// <summary>
 		/// Creates the help.
 		/// </summary>
 		public EditorHelpAttribute(string title, string help, string extra)
 		{
-			this.text = new string[] {title, help, extra};
 		}
 	}
 }

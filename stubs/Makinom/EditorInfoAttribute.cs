@@ -10,11 +10,6 @@ namespace Makinom
 	public class EditorInfoAttribute : Attribute
 	{
 		/// <summary>
-		/// Title, help text and extra text of a foldout that begins at the field (null for none).
-		/// </summary>
-		public string[] foldoutText;
-
-		/// <summary>
 		/// Ends the foldout after the field.
 		/// </summary>
 		public bool endFoldout = false;
@@ -41,7 +36,6 @@ namespace Makinom
 		/// </summary>
 		public EditorInfoAttribute(string title, string help, string extra)
 		{
-			this.foldoutText = new string[] {title, help, extra};
 		}
 	}
 }

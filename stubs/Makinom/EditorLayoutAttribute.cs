@@ -10,16 +10,6 @@ namespace Makinom
 	public class EditorLayoutAttribute : Attribute
 	{
 		/// <summary>
-		/// The field that is checked.
-		/// </summary>
-		public string checkField;
-
-		/// <summary>
-		/// The value the field must have.
-		/// </summary>
-		public object fieldValue;
-
-		/// <summary>
 		/// Ends the check group after the field.
 		/// </summary>
 		public bool endCheckGroup = false;
@@ -34,8 +24,6 @@ namespace Makinom
 		/// </summary>
 		public EditorLayoutAttribute(string checkField, object fieldValue)
 		{
-			this.checkField = checkField;
-			this.fieldValue = fieldValue;
 		}
 	}
 }

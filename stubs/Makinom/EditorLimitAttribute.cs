@@ -10,16 +10,10 @@ namespace Makinom
 	public class EditorLimitAttribute : Attribute
 	{
 		/// <summary>
-		/// The lowest value.
-		/// </summary>
-		public float minimum;
-
-		/// <summary>
 		/// Limits the field to the lowest value.
 		/// </summary>
 		public EditorLimitAttribute(float minimum)
 		{
-			this.minimum = minimum;
 		}
 	}
 }

@@ -10,16 +10,10 @@ namespace Makinom
 	public class NodeInfoAttribute : Attribute
 	{
 		/// <summary>
-		/// The category (sub categories separated by '/').
-		/// </summary>
-		public string category;
-
-		/// <summary>
 		/// Lists the node in the category.
 		/// </summary>
 		public NodeInfoAttribute(string category)
 		{
-			this.category = category;
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Makinom
 		/// </summary>
 		/// <returns>The encoded data.</returns>
 		/// <param name="data">The plain data.</param>
-		public virtual string SaveGame(string data)
+		public string SaveGame(string data)
 		{
 			return Convert.ToBase64String(Encoding.UTF8.GetBytes(data));
 		}
@@ -24,7 +24,7 @@ namespace Makinom
 		/// </summary>
 		/// <returns>The plain data.</returns>
 		/// <param name="data">The encoded data.</param>
-		public virtual string LoadGame(string data)
+		public string LoadGame(string data)
 		{
 			return Encoding.UTF8.GetString(Convert.FromBase64String(data));
 		}

@@ -16,7 +16,7 @@ namespace UnityEditor
 {
 	/// <summary>
 	/// Assets as files under the root folder (the current directory unless set). An asset file holds its type
-	/// and public fields as JSON, and the objects added to it; loading reads them into new instances.
+	/// and public fields as JSON; loading reads them into a new instance.
 	/// </summary>
 	public static class AssetDatabase
 	{
@@ -73,33 +73,6 @@ namespace UnityEditor
 			Write(path);
 		}
 
-		/// <summary>Adds an object to an asset file.</summary>
-		public static void AddObjectToAsset(Object objectToAdd, string path)
-		{
-			path = Normalize(path);
-			if(!loaded.TryGetValue(path, out List<Object> list))
-			{
-				LoadAll(path);
-				loaded.TryGetValue(path, out list);
-			}
-			if(list != null && !list.Contains(objectToAdd))
-			{
-				list.Add(objectToAdd);
-				paths[objectToAdd] = path;
-				Write(path);
-			}
-		}
-
-		/// <summary>Adds an object to the file of an asset.</summary>
-		public static void AddObjectToAsset(Object objectToAdd, Object assetObject)
-		{
-			string path = GetAssetPath(assetObject);
-			if(path != "")
-			{
-				AddObjectToAsset(objectToAdd, path);
-			}
-		}
-
 		/// <summary>Writes all loaded assets to their files.</summary>
 		public static void SaveAssets()
 		{
@@ -145,8 +118,8 @@ namespace UnityEditor
 			return (T)LoadAssetAtPath(assetPath, typeof(T));
 		}
 
-		/// <summary>The asset and the objects added to it, at the path.</summary>
-		public static Object[] LoadAllAssetsAtPath(string assetPath)
+		/// <summary>The objects of the asset file at the path.</summary>
+		private static Object[] LoadAllAssetsAtPath(string assetPath)
 		{
 			string path = Normalize(assetPath);
 			if(!loaded.TryGetValue(path, out List<Object> list) || list.Exists(o => o == null))
@@ -377,47 +350,6 @@ namespace UnityEditor
 				return true;
 			}
 			return false;
-		}
-
-		/// <summary>Moves an asset file; "" on success, else the error.</summary>
-		public static string MoveAsset(string oldPath, string newPath)
-		{
-			oldPath = Normalize(oldPath);
-			newPath = Normalize(newPath);
-			if(!File.Exists(Full(oldPath)))
-			{
-				return "Source file does not exist: " + oldPath;
-			}
-			if(File.Exists(Full(newPath)))
-			{
-				return "Destination already exists: " + newPath;
-			}
-			File.Move(Full(oldPath), Full(newPath));
-			Forget(newPath);
-			if(loaded.TryGetValue(oldPath, out List<Object> list))
-			{
-				loaded.Remove(oldPath);
-				loaded[newPath] = list;
-				foreach(Object o in list)
-				{
-					paths[o] = newPath;
-				}
-			}
-			return "";
-		}
-
-		/// <summary>Creates a folder in a parent folder; returns its GUID.</summary>
-		public static string CreateFolder(string parentFolder, string newFolderName)
-		{
-			string path = Normalize(parentFolder) + "/" + newFolderName;
-			Directory.CreateDirectory(Full(path));
-			return AssetPathToGUID(path);
-		}
-
-		/// <summary>True if the path is a folder.</summary>
-		public static bool IsValidFolder(string path)
-		{
-			return Directory.Exists(Full(Normalize(path)));
 		}
 
 		private static void Forget(string path)

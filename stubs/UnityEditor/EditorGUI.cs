@@ -12,8 +12,6 @@ namespace UnityEditor
 		/// <summary>A small space.</summary>
 		public static void Separator() { }
 
-		public static void Space() { }
-
 		/// <summary>Starts a row.</summary>
 		public static Rect BeginHorizontal(params GUILayoutOption[] options) { return new Rect(); }
 
@@ -35,9 +33,6 @@ namespace UnityEditor
 		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 
-		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) { return scrollPosition; }
-
 		/// <summary>Ends a scroll view.</summary>
 		public static void EndScrollView() { }
 
@@ -50,14 +45,8 @@ namespace UnityEditor
 		/// <summary>A label with a text.</summary>
 		public static void LabelField(string label, string label2, params GUILayoutOption[] options) { }
 
-		/// <summary>A label with a text.</summary>
-		public static void LabelField(string label, string label2, GUIStyle style, params GUILayoutOption[] options) { }
-
 		/// <summary>A label.</summary>
 		public static void LabelField(GUIContent label, params GUILayoutOption[] options) { }
-
-		/// <summary>A label.</summary>
-		public static void LabelField(GUIContent label, GUIStyle style, params GUILayoutOption[] options) { }
 
 		/// <summary>A help box.</summary>
 		public static void HelpBox(string message, MessageType type) { }
@@ -66,25 +55,13 @@ namespace UnityEditor
 		public static void HelpBox(string message, MessageType type, bool wide) { }
 
 		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(bool value, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A toggle; returns the value passed.</summary>
 		public static bool Toggle(string label, bool value, params GUILayoutOption[] options) { return value; }
 
 		/// <summary>A toggle; returns the value passed.</summary>
 		public static bool Toggle(GUIContent label, bool value, params GUILayoutOption[] options) { return value; }
 
-		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(string label, bool value, GUIStyle style, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(GUIContent label, bool value, GUIStyle style, params GUILayoutOption[] options) { return value; }
-
 		/// <summary>A toggle with the label on the right; returns the value passed.</summary>
 		public static bool ToggleLeft(string label, bool value, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A toggle with the label on the right; returns the value passed.</summary>
-		public static bool ToggleLeft(GUIContent label, bool value, params GUILayoutOption[] options) { return value; }
 
 		/// <summary>A text field; returns the text passed.</summary>
 		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
@@ -94,15 +71,6 @@ namespace UnityEditor
 
 		/// <summary>A text field; returns the text passed.</summary>
 		public static string TextField(GUIContent label, string text, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>A text field; returns the text passed.</summary>
-		public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>A text field; returns the text passed.</summary>
-		public static string TextField(string label, string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-
-		/// <summary>A text field; returns the text passed.</summary>
-		public static string TextField(GUIContent label, string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
 
 		/// <summary>A text area; returns the text passed.</summary>
 		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
@@ -131,20 +99,8 @@ namespace UnityEditor
 		/// <summary>An int slider; returns the value passed, clamped.</summary>
 		public static int IntSlider(int value, int leftValue, int rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
 
-		/// <summary>An int slider; returns the value passed, clamped.</summary>
-		public static int IntSlider(string label, int value, int leftValue, int rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
-
-		/// <summary>An int slider; returns the value passed, clamped.</summary>
-		public static int IntSlider(GUIContent label, int value, int leftValue, int rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
-
-		/// <summary>A slider; returns the value passed, clamped.</summary>
-		public static float Slider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
-
 		/// <summary>A slider; returns the value passed, clamped.</summary>
 		public static float Slider(string label, float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
-
-		/// <summary>A slider; returns the value passed, clamped.</summary>
-		public static float Slider(GUIContent label, float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
 
 		/// <summary>A popup; returns the index passed.</summary>
 		public static int Popup(int selectedIndex, string[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
@@ -153,16 +109,7 @@ namespace UnityEditor
 		public static int Popup(string label, int selectedIndex, string[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
 
 		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(int selectedIndex, string[] displayedOptions, GUIStyle style, params GUILayoutOption[] options) { return selectedIndex; }
-
-		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(string label, int selectedIndex, string[] displayedOptions, GUIStyle style, params GUILayoutOption[] options) { return selectedIndex; }
-
-		/// <summary>A popup; returns the index passed.</summary>
 		public static int Popup(GUIContent label, int selectedIndex, GUIContent[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
-
-		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(int selectedIndex, GUIContent[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
 
 		/// <summary>An enum popup; returns the value passed.</summary>
 		public static Enum EnumPopup(Enum selected, params GUILayoutOption[] options) { return selected; }
@@ -173,15 +120,6 @@ namespace UnityEditor
 		/// <summary>An enum popup; returns the value passed.</summary>
 		public static Enum EnumPopup(GUIContent label, Enum selected, params GUILayoutOption[] options) { return selected; }
 
-		/// <summary>An enum popup; returns the value passed.</summary>
-		public static Enum EnumPopup(Enum selected, GUIStyle style, params GUILayoutOption[] options) { return selected; }
-
-		/// <summary>An enum popup; returns the value passed.</summary>
-		public static Enum EnumPopup(string label, Enum selected, GUIStyle style, params GUILayoutOption[] options) { return selected; }
-
-		/// <summary>An enum popup; returns the value passed.</summary>
-		public static Enum EnumPopup(GUIContent label, Enum selected, GUIStyle style, params GUILayoutOption[] options) { return selected; }
-
 		/// <summary>An object field; returns the object passed.</summary>
 		public static Object ObjectField(Object obj, Type objType, bool allowSceneObjects, params GUILayoutOption[] options) { return obj; }
 
@@ -190,9 +128,6 @@ namespace UnityEditor
 
 		/// <summary>An object field; returns the object passed.</summary>
 		public static Object ObjectField(GUIContent label, Object obj, Type objType, bool allowSceneObjects, params GUILayoutOption[] options) { return obj; }
-
-		/// <summary>A 2D vector field; returns the value passed.</summary>
-		public static Vector2 Vector2Field(string label, Vector2 value, params GUILayoutOption[] options) { return value; }
 
 		/// <summary>A 2D vector field; returns the value passed.</summary>
 		public static Vector2 Vector2Field(GUIContent label, Vector2 value, params GUILayoutOption[] options) { return value; }
@@ -219,16 +154,7 @@ namespace UnityEditor
 		public static int MaskField(string label, int mask, string[] displayedOptions, params GUILayoutOption[] options) { return mask; }
 
 		/// <summary>A colour field; returns the value passed.</summary>
-		public static Color ColorField(string label, Color value, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A colour field; returns the value passed.</summary>
 		public static Color ColorField(GUIContent label, Color value, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A colour field; returns the value passed.</summary>
-		public static Color ColorField(Color value, params GUILayoutOption[] options) { return value; }
-
-		/// <summary>A foldout; returns the state passed.</summary>
-		public static bool Foldout(bool foldout, string content) { return foldout; }
 
 		/// <summary>A foldout; returns the state passed.</summary>
 		public static bool Foldout(bool foldout, string content, GUIStyle style) { return foldout; }
@@ -238,18 +164,12 @@ namespace UnityEditor
 
 		/// <summary>A property field; true if it has children shown (never: nothing is drawn).</summary>
 		public static bool PropertyField(SerializedProperty property, bool includeChildren, params GUILayoutOption[] options) { return false; }
-
-		/// <summary>A property field.</summary>
-		public static bool PropertyField(SerializedProperty property, params GUILayoutOption[] options) { return false; }
 	}
 
 	/// <summary>Editor controls at rectangles: draw nothing and hand the values back.</summary>
 	public static class EditorGUI
 	{
 		private static Stack<bool> enabledBefore = new Stack<bool>();
-
-		/// <summary>The text editor of the focused text field (none: nothing is drawn).</summary>
-		private static TextEditor activeEditor;
 
 		/// <summary>The indent level of labels.</summary>
 		public static int indentLevel { get; set; }

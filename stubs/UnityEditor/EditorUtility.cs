@@ -22,12 +22,6 @@ namespace UnityEditor
 			return true;
 		}
 
-		/// <summary>A dialog: answers ok (true).</summary>
-		public static bool DisplayDialog(string title, string message, string ok)
-		{
-			return true;
-		}
-
 		/// <summary>A save panel: answers a new path in Assets (the default name, else "New File").</summary>
 		public static string SaveFilePanelInProject(string title, string defaultName, string extension, string message)
 		{
@@ -177,13 +171,6 @@ namespace UnityEditor
 	/// <summary>A scene of the build settings.</summary>
 	public class EditorBuildSettingsScene
 	{
-		/// <summary>A scene of the build.</summary>
-		public EditorBuildSettingsScene(string path, bool enabled)
-		{
-			this.path = path;
-			this.enabled = enabled;
-		}
-
 		/// <summary>The scene file path.</summary>
 		public string path { get; set; }
 

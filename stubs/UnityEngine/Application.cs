@@ -5,6 +5,16 @@ using System.IO;
 
 namespace UnityEngine
 {
+	/// <summary>How the cursor is drawn.</summary>
+	public enum CursorMode { Auto, ForceSoftware }
+
+	/// <summary>The mouse cursor; nothing is drawn here.</summary>
+	public static class Cursor
+	{
+		/// <summary>Sets the cursor texture (draws nothing).</summary>
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
+	}
+
 	/// <summary>The platforms the game runs on.</summary>
 	public enum RuntimePlatform
 	{
@@ -109,9 +119,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 
-		/// <summary>Stores a float.</summary>
-		public static void SetFloat(string key, float value) { values[key] = value; }
-
 		/// <summary>The float of the key, or the default.</summary>
 		public static float GetFloat(string key, float defaultValue = 0)
 		{
@@ -175,12 +182,6 @@ namespace UnityEngine
 	/// <summary>Assets loaded by path: what the host added.</summary>
 	public static class Resources
 	{
-		/// <summary>The asset at the path, or null.</summary>
-		public static Object Load(string path)
-		{
-			return Host.GetResource(path);
-		}
-
 		/// <summary>The asset at the path if it has the type, else null.</summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{

@@ -26,23 +26,16 @@ namespace UnityEngine
 	/// <summary>An image with pixels.</summary>
 	public class Texture2D : Texture
 	{
-		private Color[] pixels;
-
 		/// <summary>Creates a texture of a size.</summary>
 		public Texture2D(int width, int height)
 		{
 			this.width = width;
 			this.height = height;
-			this.pixels = new Color[Math.Max(0, width * height)];
 		}
 
-		/// <summary>Sets a pixel.</summary>
+		/// <summary>Sets a pixel (nothing is drawn here).</summary>
 		public void SetPixel(int x, int y, Color color)
 		{
-			if(x >= 0 && y >= 0 && x < this.width && y < this.height)
-			{
-				this.pixels[y * this.width + x] = color;
-			}
 		}
 
 		/// <summary>Takes the size of a PNG image (its pixels are not decoded: nothing is drawn); false if it is no PNG.</summary>
@@ -55,7 +48,6 @@ namespace UnityEngine
 			}
 			this.width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
 			this.height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-			this.pixels = new Color[this.width * this.height];
 			return true;
 		}
 
@@ -68,13 +60,6 @@ namespace UnityEngine
 	/// <summary>A texture the camera renders into.</summary>
 	public class RenderTexture : Texture
 	{
-		/// <summary>Creates a render texture.</summary>
-		public RenderTexture(int width, int height, int depth)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
 		/// <summary>Creates a render texture like another one.</summary>
 		public RenderTexture(RenderTexture textureToCopy)
 		{
@@ -83,19 +68,15 @@ namespace UnityEngine
 			this.wrapMode = textureToCopy.wrapMode;
 		}
 
-		/// <summary>Creates the texture on the graphics card; true when created.</summary>
+		/// <summary>Creates the texture on the graphics card; true when created (nothing to do here).</summary>
 		public bool Create()
 		{
-			this.created = true;
 			return true;
 		}
-
-		private bool created;
 
 		/// <summary>Frees the texture on the graphics card (nothing to do here).</summary>
 		public void Release()
 		{
-			this.created = false;
 		}
 	}
 
@@ -146,9 +127,6 @@ namespace UnityEngine
 		/// <summary>Loops the clip.</summary>
 		public bool loop { get; set; }
 
-		/// <summary>The priority (0 highest .. 256).</summary>
-		public int priority { get; set; } = 128;
-
 		/// <summary>Plays when the object wakes.</summary>
 		public bool playOnAwake { get; set; } = true;
 
@@ -187,11 +165,6 @@ namespace UnityEngine
 
 		/// <summary>Plays a clip once beside the own clip.</summary>
 		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-		}
-
-		/// <summary>Plays a clip once beside the own clip.</summary>
-		public void PlayOneShot(AudioClip clip)
 		{
 		}
 	}
@@ -241,14 +214,8 @@ namespace UnityEngine
 		/// <summary>The near clipping distance.</summary>
 		public float nearClipPlane { get; set; } = 0.3f;
 
-		/// <summary>The render order.</summary>
-		public float depth { get; set; }
-
 		/// <summary>The texture to render into (null = screen).</summary>
 		public RenderTexture targetTexture { get; set; }
-
-		/// <summary>The clear colour.</summary>
-		public Color backgroundColor { get; set; } = Color.black;
 
 		/// <summary>A world point on the screen; z is the distance along the view.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 position)
@@ -290,19 +257,11 @@ namespace UnityEngine
 		{
 			get { return this.enabled && this.gameObject.activeInHierarchy && Camera.allCamerasCount > 0; }
 		}
-
-		/// <summary>The box around the renderer in the world.</summary>
-		public Bounds bounds { get { return new Bounds(this.transform.position, this.transform.lossyScale); } }
 	}
 
 	/// <summary>Direct drawing (draws nothing here).</summary>
 	public static class Graphics
 	{
-		/// <summary>Draws a texture.</summary>
-		public static void DrawTexture(Rect screenRect, Texture texture)
-		{
-		}
-
 		/// <summary>Draws a texture with a material.</summary>
 		public static void DrawTexture(Rect screenRect, Texture texture, Material mat)
 		{
@@ -324,27 +283,14 @@ namespace UnityEngine
 	/// <summary>Emits particles.</summary>
 	public class ParticleSystem : Component
 	{
-		private bool playing;
-
-		/// <summary>True while emitting.</summary>
-		public bool isPlaying { get { return this.playing; } }
-
-		/// <summary>Starts emitting, with the child systems if withChildren.</summary>
+		/// <summary>Starts emitting, with the child systems if withChildren (nothing is drawn here).</summary>
 		public void Play(bool withChildren)
 		{
-			foreach(ParticleSystem ps in withChildren ? this.GetComponentsInChildren<ParticleSystem>() : new ParticleSystem[] { this })
-			{
-				ps.playing = true;
-			}
 		}
 
-		/// <summary>Stops emitting, with the child systems if withChildren.</summary>
+		/// <summary>Stops emitting, with the child systems if withChildren (nothing is drawn here).</summary>
 		public void Stop(bool withChildren)
 		{
-			foreach(ParticleSystem ps in withChildren ? this.GetComponentsInChildren<ParticleSystem>() : new ParticleSystem[] { this })
-			{
-				ps.playing = false;
-			}
 		}
 	}
 
@@ -388,9 +334,6 @@ namespace UnityEngine
 		/// <summary>The clip.</summary>
 		public AnimationClip clip { get; internal set; }
 
-		/// <summary>The name.</summary>
-		public string name { get; internal set; }
-
 		/// <summary>The clip's length in seconds.</summary>
 		public float length { get { return this.clip != null ? this.clip.length : 0; } }
 
@@ -414,12 +357,6 @@ namespace UnityEngine
 				AnimationState state;
 				return name != null && this.states.TryGetValue(name, out state) ? state : null;
 			}
-		}
-
-		/// <summary>Adds a clip under a name.</summary>
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			this.states[newName] = new AnimationState { clip = clip, name = newName };
 		}
 
 		/// <summary>Plays the named clip, stopping the others; false if there is no such clip.</summary>
@@ -459,32 +396,16 @@ namespace UnityEngine
 	/// <summary>A key of a curve.</summary>
 	public struct Keyframe
 	{
-		/// <summary>Creates a key.</summary>
-		public Keyframe(float time, float value)
-		{
-			this.time = time;
-			this.value = value;
-		}
-
 		/// <summary>The time.</summary>
 		public float time { get; set; }
-
-		/// <summary>The value.</summary>
-		public float value { get; set; }
 	}
 
-	/// <summary>A curve of keys; evaluated linearly between them.</summary>
+	/// <summary>A curve of keys.</summary>
 	[Serializable]
 	public class AnimationCurve
 	{
 		/// <summary>The keys, sorted by time.</summary>
 		public Keyframe[] keys { get; set; }
-
-		/// <summary>A curve of keys.</summary>
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys;
-		}
 
 		/// <summary>The number of keys.</summary>
 		public int length { get { return this.keys != null ? this.keys.Length : 0; } }

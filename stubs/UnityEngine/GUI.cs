@@ -1,6 +1,5 @@
 // Stand-in for the engine: immediate GUI (draws nothing and hands the values back), styles and events.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -52,11 +51,6 @@ namespace UnityEngine
 			this.type = type;
 		}
 
-		/// <summary>Creates a layout event.</summary>
-		public Event() : this(EventType.Layout)
-		{
-		}
-
 		/// <summary>The event being handled (a repaint event unless the host sets another).</summary>
 		public static Event current { get; set; } = new Event(EventType.Repaint);
 
@@ -77,9 +71,6 @@ namespace UnityEngine
 
 		/// <summary>The key of a key event.</summary>
 		public KeyCode keyCode { get; set; }
-
-		/// <summary>The character typed.</summary>
-		public char character { get; set; }
 
 		/// <summary>Shift is held.</summary>
 		public bool shift { get; set; }
@@ -112,11 +103,6 @@ namespace UnityEngine
 		/// <summary>The tooltip.</summary>
 		public string tooltip { get; set; } = "";
 
-		/// <summary>Empty content.</summary>
-		public GUIContent()
-		{
-		}
-
 		/// <summary>Text content.</summary>
 		public GUIContent(string text)
 		{
@@ -141,22 +127,6 @@ namespace UnityEngine
 		{
 			this.text = text;
 			this.tooltip = tooltip;
-		}
-
-		/// <summary>Text, image and tooltip.</summary>
-		public GUIContent(string text, Texture image, string tooltip)
-		{
-			this.text = text;
-			this.image = image;
-			this.tooltip = tooltip;
-		}
-
-		/// <summary>Copies content.</summary>
-		public GUIContent(GUIContent src)
-		{
-			this.text = src.text;
-			this.image = src.image;
-			this.tooltip = src.tooltip;
 		}
 	}
 
@@ -194,7 +164,6 @@ namespace UnityEngine
 				this.richText = other.richText;
 				this.clipping = other.clipping;
 				this.fixedWidth = other.fixedWidth;
-				this.fixedHeight = other.fixedHeight;
 				this.stretchWidth = other.stretchWidth;
 				this.padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
 				this.border = new RectOffset(other.border.left, other.border.right, other.border.top, other.border.bottom);
@@ -215,9 +184,6 @@ namespace UnityEngine
 		{
 			return new GUIStyle { name = str };
 		}
-
-		/// <summary>An empty style.</summary>
-		public static GUIStyle none { get { return new GUIStyle(); } }
 
 		/// <summary>The name.</summary>
 		public string name { get; set; } = "";
@@ -245,9 +211,6 @@ namespace UnityEngine
 
 		/// <summary>A fixed width (0 = none).</summary>
 		public float fixedWidth { get; set; }
-
-		/// <summary>A fixed height (0 = none).</summary>
-		public float fixedHeight { get; set; }
 
 		/// <summary>Stretches horizontally in layouts.</summary>
 		public bool stretchWidth { get; set; } = true;
@@ -300,7 +263,6 @@ namespace UnityEngine
 			}
 			Vector2 result = new Vector2(width + this.padding.horizontal, lines.Length * this.lineHeight + this.padding.vertical);
 			if(this.fixedWidth > 0) result.x = this.fixedWidth;
-			if(this.fixedHeight > 0) result.y = this.fixedHeight;
 			return result;
 		}
 	}
@@ -330,14 +292,8 @@ namespace UnityEngine
 	/// <summary>A layout option: fixed or minimum size, expanding.</summary>
 	public sealed class GUILayoutOption
 	{
-		internal string kind;
-
-		internal object value;
-
-		internal GUILayoutOption(string kind, object value)
+		internal GUILayoutOption()
 		{
-			this.kind = kind;
-			this.value = value;
 		}
 	}
 
@@ -346,11 +302,7 @@ namespace UnityEngine
 	{
 		private static GUISkin currentSkin;
 
-		private static string nextControlName = "";
-
 		private static string focusedControl = "";
-
-		private static List<Rect> groups = new List<Rect>();
 
 		/// <summary>True if a control changed its value in this GUI call.</summary>
 		public static bool changed { get; set; }
@@ -397,41 +349,20 @@ namespace UnityEngine
 		/// <summary>Draws a label.</summary>
 		public static void Label(Rect position, string text, GUIStyle style) { }
 
-		/// <summary>Draws a label.</summary>
-		public static void Label(Rect position, GUIContent content) { }
-
-		/// <summary>Draws a label.</summary>
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { }
-
 		/// <summary>Draws a box.</summary>
 		public static void Box(Rect position, string text) { }
 
 		/// <summary>Draws a box.</summary>
 		public static void Box(Rect position, string text, GUIStyle style) { }
 
-		/// <summary>Draws a box.</summary>
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { }
-
 		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
 		public static bool Button(Rect position, string text) { return GUI.Click(text); }
-
-		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
-		public static bool Button(Rect position, string text, GUIStyle style) { return GUI.Click(text); }
-
-		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
-		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return GUI.Click(content.text); }
 
 		/// <summary>Draws a slider; returns the value passed.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
 
 		/// <summary>Draws a grid of buttons; returns the selection passed.</summary>
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return selected; }
-
-		/// <summary>Draws a grid of buttons; returns the selection passed.</summary>
-		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount, GUIStyle style) { return selected; }
-
-		/// <summary>Draws a grid of buttons; returns the selection passed.</summary>
-		public static int SelectionGrid(Rect position, int selected, GUIContent[] content, int xCount, GUIStyle style) { return selected; }
 
 		/// <summary>Draws a texture.</summary>
 		public static void DrawTexture(Rect position, Texture image) { }
@@ -443,38 +374,16 @@ namespace UnityEngine
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { }
 
 		/// <summary>Starts a group: controls inside are relative to it.</summary>
-		public static void BeginGroup(Rect position)
-		{
-			groups.Add(position);
-		}
+		public static void BeginGroup(Rect position) { }
 
 		/// <summary>Ends a group.</summary>
-		public static void EndGroup()
-		{
-			if(groups.Count > 0)
-			{
-				groups.RemoveAt(groups.Count - 1);
-			}
-		}
+		public static void EndGroup() { }
 
 		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
-		{
-			groups.Add(position);
-			return scrollPosition;
-		}
-
-		/// <summary>Starts a scroll view; returns the scroll position passed.</summary>
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
-		{
-			return BeginScrollView(position, scrollPosition, viewRect);
-		}
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 
 		/// <summary>Ends a scroll view.</summary>
-		public static void EndScrollView()
-		{
-			EndGroup();
-		}
+		public static void EndScrollView() { }
 
 		/// <summary>Shows a window: calls its function once with its id.</summary>
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style)
@@ -483,20 +392,12 @@ namespace UnityEngine
 			return clientRect;
 		}
 
-		/// <summary>Shows a window: calls its function once with its id.</summary>
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
-		{
-			func(id);
-			return clientRect;
-		}
-
 		/// <summary>The function drawing a window's content.</summary>
 		public delegate void WindowFunction(int id);
 
-		/// <summary>Names the next control.</summary>
+		/// <summary>Names the next control (nothing is drawn, so nothing is named).</summary>
 		public static void SetNextControlName(string name)
 		{
-			nextControlName = name;
 		}
 
 		/// <summary>Focuses the named control.</summary>
@@ -516,19 +417,19 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		/// <summary>A fixed width.</summary>
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 
 		/// <summary>A fixed height.</summary>
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 
 		/// <summary>A minimum height.</summary>
-		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("MinHeight", minHeight); }
+		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption(); }
 
 		/// <summary>Expands horizontally or not.</summary>
-		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ExpandWidth", expand); }
+		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
 
 		/// <summary>Expands vertically or not.</summary>
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("ExpandHeight", expand); }
+		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(); }
 
 		/// <summary>Fills the space left.</summary>
 		public static void FlexibleSpace() { }
@@ -543,19 +444,10 @@ namespace UnityEngine
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
 
 		/// <summary>Draws a label.</summary>
-		public static void Label(GUIContent content, params GUILayoutOption[] options) { }
-
-		/// <summary>Draws a label.</summary>
-		public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { }
-
-		/// <summary>Draws a label.</summary>
 		public static void Label(Texture image, params GUILayoutOption[] options) { }
 
 		/// <summary>Draws a box.</summary>
 		public static void Box(string text, params GUILayoutOption[] options) { }
-
-		/// <summary>Draws a box.</summary>
-		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
 
 		/// <summary>Draws a button; true if the host clicks it (Host.PressButton).</summary>
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Click(text); }
@@ -572,12 +464,6 @@ namespace UnityEngine
 		/// <summary>Draws a button; false: nothing clicks it.</summary>
 		public static bool Button(Texture image, params GUILayoutOption[] options) { return false; }
 
-		/// <summary>Draws a button; false: nothing clicks it.</summary>
-		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return false; }
-
-		/// <summary>Draws a toggle; returns the value passed.</summary>
-		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
-
 		/// <summary>Draws a toggle; returns the value passed.</summary>
 		public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options) { return value; }
 
@@ -589,7 +475,6 @@ namespace UnityEngine
 
 		/// <summary>Draws a grid of buttons; returns the selection passed.</summary>
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return selected; }
-
 	}
 
 	/// <summary>GUI control state.</summary>

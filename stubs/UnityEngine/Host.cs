@@ -29,7 +29,7 @@ namespace UnityEngine
 		internal static bool Playing { get { return playing; } }
 
 		#region Frame
-		/// <summary>Runs one frame: time, input, triggers, Start, Update, coroutines, LateUpdate, OnGUI, end of frame, destroys.</summary>
+		/// <summary>Runs one frame: time, input, triggers, Start, Update, coroutines, LateUpdate, OnGUI, destroys.</summary>
 		public static void Frame(float deltaTime)
 		{
 			InFrame = true;
@@ -54,7 +54,7 @@ namespace UnityEngine
 						CallMethod(b, "Update");
 					}
 				}
-				StepCoroutines(false);
+				StepCoroutines();
 				foreach(MonoBehaviour b in Behaviours())
 				{
 					if(b.started && b.isActiveAndEnabled && !b.destroyed)
@@ -70,7 +70,6 @@ namespace UnityEngine
 						CallMethod(b, "OnGUI");
 					}
 				}
-				StepCoroutines(true);
 			}
 			finally
 			{
@@ -127,7 +126,7 @@ namespace UnityEngine
 			c.Step();
 		}
 
-		private static void StepCoroutines(bool endOfFrame)
+		private static void StepCoroutines()
 		{
 			foreach(Coroutine c in coroutines.ToArray())
 			{
@@ -135,7 +134,7 @@ namespace UnityEngine
 				{
 					c.done = true;
 				}
-				if(!c.done && c.WaitsForEndOfFrame == endOfFrame && (endOfFrame || c.lastFrame != Time.frameCount))
+				if(!c.done && c.lastFrame != Time.frameCount)
 				{
 					c.Step();
 				}
@@ -193,19 +192,6 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value)
 		{
 			Input.SetAxis(name, value);
-		}
-
-		/// <summary>Sets the mouse position in pixels.</summary>
-		public static void SetMousePosition(Vector3 position)
-		{
-			Input.mousePosition = position;
-		}
-
-		/// <summary>Sets the screen size.</summary>
-		public static void SetScreenSize(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
 		}
 
 		/// <summary>Sets whether the game plays (true by default) or the editor edits.</summary>
@@ -269,9 +255,6 @@ namespace UnityEngine
 		/// <summary>The scaled time of the last frame.</summary>
 		public static float deltaTime { get; private set; }
 
-		/// <summary>The time since start, unscaled.</summary>
-		public static float unscaledTime { get; private set; }
-
 		/// <summary>The unscaled time of the last frame.</summary>
 		public static float unscaledDeltaTime { get; private set; }
 
@@ -279,7 +262,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 
 		/// <summary>The number of frames run.</summary>
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		/// <summary>The time scale (1 = normal, 0 = paused).</summary>
 		public static float timeScale { get; set; } = 1;
@@ -289,7 +272,6 @@ namespace UnityEngine
 			frameCount++;
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 			time += deltaTime;
 		}
@@ -298,7 +280,6 @@ namespace UnityEngine
 		{
 			time = 0;
 			deltaTime = 0;
-			unscaledTime = 0;
 			unscaledDeltaTime = 0;
 			realtimeSinceStartup = 0;
 			frameCount = 0;
@@ -323,11 +304,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Waits for the end of the frame.</summary>
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	/// <summary>A running coroutine; yield it to wait for its end.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -340,8 +316,6 @@ namespace UnityEngine
 		private float waitUntil = -1;
 
 		private Coroutine waitFor;
-
-		internal bool WaitsForEndOfFrame { get; private set; }
 
 		internal int lastFrame = -1;
 
@@ -376,7 +350,6 @@ namespace UnityEngine
 			this.lastFrame = Time.frameCount;
 			this.waitUntil = -1;
 			this.waitFor = null;
-			this.WaitsForEndOfFrame = false;
 			while(this.stack.Count > 0 && !this.done)
 			{
 				IEnumerator top = this.stack.Peek();
@@ -394,10 +367,6 @@ namespace UnityEngine
 				else if(current is WaitForSeconds wait)
 				{
 					this.waitUntil = Time.time + wait.seconds;
-				}
-				else if(current is WaitForEndOfFrame)
-				{
-					this.WaitsForEndOfFrame = true;
 				}
 				else if(current is Coroutine other)
 				{

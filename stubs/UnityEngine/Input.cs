@@ -160,7 +160,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
 		/// <summary>The touches of this frame.</summary>
-
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
 		/// <summary>The touch at the index.</summary>

@@ -12,9 +12,6 @@ namespace UnityEngine
 		/// <summary>Positive infinity.</summary>
 		public const float Infinity = float.PositiveInfinity;
 
-		/// <summary>Negative infinity.</summary>
-		public const float NegativeInfinity = float.NegativeInfinity;
-
 		/// <summary>Degrees to radians.</summary>
 		public const float Deg2Rad = PI / 180f;
 
@@ -27,27 +24,11 @@ namespace UnityEngine
 		/// <summary>The smaller value.</summary>
 		public static int Min(int a, int b) { return a < b ? a : b; }
 
-		/// <summary>The smallest value.</summary>
-		public static float Min(params float[] values)
-		{
-			float r = values.Length > 0 ? values[0] : 0;
-			for(int i = 1; i < values.Length; i++) r = Min(r, values[i]);
-			return r;
-		}
-
 		/// <summary>The larger value.</summary>
 		public static float Max(float a, float b) { return a > b ? a : b; }
 
 		/// <summary>The larger value.</summary>
 		public static int Max(int a, int b) { return a > b ? a : b; }
-
-		/// <summary>The largest value.</summary>
-		public static float Max(params float[] values)
-		{
-			float r = values.Length > 0 ? values[0] : 0;
-			for(int i = 1; i < values.Length; i++) r = Max(r, values[i]);
-			return r;
-		}
 
 		/// <summary>The absolute value.</summary>
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -72,9 +53,6 @@ namespace UnityEngine
 
 		/// <summary>f to the power p.</summary>
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
-		/// <summary>The natural logarithm.</summary>
-		public static float Log(float f) { return (float)Math.Log(f); }
 
 		/// <summary>The logarithm in a base.</summary>
 		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
@@ -189,19 +167,6 @@ namespace UnityEngine
 		/// <summary>The size.</summary>
 		public Vector2 size { get { return new Vector2(this.w, this.h); } set { this.w = value.x; this.h = value.y; } }
 
-		/// <summary>The centre.</summary>
-		public Vector2 center
-		{
-			get { return new Vector2(this.xPos + this.w / 2, this.yPos + this.h / 2); }
-			set { this.xPos = value.x - this.w / 2; this.yPos = value.y - this.h / 2; }
-		}
-
-		/// <summary>The lower corner.</summary>
-		public Vector2 min { get { return new Vector2(this.xMin, this.yMin); } set { this.xMin = value.x; this.yMin = value.y; } }
-
-		/// <summary>The upper corner.</summary>
-		public Vector2 max { get { return new Vector2(this.xMax, this.yMax); } set { this.xMax = value.x; this.yMax = value.y; } }
-
 		/// <summary>True if the point lies inside (right and bottom edges excluded).</summary>
 		public bool Contains(Vector2 point)
 		{
@@ -294,11 +259,6 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		/// <summary>Creates an opaque colour.</summary>
-		public Color(float r, float g, float b) : this(r, g, b, 1)
-		{
-		}
-
 		/// <summary>(1, 1, 1, 1).</summary>
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 
@@ -310,18 +270,6 @@ namespace UnityEngine
 
 		/// <summary>(0, 1, 0, 1).</summary>
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
-
-		/// <summary>(0, 0, 0, 0).</summary>
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-
-		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-		public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
-		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static bool operator ==(Color a, Color b) { return a.Equals(b); }
-		public static bool operator !=(Color a, Color b) { return !a.Equals(b); }
-		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
 
 		/// <summary>Same components.</summary>
 		public bool Equals(Color other) { return this.r == other.r && this.g == other.g && this.b == other.b && this.a == other.a; }
@@ -354,9 +302,6 @@ namespace UnityEngine
 
 		/// <summary>Half the size.</summary>
 		public Vector3 extents { get; set; }
-
-		/// <summary>The size.</summary>
-		public Vector3 size { get { return this.extents * 2; } set { this.extents = value / 2; } }
 
 		/// <summary>The lower corner.</summary>
 		public Vector3 min { get { return this.center - this.extents; } }

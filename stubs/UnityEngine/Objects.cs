@@ -241,12 +241,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Destroys an object at once.</summary>
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
-		}
-
 		internal virtual void DestroyNow()
 		{
 			this.destroyed = true;
@@ -362,9 +356,6 @@ namespace UnityEngine
 		/// <summary>This game object.</summary>
 		public GameObject gameObject { get { return this; } }
 
-		/// <summary>The scene the object is in.</summary>
-		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
-
 		/// <summary>Activates or deactivates; behaviours get OnEnable/OnDisable.</summary>
 		public void SetActive(bool value)
 		{
@@ -462,19 +453,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return (T)(object)this.GetComponent(typeof(T));
-		}
-
-		/// <summary>The first component whose type has the name, or null.</summary>
-		public Component GetComponent(string type)
-		{
-			foreach(Component c in this.components)
-			{
-				if(!c.destroyed && c.GetType().Name == type)
-				{
-					return c;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>All components of a type.</summary>
@@ -595,12 +573,6 @@ namespace UnityEngine
 			return Cast<T>(this.GetComponentsInParent(typeof(T), includeInactive));
 		}
 
-		/// <summary>All components of a type on this object and its active parents.</summary>
-		public T[] GetComponentsInParent<T>()
-		{
-			return this.GetComponentsInParent<T>(false);
-		}
-
 		/// <summary>All components of a type on this object and its parents, into a list.</summary>
 		public void GetComponentsInParent<T>(bool includeInactive, List<T> results)
 		{
@@ -644,69 +616,6 @@ namespace UnityEngine
 		{
 			int index = original.gameObject.components.IndexOf(original);
 			return index >= 0 && index < this.components.Count ? this.components[index] : null;
-		}
-		#endregion
-
-		#region Messages
-		/// <summary>Calls the method of that name on every behaviour of this object.</summary>
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			foreach(Component c in this.components.ToArray())
-			{
-				if(c is MonoBehaviour && !c.destroyed)
-				{
-					Host.CallMethod(c, methodName, value);
-				}
-			}
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object.</summary>
-		public void SendMessage(string methodName, object value)
-		{
-			this.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object.</summary>
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			this.SendMessage(methodName, null, options);
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object.</summary>
-		public void SendMessage(string methodName)
-		{
-			this.SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if(this.activeInHierarchy)
-			{
-				this.SendMessage(methodName, parameter, options);
-				foreach(Transform child in this.trans.children.ToArray())
-				{
-					child.gameObject.BroadcastMessage(methodName, parameter, options);
-				}
-			}
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			this.BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			this.BroadcastMessage(methodName, null, options);
-		}
-
-		/// <summary>Calls the method of that name on every behaviour of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName)
-		{
-			this.BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 		#endregion
 
@@ -781,13 +690,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Options of SendMessage.</summary>
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
-	}
-
 	/// <summary>A part of a game object.</summary>
 	public class Component : Object
 	{
@@ -830,13 +732,6 @@ namespace UnityEngine
 					base.name = value;
 				}
 			}
-		}
-
-		/// <summary>The tag of the game object.</summary>
-		public string tag
-		{
-			get { return this.owner.tag; }
-			set { this.owner.tag = value; }
 		}
 
 		/// <summary>True if the tag matches.</summary>
@@ -890,37 +785,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>The first component of a type on the game object.</summary>
-		public Component GetComponent(Type type) { return this.owner.GetComponent(type); }
-
-		/// <summary>The first component of a type on the game object.</summary>
 		public T GetComponent<T>() { return this.owner.GetComponent<T>(); }
-
-		/// <summary>The first component with the type name on the game object.</summary>
-		public Component GetComponent(string type) { return this.owner.GetComponent(type); }
-
-		/// <summary>All components of a type on the game object.</summary>
-		public Component[] GetComponents(Type type) { return this.owner.GetComponents(type); }
 
 		/// <summary>All components of a type on the game object.</summary>
 		public T[] GetComponents<T>() { return this.owner.GetComponents<T>(); }
 
-		/// <summary>All components of a type on the game object, into a list.</summary>
-		public void GetComponents<T>(List<T> results) { this.owner.GetComponents(results); }
-
-		/// <summary>The first component of a type on the game object or its children.</summary>
-		public Component GetComponentInChildren(Type type) { return this.owner.GetComponentInChildren(type); }
-
 		/// <summary>The first component of a type on the game object or its children.</summary>
 		public T GetComponentInChildren<T>() { return this.owner.GetComponentInChildren<T>(); }
-
-		/// <summary>The first component of a type on the game object or its children.</summary>
-		public T GetComponentInChildren<T>(bool includeInactive) { return this.owner.GetComponentInChildren<T>(includeInactive); }
-
-		/// <summary>All components of a type on the game object and its children.</summary>
-		public Component[] GetComponentsInChildren(Type type) { return this.owner.GetComponentsInChildren(type); }
-
-		/// <summary>All components of a type on the game object and its children.</summary>
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return this.owner.GetComponentsInChildren(type, includeInactive); }
 
 		/// <summary>All components of a type on the game object and its children.</summary>
 		public T[] GetComponentsInChildren<T>() { return this.owner.GetComponentsInChildren<T>(); }
@@ -928,44 +799,8 @@ namespace UnityEngine
 		/// <summary>All components of a type on the game object and its children.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return this.owner.GetComponentsInChildren<T>(includeInactive); }
 
-		/// <summary>All components of a type on the game object and its children, into a list.</summary>
-		public void GetComponentsInChildren<T>(List<T> results) { this.owner.GetComponentsInChildren(results); }
-
-		/// <summary>All components of a type on the game object and its children, into a list.</summary>
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { this.owner.GetComponentsInChildren(includeInactive, results); }
-
-		/// <summary>The first component of a type on the game object or its parents.</summary>
-		public Component GetComponentInParent(Type type) { return this.owner.GetComponentInParent(type); }
-
 		/// <summary>The first component of a type on the game object or its parents.</summary>
 		public T GetComponentInParent<T>() { return this.owner.GetComponentInParent<T>(); }
-
-		/// <summary>All components of a type on the game object and its parents.</summary>
-		public T[] GetComponentsInParent<T>() { return this.owner.GetComponentsInParent<T>(); }
-
-		/// <summary>All components of a type on the game object and its parents.</summary>
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return this.owner.GetComponentsInParent<T>(includeInactive); }
-
-		/// <summary>All components of a type on the game object and its parents, into a list.</summary>
-		public void GetComponentsInParent<T>(bool includeInactive, List<T> results) { this.owner.GetComponentsInParent(includeInactive, results); }
-
-		/// <summary>Calls the method on every behaviour of the game object.</summary>
-		public void SendMessage(string methodName) { this.owner.SendMessage(methodName); }
-
-		/// <summary>Calls the method on every behaviour of the game object.</summary>
-		public void SendMessage(string methodName, object value) { this.owner.SendMessage(methodName, value); }
-
-		/// <summary>Calls the method on every behaviour of the game object.</summary>
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { this.owner.SendMessage(methodName, value, options); }
-
-		/// <summary>Calls the method on every behaviour of the game object and its children.</summary>
-		public void BroadcastMessage(string methodName) { this.owner.BroadcastMessage(methodName); }
-
-		/// <summary>Calls the method on every behaviour of the game object and its children.</summary>
-		public void BroadcastMessage(string methodName, object parameter) { this.owner.BroadcastMessage(methodName, parameter); }
-
-		/// <summary>Calls the method on every behaviour of the game object and its children.</summary>
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { this.owner.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	/// <summary>A component that can be enabled and disabled.</summary>
@@ -1042,23 +877,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>Starts the coroutine method of that name.</summary>
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return this.StartCoroutine((IEnumerator)Host.CallMethod(this, methodName));
-		}
-
-		/// <summary>Calls the method of that name after time seconds.</summary>
-		public void Invoke(string methodName, float time)
-		{
-			this.StartCoroutine(this.InvokeLater(methodName, time));
-		}
-
-		private IEnumerator InvokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Host.CallMethod(this, methodName);
-		}
 	}
 
 	/// <summary>A data object that is no part of the scene.</summary>

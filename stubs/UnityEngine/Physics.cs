@@ -422,29 +422,10 @@ namespace UnityEngine
 			return hit;
 		}
 
-		/// <summary>Casts a ray against the colliders of all layers.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(ray, out hitInfo, maxDistance, -1);
-		}
-
-		/// <summary>Casts a ray against the colliders of all layers.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, float.PositiveInfinity, -1);
-		}
-
 		/// <summary>Casts a ray from origin along direction.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		}
-
-		/// <summary>Casts a ray from origin along direction.</summary>
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
 		}
 	}
 }

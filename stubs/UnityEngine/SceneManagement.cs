@@ -23,11 +23,10 @@ namespace UnityEngine.SceneManagement
 	/// <summary>A scene, known by name and path.</summary>
 	public struct Scene : IEquatable<Scene>
 	{
-		internal Scene(string name, string path, int buildIndex)
+		internal Scene(string name, string path)
 		{
 			this.name = name;
 			this.path = path;
-			this.buildIndex = buildIndex;
 		}
 
 		/// <summary>The name.</summary>
@@ -36,14 +35,8 @@ namespace UnityEngine.SceneManagement
 		/// <summary>The path of the scene file.</summary>
 		public string path { get; private set; }
 
-		/// <summary>The index in the build settings (-1 if none).</summary>
-		public int buildIndex { get; private set; }
-
 		/// <summary>True if the scene is loaded.</summary>
 		public bool isLoaded { get { return SceneManager.loaded.Contains(this); } }
-
-		public static bool operator ==(Scene a, Scene b) { return a.Equals(b); }
-		public static bool operator !=(Scene a, Scene b) { return !a.Equals(b); }
 
 		/// <summary>Same path and name.</summary>
 		public bool Equals(Scene other) { return this.name == other.name && this.path == other.path; }
@@ -100,12 +93,6 @@ namespace UnityEngine.SceneManagement
 			}
 		}
 
-		/// <summary>Loads a scene, replacing the loaded ones.</summary>
-		public static void LoadScene(string sceneName)
-		{
-			LoadScene(sceneName, LoadSceneMode.Single);
-		}
-
 		internal static void LoadPending()
 		{
 			KeyValuePair<string, LoadSceneMode>[] list = pending.ToArray();
@@ -123,7 +110,7 @@ namespace UnityEngine.SceneManagement
 			{
 				name = name.Substring(0, name.Length - 6);
 			}
-			Scene scene = new Scene(name, sceneName.EndsWith(".unity") ? sceneName : "Assets/" + name + ".unity", -1);
+			Scene scene = new Scene(name, sceneName.EndsWith(".unity") ? sceneName : "Assets/" + name + ".unity");
 			if(mode == LoadSceneMode.Single)
 			{
 				foreach(Object o in Object.live.ToArray())
@@ -148,7 +135,7 @@ namespace UnityEngine.SceneManagement
 		{
 			pending.Clear();
 			loaded.Clear();
-			active = new Scene("Main", "Assets/Main.unity", 0);
+			active = new Scene("Main", "Assets/Main.unity");
 			loaded.Add(active);
 		}
 	}
@@ -156,16 +143,8 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Assertions
 {
-	/// <summary>Checks that fail with an exception.</summary>
+	/// <summary>The assertions namespace that the parts name (they call no check).</summary>
 	public static class Assert
 	{
-		/// <summary>Fails if the condition is false.</summary>
-		public static void IsTrue(bool condition, string message = null)
-		{
-			if(!condition)
-			{
-				throw new Exception(message ?? "Assertion failed: value was false.");
-			}
-		}
 	}
 }

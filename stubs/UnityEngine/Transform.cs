@@ -45,9 +45,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The number of children.</summary>
-		public int childCount { get { return this.children.Count; } }
-
 		/// <summary>Sets the parent, keeping the world position.</summary>
 		public void SetParent(Transform parent)
 		{
@@ -89,12 +86,6 @@ namespace UnityEngine
 			{
 				this.gameObject.Deactivate();
 			}
-		}
-
-		/// <summary>The child at the index.</summary>
-		public Transform GetChild(int index)
-		{
-			return this.children[index];
 		}
 
 		/// <summary>The child (or descendant by path "a/b") with the name, or null.</summary>
@@ -166,13 +157,6 @@ namespace UnityEngine
 			set { this.localPos = value; }
 		}
 
-		/// <summary>The rotation relative to the parent.</summary>
-		public Quaternion localRotation
-		{
-			get { return this.localRot; }
-			set { this.localRot = value; }
-		}
-
 		/// <summary>The scale relative to the parent.</summary>
 		public Vector3 localScale
 		{
@@ -223,22 +207,6 @@ namespace UnityEngine
 			set { this.rotation = Quaternion.LookRotation(value); }
 		}
 
-		/// <summary>The red axis in the world.</summary>
-		public Vector3 right { get { return this.rotation * Vector3.right; } }
-
-		/// <summary>The green axis in the world.</summary>
-		public Vector3 up { get { return this.rotation * Vector3.up; } }
-
-		/// <summary>Local to world matrix.</summary>
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				Matrix4x4 m = Matrix4x4.TRS(this.localPos, this.localRot, this.localScl);
-				return this.parentTransform != null ? this.parentTransform.localToWorldMatrix * m : m;
-			}
-		}
-
 		/// <summary>A local point in world space.</summary>
 		public Vector3 TransformPoint(Vector3 position)
 		{
@@ -271,18 +239,6 @@ namespace UnityEngine
 		{
 			this.position = position;
 			this.rotation = rotation;
-		}
-
-		/// <summary>Rotates by Euler angles in local space.</summary>
-		public void Rotate(Vector3 eulerAngles)
-		{
-			this.localRot = this.localRot * Quaternion.Euler(eulerAngles);
-		}
-
-		/// <summary>Rotates by Euler angles in local space.</summary>
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			this.Rotate(new Vector3(xAngle, yAngle, zAngle));
 		}
 
 		/// <summary>Turns the forward axis to the point.</summary>
@@ -338,36 +294,6 @@ namespace UnityEngine
 				Vector2 s = new Vector2((this.anchorMax.x - this.anchorMin.x) * size.x + this.sizeDelta.x,
 					(this.anchorMax.y - this.anchorMin.y) * size.y + this.sizeDelta.y);
 				return new Rect(-this.pivot.x * s.x, -this.pivot.y * s.y, s.x, s.y);
-			}
-		}
-
-		/// <summary>The lower left corner relative to the lower left anchor.</summary>
-		public Vector2 offsetMin
-		{
-			get
-			{
-				return this.anchoredPosition - new Vector2(this.sizeDelta.x * this.pivot.x, this.sizeDelta.y * this.pivot.y);
-			}
-			set
-			{
-				Vector2 d = value - this.offsetMin;
-				this.sizeDelta -= d;
-				this.anchoredPosition += new Vector2(d.x * (1 - this.pivot.x), d.y * (1 - this.pivot.y));
-			}
-		}
-
-		/// <summary>The upper right corner relative to the upper right anchor.</summary>
-		public Vector2 offsetMax
-		{
-			get
-			{
-				return this.anchoredPosition + new Vector2(this.sizeDelta.x * (1 - this.pivot.x), this.sizeDelta.y * (1 - this.pivot.y));
-			}
-			set
-			{
-				Vector2 d = value - this.offsetMax;
-				this.sizeDelta += d;
-				this.anchoredPosition += new Vector2(d.x * this.pivot.x, d.y * this.pivot.y);
 			}
 		}
 

@@ -57,24 +57,15 @@ namespace UnityEngine
 		public bool ignoreParentGroups { get; set; }
 	}
 
-	/// <summary>Draws a UI element (nothing here); holds its tint.</summary>
+	/// <summary>Draws a UI element (nothing here).</summary>
 	public sealed class CanvasRenderer : Component
 	{
-		private Color tint = Color.white;
-
 		/// <summary>Culled renderers draw nothing.</summary>
 		public bool cull { get; set; }
 
-		/// <summary>Sets the tint.</summary>
+		/// <summary>Sets the tint (nothing is drawn here).</summary>
 		public void SetColor(Color color)
 		{
-			this.tint = color;
-		}
-
-		/// <summary>The tint.</summary>
-		public Color GetColor()
-		{
-			return this.tint;
 		}
 	}
 
@@ -92,9 +83,6 @@ namespace UnityEngine
 
 		/// <summary>The line spacing.</summary>
 		public float lineSpacing;
-
-		/// <summary>Rich text tags are read.</summary>
-		public bool richText;
 
 		/// <summary>The scale factor.</summary>
 		public float scaleFactor;
@@ -142,9 +130,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Events
 {
-	/// <summary>A callback without arguments.</summary>
-	public delegate void UnityAction();
-
 	/// <summary>A callback with one argument.</summary>
 	public delegate void UnityAction<T0>(T0 arg0);
 
@@ -197,22 +182,11 @@ namespace UnityEngine.EventSystems
 	/// <summary>Data of an event of the event system.</summary>
 	public class BaseEventData
 	{
-		/// <summary>Creates event data of an event system.</summary>
-		public BaseEventData(EventSystem eventSystem)
-		{
-		}
 	}
 
 	/// <summary>Data of a pointer event.</summary>
 	public class PointerEventData : BaseEventData
 	{
-		/// <summary>Creates pointer data of an event system.</summary>
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
-		{
-		}
-
-		/// <summary>The pointer position.</summary>
-		public Vector2 position { get; set; }
 	}
 
 	/// <summary>Receives pointer enter events.</summary>
@@ -229,12 +203,9 @@ namespace UnityEngine.EventSystems
 		void OnPointerExit(PointerEventData eventData);
 	}
 
-	/// <summary>Sends input events to the UI; no pointer here unless the host places one.</summary>
+	/// <summary>Sends input events to the UI; no pointer here.</summary>
 	public class EventSystem : UIBehaviour
 	{
-		/// <summary>The current event system.</summary>
-		public static EventSystem current { get; set; }
-
 		/// <summary>Navigation events are sent.</summary>
 		public bool sendNavigationEvents { get; set; } = true;
 
@@ -245,22 +216,6 @@ namespace UnityEngine.EventSystems
 		public bool IsPointerOverGameObject()
 		{
 			return false;
-		}
-
-		private void OnEnable()
-		{
-			if(current == null)
-			{
-				current = this;
-			}
-		}
-
-		private void OnDisable()
-		{
-			if(current == this)
-			{
-				current = null;
-			}
 		}
 	}
 }
@@ -315,9 +270,6 @@ namespace UnityEngine.UI
 		/// <summary>The alignment.</summary>
 		public TextAnchor alignment { get; set; }
 
-		/// <summary>The line spacing.</summary>
-		public float lineSpacing { get; set; } = 1;
-
 		/// <summary>Horizontal overflow.</summary>
 		public HorizontalWrapMode horizontalOverflow { get; set; }
 
@@ -370,18 +322,11 @@ namespace UnityEngine.UI
 	/// <summary>A UI element that can be used.</summary>
 	public class Selectable : UIBehaviour
 	{
-		/// <summary>The element can be used.</summary>
-		public bool interactable { get; set; } = true;
 	}
 
 	/// <summary>A scrollbar.</summary>
 	public class Scrollbar : Selectable
 	{
-		/// <summary>The position (0..1).</summary>
-		public float value { get; set; }
-
-		/// <summary>The handle size (0..1).</summary>
-		public float size { get; set; } = 0.2f;
 	}
 
 	/// <summary>A slider between a minimum and maximum.</summary>

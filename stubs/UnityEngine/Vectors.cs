@@ -50,9 +50,7 @@ namespace UnityEngine
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1E-05f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
@@ -92,14 +90,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		/// <summary>Creates a vector with z = 0.</summary>
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0;
-		}
-
 		/// <summary>(0, 0, 0).</summary>
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 
@@ -126,14 +116,6 @@ namespace UnityEngine
 
 		/// <summary>The vector with length 1.</summary>
 		public Vector3 normalized { get { return Normalize(this); } }
-
-		/// <summary>Sets all components.</summary>
-		public void Set(float x, float y, float z)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
 
 		/// <summary>The vector with length 1 (zero if too short).</summary>
 		public static Vector3 Normalize(Vector3 v)
@@ -265,27 +247,6 @@ namespace UnityEngine
 
 		/// <summary>(0, 0, 0, 0).</summary>
 		public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
-
-		/// <summary>The component at index 0..3.</summary>
-		public float this[int index]
-		{
-			get { return index == 0 ? this.x : index == 1 ? this.y : index == 2 ? this.z : this.w; }
-			set
-			{
-				if(index == 0) this.x = value;
-				else if(index == 1) this.y = value;
-				else if(index == 2) this.z = value;
-				else this.w = value;
-			}
-		}
-
-		public static Vector4 operator +(Vector4 a, Vector4 b) { return new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }
-		public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
-		public static Vector4 operator *(Vector4 a, float d) { return new Vector4(a.x * d, a.y * d, a.z * d, a.w * d); }
-		public static bool operator ==(Vector4 a, Vector4 b) { return a.Equals(b); }
-		public static bool operator !=(Vector4 a, Vector4 b) { return !a.Equals(b); }
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0); }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
 
 		/// <summary>Same components.</summary>
 		public bool Equals(Vector4 other) { return this.x == other.x && this.y == other.y && this.z == other.z && this.w == other.w; }
@@ -433,32 +394,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		/// <summary>Spherical interpolation, t clamped to 0..1.</summary>
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float cos = Dot(a, b);
-			if(cos < 0)
-			{
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-				cos = -cos;
-			}
-			float ka, kb;
-			if(cos > 0.9995f)
-			{
-				ka = 1 - t;
-				kb = t;
-			}
-			else
-			{
-				double angle = Math.Acos(cos);
-				double sin = Math.Sin(angle);
-				ka = (float)(Math.Sin((1 - t) * angle) / sin);
-				kb = (float)(Math.Sin(t * angle) / sin);
-			}
-			return new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb).Normalized();
-		}
-
 		/// <summary>Linear interpolation, normalized, t clamped to 0..1.</summary>
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
@@ -488,9 +423,6 @@ namespace UnityEngine
 			Vector3 t = 2 * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
 		/// <summary>Same components.</summary>
 		public bool Equals(Quaternion other) { return this.x == other.x && this.y == other.y && this.z == other.z && this.w == other.w; }
@@ -628,24 +560,6 @@ namespace UnityEngine
 				}
 				return inv;
 			}
-		}
-
-		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
-		{
-			Matrix4x4 r = new Matrix4x4();
-			for(int i = 0; i < 4; i++)
-			{
-				for(int j = 0; j < 4; j++)
-				{
-					float s = 0;
-					for(int k = 0; k < 4; k++)
-					{
-						s += a[i, k] * b[k, j];
-					}
-					r[i, j] = s;
-				}
-			}
-			return r;
 		}
 	}
 

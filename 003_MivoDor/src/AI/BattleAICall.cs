@@ -24,11 +24,6 @@ namespace MivoDor.AI
 		public List<Combatant> enemies;
 
 		/// <summary>
-		/// The targets found by AI steps, preferred when the action finds its targets.
-		/// </summary>
-		public List<Combatant> foundTargets = new List<Combatant>();
-
-		/// <summary>
 		/// The local variables of the AI call.
 		/// </summary>
 		public VariableHandler variables = new VariableHandler(false);

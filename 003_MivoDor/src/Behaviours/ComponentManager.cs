@@ -22,18 +22,7 @@ namespace MivoDor.Behaviours
 		{
 			for(int i = 0; i < this.components.Length; i++)
 			{
-				if(this.components[i] is Behaviour)
-				{
-					((Behaviour)this.components[i]).enabled = active;
-				}
-				else if(this.components[i] is Collider)
-				{
-					((Collider)this.components[i]).enabled = active;
-				}
-				else if(this.components[i] is Renderer)
-				{
-					((Renderer)this.components[i]).enabled = active;
-				}
+				ComponentHelper.EnableComponent(this.components[i], active);
 			}
 		}
 	}

@@ -177,7 +177,7 @@ namespace MivoDor.Behaviours
 		{
 			this.starting = false;
 			this.gameEvent.SetSceneObjects(EventInteraction.GetObjects(this.actor),
-				EventInteraction.GetObjects(this.waypoint), this.prefab, this.audioClip);
+				EventInteraction.GetObjects(this.waypoint), this.audioClip);
 			ORK.Control.SetEventBlock(1);
 			if(!this.gameEvent.StartEvent(this, this.gameObject, startingObject, null, null, false, null))
 			{

@@ -68,11 +68,6 @@ namespace MivoDor.Events
 		protected bool stopped = false;
 
 		/// <summary>
-		/// True if the event is kept when the scene changes.
-		/// </summary>
-		protected bool dontDestroy = false;
-
-		/// <summary>
 		/// True if the event's waiting times also pass while the game is paused.
 		/// </summary>
 		protected bool inPause = false;
@@ -184,7 +179,6 @@ namespace MivoDor.Events
 			this.spawnedPrefabs.Clear();
 			this.guiBoxes.Clear();
 			this.stopped = false;
-			this.dontDestroy = false;
 			this.StopWaiting();
 			this.storedNext = -1;
 			this.currentStep = -1;
@@ -242,14 +236,6 @@ namespace MivoDor.Events
 
 
 		#region Step execution
-		/// <summary>
-		/// Gets the index of the step that is executed.
-		/// </summary>
-		public int CurrentStep
-		{
-			get { return this.currentStep; }
-		}
-
 		/// <summary>
 		/// Called by a step when it finished: the step with the index 'next' is executed next.
 		/// An index outside the step list ends the event.
@@ -416,7 +402,6 @@ namespace MivoDor.Events
 		/// </summary>
 		public virtual void DontDestroy()
 		{
-			this.dontDestroy = true;
 			if(this.starter != null)
 			{
 				this.starter.DontDestroy();

@@ -84,7 +84,7 @@ namespace MivoDor.Events
 			}
 			else if(ActorType.Member == this.type)
 			{
-				Combatant member = ORK.Game.ActiveGroup.GetMember(this.memberIndex);
+				Combatant member = ORK.Game.ActiveGroup.MemberAt(this.memberIndex);
 				if(member != null)
 				{
 					list.Add(member.GameObject);

@@ -106,27 +106,11 @@ namespace MivoDor.Events
 					this.formulaTarget.GetFirstCombatant(baseEvent),
 					baseEvent.SelectedData));
 			}
-			else if(NumberValueType.GameTime == this.type)
-			{
-				return (int)ORK.Game.GameTime;
-			}
-			else if(NumberValueType.TimeOfDay == this.type)
-			{
-				return (int)System.DateTime.Now.TimeOfDay.TotalSeconds;
-			}
-			else if(NumberValueType.DateAndTime == this.type)
-			{
-				return (int)(System.DateTime.Now - new System.DateTime(1970, 1, 1)).TotalDays;
-			}
 			else if(NumberValueType.Random == this.type)
 			{
 				return Mathf.Min((int)UnityWrapper.Range(this.min, this.max + 1), this.max);
 			}
-			else if(NumberValueType.DeltaTime == this.type)
-			{
-				return (int)ORK.Game.DeltaTime;
-			}
-			return 0;
+			return (int)NumberValueHelper.GetValue(this.type, this.key, this.min, this.max);
 		}
 
 		/// <summary>

@@ -26,13 +26,9 @@ namespace MivoDor.Events
 
 		private GameObject[] waypointObject = new GameObject[0];
 
-		private GameObject[] prefabObject = new GameObject[0];
-
 		private AudioClip[] audioClipObject = new AudioClip[0];
 
 		private int teleportID = -1;
-
-		private bool shopTransaction = false;
 
 
 		/// <summary>
@@ -45,20 +41,18 @@ namespace MivoDor.Events
 
 		#region Start
 		/// <summary>
-		/// Sets the scene objects a starter uses for the event's actors, waypoints, prefabs and audio clips.
+		/// Sets the scene objects a starter uses for the event's actors, waypoints and audio clips.
 		/// Actors of type 'Object' that are neither the event object nor searched use the actor object at their index,
 		/// waypoints that aren't searched use the waypoint object at their index.
-		/// Prefab and audio clip objects replace the event's own prefabs and audio clips (null keeps the event's own).
+		/// Audio clip objects replace the event's own audio clips (null keeps the event's own).
 		/// </summary>
 		/// <param name="actors">The actor objects, can be null.</param>
 		/// <param name="waypoints">The waypoint objects, can be null.</param>
-		/// <param name="prefabs">The prefabs, can be null.</param>
 		/// <param name="audioClips">The audio clips, can be null.</param>
-		public void SetSceneObjects(GameObject[] actors, GameObject[] waypoints, GameObject[] prefabs, AudioClip[] audioClips)
+		public void SetSceneObjects(GameObject[] actors, GameObject[] waypoints, AudioClip[] audioClips)
 		{
 			this.actorObject = actors != null ? actors : new GameObject[0];
 			this.waypointObject = waypoints != null ? waypoints : new GameObject[0];
-			this.prefabObject = prefabs != null ? prefabs : new GameObject[0];
 			this.audioClipObject = audioClips != null ? audioClips : new AudioClip[0];
 		}
 
@@ -79,7 +73,6 @@ namespace MivoDor.Events
 			if(!this.executing)
 			{
 				this.teleportID = -1;
-				this.shopTransaction = false;
 				this.Start(starter, GameEvent.GetGameObject(eventObject), GameEvent.GetGameObject(startingObject),
 					selectedData, localVariables, inPause, finishedCallback);
 				return true;
@@ -139,16 +132,7 @@ namespace MivoDor.Events
 		/// <param name="transactionHappened">Whether anything was bought or sold.</param>
 		public void CloseShop(bool transactionHappened)
 		{
-			this.shopTransaction = transactionHappened;
 			this.EventEnded();
-		}
-
-		/// <summary>
-		/// Gets a value indicating whether anything was bought or sold in the last shop the event opened.
-		/// </summary>
-		public bool ShopTransaction
-		{
-			get { return this.shopTransaction; }
 		}
 
 		/// <summary>
@@ -223,24 +207,6 @@ namespace MivoDor.Events
 				return this.audioClipObject[index];
 			}
 			return base.GetAudioClip(index);
-		}
-
-		/// <summary>
-		/// Gets a prefab of the event: the starter's prefab or the event's own.
-		/// </summary>
-		/// <param name="index">The index of the prefab.</param>
-		public GameObject GetPrefab(int index)
-		{
-			if(index >= 0 && index < this.prefabObject.Length &&
-				this.prefabObject[index] != null)
-			{
-				return this.prefabObject[index];
-			}
-			else if(index >= 0 && index < this.prefab.Length)
-			{
-				return this.prefab[index].prefab;
-			}
-			return null;
 		}
 		#endregion
 	}

@@ -19,14 +19,6 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Gets the ability.
-		/// </summary>
-		public AbilityShortcut Ability
-		{
-			get { return this.ability; }
-		}
-
-		/// <summary>
 		/// The entry is active when the ability can be used.
 		/// </summary>
 		/// <returns><c>true</c> if the active state changed.</returns>

@@ -51,16 +51,6 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Checks if the item is of a type.
-		/// </summary>
-		/// <returns><c>true</c> if the item is of the type.</returns>
-		/// <param name="itemType">The type.</param>
-		public bool IsType(BMItemType itemType)
-		{
-			return this.settings != null && this.settings.IsType(itemType);
-		}
-
-		/// <summary>
 		/// Adds the entries of the item to a battle menu list.
 		/// </summary>
 		/// <param name="list">The list.</param>

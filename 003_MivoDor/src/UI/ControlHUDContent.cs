@@ -8,15 +8,11 @@ namespace MivoDor.UI
 	/// </summary>
 	public class ControlHUDContent : GUIBoxContent
 	{
-		private HUDSetting hud;
-
 		private ControlHUDSetting setting;
 
 		private List<BaseLabel> labels;
 
 		private bool[] pressed;
-
-		private Vector2[] axis;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.UI.ControlHUDContent"/> class.
@@ -25,30 +21,8 @@ namespace MivoDor.UI
 		/// <param name="setting">The control HUD settings.</param>
 		public ControlHUDContent(HUDSetting hud, ControlHUDSetting setting)
 		{
-			this.hud = hud;
 			this.setting = setting;
 			this.pressed = new bool[setting.element.Length];
-			this.axis = new Vector2[setting.element.Length];
-		}
-
-		/// <summary>
-		/// Gets whether a control element is pressed.
-		/// </summary>
-		/// <returns><c>true</c> if pressed.</returns>
-		/// <param name="index">The element index.</param>
-		public bool IsPressed(int index)
-		{
-			return index >= 0 && index < this.pressed.Length && this.pressed[index];
-		}
-
-		/// <summary>
-		/// Gets the axis value of a control element.
-		/// </summary>
-		/// <returns>The axis value.</returns>
-		/// <param name="index">The element index.</param>
-		public Vector2 GetAxis(int index)
-		{
-			return index >= 0 && index < this.axis.Length ? this.axis[index] : Vector2.zero;
 		}
 
 		/// <summary>
@@ -78,7 +52,8 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Updates the pressed state and axis of each element from the mouse.
+		/// Updates the pressed state of each element from the mouse; a pressed element gives its
+		/// input key the axis value (a button the full value) until the HUDs are checked again.
 		/// </summary>
 		public void ControlTick()
 		{
@@ -97,7 +72,12 @@ namespace MivoDor.UI
 						this.pressed[i] = inside;
 						changed = true;
 					}
-					this.axis[i] = inside ? this.setting.element[i].GetAxis(point - bounds.position) : Vector2.zero;
+					if(inside)
+					{
+						ORK.InputKeys.Get(this.setting.element[i].inputKeyID).HUDAxis =
+							HUDControlType.Button == this.setting.element[i].type ? 1 :
+							this.setting.element[i].GetAxis(point - bounds.position).x;
+					}
 				}
 				if(changed)
 				{

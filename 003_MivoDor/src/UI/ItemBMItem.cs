@@ -19,14 +19,6 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Gets the item.
-		/// </summary>
-		public ItemShortcut Item
-		{
-			get { return this.item; }
-		}
-
-		/// <summary>
 		/// The entry is active when the item can be used.
 		/// </summary>
 		/// <returns><c>true</c> if the active state changed.</returns>

@@ -37,14 +37,6 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Gets if the dialogue is shown.
-		/// </summary>
-		public bool IsShown
-		{
-			get { return this.box != null; }
-		}
-
-		/// <summary>
 		/// Shows the texts one after another.
 		/// </summary>
 		/// <param name="texts">The texts.</param>

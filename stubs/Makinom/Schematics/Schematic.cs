@@ -23,10 +23,6 @@ namespace Makinom.Schematics
 
 		private bool blocking = false;
 
-		private MachineUpdateType updateType = MachineUpdateType.Update;
-
-		private int inputID = 0;
-
 		private bool running = false;
 
 		private bool nodesEnded = false;
@@ -54,14 +50,6 @@ namespace Makinom.Schematics
 		public GameObject GameObject
 		{
 			get { return this.machineObject; }
-		}
-
-		/// <summary>
-		/// The input ID the machine uses.
-		/// </summary>
-		public int InputID
-		{
-			get { return this.inputID; }
 		}
 
 		internal GameObject StartingObject
@@ -103,8 +91,6 @@ namespace Makinom.Schematics
 			this.machineObject = machineObject;
 			this.startingObject = startingObject;
 			this.blocking = blocking;
-			this.updateType = updateType;
-			this.inputID = inputID;
 			Maki.Core.Play(this);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using MivoDor.Events;
 
 namespace MivoDor.Editor
@@ -11,26 +12,39 @@ namespace MivoDor.Editor
 	{
 		/// <summary>
 		/// The node information of all event steps available in events of the type
-		/// (the step's event step attribute names the type or one of its base types).
+		/// (the step's event step attribute names the type or one of its base types),
+		/// from all loaded assemblies (the link part adds steps too).
 		/// </summary>
 		/// <param name="eventType">The event type (e.g. GameEvent).</param>
 		public static Dictionary<Type, NodeInfo> GetSteps(Type eventType)
 		{
 			Dictionary<Type, NodeInfo> steps = new Dictionary<Type, NodeInfo>();
-			foreach(Type type in typeof(BaseEventStep).Assembly.GetTypes())
+			foreach(Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				if(!type.IsAbstract && typeof(BaseEventStep).IsAssignableFrom(type))
+				Type[] list;
+				try
 				{
-					object[] attributes = type.GetCustomAttributes(typeof(ORKEventStepAttribute), false);
-					if(attributes.Length > 0)
+					list = assembly.GetTypes();
+				}
+				catch(ReflectionTypeLoadException ex)
+				{
+					list = Array.FindAll(ex.Types, t => t != null);
+				}
+				foreach(Type type in list)
+				{
+					if(!type.IsAbstract && typeof(BaseEventStep).IsAssignableFrom(type))
 					{
-						Type[] types = ((ORKEventStepAttribute)attributes[0]).types;
-						for(int i = 0; i < types.Length; i++)
+						object[] attributes = type.GetCustomAttributes(typeof(ORKEventStepAttribute), false);
+						if(attributes.Length > 0)
 						{
-							if(types[i].IsAssignableFrom(eventType))
+							Type[] types = ((ORKEventStepAttribute)attributes[0]).types;
+							for(int i = 0; i < types.Length; i++)
 							{
-								steps.Add(type, EventStepHelper.GetNodeInfo(type));
-								break;
+								if(types[i].IsAssignableFrom(eventType))
+								{
+									steps.Add(type, EventStepHelper.GetNodeInfo(type));
+									break;
+								}
 							}
 						}
 					}

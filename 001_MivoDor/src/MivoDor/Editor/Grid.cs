@@ -20,8 +20,6 @@ namespace MivoDor.Editor
 
 		private Rect screenBounds;
 
-		private Rect viewBounds;
-
 		/// <summary>
 		/// Creates a grid.
 		/// </summary>
@@ -40,14 +38,13 @@ namespace MivoDor.Editor
 		}
 
 		/// <summary>
-		/// Sets the area the grid covers and the visible part of it.
+		/// Sets the area the grid covers (all of it is drawn, whatever part is visible).
 		/// </summary>
 		/// <param name="screenBounds">The area of the grid.</param>
 		/// <param name="viewBounds">The visible area.</param>
 		public void SetBounds(Rect screenBounds, Rect viewBounds)
 		{
 			this.screenBounds = screenBounds;
-			this.viewBounds = viewBounds;
 		}
 
 		/// <summary>
@@ -80,14 +77,6 @@ namespace MivoDor.Editor
 				Handles.DrawLine(new Vector3(this.screenBounds.x, y, 0), new Vector3(this.screenBounds.xMax, y, 0));
 			}
 			Handles.color = handlesColor;
-		}
-
-		/// <summary>
-		/// Gets the visible area of the grid.
-		/// </summary>
-		public Rect ViewBounds
-		{
-			get { return this.viewBounds; }
 		}
 	}
 }

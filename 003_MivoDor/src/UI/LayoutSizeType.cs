@@ -1,7 +1,0 @@
-namespace MivoDor.UI
-{
-	/// <summary>
-	/// How a layout is sized.
-	/// </summary>
-	public enum LayoutSizeType { Fixed, Children }
-}
