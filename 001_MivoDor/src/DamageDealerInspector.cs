@@ -57,7 +57,7 @@ public class DamageDealerInspector : BaseInspector
 
 			if (target.alwaysOn)
 			{
-				target.alwaysOnAbilityID = EditorGUILayout.Popup("Ability", target.alwaysOnAbilityID, ORK.GetTypedNames(ORKDataType.Abilities, true));
+				target.alwaysOnAbilityID = EditorGUILayout.Popup("Ability", target.alwaysOnAbilityID, ORK.GetTypedNames(ORKDataType.Ability, true));
 
 				target.alwaysOnConsumeCosts = EditorGUILayout.Toggle("Consume Costs", target.alwaysOnConsumeCosts);
 
@@ -192,7 +192,7 @@ public class DamageDealerInspector : BaseInspector
 						// drawn again on the next repaint.
 						return;
 					}
-					target.abilityID[i] = EditorGUILayout.Popup ("Ability", target.abilityID[i], ORK.GetTypedNames(ORKDataType.Abilities, true));
+					target.abilityID[i] = EditorGUILayout.Popup ("Ability", target.abilityID[i], ORK.GetTypedNames(ORKDataType.Ability, true));
 					EditorGUILayout.Separator();
 					EditorGUILayout.EndVertical();
 				}
@@ -212,7 +212,7 @@ public class DamageDealerInspector : BaseInspector
 						// Same as the ability list: stop this pass once the array has shrunk.
 						return;
 					}
-					target.itemID[i] = EditorGUILayout.Popup ("Item", target.itemID[i], ORK.GetTypedNames(ORKDataType.Items, true));
+					target.itemID[i] = EditorGUILayout.Popup ("Item", target.itemID[i], ORK.GetTypedNames(ORKDataType.Item, true));
 					EditorGUILayout.Separator();
 					EditorGUILayout.EndVertical();
 				}

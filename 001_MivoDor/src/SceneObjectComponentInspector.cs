@@ -25,7 +25,7 @@ public class SceneObjectComponentInspector : MivoDor.Editor.BaseInspector
 		BaseInit();
 		if (MivoDor.Editor.ORKEditor.BeginFoldoutInspector(ref this.fold1, "Object Settings"))
 		{
-			target.sceneObjectID = EditorGUILayout.Popup("Scene Object", target.sceneObjectID, ORK.GetTypedNames(ORKDataType.SceneObjects, true), new GUILayoutOption[0]);
+			target.sceneObjectID = EditorGUILayout.Popup("Scene Object", target.sceneObjectID, ORK.GetTypedNames(ORKDataType.SceneObject, true), new GUILayoutOption[0]);
 			EditorGUILayout.Separator();
 		}
 		MivoDor.Editor.ORKEditor.EndFoldout();

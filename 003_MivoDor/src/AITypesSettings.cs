@@ -36,7 +36,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.AITypes;
+				return ORKDataType.AIType;
 			}
 		}
 	}

@@ -34,7 +34,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.Abilities;
+				return ORKDataType.Ability;
 			}
 		}
 

@@ -146,7 +146,7 @@ namespace MivoDor
 		ORKEditorInfo(separator = true, labelText = "Level Up Settings", isEnumToolbar = true, toolbarWidth = 75)]
 		public LevelUpType lvlType;
 		[ORKEditorHelpAttribute("Experience", "Select the EXPERIENCE type status value used to level up this ability.", ""), 
-		ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Experience, true)]
+		ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Experience, true)]
 		public int expID;
 
 		[ORKEditorHelpAttribute("Own Number Format", "This ability overrides the default number formats defined in the text display settings.", ""), 

@@ -9,7 +9,7 @@ namespace MivoDor
 		/// The ability that is animated.
 		/// </summary>
 		[ORKEditorHelp("Ability", "Select the ability that uses these battle events.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.Abilities)]
+		[ORKEditorInfo(dataType = ORKDataType.Ability)]
 		public int abilityID = 0;
 
 		/// <summary>

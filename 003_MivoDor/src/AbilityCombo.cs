@@ -15,7 +15,7 @@ namespace MivoDor
 		/// Ability ID that becomes available once the preceding ability has been used.
 		/// </summary>
 		[ORKEditorHelpAttribute("Ability", "The ability will be available after the selected ability has been used.", ""), 
-		ORKEditorInfo(ORKDataType.Abilities)]
+		ORKEditorInfo(ORKDataType.Ability)]
 		public int abilityID = 0;
 
 		[ORKEditorHelpAttribute("Limit Time", "The ability will only be available for a set amount of time.", "")]

@@ -25,7 +25,7 @@ namespace MivoDor
 			"Remove", "Remove this ability from the list.", "", 
 			isMove=true,
 			isCopy=true,
-			removeType = ORKDataType.Abilities,
+			removeType = ORKDataType.Ability,
 			removeCheckField = "abilityID",
 			foldout = true,
 			foldoutText = new string[]

@@ -10,7 +10,7 @@ namespace MivoDor
 	public class AbilitySelection : BaseData, IPortraitContent
 	{
 		[ORKEditorHelp("Ability", "Select the ability that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.Abilities)]
+		[ORKEditorInfo(dataType = ORKDataType.Ability)]
 		public int abilityID = 0;
 		
 		[ORKEditorHelp("Ability Level", "Define the level of the ability that will be used.", "")]

@@ -33,7 +33,7 @@ namespace MivoDor
 		[ORKEditorHelpAttribute("Item Type", 
 			"Select the item type of this ability type." +
 			"\nThe item type is used when listing abilities in shops.", ""), 
-		ORKEditorInfo(ORKDataType.ItemTypes, separator = true, endFoldout = true)]
+		ORKEditorInfo(ORKDataType.ItemType, separator = true, endFoldout = true)]
 		public int itemTypeID;
 
 		#region Creation

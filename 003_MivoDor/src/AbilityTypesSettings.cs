@@ -34,7 +34,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.AbilityTypes;
+				return ORKDataType.AbilityType;
 			}
 		}
 	}

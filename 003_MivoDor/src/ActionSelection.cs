@@ -23,7 +23,7 @@ namespace MivoDor
 		/// The item.
 		/// </summary>
 		[ORKEditorHelp("Item", "Select the item that is used.", "")]
-		[ORKEditorInfo(ORKDataType.Items)]
+		[ORKEditorInfo(ORKDataType.Item)]
 		[ORKEditorLayout("type", ActionType.Item, endCheckGroup = true)]
 		public int itemID = 0;
 

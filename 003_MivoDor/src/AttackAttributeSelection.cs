@@ -12,11 +12,11 @@ namespace MivoDor
 	public class AttackAttributeSelection : BaseData
 	{
 		[ORKEditorHelp("Attack Attribute", "Select the attack attribute that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.AttackAttributes)]
+		[ORKEditorInfo(dataType = ORKDataType.AttackAttribute)]
 		public int index = 0;
 		
 		[ORKEditorHelp("Sub-Attribute", "Select the sub-attribute that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.AttackAttributes, idFieldName = "index")]
+		[ORKEditorInfo(dataType = ORKDataType.AttackAttribute, idFieldName = "index")]
 		public int subIndex = 0;
 
 		public AttackAttributeSelection()

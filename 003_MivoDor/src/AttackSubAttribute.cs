@@ -13,7 +13,7 @@ namespace MivoDor
 		/// One entry per language at creation time; GetName and the other getters index this with
 		/// ORK.Game.Language, so the array must cover every language.
 		/// </summary>
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] languageInfo = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 		
 		/// <summary>

@@ -12,7 +12,7 @@ namespace MivoDor
 	public class AutoShortcutSlots : BaseData
 	{
 		[ORKEditorHelp("Ability Type", "Select the abilit type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.AbilityTypes, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.AbilityType, noAutoAdd = true)]
 		[
 		ORKEditorArray(false, "Add Ability Type", "Adds an ability type that will be used.", 
 		               "", "Remove", "Removes the ability type.", "", isHorizontal = true)
@@ -21,7 +21,7 @@ namespace MivoDor
 		public int[]	abilityType;
 		
 		[ORKEditorHelp("Item Type", "Select the item type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.ItemTypes, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.ItemType, noAutoAdd = true)]
 		[
 		ORKEditorArray(false, "Add Item Type", "Adds an item type that will be used.", 
 		               "", "Remove", "Removes the item type.", "", isHorizontal = true)

@@ -9,7 +9,7 @@ namespace MivoDor
 		/// The input key of the axis.
 		/// </summary>
 		[ORKEditorHelp("Input Key", "Select the input key used as axis.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int keyID = -1;
 
 		/// <summary>

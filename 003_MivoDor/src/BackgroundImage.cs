@@ -8,7 +8,7 @@ namespace MivoDor
 	public class BackgroundImage : BaseData
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the background image.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorInfo(separator = true, labelText = "Image")]

@@ -10,7 +10,7 @@ namespace MivoDor
 		/// The barrier status value.
 		/// </summary>
 		[ORKEditorHelp("Barrier Status Value", "Select the consumable status value that takes the loss first.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		/// <summary>

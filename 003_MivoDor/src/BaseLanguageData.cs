@@ -9,7 +9,7 @@ namespace MivoDor
 	{
 		[ORKEditorInfo("Content Information", "Set the name, short name, description and icon.", "",
 			endFoldout = true, hide = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] languageInfo = new LanguageContent[0];
 
 		/// <summary>

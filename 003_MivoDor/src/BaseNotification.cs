@@ -49,7 +49,7 @@ namespace MivoDor
 		public bool show = false;
 		[
 			ORKEditorHelp("GUI Box", "Select the GUI box used to display the notification.", ""),
-			ORKEditorInfo(ORKDataType.GUIBoxes),
+			ORKEditorInfo(ORKDataType.GUIBox),
 			ORKEditorLayout("show", true)
 		]
 		public int guiBoxID = 0;
@@ -116,7 +116,7 @@ namespace MivoDor
 		public bool showPortrait = false;
 		[
 			ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed.", ""),
-			ORKEditorInfo(ORKDataType.PortraitTypes),
+			ORKEditorInfo(ORKDataType.PortraitType),
 			ORKEditorLayout("showPortrait", true, endCheckGroup = true)
 		]
 		public int portraitTypeID = 0;

@@ -27,7 +27,7 @@ namespace MivoDor
 		/// The combatant.
 		/// </summary>
 		[ORKEditorHelp("Combatant", "Select the combatant that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.Combatants)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int combatantID = 0;
 

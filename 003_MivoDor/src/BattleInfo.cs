@@ -15,7 +15,7 @@ namespace MivoDor
 		/// The GUI box showing the text.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to show the info text.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("show", true)]
 		public int guiBoxID = 0;
 

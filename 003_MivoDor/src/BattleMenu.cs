@@ -13,7 +13,7 @@ namespace MivoDor
 		/// The GUI box of the battle menu.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to show the battle menu.", "")]
-		[ORKEditorInfo("Base Settings", "The base settings of the battle menu.", "", ORKDataType.GUIBoxes)]
+		[ORKEditorInfo("Base Settings", "The base settings of the battle menu.", "", ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace MivoDor
 		/// <summary>
 		/// The portrait type of member change entries.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showChangePortraits", true, endCheckGroup = true)]
 		public int changePortraitTypeID = 0;
 
@@ -63,7 +63,7 @@ namespace MivoDor
 		/// <summary>
 		/// The portrait type of AI behaviour entries.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showAIBehaviourPortraits", true, endCheckGroup = true)]
 		public int aiBehaviourPortraitTypeID = 0;
 
@@ -76,7 +76,7 @@ namespace MivoDor
 		/// <summary>
 		/// The portrait type of AI ruleset entries.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.PortraitTypes, endFoldout = true)]
+		[ORKEditorInfo(ORKDataType.PortraitType, endFoldout = true)]
 		[ORKEditorLayout("showAIRulesetPortraits", true, endCheckGroup = true)]
 		public int aiRulesetPortraitTypeID = 0;
 

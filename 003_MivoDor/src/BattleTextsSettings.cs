@@ -9,38 +9,38 @@ namespace MivoDor
 		/// The name of the defend command.
 		/// </summary>
 		[ORKEditorInfo("Command Texts", "The names of the battle commands.", "")]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] defendCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>
 		/// The name of the escape command.
 		/// </summary>
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] escapeCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>
 		/// The name of the none command (end turn).
 		/// </summary>
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] noneCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>
 		/// The name of the grid move command.
 		/// </summary>
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] gridMoveCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>
 		/// The name of the grid examine command.
 		/// </summary>
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] gridExamineCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>
 		/// The name of the grid orientation command.
 		/// </summary>
 		[ORKEditorInfo(endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] gridOrientationCommandText = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		/// <summary>

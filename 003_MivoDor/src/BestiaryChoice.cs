@@ -34,7 +34,7 @@ namespace MivoDor
 		/// The GUI box used to display the dialogue.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		
 		/// <summary>

@@ -12,7 +12,7 @@ namespace MivoDor
 		/// The combatant setting.
 		/// </summary>
 		[ORKEditorHelp("Combatant", "Select the combatant that will be created.", "")]
-		[ORKEditorInfo(ORKDataType.Combatants)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		public int id = 0;
 
 		/// <summary>

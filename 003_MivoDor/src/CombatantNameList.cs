@@ -9,11 +9,11 @@ namespace MivoDor
 	public class CombatantNameList : BaseData
 	{
 		[ORKEditorHelp("Separator", "The text between two names.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] separator = ArrayHelper.CreateArray<string>(ORK.Languages.Count, ", ");
 
 		[ORKEditorHelp("Last Separator", "The text between the last two names.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] lastSeparator = ArrayHelper.CreateArray<string>(ORK.Languages.Count, " and ");
 
 		[ORKEditorHelp("Use Short Names", "The short names of the combatants are used.", "")]

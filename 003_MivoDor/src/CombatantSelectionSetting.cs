@@ -12,7 +12,7 @@ namespace MivoDor
 	public class CombatantSelectionSetting : BaseLanguageData, IChoice, IChoiceSimple
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant selection.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, separator = true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator = true)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Combatant Scope", "Select which members of the group can be selected.", "")]

@@ -25,7 +25,7 @@ namespace MivoDor
 		/// The item type used when the combatant is sold in shops.
 		/// </summary>
 		[ORKEditorHelp("Item Type", "The item type used when the combatant is sold in shops.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.ItemTypes)]
+		[ORKEditorInfo(dataType = ORKDataType.ItemType)]
 		public int itemType = 0;
 
 		/// <summary>

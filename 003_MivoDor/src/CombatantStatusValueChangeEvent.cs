@@ -11,7 +11,7 @@ namespace MivoDor
 		/// This is an index into the status values and defaults to the first one.
 		/// </summary>
 		[ORKEditorHelp("Status Value", "Select the status value the event will be used for.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 	}
 }

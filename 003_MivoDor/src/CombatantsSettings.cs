@@ -34,7 +34,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.Combatants;
+				return ORKDataType.Combatant;
 			}
 		}
 

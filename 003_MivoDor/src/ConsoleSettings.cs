@@ -29,12 +29,12 @@ namespace MivoDor
 		public float autoRemoveEvery = 5f;
 
 		[ORKEditorHelp("Before Line Text", "The text added before each line.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] beforeLineText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("After Line Text", "The text added after each line.", "")]
 		[ORKEditorInfo(endFoldout = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] afterLineText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Display Actions", "Actions are displayed.", "")]

@@ -15,7 +15,7 @@ namespace MivoDor
 				public bool enabled = true;
 
 				[ORKEditorHelp("Console Type", "Select the console type this text will be displayed in.", "")]
-				[ORKEditorInfo(ORKDataType.ConsoleTypes)]
+				[ORKEditorInfo(ORKDataType.ConsoleType)]
 				[ORKEditorLayout("enabled", true)]
 				public int typeID = 0;
 

@@ -11,7 +11,7 @@ namespace MivoDor
 		public bool enabled = true;
 
 		[ORKEditorHelp("Console Type", "Select the console type this text will be displayed in.", "")]
-		[ORKEditorInfo(type=ORKDataType.ConsoleTypes)]
+		[ORKEditorInfo(type=ORKDataType.ConsoleType)]
 		[ORKEditorLayout("enabled", true)]
 		public int typeID = 0;
 

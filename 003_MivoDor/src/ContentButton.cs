@@ -7,7 +7,7 @@ namespace MivoDor
 	/// </summary>
 	public class ContentButton : BaseData
 	{
-		[ORKEditorArray(ORKDataType.Languages, foldout = true)]
+		[ORKEditorArray(ORKDataType.Language, foldout = true)]
 		public TextImageDescriptionContent[] button = ArrayHelper.CreateArray<TextImageDescriptionContent>(ORK.Languages.Count);
 
 		/// <summary>

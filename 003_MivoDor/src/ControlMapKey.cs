@@ -11,7 +11,7 @@ namespace MivoDor
 		/// The input key.
 		/// </summary>
 		[ORKEditorHelp("Input Key", "Select the input key that starts the action.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int inputKeyID = 0;
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace MivoDor
 		
 		[ORKEditorHelp("Item Type", "Select the item type of this crafting type.\n" +
 								"The item type is used when listing crafting recipes in shops or inventory menus.", "")]
-		[ORKEditorInfo(ORKDataType.ItemTypes, separator = true, endFoldout = true)]
+		[ORKEditorInfo(ORKDataType.ItemType, separator = true, endFoldout = true)]
 		public int itemTypeID;
 		
 		//-------------------------

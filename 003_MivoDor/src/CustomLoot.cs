@@ -22,7 +22,7 @@ namespace MivoDor
 		/// Sized to the language count at creation. Content lookups index it with the current
 		/// language.
 		/// </summary>
-		[ORKEditorArray (ORKDataType.Languages, foldout=true, languageFoldout=true)]
+		[ORKEditorArray (ORKDataType.Language, foldout=true, languageFoldout=true)]
 		public LanguageContent[] languageInfo = ArrayHelper.CreateArray<LanguageContent> (ORK.Languages.Count);
 
 		[ORKEditorHelp ("Use Quantity", "This custom loot has a quantity that can be displayed." +

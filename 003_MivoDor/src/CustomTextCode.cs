@@ -11,7 +11,7 @@ namespace MivoDor
 
 		[ORKEditorHelp("Text", "The text replacing the text code.", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		/// <summary>

@@ -106,7 +106,7 @@ namespace MivoDor
 		/// </summary>
 		public static void DataAdded<T>(T data, ORKDataType type, int index)
 		{
-			if(ORKDataType.Languages == type)
+			if(ORKDataType.Language == type)
 			{
 				int count = ORK.Languages.Count;
 				DataHelper.Walk(data, new HashSet<object>(), delegate(object owner, FieldInfo field, ORKEditorInfoAttribute info)

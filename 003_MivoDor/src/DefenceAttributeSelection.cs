@@ -9,11 +9,11 @@ namespace MivoDor
 	public class DefenceAttributeSelection : BaseData
 	{
 		[ORKEditorHelp("Defence Attribute", "Select the defence attribute that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.DefenceAttributes)]
+		[ORKEditorInfo(dataType = ORKDataType.DefenceAttribute)]
 		public int index = 0;
 		
 		[ORKEditorHelp("Sub-Attribute", "Select the sub-attribute that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.DefenceAttributes, idFieldName = "index")]
+		[ORKEditorInfo(dataType = ORKDataType.DefenceAttribute, idFieldName = "index")]
 		public int subIndex = 0;
 
 		

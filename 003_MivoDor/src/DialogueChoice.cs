@@ -53,7 +53,7 @@ namespace MivoDor
 		/// GUI Box
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, 
+		[ORKEditorInfo(ORKDataType.GUIBox, 
 			separator = true)]
 		public int guiBoxID = 0;
 
@@ -142,7 +142,7 @@ namespace MivoDor
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed." +
 			"\nIf the speaker doesn't have the selected type, no portrait will be displayed.", "")]
 		[ORKEditorLayout("speakerPortrait", true)]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		public int portraitType;
 		
 		/// <summary>

@@ -45,15 +45,15 @@ namespace MivoDor
 			// callers must handle None as "no matching data category".
 			if(type == ItemDropType.Item)
 			{
-				return ORKDataType.Items;
+				return ORKDataType.Item;
 			}
 			else if(ItemDropType.Weapon == type)
 			{
-				return ORKDataType.Weapons;
+				return ORKDataType.Weapon;
 			}
 			else if(ItemDropType.Armor == type)
 			{
-				return ORKDataType.Armors;
+				return ORKDataType.Armor;
 			}
 			else if(ItemDropType.Currency == type)
 			{
@@ -86,15 +86,15 @@ namespace MivoDor
 			// only in ItemDropType.
 			if(type == ItemDropTypeSimple.Item)
 			{
-				return ORKDataType.Items;
+				return ORKDataType.Item;
 			}
 			else if(ItemDropTypeSimple.Weapon == type)
 			{
-				return ORKDataType.Weapons;
+				return ORKDataType.Weapon;
 			}
 			else if(ItemDropTypeSimple.Armor == type)
 			{
-				return ORKDataType.Armors;
+				return ORKDataType.Armor;
 			}
 			else if(ItemDropTypeSimple.Currency == type)
 			{
@@ -146,7 +146,7 @@ namespace MivoDor
 			}
 			else if(ActionType.Item == selection)
 			{
-				return ORKDataType.Items;
+				return ORKDataType.Item;
 			}
 			return ORKDataType.None;
 		}
@@ -160,11 +160,11 @@ namespace MivoDor
 		{
 			if(EquipSet.Weapon == equip)
 			{
-				return ORKDataType.Weapons;
+				return ORKDataType.Weapon;
 			}
 			else if(EquipSet.Armor == equip)
 			{
-				return ORKDataType.Armors;
+				return ORKDataType.Armor;
 			}
 			return ORKDataType.None;
 		}

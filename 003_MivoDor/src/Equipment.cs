@@ -877,7 +877,7 @@ namespace MivoDor
 		/// The exp value for learning Experience level ups.
 		/// </summary>
 		[ORKEditorHelp("Experience", "Select the EXPERIENCE type status value used to learn this ability.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Experience, true)]
+		[ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Experience, true)]
 		public int expID;
 
 		/// <summary>

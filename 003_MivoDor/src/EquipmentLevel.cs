@@ -33,7 +33,7 @@ namespace MivoDor
 		/// The level's own description, one per language.
 		[ORKEditorHelpAttribute("Description", "Define the description.", "")]
 		[ORKEditorInfoAttribute(endFoldout = true, isTextArea = true, callbackBefore = "textcodes:description")]
-		[ORKEditorArrayAttribute(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArrayAttribute(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		[ORKEditorLayoutAttribute("ownDescription", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] description;
 

@@ -9,7 +9,7 @@ namespace MivoDor
 		/// The experience status value.
 		/// </summary>
 		[ORKEditorHelp("Status Value", "Select the experience status value that receives the reward.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		/// <summary>

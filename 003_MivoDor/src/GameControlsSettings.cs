@@ -28,7 +28,7 @@ namespace MivoDor
 		/// The input key that pauses and unpauses the game.
 		/// </summary>
 		[ORKEditorHelp("Pause Key", "Select the input key that pauses and unpauses the game.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int pauseKey = -1;
 
 		/// <summary>
@@ -48,14 +48,14 @@ namespace MivoDor
 		/// The input key that raises the level of the selected ability in the battle menu.
 		/// </summary>
 		[ORKEditorHelp("Ability Level + Key", "Select the input key that raises the used ability level in the battle menu.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int abilityPlusKey = -1;
 
 		/// <summary>
 		/// The input key that lowers the level of the selected ability in the battle menu.
 		/// </summary>
 		[ORKEditorHelp("Ability Level - Key", "Select the input key that lowers the used ability level in the battle menu.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int abilityMinusKey = -1;
 
 		// member switch
@@ -70,14 +70,14 @@ namespace MivoDor
 		/// The input key switching to the next member.
 		/// </summary>
 		[ORKEditorHelp("Next Member Key", "Select the input key that switches to the next member.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int memberPlusKey = -1;
 
 		/// <summary>
 		/// The input key switching to the previous member.
 		/// </summary>
 		[ORKEditorHelp("Previous Member Key", "Select the input key that switches to the previous member.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int memberMinusKey = -1;
 
 		/// <summary>

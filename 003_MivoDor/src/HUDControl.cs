@@ -25,7 +25,7 @@ namespace MivoDor
 		public HUDControlType type = HUDControlType.Button;
 
 		[ORKEditorHelp("Input Key", "The input key the element is used for.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int inputKeyID = 0;
 
 		[ORKEditorHelp("Image", "The image of the element.", "")]

@@ -12,7 +12,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Text", "The text that will be displayed.\n%n = name of the interaction's game object", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 
 		[ORKEditorHelp("Line Spacing", "The space between text lines.", "")]

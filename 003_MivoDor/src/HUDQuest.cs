@@ -12,12 +12,12 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Quest Text", "The text of a quest.\n%n = name, %d = description", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] questText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 
 		[ORKEditorHelp("Task Text", "The text of a task.\n%n = name, %d = description", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] taskText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "- %n");
 
 		[ORKEditorHelp("Quest Type", "Select the quest type that is listed, -1 lists all types.", "")]

@@ -8,7 +8,7 @@ namespace MivoDor
 	public class HUDStatusList : BaseData
 	{
 		[ORKEditorHelp("Status Value", "Select the status value that is displayed.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		[ORKEditorHelp("List Values", "Select which values are listed:\n" +

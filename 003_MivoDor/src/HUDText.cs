@@ -11,7 +11,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Text", "The text that will be displayed.", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Line Spacing", "The space between text lines.", "")]

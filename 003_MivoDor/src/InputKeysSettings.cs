@@ -34,7 +34,7 @@ namespace MivoDor
 		/// </summary>
 		public override ORKDataType DataType
 		{
-			get { return ORKDataType.InputKeys; }
+			get { return ORKDataType.InputKey; }
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace MivoDor
 		/// The input key that starts the interactions of the player's interaction controller.
 		/// </summary>
 		[ORKEditorHelp("Interaction Key", "Select the input key that starts an interaction of the player's interaction controller.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int interactKey = -1;
 
 		/// <summary>

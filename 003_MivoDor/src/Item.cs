@@ -280,7 +280,7 @@ namespace MivoDor
 		/// <summary>
 		/// The ID of the ability to be learned.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.Abilities)]
+		[ORKEditorInfo(ORKDataType.Ability)]
 		[ORKEditorHelp("Ability", "Select the ability to be learned when using the item.", "")]
 		[ORKEditorLayout("itemAbility", ItemAbilityType.Learn)]
 		public int learnAbilityID = 0;

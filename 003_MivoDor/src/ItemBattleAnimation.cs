@@ -9,7 +9,7 @@ namespace MivoDor
 		/// The item that is animated.
 		/// </summary>
 		[ORKEditorHelp("Item", "Select the item that uses these battle events.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.Items)]
+		[ORKEditorInfo(dataType = ORKDataType.Item)]
 		public int itemID = 0;
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.ItemTypes;
+				return ORKDataType.ItemType;
 			}
 		}
 	}

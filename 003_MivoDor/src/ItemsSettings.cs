@@ -33,7 +33,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.Items;
+				return ORKDataType.Item;
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace MivoDor
 		/// </summary>
 		public override ORKDataType DataType
 		{
-			get { return ORKDataType.Languages; }
+			get { return ORKDataType.Language; }
 		}
 
 		/// <summary>

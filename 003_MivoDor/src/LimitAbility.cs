@@ -12,7 +12,7 @@ namespace MivoDor
 		/// exact ID.
 		/// </summary>
 		[ORKEditorHelp("Ability Type", "Select the ability type.", "")]
-		[ORKEditorInfo(ORKDataType.AbilityTypes, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.AbilityType, noAutoAdd = true)]
 		[ORKEditorArray(false, "Add Ability Type", "Adds an ability type.",
 			"", "Remove", "Removes the ability type.", "",
 			isHorizontal = true)]
@@ -21,7 +21,7 @@ namespace MivoDor
 		/// Individual abilities are matched by their exact ID.
 		/// </summary>
 		[ORKEditorHelp("Ability", "Select the ability.", "")]
-		[ORKEditorInfo(ORKDataType.Abilities, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.Ability, noAutoAdd = true)]
 		[ORKEditorArray(false, "Add Ability", "Adds an ability.",
 			"", "Remove", "Removes the ability.", "",
 			isHorizontal = true)]

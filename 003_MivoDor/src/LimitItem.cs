@@ -11,7 +11,7 @@ namespace MivoDor
 		/// The item types.
 		/// </summary>
 		[ORKEditorHelp("Item Type", "Select the item type.", "")]
-		[ORKEditorInfo(	ORKDataType.ItemTypes, noAutoAdd=true)]
+		[ORKEditorInfo(	ORKDataType.ItemType, noAutoAdd=true)]
 		[ORKEditorArray(false,
 		                "Add Item Type", "Adds an item type.",
 		                "", "Remove", "Removes the item type.", "",
@@ -21,7 +21,7 @@ namespace MivoDor
 		/// The items.
 		/// </summary>
 		[ORKEditorHelp("Item", "Select the item.", "")]
-		[ORKEditorInfo(	ORKDataType.Items, noAutoAdd=true)]
+		[ORKEditorInfo(	ORKDataType.Item, noAutoAdd=true)]
 		[ORKEditorArray(false, 
 		                "Add Item", "Adds an item.", 
 		                "", "Remove", "Removes the item.", "",

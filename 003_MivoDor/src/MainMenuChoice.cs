@@ -9,11 +9,11 @@ namespace MivoDor
 	public class MainMenuChoice : BaseData, IChoice
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the main menu.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Title", "The title of the main menu, shown in the name box.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] title = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorInfo("New Game Button", "The button starting a new game.", "", endFoldout = true)]

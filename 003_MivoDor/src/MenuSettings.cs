@@ -26,27 +26,27 @@ namespace MivoDor
 
 		// control keys
 		[ORKEditorHelp("Accept Key", "The input key used to accept a choice.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys, separator = true, labelText = "Control Keys")]
+		[ORKEditorInfo(ORKDataType.InputKey, separator = true, labelText = "Control Keys")]
 		public int acceptKeyID = 0;
 
 		[ORKEditorHelp("Cancel Key", "The input key used to cancel a box.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int cancelKeyID = 0;
 
 		[ORKEditorHelp("Up Key", "The input key used to select the previous choice.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int upKeyID = 0;
 
 		[ORKEditorHelp("Down Key", "The input key used to select the next choice.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int downKeyID = 0;
 
 		[ORKEditorHelp("Left Key", "The input key used to select the previous tab.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int leftKeyID = 0;
 
 		[ORKEditorHelp("Right Key", "The input key used to select the next tab.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int rightKeyID = 0;
 
 		// focus

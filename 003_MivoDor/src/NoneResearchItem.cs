@@ -14,7 +14,7 @@ namespace MivoDor
 		/// language index in use.
 		/// </summary>
 		[ORKEditorInfo("Content Information", "Set the name, description and icon.", "", endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public LanguageContent[] languageInfo = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 
 		public NoneResearchItem()

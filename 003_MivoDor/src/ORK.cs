@@ -733,7 +733,7 @@ namespace MivoDor
                 return Plugins.GetName;
             }
 
-            if (ORKDataType.Languages == type)
+            if (ORKDataType.Language == type)
             {
                 return Languages.GetName;
             }
@@ -748,7 +748,7 @@ namespace MivoDor
                 return Difficulties.GetName;
             }
 
-            if (ORKDataType.InputKeys == type)
+            if (ORKDataType.InputKey == type)
             {
                 return InputKeys.GetName;
             }
@@ -793,22 +793,22 @@ namespace MivoDor
                 return SoundTypes.GetName;
             }
 
-            if (ORKDataType.PortraitTypes == type)
+            if (ORKDataType.PortraitType == type)
             {
                 return PortraitTypes.GetName;
             }
 
-            if (ORKDataType.VariableConditionTemplates == type)
+            if (ORKDataType.VariableConditionTemplate == type)
             {
                 return VariableConditionTemplates.GetName;
             }
 
-            if (ORKDataType.StatusRequirementTemplates == type)
+            if (ORKDataType.StatusRequirementTemplate == type)
             {
                 return StatusRequirementTemplates.GetName;
             }
 
-            if (ORKDataType.ConsoleTypes == type)
+            if (ORKDataType.ConsoleType == type)
             {
                 return ConsoleTypes.GetName;
             }
@@ -863,7 +863,7 @@ namespace MivoDor
                 return SceneObjectTypes.GetName;
             }
 
-            if (ORKDataType.SceneObjects == type)
+            if (ORKDataType.SceneObject == type)
             {
                 return SceneObjects.GetName;
             }
@@ -873,22 +873,22 @@ namespace MivoDor
                 return QuestTypes.GetName;
             }
 
-            if (ORKDataType.Quests == type)
+            if (ORKDataType.Quest == type)
             {
                 return Quests.GetName;
             }
 
-            if (ORKDataType.QuestTasks == type)
+            if (ORKDataType.QuestTask == type)
             {
                 return QuestTasks.GetName;
             }
 
-            if (ORKDataType.AttackAttributes == type)
+            if (ORKDataType.AttackAttribute == type)
             {
                 return AttackAttributes.GetName;
             }
 
-            if (ORKDataType.DefenceAttributes == type)
+            if (ORKDataType.DefenceAttribute == type)
             {
                 return DefenceAttributes.GetName;
             }
@@ -898,7 +898,7 @@ namespace MivoDor
                 return StatusTypes.GetName;
             }
 
-            if (ORKDataType.StatusValues == type)
+            if (ORKDataType.StatusValue == type)
             {
                 return StatusValues.GetName;
             }
@@ -918,12 +918,12 @@ namespace MivoDor
                 return StatusBonuses.GetName;
             }
 
-            if (ORKDataType.AbilityTypes == type)
+            if (ORKDataType.AbilityType == type)
             {
                 return AbilityTypes.GetName;
             }
 
-            if (ORKDataType.Abilities == type)
+            if (ORKDataType.Ability == type)
             {
                 return Abilities.GetName;
             }
@@ -943,7 +943,7 @@ namespace MivoDor
                 return AbilityDevelopments.GetName;
             }
 
-            if (ORKDataType.ItemTypes == type)
+            if (ORKDataType.ItemType == type)
             {
                 return ItemTypes.GetName;
             }
@@ -953,7 +953,7 @@ namespace MivoDor
                 return Currencies.GetName;
             }
 
-            if (ORKDataType.Items == type)
+            if (ORKDataType.Item == type)
             {
                 return Items.GetName;
             }
@@ -963,12 +963,12 @@ namespace MivoDor
                 return EquipmentParts.GetName;
             }
 
-            if (ORKDataType.Weapons == type)
+            if (ORKDataType.Weapon == type)
             {
                 return Weapons.GetName;
             }
 
-            if (ORKDataType.Armors == type)
+            if (ORKDataType.Armor == type)
             {
                 return Armors.GetName;
             }
@@ -1008,7 +1008,7 @@ namespace MivoDor
                 return ActionCombos.GetName;
             }
 
-            if (ORKDataType.AITypes == type)
+            if (ORKDataType.AIType == type)
             {
                 return AITypes.GetName;
             }
@@ -1048,7 +1048,7 @@ namespace MivoDor
                 return CombatantTypes.GetName;
             }
 
-            if (ORKDataType.Combatants == type)
+            if (ORKDataType.Combatant == type)
             {
                 return Combatants.GetName;
             }
@@ -1093,7 +1093,7 @@ namespace MivoDor
                 return GUILayouts.GetName;
             }
 
-            if (ORKDataType.GUIBoxes == type)
+            if (ORKDataType.GUIBox == type)
             {
                 return GUIBoxes.GetName;
             }
@@ -1142,7 +1142,7 @@ namespace MivoDor
             // Only the types listed here have a typed variant, and each one only when its
             // popupTyped option is enabled in the editor settings. Every other type, and these
             // types with the option off, falls through to GetNames.
-            if (ORKDataType.Abilities == type && EditorSettings.popupTypedAbility)
+            if (ORKDataType.Ability == type && EditorSettings.popupTypedAbility)
             {
                 return Abilities.GetTypedNames(addIndex);
             }
@@ -1167,17 +1167,17 @@ namespace MivoDor
                 return Currencies.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.Items == type && EditorSettings.popupTypedItem)
+            if (ORKDataType.Item == type && EditorSettings.popupTypedItem)
             {
                 return Items.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.Weapons == type && EditorSettings.popupTypedWeapon)
+            if (ORKDataType.Weapon == type && EditorSettings.popupTypedWeapon)
             {
                 return Weapons.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.Armors == type && EditorSettings.popupTypedArmor)
+            if (ORKDataType.Armor == type && EditorSettings.popupTypedArmor)
             {
                 return Armors.GetTypedNames(addIndex);
             }
@@ -1192,17 +1192,17 @@ namespace MivoDor
                 return LogTexts.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.SceneObjects == type && EditorSettings.popupTypedSceneObject)
+            if (ORKDataType.SceneObject == type && EditorSettings.popupTypedSceneObject)
             {
                 return SceneObjects.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.Quests == type && EditorSettings.popupTypedQuest)
+            if (ORKDataType.Quest == type && EditorSettings.popupTypedQuest)
             {
                 return Quests.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.QuestTasks == type && EditorSettings.popupTypedQuestTask)
+            if (ORKDataType.QuestTask == type && EditorSettings.popupTypedQuestTask)
             {
                 return QuestTasks.GetTypedNames(addIndex);
             }
@@ -1217,7 +1217,7 @@ namespace MivoDor
                 return AIRulesets.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.Combatants == type && EditorSettings.popupTypedCombatant)
+            if (ORKDataType.Combatant == type && EditorSettings.popupTypedCombatant)
             {
                 return Combatants.GetTypedNames(addIndex);
             }
@@ -1232,7 +1232,7 @@ namespace MivoDor
                 return StatusEffects.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.StatusValues == type && EditorSettings.popupTypedStatusValue)
+            if (ORKDataType.StatusValue == type && EditorSettings.popupTypedStatusValue)
             {
                 return StatusValues.GetTypedNames(addIndex);
             }
@@ -1242,7 +1242,7 @@ namespace MivoDor
                 return Teleports.GetTypedNames(addIndex);
             }
 
-            if (ORKDataType.GUIBoxes == type && EditorSettings.popupTypedGUIBox)
+            if (ORKDataType.GUIBox == type && EditorSettings.popupTypedGUIBox)
             {
                 return GUIBoxes.GetTypedNames(addIndex);
             }
@@ -1266,7 +1266,7 @@ namespace MivoDor
                 return Plugins.GetNames(addIndex);
             }
 
-            if (ORKDataType.Languages == type)
+            if (ORKDataType.Language == type)
             {
                 return Languages.GetNames(addIndex);
             }
@@ -1281,7 +1281,7 @@ namespace MivoDor
                 return Difficulties.GetNames(addIndex);
             }
 
-            if (ORKDataType.InputKeys == type)
+            if (ORKDataType.InputKey == type)
             {
                 return InputKeys.GetNames(addIndex);
             }
@@ -1326,22 +1326,22 @@ namespace MivoDor
                 return SoundTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.PortraitTypes == type)
+            if (ORKDataType.PortraitType == type)
             {
                 return PortraitTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.VariableConditionTemplates == type)
+            if (ORKDataType.VariableConditionTemplate == type)
             {
                 return VariableConditionTemplates.GetNames(addIndex);
             }
 
-            if (ORKDataType.StatusRequirementTemplates == type)
+            if (ORKDataType.StatusRequirementTemplate == type)
             {
                 return StatusRequirementTemplates.GetNames(addIndex);
             }
 
-            if (ORKDataType.ConsoleTypes == type)
+            if (ORKDataType.ConsoleType == type)
             {
                 return ConsoleTypes.GetNames(addIndex);
             }
@@ -1396,7 +1396,7 @@ namespace MivoDor
                 return SceneObjectTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.SceneObjects == type)
+            if (ORKDataType.SceneObject == type)
             {
                 return SceneObjects.GetNames(addIndex);
             }
@@ -1406,22 +1406,22 @@ namespace MivoDor
                 return QuestTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.Quests == type)
+            if (ORKDataType.Quest == type)
             {
                 return Quests.GetNames(addIndex);
             }
 
-            if (ORKDataType.QuestTasks == type)
+            if (ORKDataType.QuestTask == type)
             {
                 return QuestTasks.GetNames(addIndex);
             }
 
-            if (ORKDataType.AttackAttributes == type)
+            if (ORKDataType.AttackAttribute == type)
             {
                 return AttackAttributes.GetNames(addIndex);
             }
 
-            if (ORKDataType.DefenceAttributes == type)
+            if (ORKDataType.DefenceAttribute == type)
             {
                 return DefenceAttributes.GetNames(addIndex);
             }
@@ -1431,7 +1431,7 @@ namespace MivoDor
                 return StatusTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.StatusValues == type)
+            if (ORKDataType.StatusValue == type)
             {
                 return StatusValues.GetNames(addIndex);
             }
@@ -1451,12 +1451,12 @@ namespace MivoDor
                 return StatusBonuses.GetNames(addIndex);
             }
 
-            if (ORKDataType.AbilityTypes == type)
+            if (ORKDataType.AbilityType == type)
             {
                 return AbilityTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.Abilities == type)
+            if (ORKDataType.Ability == type)
             {
                 return Abilities.GetNames(addIndex);
             }
@@ -1476,7 +1476,7 @@ namespace MivoDor
                 return AbilityDevelopments.GetNames(addIndex);
             }
 
-            if (ORKDataType.ItemTypes == type)
+            if (ORKDataType.ItemType == type)
             {
                 return ItemTypes.GetNames(addIndex);
             }
@@ -1486,7 +1486,7 @@ namespace MivoDor
                 return Currencies.GetNames(addIndex);
             }
 
-            if (ORKDataType.Items == type)
+            if (ORKDataType.Item == type)
             {
                 return Items.GetNames(addIndex);
             }
@@ -1496,12 +1496,12 @@ namespace MivoDor
                 return EquipmentParts.GetNames(addIndex);
             }
 
-            if (ORKDataType.Weapons == type)
+            if (ORKDataType.Weapon == type)
             {
                 return Weapons.GetNames(addIndex);
             }
 
-            if (ORKDataType.Armors == type)
+            if (ORKDataType.Armor == type)
             {
                 return Armors.GetNames(addIndex);
             }
@@ -1541,7 +1541,7 @@ namespace MivoDor
                 return ActionCombos.GetNames(addIndex);
             }
 
-            if (ORKDataType.AITypes == type)
+            if (ORKDataType.AIType == type)
             {
                 return AITypes.GetNames(addIndex);
             }
@@ -1581,7 +1581,7 @@ namespace MivoDor
                 return CombatantTypes.GetNames(addIndex);
             }
 
-            if (ORKDataType.Combatants == type)
+            if (ORKDataType.Combatant == type)
             {
                 return Combatants.GetNames(addIndex);
             }
@@ -1626,7 +1626,7 @@ namespace MivoDor
                 return GUILayouts.GetNames(addIndex);
             }
 
-            if (ORKDataType.GUIBoxes == type)
+            if (ORKDataType.GUIBox == type)
             {
                 return GUIBoxes.GetNames(addIndex);
             }
@@ -1678,12 +1678,12 @@ namespace MivoDor
             // Only attack attributes, defence attributes and research trees take the additional
             // index, which is passed through to their own GetNames. Every other type gets an empty
             // array, even types that the two-argument overload handles.
-            if (ORKDataType.AttackAttributes == type)
+            if (ORKDataType.AttackAttribute == type)
             {
                 return AttackAttributes.GetNames(index, addIndex);
             }
 
-            if (ORKDataType.DefenceAttributes == type)
+            if (ORKDataType.DefenceAttribute == type)
             {
                 return DefenceAttributes.GetNames(index, addIndex);
             }
@@ -1711,7 +1711,7 @@ namespace MivoDor
                 return Plugins.Get(index);
             }
 
-            if (ORKDataType.Languages == type)
+            if (ORKDataType.Language == type)
             {
                 return Languages.Get(index);
             }
@@ -1726,7 +1726,7 @@ namespace MivoDor
                 return Difficulties.Get(index);
             }
 
-            if (ORKDataType.InputKeys == type)
+            if (ORKDataType.InputKey == type)
             {
                 return InputKeys.Get(index);
             }
@@ -1771,22 +1771,22 @@ namespace MivoDor
                 return SoundTypes.Get(index);
             }
 
-            if (ORKDataType.PortraitTypes == type)
+            if (ORKDataType.PortraitType == type)
             {
                 return PortraitTypes.Get(index);
             }
 
-            if (ORKDataType.VariableConditionTemplates == type)
+            if (ORKDataType.VariableConditionTemplate == type)
             {
                 return VariableConditionTemplates.Get(index);
             }
 
-            if (ORKDataType.StatusRequirementTemplates == type)
+            if (ORKDataType.StatusRequirementTemplate == type)
             {
                 return StatusRequirementTemplates.Get(index);
             }
 
-            if (ORKDataType.ConsoleTypes == type)
+            if (ORKDataType.ConsoleType == type)
             {
                 return ConsoleTypes.Get(index);
             }
@@ -1841,7 +1841,7 @@ namespace MivoDor
                 return SceneObjectTypes.Get(index);
             }
 
-            if (ORKDataType.SceneObjects == type)
+            if (ORKDataType.SceneObject == type)
             {
                 return SceneObjects.Get(index);
             }
@@ -1851,22 +1851,22 @@ namespace MivoDor
                 return QuestTypes.Get(index);
             }
 
-            if (ORKDataType.Quests == type)
+            if (ORKDataType.Quest == type)
             {
                 return Quests.Get(index);
             }
 
-            if (ORKDataType.QuestTasks == type)
+            if (ORKDataType.QuestTask == type)
             {
                 return QuestTasks.Get(index);
             }
 
-            if (ORKDataType.AttackAttributes == type)
+            if (ORKDataType.AttackAttribute == type)
             {
                 return AttackAttributes.Get(index);
             }
 
-            if (ORKDataType.DefenceAttributes == type)
+            if (ORKDataType.DefenceAttribute == type)
             {
                 return DefenceAttributes.Get(index);
             }
@@ -1876,7 +1876,7 @@ namespace MivoDor
                 return StatusTypes.Get(index);
             }
 
-            if (ORKDataType.StatusValues == type)
+            if (ORKDataType.StatusValue == type)
             {
                 return StatusValues.Get(index);
             }
@@ -1896,12 +1896,12 @@ namespace MivoDor
                 return StatusBonuses.Get(index);
             }
 
-            if (ORKDataType.AbilityTypes == type)
+            if (ORKDataType.AbilityType == type)
             {
                 return AbilityTypes.Get(index);
             }
 
-            if (ORKDataType.Abilities == type)
+            if (ORKDataType.Ability == type)
             {
                 return Abilities.Get(index);
             }
@@ -1921,7 +1921,7 @@ namespace MivoDor
                 return AbilityDevelopments.Get(index);
             }
 
-            if (ORKDataType.ItemTypes == type)
+            if (ORKDataType.ItemType == type)
             {
                 return ItemTypes.Get(index);
             }
@@ -1931,7 +1931,7 @@ namespace MivoDor
                 return Currencies.Get(index);
             }
 
-            if (ORKDataType.Items == type)
+            if (ORKDataType.Item == type)
             {
                 return Items.Get(index);
             }
@@ -1941,12 +1941,12 @@ namespace MivoDor
                 return EquipmentParts.Get(index);
             }
 
-            if (ORKDataType.Weapons == type)
+            if (ORKDataType.Weapon == type)
             {
                 return Weapons.Get(index);
             }
 
-            if (ORKDataType.Armors == type)
+            if (ORKDataType.Armor == type)
             {
                 return Armors.Get(index);
             }
@@ -1986,7 +1986,7 @@ namespace MivoDor
                 return ActionCombos.Get(index);
             }
 
-            if (ORKDataType.AITypes == type)
+            if (ORKDataType.AIType == type)
             {
                 return AITypes.Get(index);
             }
@@ -2026,7 +2026,7 @@ namespace MivoDor
                 return CombatantTypes.Get(index);
             }
 
-            if (ORKDataType.Combatants == type)
+            if (ORKDataType.Combatant == type)
             {
                 return Combatants.Get(index);
             }
@@ -2071,7 +2071,7 @@ namespace MivoDor
                 return GUILayouts.Get(index);
             }
 
-            if (ORKDataType.GUIBoxes == type)
+            if (ORKDataType.GUIBox == type)
             {
                 return GUIBoxes.Get(index);
             }
@@ -2123,7 +2123,7 @@ namespace MivoDor
                 return Plugins.Count;
             }
 
-            if (ORKDataType.Languages == type)
+            if (ORKDataType.Language == type)
             {
                 return Languages.Count;
             }
@@ -2138,7 +2138,7 @@ namespace MivoDor
                 return Difficulties.Count;
             }
 
-            if (ORKDataType.InputKeys == type)
+            if (ORKDataType.InputKey == type)
             {
                 return InputKeys.Count;
             }
@@ -2183,22 +2183,22 @@ namespace MivoDor
                 return SoundTypes.Count;
             }
 
-            if (ORKDataType.PortraitTypes == type)
+            if (ORKDataType.PortraitType == type)
             {
                 return PortraitTypes.Count;
             }
 
-            if (ORKDataType.VariableConditionTemplates == type)
+            if (ORKDataType.VariableConditionTemplate == type)
             {
                 return VariableConditionTemplates.Count;
             }
 
-            if (ORKDataType.StatusRequirementTemplates == type)
+            if (ORKDataType.StatusRequirementTemplate == type)
             {
                 return StatusRequirementTemplates.Count;
             }
 
-            if (ORKDataType.ConsoleTypes == type)
+            if (ORKDataType.ConsoleType == type)
             {
                 return ConsoleTypes.Count;
             }
@@ -2253,7 +2253,7 @@ namespace MivoDor
                 return SceneObjectTypes.Count;
             }
 
-            if (ORKDataType.SceneObjects == type)
+            if (ORKDataType.SceneObject == type)
             {
                 return SceneObjects.Count;
             }
@@ -2263,22 +2263,22 @@ namespace MivoDor
                 return QuestTypes.Count;
             }
 
-            if (ORKDataType.Quests == type)
+            if (ORKDataType.Quest == type)
             {
                 return Quests.Count;
             }
 
-            if (ORKDataType.QuestTasks == type)
+            if (ORKDataType.QuestTask == type)
             {
                 return QuestTasks.Count;
             }
 
-            if (ORKDataType.AttackAttributes == type)
+            if (ORKDataType.AttackAttribute == type)
             {
                 return AttackAttributes.Count;
             }
 
-            if (ORKDataType.DefenceAttributes == type)
+            if (ORKDataType.DefenceAttribute == type)
             {
                 return DefenceAttributes.Count;
             }
@@ -2288,7 +2288,7 @@ namespace MivoDor
                 return StatusTypes.Count;
             }
 
-            if (ORKDataType.StatusValues == type)
+            if (ORKDataType.StatusValue == type)
             {
                 return StatusValues.Count;
             }
@@ -2308,12 +2308,12 @@ namespace MivoDor
                 return StatusBonuses.Count;
             }
 
-            if (ORKDataType.AbilityTypes == type)
+            if (ORKDataType.AbilityType == type)
             {
                 return AbilityTypes.Count;
             }
 
-            if (ORKDataType.Abilities == type)
+            if (ORKDataType.Ability == type)
             {
                 return Abilities.Count;
             }
@@ -2333,7 +2333,7 @@ namespace MivoDor
                 return AbilityDevelopments.Count;
             }
 
-            if (ORKDataType.ItemTypes == type)
+            if (ORKDataType.ItemType == type)
             {
                 return ItemTypes.Count;
             }
@@ -2343,7 +2343,7 @@ namespace MivoDor
                 return Currencies.Count;
             }
 
-            if (ORKDataType.Items == type)
+            if (ORKDataType.Item == type)
             {
                 return Items.Count;
             }
@@ -2353,12 +2353,12 @@ namespace MivoDor
                 return EquipmentParts.Count;
             }
 
-            if (ORKDataType.Weapons == type)
+            if (ORKDataType.Weapon == type)
             {
                 return Weapons.Count;
             }
 
-            if (ORKDataType.Armors == type)
+            if (ORKDataType.Armor == type)
             {
                 return Armors.Count;
             }
@@ -2398,7 +2398,7 @@ namespace MivoDor
                 return ActionCombos.Count;
             }
 
-            if (ORKDataType.AITypes == type)
+            if (ORKDataType.AIType == type)
             {
                 return AITypes.Count;
             }
@@ -2438,7 +2438,7 @@ namespace MivoDor
                 return CombatantTypes.Count;
             }
 
-            if (ORKDataType.Combatants == type)
+            if (ORKDataType.Combatant == type)
             {
                 return Combatants.Count;
             }
@@ -2483,7 +2483,7 @@ namespace MivoDor
                 return GUILayouts.Count;
             }
 
-            if (ORKDataType.GUIBoxes == type)
+            if (ORKDataType.GUIBox == type)
             {
                 return GUIBoxes.Count;
             }

@@ -28,14 +28,14 @@ namespace MivoDor
 		/// The input key of the horizontal axis.
 		/// </summary>
 		[ORKEditorHelp("Horizontal Axis", "Select the input key used for horizontal movement.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int horizontalKey = -1;
 
 		/// <summary>
 		/// The input key of the vertical axis.
 		/// </summary>
 		[ORKEditorHelp("Vertical Axis", "Select the input key used for vertical movement.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int verticalKey = -1;
 
 		/// <summary>

@@ -12,20 +12,20 @@ namespace MivoDor
 		public string name = "";
 
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the quantity selection.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Title", "The title of the box.\n%n = name of the item", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] title = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 
 		[ORKEditorHelp("Text", "The text of the box.\n%n = name of the item, %qm = maximum quantity", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Field Name", "The name of the quantity field.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] fieldName = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "Quantity");
 
 		[ORKEditorHelp("Start With Max", "The quantity starts at the maximum quantity.\n" +

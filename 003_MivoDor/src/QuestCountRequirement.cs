@@ -29,7 +29,7 @@ namespace MivoDor
 		public bool allowOvercount = false;
 		[ORKEditorHelp("Information Content", "Select the scene object that will be " +
 						"used as content information (i.e. name, description, icon).", "")]
-		[ORKEditorInfo(ORKDataType.SceneObjects)]
+		[ORKEditorInfo(ORKDataType.SceneObject)]
 		public int sceneObjectID = 0;
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace MivoDor
         /// The combatant id of the required kill.
         /// </summary>
         [ORKEditorHelp("Combatant", "Select the combatant that must be killed.", "")]
-        [ORKEditorInfo(ORKDataType.Combatants)]
+        [ORKEditorInfo(ORKDataType.Combatant)]
 		[ORKEditorLayout(elseCheckGroup=true, endCheckGroup=true)]
 		public int combatantID = 0;
 		

@@ -39,7 +39,7 @@ namespace MivoDor
 		{
 			get
 			{
-				return ORKDataType.Quests;
+				return ORKDataType.Quest;
 			}
 		}
 

@@ -55,20 +55,20 @@ namespace MivoDor
 			"%n = leader name, %l = level, %c = class, %cl = class level, %a = area, %t = game time, " +
 			"%s = save count, % = slot name", "")]
 		[ORKEditorInfo("Slot Texts", "The texts of the save game slots.", "", isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] fileInfo = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%: %n (%t)");
 
 		[ORKEditorHelp("Empty Info", "The text of an empty slot.\n% = slot name", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] emptyInfo = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%: Empty");
 
 		[ORKEditorHelp("Save Name", "The name of a slot.\n% = slot number", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] saveName = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "Slot %");
 
 		[ORKEditorHelp("Auto Name", "The name of an auto save slot.\n% = slot number", "")]
 		[ORKEditorInfo(endFoldout = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] autoName = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "Auto Save %");
 
 		// save data

@@ -14,11 +14,11 @@ namespace MivoDor
 		public bool isLoad = false;
 
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the menu.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Title", "The title of the menu, shown in the name box.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] title = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("All Auto Save Slots", "All auto save slots are listed, also empty ones.", "")]

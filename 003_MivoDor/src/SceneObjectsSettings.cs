@@ -28,7 +28,7 @@ namespace MivoDor
 		/// </summary>
 		public override ORKDataType DataType
 		{
-			get { return ORKDataType.SceneObjects; }
+			get { return ORKDataType.SceneObject; }
 		}
 
 		/// <summary>

@@ -369,7 +369,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Item Type", "Select the item type of this quest type.\n" +
 								  "The item type is used when listing quests in shops.", ""),
-		 ORKEditorInfo(ORKDataType.ItemTypes, separator = true, endFoldout = true)]
+		 ORKEditorInfo(ORKDataType.ItemType, separator = true, endFoldout = true)]
 		public int itemTypeID = 0;
 		
 		/// <summary>

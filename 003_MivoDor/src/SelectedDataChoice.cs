@@ -37,7 +37,7 @@ namespace MivoDor
 		
 		
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, separator=true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator=true)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Lock Focus", "Focus is locked on this GUI box.", "")]
@@ -79,7 +79,7 @@ namespace MivoDor
 		
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed.\nIf the speaker doesn't have the selected type, no portrait will be displayed.", "")]
 		[ORKEditorLayout("speakerPortrait", true)]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		public int portraitType = 0;
 
 		[ORKEditorHelp("Own Position", "Overrides the default, GUI box and combatant/actor portrait position settings.", "")]

@@ -70,7 +70,7 @@ namespace MivoDor
 		/// The item ID. Used if <see cref="type"/> equals Item.
 		/// </summary>
 		[ORKEditorHelp("Item", "Select the item that will be used.", ""), 
-		 ORKEditorInfo(ORKDataType.Items),
+		 ORKEditorInfo(ORKDataType.Item),
 		 ORKEditorLayout("type", ShortcutType.Item, endCheckGroup=true)]
 		public int itemID;
 		/// <summary>
@@ -95,7 +95,7 @@ namespace MivoDor
 		/// The ability ID. Used if <see cref="type"/> equals Ability.
 		/// </summary>
 		[ORKEditorHelp("Ability", "Select the ability that will be used.", ""), 
-		 ORKEditorInfo(ORKDataType.Abilities),
+		 ORKEditorInfo(ORKDataType.Ability),
 		 ORKEditorLayout("type", ShortcutType.Ability, endCheckGroup=true)]
 		public int abilityID;
 		/// <summary>

@@ -16,7 +16,7 @@ namespace MivoDor
 		/// The status requirement template.
 		/// </summary>
 		[ORKEditorHelp("Template", "Select the status requirement template.", "")]
-		[ORKEditorInfo(ORKDataType.StatusRequirementTemplates)]
+		[ORKEditorInfo(ORKDataType.StatusRequirementTemplate)]
 		[ORKEditorLayout("useTemplate", true)]
 		public int templateID = 0;
 

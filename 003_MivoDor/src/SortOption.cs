@@ -13,12 +13,12 @@ namespace MivoDor
 
 		[ORKEditorHelp ("Name", "The name of this sorting option.", "")]
 		[ORKEditorInfo (expandWidth=true)]
-		[ORKEditorArray (ORKDataType.Languages)]
+		[ORKEditorArray (ORKDataType.Language)]
 		public string[] name = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "Default");
 
 		[ORKEditorHelp ("Description", "The description of this sorting option.", "")]
 		[ORKEditorInfo (expandWidth=true, isTextArea=true)]
-		[ORKEditorArray (ORKDataType.Languages)]
+		[ORKEditorArray (ORKDataType.Language)]
 		public string[] description = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 
 		[ORKEditorHelp ("Default Sorting", "Uses the default sorting settings.", "")]

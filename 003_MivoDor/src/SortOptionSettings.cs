@@ -9,12 +9,12 @@ namespace MivoDor
 		public bool useKeys = false;
 
 		[ORKEditorHelp("Previous Key", "The input key changing to the previous sort option.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useKeys", true)]
 		public int prevKeyID = 0;
 
 		[ORKEditorHelp("Next Key", "The input key changing to the next sort option.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout(endCheckGroup = true)]
 		public int nextKeyID = 0;
 

@@ -112,7 +112,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, new StatusRequirementTemplate("New"));
 			
 			//added
-			DataHelper.Added(ORKDataType.StatusRequirementTemplates);
+			DataHelper.Added(ORKDataType.StatusRequirementTemplate);
 			
 			// New templates are always appended, so the new index is the last one and existing
 			// indices stay unchanged.
@@ -131,7 +131,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, this.GetCopy(index));
 
 			//added
-			DataHelper.Added(ORKDataType.StatusRequirementTemplates);
+			DataHelper.Added(ORKDataType.StatusRequirementTemplate);
 			
 			return this.data.Length - 1;
 		}
@@ -160,7 +160,7 @@ namespace MivoDor
 			ArrayHelper.RemoveAt(ref this.data, index);
 			
 			//removed
-			DataHelper.Removed(ORKDataType.StatusRequirementTemplates, index);
+			DataHelper.Removed(ORKDataType.StatusRequirementTemplate, index);
 		}
 		
 		//######################################## GET ########################################
@@ -199,7 +199,7 @@ namespace MivoDor
 			}
 			
 			//moved
-			DataHelper.Moved(ORKDataType.StatusRequirementTemplates, down, index);
+			DataHelper.Moved(ORKDataType.StatusRequirementTemplate, down, index);
 		}
 	}
 }

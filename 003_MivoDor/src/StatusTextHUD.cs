@@ -9,7 +9,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Text", "The text that will be displayed.", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%");
 
 		[ORKEditorHelp("Use Object Variables", "Variable text codes use the combatant's object variables.\n" +

@@ -32,7 +32,7 @@ namespace MivoDor
 		public AttributeCalculationType		atkCalculationType = AttributeCalculationType.Continuously;
 		[ORKEditorArray(false, "Add Attack Attribute", "Adds an attack attribute to the status value change.",
 			"", "Remove", "Removes this attack attribute", "",
-			 isCopy = true, isMove = true, removeType = ORKDataType.AttackAttributes,
+			 isCopy = true, isMove = true, removeType = ORKDataType.AttackAttribute,
 		 	removeCheckField = "index",
 			foldoutText = new string[]{"Attack Attribute", "Select the attack attribute and sub-attribute that will be used.", ""}, foldout = true)]
 		public AttackAttributeSelection[]	atkAttribute = new AttackAttributeSelection[0];
@@ -48,7 +48,7 @@ namespace MivoDor
 		public AttributeCalculationType		defCalculationType = AttributeCalculationType.Continuously;
 		[ORKEditorHelp("Defence Attribute",
 			"Select the defence attribute that will be ignored.", "")]
-		[ORKEditorInfo(ORKDataType.DefenceAttributes, noAutoAdd = true)]
+		[ORKEditorInfo(ORKDataType.DefenceAttribute, noAutoAdd = true)]
 		[ORKEditorArray(false, "Add Defence Attribute", "Adds a defence attribute that will be ignored by the status value change.",
 			"", "Remove", "Removes this defence attribute", "",
 			isHorizontal = true)]

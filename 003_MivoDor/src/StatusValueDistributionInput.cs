@@ -32,7 +32,7 @@ namespace MivoDor
 
 		[ORKEditorHelp("Status Value", "Select the status value that will be changed by this input.\n" +
 		               "Only 'Normal' type status values can be used.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Normal, true,
+		[ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Normal, true,
 			separator = true)]
 		[ORKEditorLayout("type", StatusValueInputType.StatusValue)]
 		public int statusID = 0;

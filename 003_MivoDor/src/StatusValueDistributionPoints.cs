@@ -47,7 +47,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Status Value", "Select the 'Experience' type status value that will be used.\n"
 			+ "Only 'Experience' type status values are allowed.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues, "type", StatusValueType.Experience, true)]
+		[ORKEditorInfo(ORKDataType.StatusValue, "type", StatusValueType.Experience, true)]
 		[ORKEditorLayout("type",
 			StatusValueDistributionPointsType.Experience, endCheckGroup=true)]
 		public int statusID = 0;

@@ -461,7 +461,7 @@ namespace MivoDor
 		[ORKEditorInfo(endFoldout = true,
 		               isTextArea = true,
 		               label = new string[]{"% = current value"})]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("previewUseNoChangeValueText", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] previewNoChangeValueText;
 		
@@ -480,7 +480,7 @@ namespace MivoDor
 		               endFolds = 2,
 		               isTextArea = true,
 		               label = new string[]{"% = change value"})]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("previewUseNoChangeChangeText", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] previewNoChangeChangeText;
 		#endregion preview texts

@@ -46,7 +46,7 @@ namespace MivoDor
 				public BattleSystemCheck battleSystemCheck = new BattleSystemCheck();
 
 				[ORKEditorHelp("GUI Box", "The GUI box used to display the target confirmation.", "")]
-				[ORKEditorInfo(ORKDataType.GUIBoxes, separator = true)]
+				[ORKEditorInfo(ORKDataType.GUIBox, separator = true)]
 				public int guiBoxID = 0;
 				
 				[ORKEditorHelp("Show Title", "Display a title in the name box of the used GUI box.", "")]

@@ -11,7 +11,7 @@ namespace MivoDor
 		/// The input key that selects the next target.
 		/// </summary>
 		[ORKEditorHelp("Input Key", "The input key that selects the next target.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int keyID = 0;
 
 		/// <summary>

@@ -59,7 +59,7 @@ namespace MivoDor
 		[ORKEditorHelp ("Info Text", "The text displayed above the status effects.", "")]
 		[ORKEditorInfo ("Info Text", "The text displayed above the status effects.", "",
 			endFoldout=true, isTextArea=true)]
-		[ORKEditorArray (ORKDataType.Languages)]
+		[ORKEditorArray (ORKDataType.Language)]
 		public string[] infoText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 
 		[ORKEditorHelp ("Line Separation", "Each status effect will be in its own line." +
@@ -74,7 +74,7 @@ namespace MivoDor
 		[ORKEditorInfo ("Status Effect Change Text", "The text used to display status effect.", "",
 			endFoldout=true, isTextArea=true,
 			label=new string[]{"%n = name, %sn = short name, %d = description, %i = icon"})]
-		[ORKEditorArray (ORKDataType.Languages)]
+		[ORKEditorArray (ORKDataType.Language)]
 		public string[] statusEffectText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "%n");
 
 		public StatusEffectBonusDisplay () : base ()

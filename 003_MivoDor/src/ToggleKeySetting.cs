@@ -15,7 +15,7 @@ namespace MivoDor
 		/// The input key.
 		/// </summary>
 		[ORKEditorHelp("Toggle Key", "Select the input key that toggles the state.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useKey", true, endCheckGroup = true)]
 		public int keyID = 0;
 

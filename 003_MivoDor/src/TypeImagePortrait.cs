@@ -7,7 +7,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Portrait Type", "Select the portrait type of this portrait.\n" +
 			"This portrait will be displayed when the selected portrait type is used.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		public int typeID = 0;
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace MivoDor
 	public class ValueChange : BaseData
 	{
 		[ORKEditorHelp("Status Value", "Select the status value that will be changed.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValues)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		[ORKEditorHelp("Operator", "Select how the status value is changed:\n" +

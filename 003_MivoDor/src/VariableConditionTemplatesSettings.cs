@@ -112,7 +112,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, new VariableConditionTemplate("New"));
 			
 			//added
-			DataHelper.Added(ORKDataType.VariableConditionTemplates);
+			DataHelper.Added(ORKDataType.VariableConditionTemplate);
 						
 			// New templates are always appended, so the new index is the last one and existing
 			// indices stay unchanged.
@@ -131,7 +131,7 @@ namespace MivoDor
 			ArrayHelper.Add(ref this.data, this.GetCopy(index));
 
 			//added
-			DataHelper.Added(ORKDataType.VariableConditionTemplates);
+			DataHelper.Added(ORKDataType.VariableConditionTemplate);
 			
 			return this.data.Length - 1;
 		}
@@ -160,7 +160,7 @@ namespace MivoDor
 			ArrayHelper.RemoveAt(ref this.data, index);
 			
 			//removed
-			DataHelper.Removed(ORKDataType.VariableConditionTemplates, index);
+			DataHelper.Removed(ORKDataType.VariableConditionTemplate, index);
 		}
 		
 		//######################################## GET ########################################
@@ -199,7 +199,7 @@ namespace MivoDor
 			}
 			
 			//moved
-			DataHelper.Moved(ORKDataType.VariableConditionTemplates, down, index);
+			DataHelper.Moved(ORKDataType.VariableConditionTemplate, down, index);
 		}
 	}
 }

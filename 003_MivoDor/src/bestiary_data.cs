@@ -15,7 +15,7 @@ namespace MivoDor
 		/// one key.
 		/// </summary>
 		[ORKEditorHelp("Combatant", "Select the combatant used for the bestiary entry.", "")]
-		[ORKEditorInfo(ORKDataType.Combatants)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		public int combatantID = 0;
 		[ORKEditorHelp("Class", "Select the class of the bestiary entry.", "")]
 		[ORKEditorLayout(checkCallback = "check:bestiarySeparation")]

@@ -67,7 +67,7 @@ namespace MivoDor.Tests
 				}
 			}
 
-			window.EditSetting(ORKDataType.Items, 1);
+			window.EditSetting(ORKDataType.Item, 1);
 			Assert.IsType<ItemsTab>(window.CurrentTab);
 			window.OnGUI();
 			ORK.Items.Get(window.CurrentTab.index).inventorySpace = 2.5f;
@@ -109,9 +109,9 @@ namespace MivoDor.Tests
 		public void AddAndCopyStopAtTheEditionLimitAndTheLastEntryCantBeRemoved()
 		{
 			ORKEditorWindow window = EditorTests.OpenWindow();
-			int limit = window.Security.GetLimit(ORKDataType.Items);
+			int limit = window.Security.GetLimit(ORKDataType.Item);
 			Assert.Equal(10, limit);
-			window.EditSetting(ORKDataType.Items, 0);
+			window.EditSetting(ORKDataType.Item, 0);
 			while(ORK.Items.Count < limit)
 			{
 				int count = ORK.Items.Count;
@@ -126,7 +126,7 @@ namespace MivoDor.Tests
 			window.OnGUI();
 			Assert.Equal(limit, ORK.Items.Count);
 
-			window.EditSetting(ORKDataType.Languages, 0);
+			window.EditSetting(ORKDataType.Language, 0);
 			Assert.Equal(1, ORK.Languages.Count);
 			Host.PressButton("Remove");
 			window.OnGUI();
@@ -160,7 +160,7 @@ namespace MivoDor.Tests
 			gameEvent.step = new BaseEventStep[] { new IsCastingItemStep { itemID = 1 }, new IsCastingItemStep { itemID = 2 } };
 			ORKAssetHelper.SaveEvent<ORKGameEvent>(gameEvent.GetData().GetDataFile("gameEvent", false), "Assets/Events/Cast.asset");
 
-			window.EditSetting(ORKDataType.Items, 1);
+			window.EditSetting(ORKDataType.Item, 1);
 			Host.PressButton("Remove");
 			window.OnGUI();
 			Assert.Equal(2, ORK.Items.Count);

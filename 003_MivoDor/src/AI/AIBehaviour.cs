@@ -9,11 +9,11 @@ namespace MivoDor.AI
 	public class AIBehaviour : BaseLanguageData
 	{
 		[ORKEditorHelp("AI Type", "Select the AI type of this AI behaviour.", "")]
-		[ORKEditorInfo(ORKDataType.AITypes, separator = true, labelText = "Base Settings")]
+		[ORKEditorInfo(ORKDataType.AIType, separator = true, labelText = "Base Settings")]
 		public int typeID = 0;
 
 		[ORKEditorHelp("Item Type", "Select the item type this AI behaviour is sorted into in the inventory.", "")]
-		[ORKEditorInfo(ORKDataType.ItemTypes)]
+		[ORKEditorInfo(ORKDataType.ItemType)]
 		public int itemType = 0;
 
 		[ORKEditorHelp("Use Quantity", "The AI behaviour is stacked in the inventory and can be equipped as often as its quantity.\n" +

@@ -9,11 +9,11 @@ namespace MivoDor.AI
 	public class AIRuleset : BaseLanguageData
 	{
 		[ORKEditorHelp("AI Type", "Select the AI type of this AI ruleset.", "")]
-		[ORKEditorInfo(ORKDataType.AITypes, separator = true, labelText = "Base Settings")]
+		[ORKEditorInfo(ORKDataType.AIType, separator = true, labelText = "Base Settings")]
 		public int typeID = 0;
 
 		[ORKEditorHelp("Item Type", "Select the item type this AI ruleset is sorted into in the inventory.", "")]
-		[ORKEditorInfo(ORKDataType.ItemTypes)]
+		[ORKEditorInfo(ORKDataType.ItemType)]
 		public int itemType = 0;
 
 		[ORKEditorHelp("Use Quantity", "The AI ruleset is stacked in the inventory and can be equipped as often as its quantity.\n" +
@@ -42,13 +42,13 @@ namespace MivoDor.AI
 		public ActionType[] blockActionType = new ActionType[0];
 
 		[ORKEditorHelp("Blocked Ability", "Select an ability the AI can't use.", "")]
-		[ORKEditorInfo(ORKDataType.Abilities, separator = true)]
+		[ORKEditorInfo(ORKDataType.Ability, separator = true)]
 		[ORKEditorArray(false, "Add Ability", "Adds an ability that will be blocked.", "",
 			"Remove", "Removes this ability.", "", isMove = true, isCopy = true)]
 		public int[] blockAbility = new int[0];
 
 		[ORKEditorHelp("Blocked Item", "Select an item the AI can't use.", "")]
-		[ORKEditorInfo(ORKDataType.Items, separator = true, endFoldout = true)]
+		[ORKEditorInfo(ORKDataType.Item, separator = true, endFoldout = true)]
 		[ORKEditorArray(false, "Add Item", "Adds an item that will be blocked.", "",
 			"Remove", "Removes this item.", "", isMove = true, isCopy = true)]
 		public int[] blockItem = new int[0];

@@ -18,7 +18,7 @@ namespace MivoDor.AI
 		/// The parent type if this is a sub type.
 		/// </summary>
 		[ORKEditorHelp("Parent AI Type", "Select the AI type that is the parent type of this AI type.", "")]
-		[ORKEditorInfo(ORKDataType.AITypes, endFoldout = true)]
+		[ORKEditorInfo(ORKDataType.AIType, endFoldout = true)]
 		[ORKEditorLayout("isSubType", true, endCheckGroup = true)]
 		public int parentTypeID = 0;
 

@@ -3,7 +3,7 @@ namespace MivoDor.Bonus
 	public class AtkAttrBonus : BaseData
 	{
 		[ORKEditorHelp("Attack Attributes", "Select the attack attributes that will receive the bonus.", "")]
-		[ORKEditorInfo(ORKDataType.AttackAttributes)]
+		[ORKEditorInfo(ORKDataType.AttackAttribute)]
 		public int attributeID = 0;
 
 		[ORKEditorHelp("Attribute Bonus", "Set the value by which this attribute will be changed.\nUse positive numbers to increase damage, negative numbers to reduce damage.", "")]

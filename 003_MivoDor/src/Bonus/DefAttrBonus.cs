@@ -3,7 +3,7 @@ namespace MivoDor.Bonus
 	public class DefAttrBonus : BaseData
 	{
 		[ORKEditorHelp("Defence Attributes", "Select the defence attributes that will receive the bonus.", "")]
-		[ORKEditorInfo(ORKDataType.DefenceAttributes)]
+		[ORKEditorInfo(ORKDataType.DefenceAttribute)]
 		public int attributeID = 0;
 
 		[ORKEditorHelp("Attribute Bonus", "Set the value by which this attribute will be changed.\nUse positive numbers to increase damage, negative numbers to reduce damage.", "")]

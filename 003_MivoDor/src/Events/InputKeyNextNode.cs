@@ -11,7 +11,7 @@ namespace MivoDor.Events
         /// Index of the input key that selects the step linked by next.
         /// </summary>
         [ORKEditorHelp("Input Key", "Select the input key that will be used.", "")]
-        [ORKEditorInfo(ORKDataType.InputKeys)]
+        [ORKEditorInfo(ORKDataType.InputKey)]
         public int inputKeyID = 0;
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace MivoDor.Menu
 		public ShortcutSlot slot = new ShortcutSlot();
 
 		[ORKEditorHelp("GUI Box", "Select the box used to display the shortcut menu.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, separator=true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator=true)]
 		[ORKEditorLayout(elseCheckGroup=true)]
 		public int guiBoxID = 0;
 
@@ -308,7 +308,7 @@ namespace MivoDor.Menu
 		public bool useKey = false;
 		
 		[ORKEditorHelp("Call Key", "Select the input key to assign this shortcut slot.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useKey", true, endCheckGroup = true)]
 		public int keyID = 0;
 		

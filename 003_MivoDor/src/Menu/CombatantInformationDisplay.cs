@@ -10,7 +10,7 @@ namespace MivoDor.Menu
 	public class CombatantInformationDisplay : BaseCombatantInformationDisplay
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		
 		[ORKEditorHelp("Combatant Scope", 

@@ -12,13 +12,13 @@ namespace MivoDor.Menu
 	{
 		[ORKEditorHelp("Title", "The title of the page, shown in the name box.\n" +
 			"%n = name, %sn = short name", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] title = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 
 		[ORKEditorHelp("Text", "The text of the page.\n" +
 			"%n = name, %sn = short name, %d = description, %i = icon, %l = level", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Use HUD", "The elements of a combatant HUD are shown.\n" +

@@ -20,7 +20,7 @@ namespace MivoDor.Menu
 		public bool useKey = false;
 
 		[ORKEditorHelp("Input Key", "Select the input key used to use this button.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useKey", true, endCheckGroup = true)]
 		public int keyID = 0;
 

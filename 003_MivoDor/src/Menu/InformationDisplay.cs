@@ -6,7 +6,7 @@ namespace MivoDor.Menu
 	public class InformationDisplay : BaseData
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorInfo(labelText="Page Change Keys")]

@@ -9,12 +9,12 @@ namespace MivoDor.Menu
 	public class InformationPage : BaseData
 	{
 		[ORKEditorHelp("Title", "The title of the page, shown in the name box.", "")]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] title = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Text", "The text of the page.", "")]
 		[ORKEditorInfo(isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		[ORKEditorHelp("Use HUD", "The elements of an information HUD are shown.\n" +

@@ -16,7 +16,7 @@ namespace MivoDor.Menu
 		/// If 'Same' box display is selected, this box will also display the item types.
 		/// </summary>
         [ORKEditorHelp("Item Box", "Select the GUI box used to display the items, money and equipment.\nIf 'Same' box display is selected, this box will also display the item types.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace MivoDor.Menu
 		/// The portrait type used for items.
 		/// </summary>
         [ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed for items.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showItemPortraits", true, endCheckGroup = true)]
 		public int itemPortraitTypeID = 0;
 
@@ -113,7 +113,7 @@ namespace MivoDor.Menu
 			"%n = source name, %sn = source short name, %d = source description, %i = source icon",
 			"%itn = item type name (only if 'Merged' isn't selected)",
 			"%os = occupied space, %ts = total space, %ps = space filled in percent"})]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -127,7 +127,7 @@ namespace MivoDor.Menu
 			"%n = source name, %sn = source short name, %d = source description, %i = source icon",
 			"%itn = item type name (only if 'Merged' isn't selected)",
 			"%os = occupied space, %ts = total space, %ps = space filled in percent"})]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		/// <summary>
 		/// Use a different message when the item list is empty.
@@ -144,7 +144,7 @@ namespace MivoDor.Menu
 			"%n = source name, %sn = source short name, %d = source description, %i = source icon",
 			"%itn = item type name (only if 'Merged' isn't selected)",
 			"%os = occupied space, %ts = total space, %ps = space filled in percent"})]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		[ORKEditorLayout("useEmptyMessage", true, endCheckGroup = true)]
 		public string[] emptyMessage = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

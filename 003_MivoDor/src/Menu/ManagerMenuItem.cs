@@ -60,7 +60,7 @@ public class ManagerMenuItem : BaseData
     /// The new item types(IDs) to use.
     /// </summary>
     [ORKEditorHelpAttribute("Item Type", "Select the item type that will be available.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.ItemTypes, noAutoAdd = true)]
+    [ORKEditorInfoAttribute(ORKDataType.ItemType, noAutoAdd = true)]
     [ORKEditorArrayAttribute(false,
         "Add Item Type", "Adds an item type that will be available.", "",
         "Remove", "Removes this item type.", "",
@@ -79,7 +79,7 @@ public class ManagerMenuItem : BaseData
     /// The new ability types(IDs) to use.
     /// </summary>
     [ORKEditorHelpAttribute("Ability Type", "Select the ability type that will be available.", "")]
-    [ORKEditorInfoAttribute(ORKDataType.AbilityTypes, noAutoAdd = true)]
+    [ORKEditorInfoAttribute(ORKDataType.AbilityType, noAutoAdd = true)]
     [ORKEditorArrayAttribute(false,
         "Add Ability Type", "Adds an ability type that will be available.", "",
         "Remove", "Removes this ability type.", "",
@@ -302,7 +302,7 @@ public class ManagerMenuItem : BaseData
             // ability branch is an else.
             for (int i = 0; i < origin.Screen.part.Length; i++)
             {
-                if (ORKDataType.ItemTypes == origin.Screen.part[i].TypeDataType)
+                if (ORKDataType.ItemType == origin.Screen.part[i].TypeDataType)
                 {
                     // change the item type
                     origin.Screen.part[i].SetOverrideType(origin, this.itemTypeID, isAccepted);
@@ -313,7 +313,7 @@ public class ManagerMenuItem : BaseData
         {
             for (int i = 0; i < origin.Screen.part.Length; i++)
             {
-                if (ORKDataType.AbilityTypes == origin.Screen.part[i].TypeDataType)
+                if (ORKDataType.AbilityType == origin.Screen.part[i].TypeDataType)
                 {
                     // change the ability type
                     origin.Screen.part[i].SetOverrideType(origin, this.abilityTypeID, isAccepted);

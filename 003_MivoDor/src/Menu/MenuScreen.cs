@@ -38,7 +38,7 @@ namespace MivoDor.Menu
 		public bool useOpenKey = false;
 
 		[ORKEditorHelp("Open Key", "The input key opening or closing the menu screen.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useOpenKey", true, endCheckGroup = true)]
 		public int openKeyID = 0;
 
@@ -46,7 +46,7 @@ namespace MivoDor.Menu
 		public bool useDescription = false;
 
 		[ORKEditorHelp("Description Box", "The GUI box showing the description.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("useDescription", true, endCheckGroup = true)]
 		public int descriptionBoxID = 0;
 
@@ -56,7 +56,7 @@ namespace MivoDor.Menu
 		public SortOption[] sortOption = new SortOption[0];
 
 		[ORKEditorHelp("Sort Key", "The input key changing the sort option.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys, endFoldout = true)]
+		[ORKEditorInfo(ORKDataType.InputKey, endFoldout = true)]
 		public int sortKeyID = 0;
 
 		[ORKEditorArray(false, "Add Menu Part", "Adds a menu part to the screen.", "",

@@ -9,7 +9,7 @@ namespace MivoDor.Menu
 	public class SubMenu : BaseData, IChoice, IChoiceSimple
 	{
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the sub menu.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorInfo(separator = true, labelText = "Content Layout")]

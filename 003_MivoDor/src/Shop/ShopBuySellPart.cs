@@ -24,7 +24,7 @@ namespace MivoDor.Shop
 		/// The GUI box ID.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the buy/sell choice.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		/// <summary>
 		/// The show backgrounds.

@@ -24,7 +24,7 @@ namespace MivoDor.Shop
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the description" +
 			" of a selected choice.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		/// <summary>
 		/// The choice texts always visible.

@@ -27,11 +27,11 @@ namespace MivoDor.Shop
 		public bool changeBattleSorted = false;
 
 		[ORKEditorHelp("Previous User Key", "The input key changing to the previous user.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int prevKeyID = 0;
 
 		[ORKEditorHelp("Next User Key", "The input key changing to the next user.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout(endCheckGroup = true)]
 		public int nextKeyID = 0;
 
@@ -39,7 +39,7 @@ namespace MivoDor.Shop
 		public bool useCloseKey = false;
 
 		[ORKEditorHelp("Close Key", "The input key closing the shop.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useCloseKey", true)]
 		public int closeKeyID = 0;
 
@@ -92,7 +92,7 @@ namespace MivoDor.Shop
 		public bool showType = false;
 
 		[ORKEditorHelp("Type Box", "The GUI box of the item types.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("showType", true)]
 		public int typeBoxID = 0;
 

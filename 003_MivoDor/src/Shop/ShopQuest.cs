@@ -12,7 +12,7 @@ namespace MivoDor.Shop
 		/// The quest ID.
 		/// </summary>
 		[ORKEditorHelp("Quest", "Select the quest that will be sold.", "")]
-		[ORKEditorInfo(ORKDataType.Quests)]
+		[ORKEditorInfo(ORKDataType.Quest)]
 		public int questID = 0;
 
 		/// <summary>

@@ -2389,7 +2389,7 @@ namespace MivoDor.Shop
 			}
 
 			// Types are collected once each in list order and then sorted by the layout.
-			this.layout.typePart.typeSorter.Sort(ref types, ORKDataType.ItemTypes);
+			this.layout.typePart.typeSorter.Sort(ref types, ORKDataType.ItemType);
 
 			// create content
 			for(int i = 0; i < types.Count; ++i)

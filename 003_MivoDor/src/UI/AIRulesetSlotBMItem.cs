@@ -47,7 +47,7 @@ namespace MivoDor.UI
 					mode = BattleMenuMode.AIType;
 					List<int> types = owner.Inventory.AIRulesets.GetAITypes(
 					    settings.limitAIType ? settings.typeID : -1);
-					settings.typeSorter.Sort(ref types, ORKDataType.AITypes);
+					settings.typeSorter.Sort(ref types, ORKDataType.AIType);
 					
 					for (int i = 0; i < types.Count; i++)
 					{

@@ -86,7 +86,7 @@ namespace MivoDor.UI
 		#region Fields
 		
 		[ORKEditorHelpAttribute("GUI Box", "Select the GUI box used to display each individual loot item.", "")]
-		[ORKEditorInfoAttribute(ORKDataType.GUIBoxes)]
+		[ORKEditorInfoAttribute(ORKDataType.GUIBox)]
 		public int boxID;
 
 		[ORKEditorHelpAttribute("HUD", "Select the HUD that will be used.\n" +

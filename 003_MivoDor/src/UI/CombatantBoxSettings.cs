@@ -29,7 +29,7 @@ namespace MivoDor.UI
 		/// GUI Box
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant's information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID=0;
 		
 		/// <summary>
@@ -48,7 +48,7 @@ namespace MivoDor.UI
 		/// Portrait Type
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showPortrait", true, endCheckGroup=true)]
 		public int portraitType=0;
 		

@@ -130,7 +130,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be dispalyed.\n" +
 					"The combatant needs to have a portrait with this type.",
 					"")]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showPortrait", true)]
 		public int portraitTypeID = 0;
 		[ORKEditorHelp("Own Position", "Overrides the default, GUI box and combatant portrait" +

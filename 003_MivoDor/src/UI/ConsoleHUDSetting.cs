@@ -40,7 +40,7 @@ namespace MivoDor.UI
 		public bool allConsoleTypes = true;
 		[ORKEditorHelp("Console Type", "Select the console type that will be displayed" +
 					" in this HUD.", "")]
-		[ORKEditorInfo(ORKDataType.ConsoleTypes, noAutoAdd=true)]
+		[ORKEditorInfo(ORKDataType.ConsoleType, noAutoAdd=true)]
 		[ORKEditorArray(false, "Add Console Type",
 			"Adds a console type that will be displayed in this HUD.",
 			"", "Remove", "Removes this console type.", "", isHorizontal=true,

@@ -60,7 +60,7 @@ namespace MivoDor.UI
 		/// </summary>
 		[ORKEditorInfo("Empty Button", "The empty button is displayed when an equipment part has nothing equipped.", "",
 			endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Languages)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		public TextImageDescriptionContent[] emptyPartButton = ArrayHelper.CreateArray<TextImageDescriptionContent>(
 			ORK.Languages.Count, new System.Type[] { typeof(string) }, new object[] { "Empty" });
 

@@ -46,7 +46,7 @@ namespace MivoDor.UI
 		public HUDStatusList invSpace;
 
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that is displayed.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("type", HUDStatusType.Portrait)]
 		public int portraitTypeID = 0;
 

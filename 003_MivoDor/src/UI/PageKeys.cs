@@ -21,12 +21,12 @@ namespace MivoDor.UI
 		/// and the audio only when usePageKeys is set.
 		/// </summary>
 		[ORKEditorHelp("Next Page", "Select the key used to select the next page.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
         [ORKEditorLayout("usePageKeys", true)]
 		public int nextPageKey = 0;
 		
 		[ORKEditorHelp("Previous Page", "Select the key used to select the previous page.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int prevPageKey = 0;
 
 		[ORKEditorHelp("Play Audio", "Select which audio clip of the GUI box will be played when changing pages.", "")]

@@ -18,7 +18,7 @@ namespace MivoDor.UI
             "%cn = combatant name, %csn = combatant short name, %cd = combatant description, %ci = combatant icon", 
             "%hit = hit chance, %crit = critical chance",
             "%ft0% = faction text 0, %ft1% = faction text 1, ..."})]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] title;
 
@@ -43,7 +43,7 @@ namespace MivoDor.UI
                 "%rse = remove status effect list, %rsec = critical remove status effect list",
                 "%ft0% = faction text 0, %ft1% = faction text 1, ..."
                 })]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         public string[] text = ArrayHelper.CreateArray(ORK.Languages.Count, "%n\n%sv");
 
         [ORKEditorInfo("Hit Chance",

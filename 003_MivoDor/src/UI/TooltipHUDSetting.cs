@@ -281,7 +281,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Title", "The title of the HUD."),
 		 ORKEditorInfo(endFoldout = true, expandWidth = true,
 			label = new string[] {"%n = name, %sn = short name, %d == description, %i = icon"}),
-		 ORKEditorArray(ORKDataType.Languages),
+		 ORKEditorArray(ORKDataType.Language),
 		 ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 	

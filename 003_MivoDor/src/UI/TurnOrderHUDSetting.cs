@@ -95,7 +95,7 @@ namespace MivoDor.UI
 		 ORKEditorHelp("Portrait Type",
 			"Select the portrait type that will be dispalyed.\n"+
 			"The combatant needs to have a portrait with this type."),
-		 ORKEditorInfo(ORKDataType.PortraitTypes)]
+		 ORKEditorInfo(ORKDataType.PortraitType)]
 		public int portraitTypeID = 0;
 
 		[ORKEditorHelp("Own Position",
@@ -116,7 +116,7 @@ namespace MivoDor.UI
 		 ORKEditorInfo(endFoldout = true, expandWidth = true,
 			label = new string[] {"%n = name, %sn = short name, %d == description, %i = icon",
 				"%ft0% = faction text 0, %ft1% = faction text 1, ..."}),
-		 ORKEditorArray(ORKDataType.Languages),
+		 ORKEditorArray(ORKDataType.Language),
 		 ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 

@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public AITypesTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.AITypes;
+			this.type = ORKDataType.AIType;
 		}
 
 		/// <summary>

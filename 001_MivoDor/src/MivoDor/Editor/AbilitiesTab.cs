@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public AbilitiesTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Abilities;
+			this.type = ORKDataType.Ability;
 		}
 
 		/// <summary>

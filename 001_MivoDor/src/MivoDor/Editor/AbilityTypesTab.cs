@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public AbilityTypesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.AbilityTypes;
+            this.type = ORKDataType.AbilityType;
         }
 
         // ################################################################################

@@ -33,7 +33,7 @@ namespace MivoDor.Editor
 		{
 			// One filter slot, used for the item type filter in ShowFilter.
 			this.filter = new ORKEditorTab.FilteredList(1);
-			this.type = ORKDataType.Armors;
+			this.type = ORKDataType.Armor;
 		}
 
 		#endregion

@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public AttackAttributesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.AttackAttributes;
+            this.type = ORKDataType.AttackAttribute;
         }
 
         // ################################################################################
@@ -123,7 +123,7 @@ namespace MivoDor.Editor
             {
                 // this.index is the selected attack attribute, not the position of the new
                 // sub-attribute.
-                DataHelper.Added(ORKDataType.AttackAttributes, this.index);
+                DataHelper.Added(ORKDataType.AttackAttribute, this.index);
             }
             else
             {
@@ -145,7 +145,7 @@ namespace MivoDor.Editor
             // attribute's array.
             if (info == "attribute:removed")
             {
-                DataHelper.Removed(ORKDataType.AttackAttributes, this.index, arrayIndex);
+                DataHelper.Removed(ORKDataType.AttackAttribute, this.index, arrayIndex);
             }
             else
             {

@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public CombatantsTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Combatants;
+			this.type = ORKDataType.Combatant;
 		}
 
 		/// <summary>

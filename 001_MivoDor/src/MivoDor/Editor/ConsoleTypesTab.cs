@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public ConsoleTypesTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.ConsoleTypes;
+			this.type = ORKDataType.ConsoleType;
 		}
 
 		/// <summary>

@@ -18,7 +18,7 @@ namespace MivoDor.Editor
         public DefenceAttributesTab()
         {
             this.filter = new FilteredList(0);
-            this.type = ORKDataType.DefenceAttributes;
+            this.type = ORKDataType.DefenceAttribute;
         }
 
         // ################################################################################
@@ -123,7 +123,7 @@ namespace MivoDor.Editor
             {
                 // this.index is the selected defence attribute, not the position of the new
                 // sub-attribute.
-                DataHelper.Added(ORKDataType.DefenceAttributes, this.index);
+                DataHelper.Added(ORKDataType.DefenceAttribute, this.index);
             }
             else
             {
@@ -145,7 +145,7 @@ namespace MivoDor.Editor
             // attribute's array.
             if (info == "attribute:removed")
             {
-                DataHelper.Removed(ORKDataType.DefenceAttributes, this.index, arrayIndex);
+                DataHelper.Removed(ORKDataType.DefenceAttribute, this.index, arrayIndex);
             }
             else
             {

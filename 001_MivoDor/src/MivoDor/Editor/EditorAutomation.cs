@@ -989,7 +989,7 @@ namespace MivoDor.Editor
 						// element is shown; editLanguage stays -1 in the inspector and for other
 						// arrays, so all elements are shown.
 						int editLanguage = -1;
-						if (!baseEditor.isInspector && ORKDataType.Languages == attributes.array.dataType)
+						if (!baseEditor.isInspector && ORKDataType.Language == attributes.array.dataType)
 						{
 							if (EditorLanguageSelectionType.Popup == ORK.EditorSettings.languageSelection)
 							{
@@ -1207,7 +1207,7 @@ namespace MivoDor.Editor
 										}
 										else
 										if (attributes.info.isPopup && !attributes.info.noAutoAdd &&
-										           ORKDataType.DefenceAttributes == attributes.info.popupType)
+										           ORKDataType.DefenceAttribute == attributes.info.popupType)
 										{
 											// Defence attribute popups show, for each element, the
 											// choices of the attribute at that index.

@@ -31,7 +31,7 @@ namespace MivoDor.Editor
 				"- Item: An item, equipment, currency, etc.", "")]
 			public ActionType type = ActionType.None;
 			[ORKEditorHelp("Ability", "Select the ability that will be used.", "")]
-			[ORKEditorInfo(ORKDataType.Abilities)]
+			[ORKEditorInfo(ORKDataType.Ability)]
 			[ORKEditorLayout("type", ActionType.Ability)]
 			public int abilityID = 0;
 			[ORKEditorHelp("Ability Level", "Define the ability level that will be used.", ""), ORKEditorLayout(endCheckGroup = true), ORKEditorLimit(1, false)]

@@ -19,7 +19,7 @@ namespace MivoDor.Editor
 		{
 			// One filter slot, used for the GUI layer filter in ShowFilter.
 			this.filter = new ORKEditorTab.FilteredList(1);
-			this.type = ORKDataType.GUIBoxes;
+			this.type = ORKDataType.GUIBox;
 		}
 
 		#endregion

@@ -11,7 +11,7 @@ namespace MivoDor.Editor
 		public InputKeysTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.InputKeys;
+			this.type = ORKDataType.InputKey;
 		}
 		
 		public override void ShowTab()

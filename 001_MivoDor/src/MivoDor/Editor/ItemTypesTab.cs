@@ -19,7 +19,7 @@ namespace MivoDor.Editor
 		{
 			// Zero filter slots, so this tab has no ShowFilter override.
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.ItemTypes;
+			this.type = ORKDataType.ItemType;
 		}
 
 		#endregion

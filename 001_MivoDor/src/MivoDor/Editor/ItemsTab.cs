@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public ItemsTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Items;
+			this.type = ORKDataType.Item;
 		}
 
 		/// <summary>

@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public LanguagesTab()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Languages;
+			this.type = ORKDataType.Language;
 		}
 		
 		
@@ -435,7 +435,7 @@ namespace MivoDor.Editor
 		public SceneObjectsTab()
 		{
 			this.filter = new FilteredList(1);
-			this.type = ORKDataType.SceneObjects;
+			this.type = ORKDataType.SceneObject;
 		}
 		
 		

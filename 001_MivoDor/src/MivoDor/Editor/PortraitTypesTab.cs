@@ -16,7 +16,7 @@ namespace MivoDor.Editor
 		public PortraitTypesTab() : base()
 		{
 			this.filter = new ORKEditorTab.FilteredList(0);
-			this.type = ORKDataType.PortraitTypes;
+			this.type = ORKDataType.PortraitType;
 		}
 		
 		

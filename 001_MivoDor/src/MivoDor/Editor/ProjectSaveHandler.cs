@@ -88,7 +88,7 @@ namespace MivoDor.Editor
                 {
                     // Of all added types only Language counts here, so additions of other types
                     // alone never offer prefab or scene updates.
-                    if (current.Key == ORKDataType.Languages && !this.typeChanges.Contains(current.Key))
+                    if (current.Key == ORKDataType.Language && !this.typeChanges.Contains(current.Key))
                     {
                         this.typeChanges.Add(current.Key);
                     }
@@ -366,24 +366,24 @@ namespace MivoDor.Editor
         /// </summary>
         private bool IsUpdatePrefabsAndScenes()
         {
-            return this.typeChanges.Contains(ORKDataType.Languages)
-                || this.typeChanges.Contains(ORKDataType.Combatants)
+            return this.typeChanges.Contains(ORKDataType.Language)
+                || this.typeChanges.Contains(ORKDataType.Combatant)
                 || this.typeChanges.Contains(ORKDataType.CombatSpriteSet)
                 || this.typeChanges.Contains(ORKDataType.Areas)
                 || this.typeChanges.Contains(ORKDataType.CameraSet)
-                || this.typeChanges.Contains(ORKDataType.SceneObjects)
-                || this.typeChanges.Contains(ORKDataType.Abilities)
-                || this.typeChanges.Contains(ORKDataType.Items)
-                || this.typeChanges.Contains(ORKDataType.Weapons)
-                || this.typeChanges.Contains(ORKDataType.Armors)
+                || this.typeChanges.Contains(ORKDataType.SceneObject)
+                || this.typeChanges.Contains(ORKDataType.Ability)
+                || this.typeChanges.Contains(ORKDataType.Item)
+                || this.typeChanges.Contains(ORKDataType.Weapon)
+                || this.typeChanges.Contains(ORKDataType.Armor)
                 || this.typeChanges.Contains(ORKDataType.Music)
                 || this.typeChanges.Contains(ORKDataType.ItemShop)
                 || this.typeChanges.Contains(ORKDataType.EquipmentParts)
                 || this.typeChanges.Contains(ORKDataType.Battle)
-                || this.typeChanges.Contains(ORKDataType.AbilityTypes)
-                || this.typeChanges.Contains(ORKDataType.StatusValues)
-                || this.typeChanges.Contains(ORKDataType.Quests)
-                || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                || this.typeChanges.Contains(ORKDataType.AbilityType)
+                || this.typeChanges.Contains(ORKDataType.StatusValue)
+                || this.typeChanges.Contains(ORKDataType.Quest)
+                || this.typeChanges.Contains(ORKDataType.QuestTask)
                 || this.typeChanges.Contains(ORKDataType.Layer)
                 || this.typeChanges.Contains(ORKDataType.BattleGridId);
         }
@@ -410,7 +410,7 @@ namespace MivoDor.Editor
                             Component[] components;
 
                             // add combatant
-                            if (this.typeChanges.Contains(ORKDataType.Combatants)
+                            if (this.typeChanges.Contains(ORKDataType.Combatant)
                                 || this.typeChanges.Contains(ORKDataType.CombatSpriteSet))
                             {
                                 // Passing true includes inactive children, so disabled parts of a
@@ -437,8 +437,8 @@ namespace MivoDor.Editor
                             }
 
                             // scene object component
-                            if (this.typeChanges.Contains(ORKDataType.SceneObjects)
-                                || this.typeChanges.Contains(ORKDataType.Languages)
+                            if (this.typeChanges.Contains(ORKDataType.SceneObject)
+                                || this.typeChanges.Contains(ORKDataType.Language)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<SceneObjectComponent>(true);
@@ -447,14 +447,14 @@ namespace MivoDor.Editor
                             }
 
                             // item collect
-                            if (this.typeChanges.Contains(ORKDataType.Abilities)
-                                || this.typeChanges.Contains(ORKDataType.Items)
-                                || this.typeChanges.Contains(ORKDataType.Weapons)
-                                || this.typeChanges.Contains(ORKDataType.Armors)
-                                || this.typeChanges.Contains(ORKDataType.Combatants)
-                                || this.typeChanges.Contains(ORKDataType.StatusValues)
-                                || this.typeChanges.Contains(ORKDataType.Quests)
-                                || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                            if (this.typeChanges.Contains(ORKDataType.Ability)
+                                || this.typeChanges.Contains(ORKDataType.Item)
+                                || this.typeChanges.Contains(ORKDataType.Weapon)
+                                || this.typeChanges.Contains(ORKDataType.Armor)
+                                || this.typeChanges.Contains(ORKDataType.Combatant)
+                                || this.typeChanges.Contains(ORKDataType.StatusValue)
+                                || this.typeChanges.Contains(ORKDataType.Quest)
+                                || this.typeChanges.Contains(ORKDataType.QuestTask)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<ItemCollector>(true);
@@ -464,13 +464,13 @@ namespace MivoDor.Editor
 
                             // music player
                             if (this.typeChanges.Contains(ORKDataType.Music)
-                                || this.typeChanges.Contains(ORKDataType.StatusValues)
-                                || this.typeChanges.Contains(ORKDataType.Abilities)
-                                || this.typeChanges.Contains(ORKDataType.Items)
-                                || this.typeChanges.Contains(ORKDataType.Weapons)
-                                || this.typeChanges.Contains(ORKDataType.Armors)
-                                || this.typeChanges.Contains(ORKDataType.Quests)
-                                || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                                || this.typeChanges.Contains(ORKDataType.StatusValue)
+                                || this.typeChanges.Contains(ORKDataType.Ability)
+                                || this.typeChanges.Contains(ORKDataType.Item)
+                                || this.typeChanges.Contains(ORKDataType.Weapon)
+                                || this.typeChanges.Contains(ORKDataType.Armor)
+                                || this.typeChanges.Contains(ORKDataType.Quest)
+                                || this.typeChanges.Contains(ORKDataType.QuestTask)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<MusicPlayer>(true);
@@ -480,14 +480,14 @@ namespace MivoDor.Editor
 
                             // shop interaction
                             if (this.typeChanges.Contains(ORKDataType.ItemShop)
-                                || this.typeChanges.Contains(ORKDataType.Combatants)
-                                || this.typeChanges.Contains(ORKDataType.Abilities)
-                                || this.typeChanges.Contains(ORKDataType.Items)
-                                || this.typeChanges.Contains(ORKDataType.Weapons)
-                                || this.typeChanges.Contains(ORKDataType.Armors)
-                                || this.typeChanges.Contains(ORKDataType.Quests)
-                                || this.typeChanges.Contains(ORKDataType.QuestTasks)
-                                || this.typeChanges.Contains(ORKDataType.StatusValues)
+                                || this.typeChanges.Contains(ORKDataType.Combatant)
+                                || this.typeChanges.Contains(ORKDataType.Ability)
+                                || this.typeChanges.Contains(ORKDataType.Item)
+                                || this.typeChanges.Contains(ORKDataType.Weapon)
+                                || this.typeChanges.Contains(ORKDataType.Armor)
+                                || this.typeChanges.Contains(ORKDataType.Quest)
+                                || this.typeChanges.Contains(ORKDataType.QuestTask)
+                                || this.typeChanges.Contains(ORKDataType.StatusValue)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<ShopInteraction>(true);
@@ -496,13 +496,13 @@ namespace MivoDor.Editor
                             }
 
                             // event interaction
-                            if (this.typeChanges.Contains(ORKDataType.StatusValues)
-                                || this.typeChanges.Contains(ORKDataType.Abilities)
-                                || this.typeChanges.Contains(ORKDataType.Items)
-                                || this.typeChanges.Contains(ORKDataType.Weapons)
-                                || this.typeChanges.Contains(ORKDataType.Armors)
-                                || this.typeChanges.Contains(ORKDataType.Quests)
-                                || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                            if (this.typeChanges.Contains(ORKDataType.StatusValue)
+                                || this.typeChanges.Contains(ORKDataType.Ability)
+                                || this.typeChanges.Contains(ORKDataType.Item)
+                                || this.typeChanges.Contains(ORKDataType.Weapon)
+                                || this.typeChanges.Contains(ORKDataType.Armor)
+                                || this.typeChanges.Contains(ORKDataType.Quest)
+                                || this.typeChanges.Contains(ORKDataType.QuestTask)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
                                 // Event Interaction
@@ -530,10 +530,10 @@ namespace MivoDor.Editor
                             }
 
                             // battle component, random battle area
-                            if (this.typeChanges.Contains(ORKDataType.Combatants)
+                            if (this.typeChanges.Contains(ORKDataType.Combatant)
                                 || this.typeChanges.Contains(ORKDataType.CombatSpriteSet)
-                                || this.typeChanges.Contains(ORKDataType.Quests)
-                                || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                                || this.typeChanges.Contains(ORKDataType.Quest)
+                                || this.typeChanges.Contains(ORKDataType.QuestTask)
                                 || this.typeChanges.Contains(ORKDataType.Battle)
                                 || this.typeChanges.Contains(ORKDataType.Layer))
                             {
@@ -547,9 +547,9 @@ namespace MivoDor.Editor
                             }
 
                             //damage dealer
-                            if (this.typeChanges.Contains(ORKDataType.AbilityTypes)
-                                || this.typeChanges.Contains(ORKDataType.Abilities)
-                                || this.typeChanges.Contains(ORKDataType.Combatants)
+                            if (this.typeChanges.Contains(ORKDataType.AbilityType)
+                                || this.typeChanges.Contains(ORKDataType.Ability)
+                                || this.typeChanges.Contains(ORKDataType.Combatant)
                                 || this.typeChanges.Contains(ORKDataType.CombatSpriteSet))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<DamageDealer>(true);
@@ -690,7 +690,7 @@ namespace MivoDor.Editor
                 bool save = false;
 
                 // add combatant
-                if (this.typeChanges.Contains(ORKDataType.Combatants)
+                if (this.typeChanges.Contains(ORKDataType.Combatant)
                     || this.typeChanges.Contains(ORKDataType.CombatSpriteSet))
                 {
                     this.UpdateComponents(typeof(AddCombatant));
@@ -712,8 +712,8 @@ namespace MivoDor.Editor
                 }
 
                 // scene object component
-                if (this.typeChanges.Contains(ORKDataType.SceneObjects)
-                    || this.typeChanges.Contains(ORKDataType.Languages)
+                if (this.typeChanges.Contains(ORKDataType.SceneObject)
+                    || this.typeChanges.Contains(ORKDataType.Language)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
                     this.UpdateComponents(typeof(SceneObjectComponent));
@@ -721,14 +721,14 @@ namespace MivoDor.Editor
                 }
 
                 // item collect
-                if (this.typeChanges.Contains(ORKDataType.Abilities)
-                    || this.typeChanges.Contains(ORKDataType.Items)
-                    || this.typeChanges.Contains(ORKDataType.Weapons)
-                    || this.typeChanges.Contains(ORKDataType.Armors)
-                    || this.typeChanges.Contains(ORKDataType.Combatants)
-                    || this.typeChanges.Contains(ORKDataType.StatusValues)
-                    || this.typeChanges.Contains(ORKDataType.Quests)
-                    || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                if (this.typeChanges.Contains(ORKDataType.Ability)
+                    || this.typeChanges.Contains(ORKDataType.Item)
+                    || this.typeChanges.Contains(ORKDataType.Weapon)
+                    || this.typeChanges.Contains(ORKDataType.Armor)
+                    || this.typeChanges.Contains(ORKDataType.Combatant)
+                    || this.typeChanges.Contains(ORKDataType.StatusValue)
+                    || this.typeChanges.Contains(ORKDataType.Quest)
+                    || this.typeChanges.Contains(ORKDataType.QuestTask)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
                     this.UpdateComponents(typeof(ItemCollector));
@@ -737,13 +737,13 @@ namespace MivoDor.Editor
 
                 // music player
                 if (this.typeChanges.Contains(ORKDataType.Music)
-                    || this.typeChanges.Contains(ORKDataType.StatusValues)
-                    || this.typeChanges.Contains(ORKDataType.Abilities)
-                    || this.typeChanges.Contains(ORKDataType.Items)
-                    || this.typeChanges.Contains(ORKDataType.Weapons)
-                    || this.typeChanges.Contains(ORKDataType.Armors)
-                    || this.typeChanges.Contains(ORKDataType.Quests)
-                    || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                    || this.typeChanges.Contains(ORKDataType.StatusValue)
+                    || this.typeChanges.Contains(ORKDataType.Ability)
+                    || this.typeChanges.Contains(ORKDataType.Item)
+                    || this.typeChanges.Contains(ORKDataType.Weapon)
+                    || this.typeChanges.Contains(ORKDataType.Armor)
+                    || this.typeChanges.Contains(ORKDataType.Quest)
+                    || this.typeChanges.Contains(ORKDataType.QuestTask)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
                     this.UpdateComponents(typeof(MusicPlayer));
@@ -752,14 +752,14 @@ namespace MivoDor.Editor
 
                 // shop interaction
                 if (this.typeChanges.Contains(ORKDataType.ItemShop)
-                    || this.typeChanges.Contains(ORKDataType.Combatants)
-                    || this.typeChanges.Contains(ORKDataType.Abilities)
-                    || this.typeChanges.Contains(ORKDataType.Items)
-                    || this.typeChanges.Contains(ORKDataType.Weapons)
-                    || this.typeChanges.Contains(ORKDataType.Armors)
-                    || this.typeChanges.Contains(ORKDataType.Quests)
-                    || this.typeChanges.Contains(ORKDataType.QuestTasks)
-                    || this.typeChanges.Contains(ORKDataType.StatusValues)
+                    || this.typeChanges.Contains(ORKDataType.Combatant)
+                    || this.typeChanges.Contains(ORKDataType.Ability)
+                    || this.typeChanges.Contains(ORKDataType.Item)
+                    || this.typeChanges.Contains(ORKDataType.Weapon)
+                    || this.typeChanges.Contains(ORKDataType.Armor)
+                    || this.typeChanges.Contains(ORKDataType.Quest)
+                    || this.typeChanges.Contains(ORKDataType.QuestTask)
+                    || this.typeChanges.Contains(ORKDataType.StatusValue)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
                     this.UpdateComponents(typeof(ShopInteraction));
@@ -767,13 +767,13 @@ namespace MivoDor.Editor
                 }
 
                 // event interaction
-                if (this.typeChanges.Contains(ORKDataType.StatusValues)
-                    || this.typeChanges.Contains(ORKDataType.Abilities)
-                    || this.typeChanges.Contains(ORKDataType.Items)
-                    || this.typeChanges.Contains(ORKDataType.Weapons)
-                    || this.typeChanges.Contains(ORKDataType.Armors)
-                    || this.typeChanges.Contains(ORKDataType.Quests)
-                    || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                if (this.typeChanges.Contains(ORKDataType.StatusValue)
+                    || this.typeChanges.Contains(ORKDataType.Ability)
+                    || this.typeChanges.Contains(ORKDataType.Item)
+                    || this.typeChanges.Contains(ORKDataType.Weapon)
+                    || this.typeChanges.Contains(ORKDataType.Armor)
+                    || this.typeChanges.Contains(ORKDataType.Quest)
+                    || this.typeChanges.Contains(ORKDataType.QuestTask)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
                     // Event Interaction
@@ -796,10 +796,10 @@ namespace MivoDor.Editor
                 }
 
                 // battle component, random battle area
-                if (this.typeChanges.Contains(ORKDataType.Combatants)
+                if (this.typeChanges.Contains(ORKDataType.Combatant)
                     || this.typeChanges.Contains(ORKDataType.CombatSpriteSet)
-                    || this.typeChanges.Contains(ORKDataType.Quests)
-                    || this.typeChanges.Contains(ORKDataType.QuestTasks)
+                    || this.typeChanges.Contains(ORKDataType.Quest)
+                    || this.typeChanges.Contains(ORKDataType.QuestTask)
                     || this.typeChanges.Contains(ORKDataType.Battle)
                     || this.typeChanges.Contains(ORKDataType.Layer))
                 {
@@ -810,8 +810,8 @@ namespace MivoDor.Editor
                 }
 
                 //damage dealer
-                if (this.typeChanges.Contains(ORKDataType.AbilityTypes)
-                    || this.typeChanges.Contains(ORKDataType.Abilities))
+                if (this.typeChanges.Contains(ORKDataType.AbilityType)
+                    || this.typeChanges.Contains(ORKDataType.Ability))
                 {
                     this.UpdateComponents(typeof(DamageDealer));
                     save = true;

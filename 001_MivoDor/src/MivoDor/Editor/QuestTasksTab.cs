@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public QuestTasksTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.QuestTasks;
+			this.type = ORKDataType.QuestTask;
 		}
 
 		/// <summary>

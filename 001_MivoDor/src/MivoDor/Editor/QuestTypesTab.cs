@@ -38,7 +38,7 @@ namespace MivoDor.Editor
 				if (this.BeginFoldout("Quest List", "Displays all quests assigned to this quest type.")) {
 					// Adding is disabled once the quest count reaches the security limit for
 					// quests.
-					EditorGUI.BeginDisabledGroup(ORK.Quests.Count >= this.Window.Security.GetLimit(ORKDataType.Quests));
+					EditorGUI.BeginDisabledGroup(ORK.Quests.Count >= this.Window.Security.GetLimit(ORKDataType.Quest));
 					if (ORKEditor.Button("Add Quest", "Add a new quest to this quest type.")) {
 						// Add returns the new quest's index. Setting its type to this index makes
 						// it appear in the list below.
@@ -49,7 +49,7 @@ namespace MivoDor.Editor
 					for (int i = 0; i < quests.Count; i++) {
 						EditorGUILayout.BeginHorizontal();
 						if (ORKEditor.MicroButton("Edit", "Edit this quest.")) {
-							this.Window.EditSetting( ORKDataType.Quests, quests[i] );
+							this.Window.EditSetting( ORKDataType.Quest, quests[i] );
 						}
 						EditorGUILayout.Separator();
 						ORKEditor.Label(ORK.Quests.GetName(quests[i]));

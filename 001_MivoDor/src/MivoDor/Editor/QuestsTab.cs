@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public QuestsTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.Quests;
+			this.type = ORKDataType.Quest;
 		}
 
 		/// <summary>

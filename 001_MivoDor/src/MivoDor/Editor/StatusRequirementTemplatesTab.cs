@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public StatusRequirementTemplatesTab() : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.StatusRequirementTemplates;
+			this.type = ORKDataType.StatusRequirementTemplate;
 		}
 
 		public override void ShowTab () {

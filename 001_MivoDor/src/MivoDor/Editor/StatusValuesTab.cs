@@ -14,7 +14,7 @@ namespace MivoDor.Editor
 		public StatusValuesTab() : base()
 		{
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.StatusValues;
+			this.type = ORKDataType.StatusValue;
 		}
 
 		/// <summary>

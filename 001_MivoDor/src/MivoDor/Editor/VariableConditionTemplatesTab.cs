@@ -10,7 +10,7 @@ namespace MivoDor.Editor
 	{
 		public VariableConditionTemplatesTab() : base () {
 			this.filter = new FilteredList(0);
-			this.type = ORKDataType.VariableConditionTemplates;
+			this.type = ORKDataType.VariableConditionTemplate;
 		}
 		
 		public override void ShowTab () {

@@ -27,7 +27,7 @@ namespace MivoDor.Events.Steps
 		public EventSelectedData selectedData;
 
         [ORKEditorHelp("Ability", "Select the ability that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.Abilities)]
+		[ORKEditorInfo(ORKDataType.Ability)]
 		[ORKEditorLayout(elseCheckGroup = true)]
 		public int abilityID = 0;
 

@@ -55,7 +55,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorHelp("Text", "The text that will be used as name", "")]
 		[ORKEditorInfo(isTextArea=true, textAreaType=1,
 		               label=new string[]{"%n = current name", "% = level (ability, equipment)"})]
-		[ORKEditorArray(ORKDataType.Languages, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(elseCheckGroup=true, endCheckGroup=true, endGroups=2)]
 		public string[] languageName = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		
@@ -192,7 +192,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorHelp("Text", "The text that will be used as description", "")]
 		[ORKEditorInfo(isTextArea=true, textAreaType=1,
 		               label=new string[]{"%d = current description", "% = level (ability, equipment)"})]
-		[ORKEditorArray(ORKDataType.Languages, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(elseCheckGroup=true, endCheckGroup=true, endGroups=2)]
 		public string[] languageDescription = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		

@@ -188,7 +188,7 @@ namespace MivoDor.Events.Steps
 		/// Gets or sets the combatant that will be used when <see cref="actor"/> is inactive.
 		/// </summary>
 		[ORKEditorHelp("Combatant", "Select the combatant that will be renamed.", ""),
-		ORKEditorInfo(ORKDataType.Combatants), ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
+		ORKEditorInfo(ORKDataType.Combatant), ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int combatant = 0;
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace MivoDor.Events.Steps
 		/// Gets or sets the combatant that will be checked.
 		/// </summary>
 		[ORKEditorHelp("Combatant", "Select the combatant that will be checked.", ""),
-		ORKEditorInfo(ORKDataType.Combatants)]
+		ORKEditorInfo(ORKDataType.Combatant)]
 		public int combatant = 0;
 
 		/// <summary>

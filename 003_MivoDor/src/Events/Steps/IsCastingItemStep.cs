@@ -19,7 +19,7 @@ namespace MivoDor.Events.Steps
 
 		[ORKEditorHelp("Item", "Select the item that will be checked for.", "")]
 		[ORKEditorLayout("checkScope", UseBlockScope.Single, endCheckGroup=true)]
-		[ORKEditorInfo(ORKDataType.Items)]
+		[ORKEditorInfo(ORKDataType.Item)]
 		public int itemID;
 
 		/// <summary>

@@ -59,12 +59,12 @@ namespace MivoDor.Menu.Parts
         public bool useTypeKeys = false;
 
         [ORKEditorHelp("Next Type", "Select the key used to select the next AI type.", "")]
-        [ORKEditorInfo(ORKDataType.InputKeys)]
+        [ORKEditorInfo(ORKDataType.InputKey)]
         [ORKEditorLayout("useTypeKeys", true)]
         public int nextTypeKey = 0;
 
         [ORKEditorHelp("Previous Type", "Select the key used to select the previous AI type.", "")]
-        [ORKEditorInfo(ORKDataType.InputKeys)]
+        [ORKEditorInfo(ORKDataType.InputKey)]
         public int prevTypeKey = 0;
 
         [ORKEditorHelp("Play Audio", "Select which audio clip of the GUI box will be played when changing the type.", "")]
@@ -82,7 +82,7 @@ namespace MivoDor.Menu.Parts
         public MenuBoxDisplay displayType = MenuBoxDisplay.Multi;
 
         [ORKEditorHelp("Slot Box", "Select the GUI box used to display the AI behaviour slots.", "")]
-        [ORKEditorInfo(ORKDataType.GUIBoxes)]
+        [ORKEditorInfo(ORKDataType.GUIBox)]
         [ORKEditorLayout("displayType", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
         public int slotBoxID = 0;
 
@@ -98,7 +98,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorHelp("Title", "The title of the box.", "")]
         [ORKEditorInfo(expandWidth = true)]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useSlotTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] slotTitle;
 
@@ -115,7 +115,7 @@ namespace MivoDor.Menu.Parts
         public int slotIndexDisplay = 0;
 
         [ORKEditorInfo(endFoldout = true, label = new string[] { "% = slot index" })]
-        [ORKEditorArray(ORKDataType.Languages, foldout = true, languageFoldout = true)]
+        [ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
         public TextImageContent[] slotContent = ArrayHelper.CreateArray<TextImageContent>(ORK.Languages.Count, new Type[] { typeof(string) }, new object[] { "Slot %" });
 
         [ORKEditorInfo("Empty Button", "The empty button is displayed when an AI behaviour slot has nothing equipped.", "", endFoldout = true)]
@@ -169,7 +169,7 @@ namespace MivoDor.Menu.Parts
         public MenuBoxDisplay displayBehaviour = MenuBoxDisplay.Multi;
 
         [ORKEditorHelp("Type Box", "Select the GUI box used to display the AI types.", "")]
-        [ORKEditorInfo(ORKDataType.GUIBoxes)]
+        [ORKEditorInfo(ORKDataType.GUIBox)]
         [ORKEditorLayout("displayBehaviour", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
         public int typeBoxID = 0;
 
@@ -183,7 +183,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorHelp("Title", "The title of the box.", "")]
         [ORKEditorInfo(expandWidth = true)]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
         public string[] typeTitle;
 
@@ -211,7 +211,7 @@ namespace MivoDor.Menu.Parts
         public bool showBehaviourPortraits = false;
 
         [ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed for AI behaviours.", "")]
-        [ORKEditorInfo(ORKDataType.PortraitTypes)]
+        [ORKEditorInfo(ORKDataType.PortraitType)]
         [ORKEditorLayout("showBehaviourPortraits", true, endCheckGroup = true)]
         public int behaviourPortraitTypeID = 0;
 
@@ -235,7 +235,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorHelp("Title", "The title of the AI behaviour box.", "")]
         [ORKEditorInfo(expandWidth = true, label = new string[] { "%n = type name (only if 'Merged' isn't selected)" })]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] title;
 
@@ -337,7 +337,7 @@ namespace MivoDor.Menu.Parts
         /*
          * @see BaseMenuPart.TypeDataType
          */
-        public override ORKDataType TypeDataType { get { return ORKDataType.AITypes; } }
+        public override ORKDataType TypeDataType { get { return ORKDataType.AIType; } }
 
         //! @name IChoice Implementations
         //! @{
@@ -675,7 +675,7 @@ namespace MivoDor.Menu.Parts
                     }
                 }
             }
-            this.typeSorter.Sort(ref this.aiTypes, ORKDataType.AITypes);
+            this.typeSorter.Sort(ref this.aiTypes, ORKDataType.AIType);
             // The 'All' choice (ID -2) is only offered at the top level, i.e. when the current
             // parent is the start parent or -1 when none is set.
             if (this.allTypes && this.addAllTypeChoice && 

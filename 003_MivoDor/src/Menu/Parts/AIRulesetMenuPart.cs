@@ -103,14 +103,14 @@ namespace MivoDor.Menu.Parts
 		/// The input key used to select the next AI type.
 		/// </summary>
 		[ORKEditorHelp("Next Type", "Select the key used to select the next AI type.", "")]
-		[ORKEditorInfo(typeOverwrite = ORKDataType.InputKeys)]
+		[ORKEditorInfo(typeOverwrite = ORKDataType.InputKey)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey = 0;
 		/// <summary>
 		/// The input key used to select the previous AI type.
 		/// </summary>
 		[ORKEditorHelp("Previous Type", "Select the key used to select the previous AI type.", "")]
-		[ORKEditorInfo(typeOverwrite = ORKDataType.InputKeys)]
+		[ORKEditorInfo(typeOverwrite = ORKDataType.InputKey)]
 		public int prevTypeKey = 0;
 		/// <summary>
 		/// The GUIBox audio type played when using the type input keys.
@@ -141,7 +141,7 @@ namespace MivoDor.Menu.Parts
 		/// The ID of the slot GUI box.
 		/// </summary>
 		[ORKEditorHelp("Slot Box", "Select the GUI box used to display the AI ruleset slots.", "")]
-		[ORKEditorInfo(typeOverwrite = ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(typeOverwrite = ORKDataType.GUIBox)]
 		[ORKEditorLayout("displayType",
 			MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int slotBoxID = 0;
@@ -291,7 +291,7 @@ namespace MivoDor.Menu.Parts
 		/// The ID of the type GUI box.
 		/// </summary>
 		[ORKEditorHelp("Type Box", "Select the GUI box used to display the AI types.", "")]
-		[ORKEditorInfo(typeOverwrite = ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(typeOverwrite = ORKDataType.GUIBox)]
 		[ORKEditorLayout("displayRuleset",
 			MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int typeBoxID = 0;
@@ -367,7 +367,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed" +
 		               " for AI rulesets.", "")]
-		[ORKEditorInfo(typeOverwrite = ORKDataType.PortraitTypes)]
+		[ORKEditorInfo(typeOverwrite = ORKDataType.PortraitType)]
 		[ORKEditorLayout("showRulesetPortraits", true, endCheckGroup = true)]
 		public int rulesetPortraitTypeID = 0;
 		/// <summary>
@@ -576,7 +576,7 @@ namespace MivoDor.Menu.Parts
 		{
 			get
 			{
-				return ORKDataType.AITypes;
+				return ORKDataType.AIType;
 			}
 		}
 		
@@ -954,7 +954,7 @@ namespace MivoDor.Menu.Parts
 			}
 			// Sorting happens before the 'All' entry (-2) is added, so that entry keeps its first
 			// or last place.
-			this.typeSorter.Sort(ref this.aiTypes, ORKDataType.AITypes);
+			this.typeSorter.Sort(ref this.aiTypes, ORKDataType.AIType);
 			// The 'All' choice is only offered at the root level, i.e. at the start parent type or
 			// at -1 when none is set.
 			if (this.allTypes

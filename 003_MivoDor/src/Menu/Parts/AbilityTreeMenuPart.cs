@@ -196,7 +196,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2,
 			autoInit = true, autoLangSize = true)]
 		public string[] typeTitle;
@@ -326,7 +326,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorHelp("Title", "The title of the ability box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {
 			"%n = ability tree name (only if 'Merged' isn't selected)" })]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>

@@ -33,7 +33,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(
 			expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTypeTitle", true, 
 			endCheckGroup = true,
 			endGroups = 2,
@@ -45,7 +45,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorInfo(
 			expandWidth = true,
 			label = new string[] {"%n = type name (only if 'Merged' isn't selected)"})]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, 
 			endCheckGroup = true,
 			autoInit = true,
@@ -227,7 +227,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the next combatant type.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKeys)]
+			ORKDataType.InputKey)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey;
 		
@@ -238,7 +238,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the previous combatant type.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKeys)]
+			ORKDataType.InputKey)]
 		public int prevTypeKey;
 
 		/// <summary>
@@ -315,7 +315,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Type Box", "Select the GUI box used to display the combatant types.", "")]
 		[ORKEditorInfo(
-			ORKDataType.GUIBoxes)]
+			ORKDataType.GUIBox)]
 		[ORKEditorLayout(
 			"display", MenuBoxDisplay.Same,
 			elseCheckGroup = true,
@@ -411,7 +411,7 @@ namespace MivoDor.Menu.Parts
 			"Select the GUI box used to display the bestiary list.\n" +
 			"If 'Same' box display is selected, this box will also display the combatant types.", "")]
 		[ORKEditorInfo(
-			ORKDataType.GUIBoxes)]
+			ORKDataType.GUIBox)]
 		[ORKEditorLayout(
 			"displayText", MenuBoxDisplay.Same,
 			elseCheckGroup = true,
@@ -434,7 +434,7 @@ namespace MivoDor.Menu.Parts
 			"Select the portrait type that will be used.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.PortraitTypes)]
+			ORKDataType.PortraitType)]
 		[ORKEditorLayout("showBestiaryPortrait", true,
 			endCheckGroup = true)]
 		public int bestiaryPortraitType;
@@ -555,7 +555,7 @@ namespace MivoDor.Menu.Parts
 			"Select the portrait type that will be used.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.PortraitTypes)]
+			ORKDataType.PortraitType)]
 		[ORKEditorLayout("showEntryPortrait", true,
 			endCheckGroup = true)]
 		public int entryPortraitType;
@@ -596,7 +596,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to display the next bestiary entry.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKeys)]
+			ORKDataType.InputKey)]
 		public int nextEntryKey;
 		
 		/// <summary>
@@ -606,7 +606,7 @@ namespace MivoDor.Menu.Parts
 			"Select the key used to select the previous bestiary entry.", 
 			"")]
 		[ORKEditorInfo(
-			ORKDataType.InputKeys)]
+			ORKDataType.InputKey)]
 		public int prevEntryKey;
 
 		/// <summary>

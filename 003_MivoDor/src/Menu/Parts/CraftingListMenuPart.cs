@@ -19,7 +19,7 @@ namespace MivoDor.Menu.Parts
 
 		// box id
 		[ORKEditorHelpAttribute("GUI Box", "Select the GUI box used to display the crafting list.", "")]
-		[ORKEditorInfoAttribute(ORKDataType.GUIBoxes)]
+		[ORKEditorInfoAttribute(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelpAttribute("Creation Type", "Select how new items can be created:\n" +

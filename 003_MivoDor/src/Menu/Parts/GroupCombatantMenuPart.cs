@@ -13,7 +13,7 @@ namespace MivoDor.Menu.Parts
 		public bool unfocusedControl = false;
 
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant information.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, separator = true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator = true)]
 		public int guiBoxID = 0;
 		[ORKEditorHelp("Combatant Scope", "Select the scope of the combatant info:\n- Battle: The currently selected battle group member.\n" +
 						"- Non Battle: The currently selected non-battle group member.\n- Both: The last selected battle group or non-battle group member.", "")]

@@ -80,7 +80,7 @@ namespace MivoDor.Menu.Parts
 		/// The IDs of the available item types.
 		/// </summary>
 		[ORKEditorHelp("Item Type", "Select the item type that will be available.", "")]
-		[ORKEditorInfo(ORKDataType.ItemTypes, noAutoAdd=true)]
+		[ORKEditorInfo(ORKDataType.ItemType, noAutoAdd=true)]
 		[ORKEditorArray(false, "Add Item Type", "Adds an item type that will be available.", "",
 		                "Remove", "Removes this item type.", "", noRemoveCount=1, isHorizontal=true)]
 		[ORKEditorLayout(elseCheckGroup=true, endCheckGroup=true, autoInit=true, autoSize=1)]
@@ -97,14 +97,14 @@ namespace MivoDor.Menu.Parts
 		/// The key that selects the next item type.
 		/// </summary>
 		[ORKEditorHelp("Next Type", "Select the key used to select the next item type.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey = 0;
 		/// <summary>
 		/// The key that selects the previous item type.
 		/// </summary>
 		[ORKEditorHelp("Previous Type", "Select the key used to select the previous item type.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int prevTypeKey = 0;
 		/// <summary>
 		/// The audio played when switching the type.
@@ -213,7 +213,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth=true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTypeTitle", true, endCheckGroup=true, endGroups=2, autoInit=true, autoLangSize=true)]
 		public string[] typeTitle;
 		
@@ -265,7 +265,7 @@ namespace MivoDor.Menu.Parts
 		/// The key for switching between item box 1 and 2.
 		/// </summary>
 		[ORKEditorHelp("Box Switch Key", "Select the input key used to switch between item box 1 and 2.", "")]
-		[ORKEditorInfo(ORKDataType.InputKeys)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useBoxSwitchKey", true)]
 		public int boxSwitchKeyID = 0;
 		/// <summary>
@@ -440,7 +440,7 @@ namespace MivoDor.Menu.Parts
 		{
 			get
 			{
-				return ORKDataType.ItemTypes;
+				return ORKDataType.ItemType;
 			}
 		}
 
@@ -766,7 +766,7 @@ namespace MivoDor.Menu.Parts
 				}
 			}
 			//sort item types
-			this.typeSorter.Sort(ref this.itemTypes, ORKDataType.ItemTypes);
+			this.typeSorter.Sort(ref this.itemTypes, ORKDataType.ItemType);
 			//all type
 			if (this.allTypes && this.addAllTypeChoice)
 			{

@@ -22,7 +22,7 @@ namespace MivoDor.Menu.Parts
 		/// The ID of the box used on this page.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the manager button list.", "")]
-		[ORKEditorInfo(dataType=ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(dataType=ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace MivoDor.Menu.Parts
 		/// The info box.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display each individual loot item.", "")]
-		[ORKEditorInfo(dataType=ORKDataType.GUIBoxes)]
+		[ORKEditorInfo(dataType=ORKDataType.GUIBox)]
 		[ORKEditorLayout("showSlotInfo", true)]
 		public int slotInfoBoxID = 0;
 		

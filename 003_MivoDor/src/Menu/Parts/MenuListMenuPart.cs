@@ -14,7 +14,7 @@ namespace MivoDor.Menu.Parts
 	{
 		[ORKEditorHelp("Title", "The title of the button list.", "")]
 		[ORKEditorInfo(expandWidth=true)]
-		[ORKEditorArray(ORKDataType.Languages)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 		

@@ -7,13 +7,13 @@ namespace MivoDor.Menu.Parts
 	public class StatusValueDistributionMenuPart : BaseMenuPart, IChoice, IValueInputChoice, IPreviewable
 	{
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxes, separator = true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator = true)]
 		public int guiBoxID = 0;
 		[ORKEditorHelp("Show Portrait", "Show a portrait of the combatant.", "")]
 		public bool showPortrait = false;
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed.", "")]
 		[ORKEditorLayout("showPortrait", true, endCheckGroup = true)]
-		[ORKEditorInfo(ORKDataType.PortraitTypes)] 
+		[ORKEditorInfo(ORKDataType.PortraitType)] 
 		public int portraitType = 0;
 		
 		[ORKEditorHelp("Show Title", "Display a title in the name box of the used GUI box.", "")]

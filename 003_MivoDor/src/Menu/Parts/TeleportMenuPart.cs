@@ -76,11 +76,11 @@ namespace MivoDor.Menu.Parts
             setDefault = true, defaultValue = false)]
         public bool useTypeKeys = false;
         [ORKEditorHelp("Next Type", "Select the key used to select the next area type.")]
-        [ORKEditorInfo(ORKDataType.InputKeys)]
+        [ORKEditorInfo(ORKDataType.InputKey)]
         [ORKEditorLayout("useTypeKeys", true)]
         public int nextTypeKey = 0;
         [ORKEditorHelp("Previous Type", "Select the key used to select the previous area type.")]
-        [ORKEditorInfo(ORKDataType.InputKeys)]
+        [ORKEditorInfo(ORKDataType.InputKey)]
         public int prevTypeKey = 0;
         [ORKEditorHelp("Play Audio", "Select which audio clip of the GUI box will be played when" +
                                      " changing the type.")]
@@ -121,7 +121,7 @@ namespace MivoDor.Menu.Parts
             defaultValue = MenuBoxDisplay.Multi)]
         public MenuBoxDisplay display = MenuBoxDisplay.Multi;
         [ORKEditorHelp("Type Box", "Select the GUI box used to display the area types.")]
-        [ORKEditorInfo(ORKDataType.GUIBoxes)]
+        [ORKEditorInfo(ORKDataType.GUIBox)]
         [ORKEditorLayout("display", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
         public int guiBoxID = 0;
 
@@ -135,7 +135,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorHelp("Title", "The title of the box.")]
         [ORKEditorInfo(expandWidth = true)]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2,
             autoInit = true, autoLangSize = true)]
         public string[] typeTitle;
@@ -184,7 +184,7 @@ namespace MivoDor.Menu.Parts
 
         [ORKEditorHelp("Title", "The title of the teleport box.")]
         [ORKEditorInfo(expandWidth = true, label = new string[] { "%n = type name (only if 'Merged' isn't selected)" })]
-        [ORKEditorArray(ORKDataType.Languages)]
+        [ORKEditorArray(ORKDataType.Language)]
         [ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] title;
 
