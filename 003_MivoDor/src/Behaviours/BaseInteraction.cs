@@ -237,10 +237,14 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Starts the interaction after the auto start time.
+		/// Starts the interaction after a running scene change and the auto start time.
 		/// </summary>
 		protected virtual IEnumerator AutoStart()
 		{
+			while(ORK.Control.ChangingScene)
+			{
+				yield return null;
+			}
 			if(this.autoStartAfter > 0)
 			{
 				yield return new WaitForSeconds(this.autoStartAfter);
