@@ -524,8 +524,7 @@ namespace MivoDor
 		protected abstract void ActionEndSetup();
 
 		/// <summary>
-		/// Performs the action: sets it up, plays its battle events (or calculates it at once when it
-		/// has none) and ends it.
+		/// Performs the action: sets it up, plays its battle events, calculates its outcome and ends it.
 		/// </summary>
 		public virtual void PerformAction()
 		{
@@ -562,7 +561,7 @@ namespace MivoDor
 			else
 			{
 				this.battleEvent = null;
-				this.EndAction();
+				this.Calculate(this.target, 1, true, null, this.CalculationFinished);
 			}
 		}
 

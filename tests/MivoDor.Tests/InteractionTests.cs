@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MivoDor.Behaviours;
 using MivoDor.Events;
 using MivoDor.Events.Steps;
@@ -80,6 +81,69 @@ namespace MivoDor.Tests
 			{
 				SceneManager.sceneLoaded -= cave;
 			}
+		}
+		/// <summary>
+		/// Animates an action with a battle event that determines the action's outcome.
+		/// </summary>
+		private static BattleAnimationSetting OutcomeAnimation()
+		{
+			BattleEvent battleEvent = new BattleEvent();
+			battleEvent.step = new BaseEventStep[] { new DetermineActionOutcomeStep() };
+			battleEvent.next = 0;
+			ORKBattleEvent asset = ScriptableObject.CreateInstance<ORKBattleEvent>();
+			asset.SetData(battleEvent.GetData().GetDataFile("battleEvent", false));
+			BattleAnimationSetting animation = new BattleAnimationSetting();
+			animation.animate = true;
+			animation.animation = new ORKBattleEvent[] { asset };
+			return animation;
+		}
+
+		[Fact]
+		public void ItemAndAbilityWithBattleEventChangeTheTargetAndArePaidFor()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			InteractionTests.SpawnPlayer();
+			// the potion heals 10 HP, used by a control map key in the field
+			Item potion = ORK.Items.Get(0);
+			potion.targetSettings.type = TargetType.Ally;
+			potion.battleAnimation = InteractionTests.OutcomeAnimation();
+			TargetStatusChange heal = new TargetStatusChange();
+			heal.consume = new ValueChange[] { new ValueChange() };
+			heal.consume[0].statusID = BattleTests.HP;
+			heal.consume[0].simpleOperator = SimpleOperator.Add;
+			heal.consume[0].value = new FloatValue(10);
+			potion.targetChange = new TargetStatusChange[] { heal };
+			int map = ORK.ControlMaps.Add();
+			ControlMapKey key = new ControlMapKey();
+			key.inputKeyID = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
+			key.type = ShortcutType.Item;
+			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
+			player.Setting.controlMapID = new int[] { map };
+			player.ClearControlMaps();
+			player.Status[BattleTests.HP].SetValue(30, false, true, false, true, null);
+			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
+			Host.SetKey(KeyCode.Q, true);
+			TestGame.Frames(1);
+			Host.SetKey(KeyCode.Q, false);
+			TestGame.Frames(3);
+			Assert.Equal(40, player.Status[BattleTests.HP].GetValue());
+			Assert.Equal(potions - 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
+
+			// the base attack costs 5 HP, chosen in a turn based battle's menu
+			ActiveAbility attack = player.Abilities.GetCurrentBaseAttack().GetActiveLevel();
+			attack.battleAnimation = InteractionTests.OutcomeAnimation();
+			ValueChange cost = new ValueChange();
+			cost.statusID = BattleTests.HP;
+			cost.value = new FloatValue(5);
+			attack.useCost.consume = new ValueChange[] { cost };
+			ORK.Battle.StartBattle(BattleSystemType.TurnBased, new List<Combatant> { enemy });
+			Assert.True(BattleTests.WaitForMenu(player));
+			BattleTests.ChooseAttack(player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
+			Assert.Equal(35, player.Status[BattleTests.HP].GetValue());
 		}
 	}
 }
