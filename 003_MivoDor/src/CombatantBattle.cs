@@ -107,14 +107,15 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The combatant leaves the battle: the battle menu closes and status effects ending with
-		/// the battle are removed.
+		/// The combatant leaves the battle: the battle menu closes, its actions are cleared and status
+		/// effects ending with the battle are removed.
 		/// </summary>
 		public void EndBattle()
 		{
 			this.inBattle = false;
 			this.Defending = false;
 			this.EndBattleMenu(true);
+			this.owner.Actions.Clear();
 			this.ActionBar = 0;
 			this.UsedActionBar = 0;
 			this.ActionTime = 0;
