@@ -153,12 +153,17 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Goes back to the previous list.
+		/// Goes back to the previous list, from a target selection to the list it started from.
 		/// </summary>
 		public void Back()
 		{
+			bool target = BattleMenuMode.Target == this.mode;
 			this.EndTargetSelection();
-			if(this.history.Count > 0)
+			if(target && this.items.Count > 0)
+			{
+				this.Open();
+			}
+			else if(this.history.Count > 0)
 			{
 				this.items = this.history.Pop();
 				this.mode = this.modeHistory.Pop();
@@ -178,10 +183,11 @@ namespace MivoDor
 				this.items[i].ActiveCheck(this.owner);
 			}
 			this.isOpen = true;
-			ChoiceContent[] choices = new ChoiceContent[this.items.Count];
+			bool target = BattleMenuMode.Target == this.mode;
+			ChoiceContent[] choices = new ChoiceContent[target ? this.targets.Count : this.items.Count];
 			for(int i = 0; i < choices.Length; i++)
 			{
-				choices[i] = this.items[i].content;
+				choices[i] = target ? this.GetCombatantChoice(this.targets[i]) : this.items[i].content;
 			}
 			if(this.box == null || this.box.IsClosed)
 			{
@@ -309,6 +315,7 @@ namespace MivoDor
 			this.isOpen = true;
 			this.targetHighlight.TooltipAction(shortcut);
 			this.targetHighlight.SelectTarget(this.targets[0], shortcut);
+			this.Open();
 			return true;
 		}
 
@@ -490,7 +497,14 @@ namespace MivoDor
 		/// <param name="origin">The box.</param>
 		public void SelectionChanged(int index, GUIBox origin)
 		{
-			if(index >= 0 && index < this.items.Count)
+			if(BattleMenuMode.Target == this.mode)
+			{
+				if(index >= 0 && index < this.targets.Count)
+				{
+					this.targetHighlight.SelectTarget(this.targets[index], this.targetShortcut);
+				}
+			}
+			else if(index >= 0 && index < this.items.Count)
 			{
 				this.items[index].Selected(this.owner);
 			}
