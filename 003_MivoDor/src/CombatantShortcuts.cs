@@ -40,7 +40,7 @@ namespace MivoDor
 			this.lists.Clear();
 			for(int i = 0; i < this.owner.Setting.shortcutListCount; i++)
 			{
-				this.lists.Add(new CombatantShortcutList());
+				this.lists.Add(new CombatantShortcutList(this.owner));
 			}
 			this.currentList = 0;
 		}

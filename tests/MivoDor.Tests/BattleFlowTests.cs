@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.UI;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,54 @@ namespace MivoDor.Tests
 			TestGame.Frames(3);
 			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
 			Assert.False(player.Status.IsDead);
+		}
+
+		[Fact]
+		public void AUsedUpItemIsNoLongerOffered()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			BattleMenuItem itemSlot = new BattleMenuItem();
+			itemSlot.settings = new ShortcutSlotBattleMenuItem();
+			((ShortcutSlotBattleMenuItem)itemSlot.settings).slot.index = 1;
+			BattleMenu battleMenu = player.Battle.BattleMenu.Settings;
+			battleMenu.menuItem = new BattleMenuItem[] { battleMenu.menuItem[0], itemSlot };
+			player.Inventory.Add(new ItemShortcut(2, 1), false, false, false);
+			new ShortcutSlot { index = 1 }.SetShortcut(player, player.Inventory.Items.Get(2));
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(2, player.Battle.BattleMenu.Items.Count);
+
+			BattleFlowTests.Press(KeyCode.DownArrow);
+			BattleFlowTests.Press(KeyCode.Return);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.False(player.Inventory.Has(new ItemShortcut(2, 1)));
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Single(player.Battle.BattleMenu.Items);
+		}
+
+		[Fact]
+		public void TheHighlightedEnemyIsTheOneHit()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
+			List<Combatant> enemies = ORK.Battle.Combatants.FindAll(c => c != player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			BattleFlowTests.Press(KeyCode.Return);
+			Combatant first = enemies.Find(c => TargetHelper.IsHighlighted(c));
+			Assert.NotNull(first);
+
+			BattleFlowTests.Press(KeyCode.DownArrow);
+			Combatant second = enemies.Find(c => TargetHelper.IsHighlighted(c));
+			Assert.NotSame(first, second);
+			Assert.Single(enemies.FindAll(c => TargetHelper.IsHighlighted(c)));
+			BattleFlowTests.Press(KeyCode.Return);
+			TestGame.Frames(2);
+			Assert.Equal(50, first.Status[BattleTests.HP].GetValue());
+			Assert.Equal(20, second.Status[BattleTests.HP].GetValue());
 		}
 	}
 }

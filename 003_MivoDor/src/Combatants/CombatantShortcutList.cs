@@ -4,29 +4,42 @@ namespace MivoDor.Combatants
 {
 	/// <summary>
 	/// A shortcut list of a combatant: shortcuts by slot index. A slot remembers its shortcut
-	/// while it's unavailable (e.g. an unequipped weapon's ability).
+	/// while it's unavailable (e.g. an unequipped weapon's ability) if unavailable shortcuts are kept.
 	/// </summary>
 	public class CombatantShortcutList : ISaveData
 	{
+		private Combatant owner;
+
 		private Dictionary<int, IShortcut> slot = new Dictionary<int, IShortcut>();
 
 		/// <summary>
 		/// Creates an empty shortcut list.
 		/// </summary>
-		public CombatantShortcutList()
+		/// <param name="owner">The combatant owning the list.</param>
+		public CombatantShortcutList(Combatant owner)
 		{
+			this.owner = owner;
 		}
 
 		/// <summary>
-		/// Gets or sets the shortcut of a slot (<c>null</c> for an empty slot).
+		/// Gets or sets the shortcut of a slot (<c>null</c> for an empty slot or a shortcut the
+		/// owner no longer has).
 		/// </summary>
 		/// <param name="index">The slot index.</param>
 		public IShortcut this[int index]
 		{
 			get
 			{
-				IShortcut shortcut;
-				return this.slot.TryGetValue(index, out shortcut) ? shortcut : null;
+				IShortcut shortcut = this.GetCurrentShortcut(index);
+				if(shortcut != null && ShortcutHelper.GetRenewedShortcut(this.owner, shortcut) == null)
+				{
+					if(!ORK.ShortcutSettings.keepUnavailableShortcuts)
+					{
+						this.slot.Remove(index);
+					}
+					return null;
+				}
+				return shortcut;
 			}
 			set
 			{
@@ -51,12 +64,13 @@ namespace MivoDor.Combatants
 		}
 
 		/// <summary>
-		/// Gets the shortcut the slot holds.
+		/// Gets the shortcut the slot holds, also if it's unavailable.
 		/// </summary>
 		/// <param name="index">The slot index.</param>
 		public IShortcut GetCurrentShortcut(int index)
 		{
-			return this[index];
+			IShortcut shortcut;
+			return this.slot.TryGetValue(index, out shortcut) ? shortcut : null;
 		}
 
 		/// <summary>
