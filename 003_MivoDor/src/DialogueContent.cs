@@ -341,10 +341,13 @@ namespace MivoDor
 					MenuSettings controls = this.box.Controls;
 					if(controls.AcceptKey.GetButton() && ORK.Control.CheckAcceptAllowed())
 					{
+						// the press is used up, so it does not also reach the box that opens next
+						ORK.InputKeys.ResetInputAxes(true);
 						this.Accept();
 					}
 					else if(controls.CancelKey.GetButton())
 					{
+						ORK.InputKeys.ResetInputAxes(true);
 						this.Cancel();
 					}
 					else if(this.choices != null && this.choices.Length > 0 && controls.UpKey.GetButton())

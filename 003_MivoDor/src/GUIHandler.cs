@@ -761,9 +761,11 @@ namespace MivoDor
 			}
 			for (int i = 0; i < this.boxList.Length; i++)
 			{
-				for (int j = 0; j < this.boxList[i].Count; j++)
+				// a box opened by another box's tick waits for the next frame
+				GUIBox[] boxes = this.boxList[i].ToArray();
+				for (int j = 0; j < boxes.Length; j++)
 				{
-					this.boxList[i][j].Tick(t);
+					boxes[j].Tick(t);
 				}
 			}
 			//tooltips

@@ -126,11 +126,13 @@ namespace MivoDor
 				}
 				else if(controls.AcceptKey.GetButton() && this.inputs[this.selection].OkPressed())
 				{
+					ORK.InputKeys.ResetInputAxes(true);
 					this.InputChanged(this.selection);
 					return;
 				}
 				else if(controls.AcceptKey.GetButton() && ORK.Control.CheckAcceptAllowed())
 				{
+					ORK.InputKeys.ResetInputAxes(true);
 					this.Accept();
 					return;
 				}

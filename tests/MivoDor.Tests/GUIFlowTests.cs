@@ -1,0 +1,76 @@
+using MivoDor.Shop;
+using UnityEngine;
+using Xunit;
+
+namespace MivoDor.Tests
+{
+	/// <summary>
+	/// Boxes, HUDs and dialogues reached by the player's keys.
+	/// </summary>
+	public class GUIFlowTests
+	{
+		/// <summary>
+		/// Starts the game with the menu keys: Return accepts, Escape cancels, the arrows move.
+		/// </summary>
+		private static void StartWithKeys()
+		{
+			TestGame.Start();
+			KeyCode[] keys = new KeyCode[] { KeyCode.Return, KeyCode.Escape, KeyCode.UpArrow,
+				KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow };
+			int[] id = new int[keys.Length];
+			for(int i = 0; i < keys.Length; i++)
+			{
+				id[i] = ORK.InputKeys.Add();
+				ORK.InputKeys.Get(id[i]).keyCode = keys[i];
+			}
+			ORK.MenuSettings.acceptKeyID = id[0];
+			ORK.MenuSettings.cancelKeyID = id[1];
+			ORK.MenuSettings.upKeyID = id[2];
+			ORK.MenuSettings.downKeyID = id[3];
+			ORK.MenuSettings.leftKeyID = id[4];
+			ORK.MenuSettings.rightKeyID = id[5];
+		}
+
+		private static void Press(KeyCode key)
+		{
+			Host.SetKey(key, true);
+			TestGame.Frames(1);
+			Host.SetKey(key, false);
+			TestGame.Frames(1);
+		}
+
+		private static GUIBoxContent Focused()
+		{
+			Assert.NotNull(ORK.GUI.Focus);
+			return ORK.GUI.Focus.Content;
+		}
+
+		[Fact]
+		public void OneKeyPressAnswersOneBox()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.ShopLayouts.Add();
+			ORK.QuantitySelections.Add();
+			int shopID = ORK.Shops.Add();
+			ORK.Shops.Get(shopID).item = new ShopItem[] { new ShopItem() };
+			ShopLayout layout = ORK.ShopLayouts.Get(ORK.Shops.Get(shopID).layoutID);
+			layout.showBuyQuestion = true;
+			layout.buyQuestion = new QuantityQuestionChoice();
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int count = leader.Inventory.GetCount(new ItemShortcut(0, 1));
+
+			new ShopScreen(null, shopID, "", -1);
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			GUIFlowTests.Press(KeyCode.Return);
+			ValueInputContent quantity = Assert.IsType<ValueInputContent>(GUIFlowTests.Focused());
+			GUIFlowTests.Press(KeyCode.RightArrow);
+			Assert.Equal(2, ((MivoDor.UI.IntValueInput)quantity.Inputs[0]).value);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.IsType<DialogueContent>(GUIFlowTests.Focused());
+			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(count + 2, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+		}
+	}
+}
