@@ -1,3 +1,4 @@
+using MivoDor.Behaviours;
 using MivoDor.Shop;
 using UnityEngine;
 using Xunit;
@@ -71,6 +72,28 @@ namespace MivoDor.Tests
 			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Equal(count + 2, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+		}
+
+		[Fact]
+		public void AShopInteractionOpensOneShopBox()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.GameControls.interaction.interactKey = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(ORK.GameControls.interaction.interactKey).keyCode = KeyCode.E;
+			ORK.ShopLayouts.Add();
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject shop = new GameObject("Shop");
+			shop.transform.position = new Vector3(0, 0, 1.5f);
+			shop.AddComponent<SphereCollider>();
+			shop.AddComponent<ShopInteraction>().shopID = ORK.Shops.Add();
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.E);
+			Assert.Equal(3, ((DialogueContent)GUIFlowTests.Focused()).Choices.Length);
+			GUIFlowTests.Press(KeyCode.UpArrow);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.False(ORK.Menu.AnyShop);
+			Assert.Null(ORK.GUI.Focus);
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace MivoDor.Tests
 		/// Spawns the player at a spawn point with a rigidbody and an interaction controller (trigger)
 		/// one unit in front of it.
 		/// </summary>
-		private static GameObject SpawnPlayer(Vector3 position)
+		internal static GameObject SpawnPlayer(Vector3 position)
 		{
 			GameObject spawn = new GameObject("Spawn");
 			spawn.transform.position = position;

@@ -75,7 +75,7 @@ namespace MivoDor.Behaviours
 			this.Turn(startingObject != null ? startingObject : ORK.Game.GetPlayer(),
 				this.turnToEvent, this.turnToPlayer);
 			new Shop.ShopScreen(this, this.shopID, this.shopSceneID,
-				this.useFaction ? this.factionID : -1).Show();
+				this.useFaction ? this.factionID : -1);
 			return true;
 		}
 
