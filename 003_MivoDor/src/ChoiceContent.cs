@@ -320,10 +320,23 @@ namespace MivoDor
 			this.infoLabel = this.info.Length > 0 ?
 				new MultiContent(this.info, null, null, textBounds, settings.lineSpacing, TextAlignment.Right,
 					settings.vAlignment, BoxHeightAdjustment.Auto, true, format, this.iconSize) : null;
+			float bottom = textBounds.y + this.contentLabel.bounds.height;
+			if(this.Data != null)
+			{
+				// the HUD elements lie above, below or over the content, as the wrapper's placement sets
+				Rect hudBounds = new Rect(textBounds.x, HUDWrapperPlacement.AfterContent == this.Data.placement ?
+					bottom : textBounds.y, textBounds.width, 0);
+				this.Data.CreateHUDContent(box, false, true, ref hudBounds);
+				if(HUDWrapperPlacement.BeforeContent == this.Data.placement && hudBounds.height > textBounds.y)
+				{
+					this.contentLabel.ChangePosition(0, hudBounds.height - textBounds.y);
+					bottom += hudBounds.height - textBounds.y;
+				}
+				bottom = Mathf.Max(bottom, hudBounds.height);
+			}
 			if(autoHeight)
 			{
-				float height = this.contentLabel.bounds.height + (this.titleLabel != null ? this.titleBounds.height : 0);
-				this.buttonBounds.height = height + settings.padding.y + settings.padding.w;
+				this.buttonBounds.height = bottom + settings.padding.w;
 			}
 		}
 
@@ -489,6 +502,13 @@ namespace MivoDor
 					}
 				}
 			}
+			if(this.Data != null && this.Data.hudContent != null)
+			{
+				for(int i = 0; i < this.Data.hudContent.Count; i++)
+				{
+					this.Data.hudContent[i].Show();
+				}
+			}
 		}
 
 		/// <summary>
@@ -519,6 +539,13 @@ namespace MivoDor
 					{
 						labels[i].label[j].CreateObject(box, this.gameObject, false, false);
 					}
+				}
+			}
+			if(this.Data != null && this.Data.hudContent != null)
+			{
+				for(int i = 0; i < this.Data.hudContent.Count; i++)
+				{
+					this.Data.hudContent[i].CreateObjects(box, this.gameObject);
 				}
 			}
 			return this.gameObject;

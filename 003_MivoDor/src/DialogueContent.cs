@@ -282,6 +282,10 @@ namespace MivoDor
 				this.header.InitInfo(headerBounds, settings.header, TextAlignment.Right, VerticalTextAlignment.Top);
 				y += this.header.Height;
 			}
+			if(this.data != null && HUDWrapperPlacement.BeforeContent == this.data.placement)
+			{
+				y = this.CreateHUDContent(y);
+			}
 			this.textLabel = this.text.Length > 0 ?
 				new MultiContent(this.text, null, null, new Rect(0, y, this.contentBounds.width, this.contentBounds.height - y),
 					settings.lineSpacing, settings.alignment, settings.vAlignment, settings.heightAdjustment,
@@ -290,6 +294,10 @@ namespace MivoDor
 			if(this.textLabel != null)
 			{
 				y += this.textLabel.bounds.height + settings.choiceSpacing.y;
+			}
+			if(this.data != null && HUDWrapperPlacement.BeforeContent != this.data.placement)
+			{
+				y = Mathf.Max(y, this.CreateHUDContent(HUDWrapperPlacement.AfterContent == this.data.placement ? y : 0));
 			}
 			if(this.choices != null)
 			{
@@ -324,6 +332,18 @@ namespace MivoDor
 					(settings.ownPortraitPosition ? settings.portraitPosition : ORK.MenuSettings.portraitPosition);
 			}
 			this.box.ContentUpdated();
+		}
+
+		/// <summary>
+		/// Lays the elements of the HUD wrapper out from a height in the content.
+		/// </summary>
+		/// <returns>The height below the elements.</returns>
+		/// <param name="y">The height the elements start at.</param>
+		private float CreateHUDContent(float y)
+		{
+			Rect bounds = new Rect(0, y, this.contentBounds.width, 0);
+			this.data.CreateHUDContent(this.box, false, true, ref bounds);
+			return Mathf.Max(y, bounds.height);
 		}
 
 		/// <summary>
@@ -514,6 +534,13 @@ namespace MivoDor
 					this.textLabel.label[i].Show();
 				}
 			}
+			if(this.data != null && this.data.hudContent != null)
+			{
+				for(int i = 0; i < this.data.hudContent.Count; i++)
+				{
+					this.data.hudContent[i].Show();
+				}
+			}
 			if(this.choices != null)
 			{
 				for(int i = 0; i < this.choices.Length; i++)
@@ -576,6 +603,13 @@ namespace MivoDor
 					for(int i = 0; i < this.textLabel.label.Count; i++)
 					{
 						this.textLabel.label[i].CreateObject(this.box, content, false, false);
+					}
+				}
+				if(this.data != null && this.data.hudContent != null)
+				{
+					for(int i = 0; i < this.data.hudContent.Count; i++)
+					{
+						this.data.hudContent[i].CreateObjects(this.box, content);
 					}
 				}
 				if(this.choices != null)

@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.Menu;
+using MivoDor.Menu.Parts;
 using MivoDor.Shop;
+using MivoDor.UI;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +48,16 @@ namespace MivoDor.Tests
 		{
 			Assert.NotNull(ORK.GUI.Focus);
 			return ORK.GUI.Focus.Content;
+		}
+
+		private static List<string> ShownTexts()
+		{
+			List<string> list = new List<string>();
+			foreach(UnityEngine.UI.Text text in ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false))
+			{
+				list.Add(text.text);
+			}
+			return list;
 		}
 
 		[Fact]
@@ -94,6 +108,29 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.False(ORK.Menu.AnyShop);
 			Assert.Null(ORK.GUI.Focus);
+		}
+
+		[Fact]
+		public void AMemberListShowsTheMembersHUDElements()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			MenuUserMenuPart members = new MenuUserMenuPart();
+			members.infoDisplay.page[0].text[0] = "%n level %l";
+			HUDStatus hp = new HUDStatus();
+			hp.status = new HUDStatusList();
+			hp.status.statusID = 2;
+			members.infoDisplay.page[0].statusElement = new HUDStatus[] { hp };
+			screen.part = new BaseMenuPart[] { members };
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+
+			screen.Show();
+			TestGame.Frames(2);
+			List<string> shown = GUIFlowTests.ShownTexts();
+			Assert.Contains(leader.GetName() + " level 1", shown);
+			Assert.Contains("HP: " + leader.Status[2].GetValue(), shown);
 		}
 	}
 }
