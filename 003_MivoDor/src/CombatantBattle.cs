@@ -14,6 +14,8 @@ namespace MivoDor
 
 		private bool inBattle = false;
 
+		private bool inTurn = false;
+
 		private float actionBar = 0;
 
 		private float usedActionBar = 0;
@@ -89,6 +91,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// True while the combatant's turn runs (from its turn start to its turn end).
+		/// </summary>
+		public bool InTurn
+		{
+			get { return this.inTurn; }
+		}
+
+		/// <summary>
 		/// The combatant joins the battle: action bar, grid move range and statistic are reset.
 		/// </summary>
 		public void StartBattle()
@@ -113,6 +123,7 @@ namespace MivoDor
 		public void EndBattle()
 		{
 			this.inBattle = false;
+			this.inTurn = false;
 			this.Defending = false;
 			this.EndBattleMenu(true);
 			this.ActionBar = 0;
@@ -435,6 +446,7 @@ namespace MivoDor
 		/// </summary>
 		public void TurnEnd()
 		{
+			this.inTurn = false;
 			for(int i = this.useBlocks.Count - 1; i >= 0; i--)
 			{
 				if(EndAfter.Turn == this.useBlocks[i].EndAfter && this.useBlocks[i].Reduce(1))
@@ -459,6 +471,7 @@ namespace MivoDor
 		/// <param name="finished">Called when the turn start events finished (at once without events).</param>
 		public void TurnStart(Notify finished)
 		{
+			this.inTurn = true;
 			this.owner.Status.Effects.TurnCheck(true);
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.TurnStart);
 			FactionEventSetting events = this.owner.Setting.eventSettings.TurnStartEvents;
