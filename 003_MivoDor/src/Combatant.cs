@@ -154,6 +154,7 @@ namespace MivoDor
 			this.shortcuts.Init();
 			this.status.ResetStatus(false);
 			this.status.InitConsumables();
+			this.status.Effects.RegisterAutoEffects();
 			this.initialized = true;
 			FactionEventSetting events = this.setting.eventSettings.InitEvents;
 			if(events != null)
@@ -827,6 +828,7 @@ namespace MivoDor
 				this.battle.LoadGame(data.GetFile("battle"));
 				this.variables.LoadGame(data.GetFile("variables"));
 				this.status.ResetStatus(true);
+				this.status.Effects.RegisterAutoEffects();
 				this.initialized = true;
 			}
 		}

@@ -310,6 +310,27 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Registers the status effects that apply or remove themselves on requirements to the
+		/// combatant's changes their requirements depend on, and marks them to be checked.
+		/// </summary>
+		public void RegisterAutoEffects()
+		{
+			for(int i = 0; i < ORK.StatusEffects.Count; i++)
+			{
+				StatusEffectSetting setting = ORK.StatusEffects.Get(i);
+				for(int k = 0; setting.autoApply && k < setting.applyRequirement.Length; k++)
+				{
+					setting.applyRequirement[k].RegisterStatusChanges(this.owner, setting);
+				}
+				for(int k = 0; setting.autoRemove && k < setting.removeRequirement.Length; k++)
+				{
+					setting.removeRequirement[k].RegisterStatusChanges(this.owner, setting);
+				}
+			}
+			this.checkAutoEffects = true;
+		}
+
+		/// <summary>
 		/// Removes the status effects that end on death.
 		/// </summary>
 		public void RemoveOnDeath()

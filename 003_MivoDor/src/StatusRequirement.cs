@@ -338,7 +338,7 @@ namespace MivoDor
 					combatant.Status.LevelChanged += listener.LevelChanged;
 				}
 			}
-			else if(StatusNeeded.StatusEffect == this.type)
+			else if(StatusNeeded.StatusEffect == this.type || StatusNeeded.StatusEffectType == this.type)
 			{
 				combatant.Status.Effects.Changed += listener.StatusEffectChanged;
 			}
@@ -374,7 +374,7 @@ namespace MivoDor
 					combatant.Status.LevelChanged -= listener.LevelChanged;
 				}
 			}
-			else if(StatusNeeded.StatusEffect == this.type)
+			else if(StatusNeeded.StatusEffect == this.type || StatusNeeded.StatusEffectType == this.type)
 			{
 				combatant.Status.Effects.Changed -= listener.StatusEffectChanged;
 			}

@@ -199,5 +199,35 @@ namespace MivoDor.Tests
 			ORK.Abilities.Get(ability.ID).level[0].active.requirement.req[0].id2 = 1;
 			Assert.True(ability.CanUse(player, false, false));
 		}
+
+		[Fact]
+		public void EffectAppliesBelowAStatusValueAndEndsAboveItOnSetUpAndLoadedCombatants()
+		{
+			TestGame.Start();
+			int id = ORK.StatusEffects.Add();
+			StatusEffectSetting effect = ORK.StatusEffects.Get(id);
+			effect.autoApply = true;
+			effect.applyRequirement = new StatusRequirement[] { Requirement(StatusNeeded.StatusValue, BattleTests.HP, true, 20) };
+			effect.applyRequirement[0].check.type = ValueCheckType.IsLess;
+			effect.autoRemove = true;
+			effect.removeRequirement = new StatusRequirement[] { Requirement(StatusNeeded.StatusValue, BattleTests.HP, true, 20) };
+			ORK.SaveGame.Save(0);
+			ORK.SaveGame.Load(0);
+			TestGame.Frames(60);
+			Combatant member = ORK.Combatants.Create(0, ORK.Game.ActiveGroup, false, false);
+			member.Init();
+
+			foreach(Combatant c in new Combatant[] { ORK.Game.ActiveGroup.Leader, member })
+			{
+				TestGame.Frames(1);
+				Assert.False(c.Status.Effects.IsApplied(id));
+				c.Status[BattleTests.HP].AddValue(-35, false, false, false, false, false, false, null);
+				TestGame.Frames(1);
+				Assert.True(c.Status.Effects.IsApplied(id));
+				c.Status[BattleTests.HP].AddValue(15, false, false, false, false, false, false, null);
+				TestGame.Frames(1);
+				Assert.False(c.Status.Effects.IsApplied(id));
+			}
+		}
 	}
 }
