@@ -85,9 +85,10 @@ namespace MivoDor
 			}
 			ability.UseAddEvent(this.owner);
 			Ability setting = ORK.Abilities.Get(abilityID);
-			if(showNotification && setting.ownNotifications)
+			if(showNotification)
 			{
-				setting.abilityLearned.Show(this.owner, ability);
+				(setting.ownNotifications ? setting.abilityLearned :
+					ORK.InventorySettings.notifications.abilityLearned).Show(this.owner, ability);
 			}
 			if(showConsole && setting.ownConsoleLearning)
 			{
@@ -113,9 +114,10 @@ namespace MivoDor
 				ability.UnregisterStatusChanges(this.owner);
 				ability.UseRemoveEvent(this.owner);
 				Ability setting = ORK.Abilities.Get(abilityID);
-				if(showNotification && setting.ownNotifications)
+				if(showNotification)
 				{
-					setting.abilityForgotten.Show(this.owner, ability);
+					(setting.ownNotifications ? setting.abilityForgotten :
+						ORK.InventorySettings.notifications.abilityForgotten).Show(this.owner, ability);
 				}
 				if(showConsole && setting.ownConsoleForgetting)
 				{

@@ -49,9 +49,10 @@ namespace MivoDor
 				ability.UseAddEvent(this.owner.Leader);
 			}
 			Ability setting = ORK.Abilities.Get(abilityID);
-			if(showNotification && setting.ownNotifications && this.owner.Leader != null)
+			if(showNotification && this.owner.Leader != null)
 			{
-				setting.groupAbilityLearned.Show(this.owner.Leader, ability);
+				(setting.ownNotifications ? setting.groupAbilityLearned :
+					ORK.InventorySettings.notifications.groupAbilityLearned).Show(this.owner.Leader, ability);
 			}
 			if(showConsole && setting.ownConsoleGroupLearning)
 			{
@@ -79,9 +80,10 @@ namespace MivoDor
 					ability.UseRemoveEvent(this.owner.Leader);
 				}
 				Ability setting = ORK.Abilities.Get(abilityID);
-				if(showNotification && setting.ownNotifications && this.owner.Leader != null)
+				if(showNotification && this.owner.Leader != null)
 				{
-					setting.groupAbilityForgotten.Show(this.owner.Leader, ability);
+					(setting.ownNotifications ? setting.groupAbilityForgotten :
+						ORK.InventorySettings.notifications.groupAbilityForgotten).Show(this.owner.Leader, ability);
 				}
 				if(showConsole && setting.ownConsoleGroupForgetting)
 				{
