@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -216,6 +217,10 @@ namespace MivoDor.Behaviours
 
 		private GameObject startingObject;
 
+		private GameObject prefabInstance;
+
+		private bool refused = false;
+
 
 		/// <summary>
 		/// The type of the interaction (item box or item).
@@ -363,7 +368,125 @@ namespace MivoDor.Behaviours
 				}
 				return;
 			}
+			if(this.spawnPrefab && CollectionType.Box != this.collectionType &&
+				EventStartType.Instant != this.startType)
+			{
+				this.StartCoroutine(this.CheckSpawn());
+			}
 			base.Start();
+		}
+
+		/// <summary>
+		/// Spawns the item's prefab (when the conditions are valid, checked again after the repeat time),
+		/// removes it when the conditions are no longer valid.
+		/// </summary>
+		protected virtual IEnumerator CheckSpawn()
+		{
+			do
+			{
+				if(!this.spawnUseConditions || this.CheckConditions())
+				{
+					this.SpawnPrefab();
+				}
+				else
+				{
+					this.RemovePrefab();
+				}
+				if(this.spawnUseConditions && this.repeatCheckSpawn)
+				{
+					yield return new WaitForSeconds(this.repeatCheckTime);
+				}
+			}
+			while(this.spawnUseConditions && this.repeatCheckSpawn);
+		}
+
+		private void SpawnPrefab()
+		{
+			ItemPrefab settings = this.GetItemPrefab();
+			GameObject prefab = settings != null ? (GameObject)settings.prefab : null;
+			if(prefab != null && this.prefabInstance == null)
+			{
+				this.prefabInstance = UnityWrapper.Instantiate(prefab,
+					this.transform.position + settings.spawnOffset, this.transform.rotation);
+				if(this.doMount)
+				{
+					this.mount.MountTo(this.transform, this.prefabInstance.transform);
+				}
+				if(this.despawn)
+				{
+					this.StartCoroutine(this.Despawn());
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets the prefab of the first item.
+		/// </summary>
+		private ItemPrefab GetItemPrefab()
+		{
+			if(this.item.Length > 0)
+			{
+				ItemGainSimple gain = this.item[0];
+				if(gain.IsItem())
+				{
+					return ORK.Items.Get(gain.id).prefabSettings.prefab;
+				}
+				else if(gain.IsWeapon())
+				{
+					return ORK.Weapons.Get(gain.id).GetPrefabSettings(gain.level - 1).prefab;
+				}
+				else if(gain.IsArmor())
+				{
+					return ORK.Armors.Get(gain.id).GetPrefabSettings(gain.level - 1).prefab;
+				}
+				else if(gain.IsCurrency())
+				{
+					return ORK.Currencies.Get(gain.id).prefabSettings.prefab;
+				}
+				else if(gain.IsCraftingRecipe())
+				{
+					return ORK.CraftingRecipes.Get(gain.id).prefabSettings.prefab;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Removes the spawned prefab and the item after the despawn time, optionally remembered as collected.
+		/// </summary>
+		protected virtual IEnumerator Despawn()
+		{
+			yield return new WaitForSeconds(this.despawnTime);
+			if(!this.collecting)
+			{
+				this.RemovePrefab();
+				if(this.despawnCollected && this.useSceneID && this.sceneID >= 0)
+				{
+					ORK.Game.Scene.ItemCollected(SceneManager.GetActiveScene().name, this.sceneID, true);
+				}
+				if(this.destroyObject)
+				{
+					GameObject.Destroy(this.gameObject);
+				}
+				else
+				{
+					this.enabled = false;
+				}
+			}
+		}
+
+		private void RemovePrefab()
+		{
+			if(this.prefabInstance != null)
+			{
+				GameObject.Destroy(this.prefabInstance);
+				this.prefabInstance = null;
+			}
+		}
+
+		private GameObject GetEventObject(bool usePrefab)
+		{
+			return usePrefab && this.prefabInstance != null ? this.prefabInstance : this.gameObject;
 		}
 
 		/// <summary>
@@ -404,8 +527,8 @@ namespace MivoDor.Behaviours
 			}
 			if(this.startGameEvent != null)
 			{
-				ORK.GameEventTicker.StartEvent(this.startGameEvent, this.gameObject, this.startingObject,
-					null, null, false, this.Collect);
+				ORK.GameEventTicker.StartEvent(this.startGameEvent, this.GetEventObject(this.startEventUsePrefab),
+					this.startingObject, null, null, false, this.Collect);
 			}
 			else
 			{
@@ -439,15 +562,21 @@ namespace MivoDor.Behaviours
 			}
 			else
 			{
-				List<IShortcut> list;
-				if(this.dropInfo != null)
+				List<IShortcut> list = this.dropInfo != null ? this.ItemList : this.CreateItems(true);
+				// what doesn't fit stays lying
+				this.refused = false;
+				for(int i = 0; i < list.Count && !this.refused; i++)
 				{
-					list = this.ItemList;
-					ORK.Game.Scene.Collected(this.dropInfo);
+					if(!player.Inventory.CanCollect(list[i], -1))
+					{
+						ORK.InventorySettings.notifications.full.Show(player, list[i], list[i].Quantity);
+						this.refused = true;
+						list.Clear();
+					}
 				}
-				else
+				if(this.dropInfo != null && list.Count > 0)
 				{
-					list = this.CreateItems(true);
+					ORK.Game.Scene.Collected(this.dropInfo);
 				}
 				for(int i = 0; i < list.Count; i++)
 				{
@@ -457,8 +586,36 @@ namespace MivoDor.Behaviours
 					}
 					player.Inventory.AddAccess(list[i], this.showNotification, this.showConsole, true);
 				}
-				this.CollectionFinished(list.Count > 0);
+				if(this.showDialogue && list.Count > 0)
+				{
+					this.StartCoroutine(this.ShowDialogue(list, player));
+				}
+				else
+				{
+					this.CollectionFinished(list.Count > 0);
+				}
 			}
+		}
+
+		/// <summary>
+		/// Shows the collected items in a dialogue, collecting finishes when it's closed.
+		/// </summary>
+		protected virtual IEnumerator ShowDialogue(List<IShortcut> list, Combatant player)
+		{
+			ContentLayout layout = new ContentLayout(ContentLayoutType.Both, ContentLayoutInfoType.Info);
+			ChoiceContent[] choices = new ChoiceContent[list.Count];
+			for(int i = 0; i < list.Count; i++)
+			{
+				choices[i] = layout.GetChoiceContent(list[i], player);
+			}
+			GUIBox box = ORK.GUIBoxes.Create(0);
+			box.Content = new DialogueContent("", "", choices, null);
+			box.InitIn();
+			while(!box.IsClosed)
+			{
+				yield return null;
+			}
+			this.CollectionFinished(true);
 		}
 
 		/// <summary>
@@ -472,8 +629,8 @@ namespace MivoDor.Behaviours
 				this.endGameEvent : this.cancelEndGameEvent;
 			if(endEvent != null)
 			{
-				ORK.GameEventTicker.StartEvent(endEvent, this.gameObject, this.startingObject,
-					null, null, false, delegate() { this.Finish(collected); });
+				ORK.GameEventTicker.StartEvent(endEvent, this.GetEventObject(this.endEventUsePrefab),
+					this.startingObject, null, null, false, delegate() { this.Finish(collected); });
 			}
 			else
 			{
@@ -488,7 +645,7 @@ namespace MivoDor.Behaviours
 			{
 				ORK.Control.SetBlockPlayer(-1, true);
 			}
-			if(collected || this.setVariablesOnChance)
+			if(collected || (this.setVariablesOnChance && !this.refused))
 			{
 				this.SetVariables();
 			}
@@ -500,12 +657,13 @@ namespace MivoDor.Behaviours
 					GameObject.Destroy(this.gameObject);
 				}
 			}
-			else if(collected || this.setVariablesOnChance)
+			else if(collected || (this.setVariablesOnChance && !this.refused))
 			{
 				if(this.useSceneID && this.sceneID >= 0)
 				{
 					ORK.Game.Scene.ItemCollected(SceneManager.GetActiveScene().name, this.sceneID, true);
 				}
+				this.RemovePrefab();
 				if(this.destroyObject || this.dontDestroy)
 				{
 					GameObject.Destroy(this.gameObject);
