@@ -188,6 +188,38 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Checks if a damage dealer is set up for the ability (or the base or counter attack).
+		/// </summary>
+		/// <returns><c>true</c> if the dealer belongs to the action.</returns>
+		/// <param name="dealer">The damage dealer.</param>
+		public override bool CheckDamageDealer(MivoDor.Behaviours.DamageDealer dealer)
+		{
+			return this.ability.IsBaseAttack ? dealer.baseAttack :
+				(this.ability.IsCounterAttack ? dealer.counterAttack :
+				System.Array.IndexOf(dealer.abilityID, this.ability.ID) >= 0);
+		}
+
+		/// <summary>
+		/// Gets the activation tags of the damage dealers.
+		/// </summary>
+		/// <returns>The tags.</returns>
+		public override string[] GetActivationTags()
+		{
+			ActiveAbility level = this.ability.GetActiveLevel();
+			return level != null ? level.activationTags : new string[0];
+		}
+
+		/// <summary>
+		/// Gets the damage dealer activation of the ability.
+		/// </summary>
+		/// <returns>The activation, or <c>null</c>.</returns>
+		public override DamageDealerActivation GetDamageDealerActivation()
+		{
+			ActiveAbility level = this.ability.GetActiveLevel();
+			return level != null ? level.ddActivation : null;
+		}
+
+		/// <summary>
 		/// Sets random targets.
 		/// </summary>
 		public override void SetRandomTarget()

@@ -91,6 +91,8 @@ namespace MivoDor
 
 		private BattleEvent battleEvent;
 
+		private List<Combatant> dealerTargets = new List<Combatant>();
+
 		/// <summary>
 		/// Called when the action has finished.
 		/// </summary>
@@ -447,11 +449,46 @@ namespace MivoDor
 		************************************************************************************************/
 
 		/// <summary>
-		/// Activates or deactivates the damage dealers of the user for this action.
+		/// Activates or deactivates the damage dealers of the user for this action (those set to
+		/// activate automatically in the field or the running battle system).
 		/// </summary>
 		/// <param name="activate">Activate or deactivate.</param>
 		public virtual void AutoActivateUserDamageDealers(bool activate)
 		{
+			if(this.user != null && this.user.GameObject != null)
+			{
+				DamageDealer[] dealers = this.user.GameObject.GetComponentsInChildren<DamageDealer>();
+				DamageDealerActivation activation = this.GetDamageDealerActivation();
+				for(int i = 0; i < dealers.Length; i++)
+				{
+					if(!dealers[i].alwaysOn && dealers[i].AutoActivates(this.user))
+					{
+						dealers[i].SetAction(activate ? this : null);
+						dealers[i].SetDamageActive(activate, this.GetActivationTags());
+						if(activation != null)
+						{
+							activation.Add(dealers[i], this.user);
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Calculates the outcome on a combatant hit by a damage dealer of the action; the
+		/// calculation after the battle events leaves the combatant out.
+		/// </summary>
+		/// <param name="combatant">The combatant.</param>
+		/// <param name="damageFactor">The damage factor.</param>
+		/// <param name="flyingTextTargetObject">The object flying texts are shown at.</param>
+		public void DamageDealerCalculate(Combatant combatant, float damageFactor, GameObject flyingTextTargetObject)
+		{
+			if(!this.dealerTargets.Contains(combatant))
+			{
+				this.dealerTargets.Add(combatant);
+			}
+			this.Calculate(new List<Combatant>(new Combatant[] { combatant }), damageFactor, true,
+				flyingTextTargetObject, null);
 		}
 
 		/// <summary>
@@ -531,7 +568,9 @@ namespace MivoDor
 			this.finished = false;
 			this.eventIndex = 0;
 			this.events.Clear();
+			this.dealerTargets.Clear();
 			this.ActionStartSetup();
+			this.AutoActivateUserDamageDealers(true);
 			if(this.events.Count > 0)
 			{
 				this.PlayNextEvent();
@@ -561,7 +600,9 @@ namespace MivoDor
 			else
 			{
 				this.battleEvent = null;
-				this.Calculate(this.target, 1, true, null, this.CalculationFinished);
+				this.Calculate(this.dealerTargets.Count > 0 && this.target != null ?
+					this.target.FindAll(t => !this.dealerTargets.Contains(t)) : this.target,
+					1, true, null, this.CalculationFinished);
 			}
 		}
 
@@ -580,6 +621,7 @@ namespace MivoDor
 				this.finished = true;
 				if(this.user != null)
 				{
+					this.AutoActivateUserDamageDealers(false);
 					this.ActionEndSetup();
 				}
 				if(this.Finished != null)

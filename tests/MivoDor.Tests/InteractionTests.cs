@@ -11,14 +11,14 @@ namespace MivoDor.Tests
 	public class InteractionTests
 	{
 		/// <summary>
-		/// A game event asset setting the game variable "started" to the value.
+		/// A game event asset setting the game variable (bool) to true.
 		/// </summary>
-		private static ORKGameEvent SetVariableEvent(string value)
+		private static ORKGameEvent SetVariableEvent(string key)
 		{
 			ChangeGameVariableStep change = new ChangeGameVariableStep();
 			VariableChange variable = new VariableChange();
-			variable.key = "started";
-			variable.stringValue = value;
+			variable.key = key;
+			variable.type = VariableType.Bool;
 			change.change.change = new VariableChange[] { variable };
 			GameEvent gameEvent = new GameEvent();
 			gameEvent.step = new BaseEventStep[] { change };
@@ -74,7 +74,7 @@ namespace MivoDor.Tests
 				TestGame.Frames(30, 0.1f);
 
 				Assert.Equal("Cave", SceneManager.GetActiveScene().name);
-				Assert.Equal("intro", ORK.Game.Variables.GetString("started"));
+				Assert.True(ORK.Game.Variables.GetBool("intro"));
 				Assert.Same(ORK.MusicClips.Get(music), ORK.Audio.GetMusicChannel(0).Current);
 			}
 			finally
@@ -83,12 +83,12 @@ namespace MivoDor.Tests
 			}
 		}
 		/// <summary>
-		/// Animates an action with a battle event that determines the action's outcome.
+		/// Animates an action with a battle event of one step.
 		/// </summary>
-		private static BattleAnimationSetting OutcomeAnimation()
+		private static BattleAnimationSetting Animation(BaseEventStep step)
 		{
 			BattleEvent battleEvent = new BattleEvent();
-			battleEvent.step = new BaseEventStep[] { new DetermineActionOutcomeStep() };
+			battleEvent.step = new BaseEventStep[] { step };
 			battleEvent.next = 0;
 			ORKBattleEvent asset = ScriptableObject.CreateInstance<ORKBattleEvent>();
 			asset.SetData(battleEvent.GetData().GetDataFile("battleEvent", false));
@@ -96,6 +96,33 @@ namespace MivoDor.Tests
 			animation.animate = true;
 			animation.animation = new ORKBattleEvent[] { asset };
 			return animation;
+		}
+
+		/// <summary>
+		/// The key Q uses the potion (item 0) on the player through the player's control map.
+		/// </summary>
+		private static void UseItemByKey(Combatant player)
+		{
+			ORK.Items.Get(0).targetSettings.type = TargetType.Ally;
+			int map = ORK.ControlMaps.Add();
+			ControlMapKey key = new ControlMapKey();
+			key.inputKeyID = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
+			key.type = ShortcutType.Item;
+			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
+			player.Setting.controlMapID = new int[] { map };
+			player.ClearControlMaps();
+		}
+
+		/// <summary>
+		/// Presses a key for a frame, then runs three frames.
+		/// </summary>
+		private static void Press(KeyCode key)
+		{
+			Host.SetKey(key, true);
+			TestGame.Frames(1);
+			Host.SetKey(key, false);
+			TestGame.Frames(3);
 		}
 
 		[Fact]
@@ -106,34 +133,23 @@ namespace MivoDor.Tests
 			InteractionTests.SpawnPlayer();
 			// the potion heals 10 HP, used by a control map key in the field
 			Item potion = ORK.Items.Get(0);
-			potion.targetSettings.type = TargetType.Ally;
-			potion.battleAnimation = InteractionTests.OutcomeAnimation();
+			potion.battleAnimation = InteractionTests.Animation(new DetermineActionOutcomeStep());
 			TargetStatusChange heal = new TargetStatusChange();
 			heal.consume = new ValueChange[] { new ValueChange() };
 			heal.consume[0].statusID = BattleTests.HP;
 			heal.consume[0].simpleOperator = SimpleOperator.Add;
 			heal.consume[0].value = new FloatValue(10);
 			potion.targetChange = new TargetStatusChange[] { heal };
-			int map = ORK.ControlMaps.Add();
-			ControlMapKey key = new ControlMapKey();
-			key.inputKeyID = ORK.InputKeys.Add();
-			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
-			key.type = ShortcutType.Item;
-			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
-			player.Setting.controlMapID = new int[] { map };
-			player.ClearControlMaps();
+			InteractionTests.UseItemByKey(player);
 			player.Status[BattleTests.HP].SetValue(30, false, true, false, true, null);
 			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
-			Host.SetKey(KeyCode.Q, true);
-			TestGame.Frames(1);
-			Host.SetKey(KeyCode.Q, false);
-			TestGame.Frames(3);
+			InteractionTests.Press(KeyCode.Q);
 			Assert.Equal(40, player.Status[BattleTests.HP].GetValue());
 			Assert.Equal(potions - 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
 
 			// the base attack costs 5 HP, chosen in a turn based battle's menu
 			ActiveAbility attack = player.Abilities.GetCurrentBaseAttack().GetActiveLevel();
-			attack.battleAnimation = InteractionTests.OutcomeAnimation();
+			attack.battleAnimation = InteractionTests.Animation(new DetermineActionOutcomeStep());
 			ValueChange cost = new ValueChange();
 			cost.statusID = BattleTests.HP;
 			cost.value = new FloatValue(5);
@@ -144,6 +160,70 @@ namespace MivoDor.Tests
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
 			Assert.Equal(35, player.Status[BattleTests.HP].GetValue());
+		}
+
+		/// <summary>
+		/// An object at the position with a collider and an event interaction setting the variable.
+		/// </summary>
+		private static EventInteraction AddInteraction(string key, EventStartType startType, Vector3 position)
+		{
+			GameObject gameObject = new GameObject(key);
+			gameObject.transform.position = position;
+			gameObject.AddComponent<BoxCollider>();
+			EventInteraction interaction = gameObject.AddComponent<EventInteraction>();
+			interaction.startType = startType;
+			interaction.eventAsset = InteractionTests.SetVariableEvent(key);
+			return interaction;
+		}
+
+		[Fact]
+		public void PlayersActionStartsInteractionsItsDamageDealerReachesByKindOfAction()
+		{
+			TestGame.Start();
+			GameObject player = InteractionTests.SpawnPlayer();
+			GameObject sword = new GameObject("Sword");
+			sword.transform.SetParent(player.transform, false);
+			sword.transform.localPosition = new Vector3(0, 0, 1);
+			SphereCollider blade = sword.AddComponent<SphereCollider>();
+			blade.isTrigger = true;
+			blade.radius = 0.2f;
+			sword.AddComponent<DamageDealer>().itemID = new int[] { 0 };
+			// using the potion takes a second
+			ChangeMusicVolumeStep wait = new ChangeMusicVolumeStep();
+			wait.fade = true;
+			wait.wait = true;
+			wait.time = new EventFloat(1);
+			ORK.Items.Get(0).battleAnimation = InteractionTests.Animation(wait);
+			InteractionTests.UseItemByKey(ORK.Game.ActiveGroup.Leader);
+			Vector3 blow = new Vector3(0, 0, 1);
+			InteractionTests.AddInteraction("idle", EventStartType.ActionOrSpellItem, blow);
+			TestGame.Frames(2);
+
+			InteractionTests.Press(KeyCode.Q);
+			InteractionTests.AddInteraction("chest", EventStartType.ActionOrSpellItem, blow);
+			InteractionTests.AddInteraction("door", EventStartType.ActionOrAttack, blow);
+			EventInteraction well = InteractionTests.AddInteraction("well", EventStartType.DifferentAction, blow);
+			well.useOtherObject = true;
+			well.startObjectCheck = new EventStartObject();
+			well.startObjectCheck.checkName = true;
+			well.startObjectCheck.name = "Sword";
+			EventInteraction pit = InteractionTests.AddInteraction("pit", EventStartType.DifferentAction, blow);
+			pit.useOtherObject = true;
+			pit.startObjectCheck = new EventStartObject();
+			pit.startObjectCheck.checkName = true;
+			pit.startObjectCheck.name = "Axe";
+			TestGame.Frames(2);
+			Assert.True(ORK.Game.Variables.GetBool("chest"));
+			Assert.True(ORK.Game.Variables.GetBool("well"));
+			Assert.False(ORK.Game.Variables.GetBool("door"));
+			Assert.False(ORK.Game.Variables.GetBool("pit"));
+			Assert.False(ORK.Game.Variables.GetBool("idle"));
+
+			// after the action the damage dealer is inactive
+			TestGame.Frames(15, 0.1f);
+			InteractionTests.AddInteraction("late", EventStartType.ActionOrSpellItem, blow);
+			TestGame.Frames(2);
+			Assert.False(ORK.Game.Variables.GetBool("late"));
 		}
 	}
 }

@@ -288,13 +288,59 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Starts the interaction by interacting (interaction controller, interact start type).
+		/// The interaction is started by interacting (interact and the 'action or ...' start types).
+		/// </summary>
+		public bool StartByInteract
+		{
+			get
+			{
+				return EventStartType.Interact == this.startType ||
+					EventStartType.ActionOrAttack == this.startType ||
+					EventStartType.ActionOrAbility == this.startType ||
+					EventStartType.ActionOrSkill == this.startType ||
+					EventStartType.ActionOrSpellItem == this.startType;
+			}
+		}
+
+		/// <summary>
+		/// Starts the interaction by interacting (interaction controller).
 		/// </summary>
 		/// <returns><c>true</c> if the interaction started.</returns>
 		public virtual bool Interact()
 		{
-			return EventStartType.Interact == this.startType &&
-				this.CheckStart(ORK.Game.GetPlayer());
+			return this.StartByInteract && this.CheckStart(ORK.Game.GetPlayer());
+		}
+
+		/// <summary>
+		/// Checks if an action reaching the interaction (by an active damage dealer) starts it:
+		/// attacks (base and counter attacks), abilities (not used as attacks), skills (abilities
+		/// and attacks), spells and items (abilities not used as attacks and items), or any of them
+		/// (different action).
+		/// </summary>
+		/// <returns><c>true</c> if the action starts the interaction.</returns>
+		/// <param name="action">The action.</param>
+		public virtual bool IsStartAction(BaseAction action)
+		{
+			AbilityAction ability = action as AbilityAction;
+			bool attack = ability != null && (ability.Ability.IsBaseAttack || ability.Ability.IsCounterAttack);
+			if(EventStartType.ActionOrAttack == this.startType)
+			{
+				return attack;
+			}
+			else if(EventStartType.ActionOrAbility == this.startType)
+			{
+				return ability != null && !attack;
+			}
+			else if(EventStartType.ActionOrSkill == this.startType)
+			{
+				return ability != null;
+			}
+			else if(EventStartType.ActionOrSpellItem == this.startType)
+			{
+				return (ability != null && !attack) || action is ItemAction;
+			}
+			return EventStartType.DifferentAction == this.startType &&
+				(ability != null || action is ItemAction);
 		}
 
 		/// <summary>
@@ -390,7 +436,8 @@ namespace MivoDor.Behaviours
 
 		#region Triggers
 		/// <summary>
-		/// Starts enter interactions, remembers the starting object for key press interactions.
+		/// Starts enter interactions and action interactions reached by an active damage dealer,
+		/// remembers the starting object for key press interactions.
 		/// </summary>
 		/// <param name="other">The colliding object.</param>
 		protected virtual void TriggerEnter(GameObject other, bool isTrigger)
@@ -398,7 +445,10 @@ namespace MivoDor.Behaviours
 			GameObject startingObject = this.GetStartingObject(other, isTrigger);
 			if(startingObject != null)
 			{
-				if(EventStartType.OnEnter == this.startType)
+				DamageDealer dealer = other.GetComponent<DamageDealer>();
+				if(EventStartType.OnEnter == this.startType ||
+					(dealer != null && dealer.DamageActive && dealer.Action != null &&
+					this.IsStartAction(dealer.Action)))
 				{
 					this.CheckStart(startingObject);
 				}

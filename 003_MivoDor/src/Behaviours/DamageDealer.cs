@@ -186,6 +186,34 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
+		/// The action whose damage is dealt (null if none).
+		/// </summary>
+		public BaseAction Action
+		{
+			get { return this.action; }
+		}
+
+		/// <summary>
+		/// Checks if the damage dealer is activated automatically by the actions of a user: in the
+		/// field, or in the running battle system (and grid battle setting).
+		/// </summary>
+		/// <returns><c>true</c> if activated automatically.</returns>
+		/// <param name="user">The user of the action.</param>
+		public bool AutoActivates(Combatant user)
+		{
+			if(!user.Battle.InBattle)
+			{
+				return this.autoField;
+			}
+			return ((ORK.Battle.IsTurnBased() && this.autoTurnBased) ||
+				(ORK.Battle.IsActiveTime() && this.autoActiveTime) ||
+				(ORK.Battle.IsRealTime() && this.autoRealTime) ||
+				(ORK.Battle.IsPhase() && this.autoPhase)) &&
+				(Consider.Ignore == this.autoGridBattles ||
+				(Consider.Yes == this.autoGridBattles) == (ORK.Battle.Grid != null));
+		}
+
+		/// <summary>
 		/// Sets up an always active damage dealer and the destroy time.
 		/// </summary>
 		protected virtual void Start()
@@ -232,14 +260,14 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Activates or deactivates the damage, if the damage dealer has one of the activation tags
-		/// (or no activation tags).
+		/// Activates or deactivates the damage, if the damage dealer is set up for the set action
+		/// (its base attack, counter attack, abilities or items) or has one of the activation tags.
 		/// </summary>
 		/// <param name="active">Activate the damage.</param>
 		/// <param name="tags">The activation tags of the action.</param>
 		public void SetDamageActive(bool active, string[] tags)
 		{
-			if(!active || this.CheckTags(tags))
+			if(!active || (this.action != null && this.action.CheckDamageDealer(this)) || this.CheckTags(tags))
 			{
 				this.damageActive = active;
 				this.damaged.Clear();
@@ -249,10 +277,6 @@ namespace MivoDor.Behaviours
 
 		private bool CheckTags(string[] tags)
 		{
-			if(this.activationTag.Length == 0)
-			{
-				return true;
-			}
 			for(int i = 0; tags != null && i < tags.Length; i++)
 			{
 				if(System.Array.IndexOf(this.activationTag, tags[i]) >= 0)

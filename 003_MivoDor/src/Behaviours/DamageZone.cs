@@ -71,8 +71,7 @@ namespace MivoDor.Behaviours
 			{
 				this.sound.Play(combatant);
 			}
-			action.Calculate(new System.Collections.Generic.List<Combatant>(new Combatant[] { combatant }),
-				this.damageFactor, true, this.flyingTextAtObject ? this.gameObject : null, null);
+			action.DamageDealerCalculate(combatant, this.damageFactor, this.flyingTextAtObject ? this.gameObject : null);
 			if(this.eventAsset != null)
 			{
 				ORK.GameEventTicker.StartEvent(this.eventAsset, this.gameObject, action.User);

@@ -43,7 +43,7 @@ namespace MivoDor.Behaviours
 		/// <param name="interaction">The interaction.</param>
 		public void Add(BaseInteraction interaction)
 		{
-			if(interaction != null && EventStartType.Interact == interaction.startType &&
+			if(interaction != null && interaction.StartByInteract &&
 				!this.available.Contains(interaction))
 			{
 				this.available.Add(interaction);
