@@ -1102,6 +1102,7 @@ namespace MivoDor
 			this.mouseMoved = (!Mathf.Approximately(0f, (this.mousePosition-oldPos).magnitude));
 			
 			ORK.GUI.UpdateCursorOver();
+			ORK.Game.Interactions.Tick(ORK.Game.Camera);
 		}
 		
 		/// <summary>

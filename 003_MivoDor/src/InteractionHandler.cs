@@ -142,6 +142,30 @@ namespace MivoDor
 
 
 		/// <summary>
+		/// Drops a drag that ended outside the GUI boxes on the interactions under the cursor: a
+		/// dragged item or ability starts the first drop interaction it fits.
+		/// </summary>
+		/// <returns><c>true</c> if an interaction was started.</returns>
+		/// <param name="drag">The drag.</param>
+		public bool Drop(DragInfo drag)
+		{
+			ShortcutHUDWrapper wrapper;
+			if (drag != null && drag.IsShortcut(out wrapper) && wrapper.Shortcut != null)
+			{
+				for (int n = 0; n < this.cursorInteractions.Count; n++)
+				{
+					if (this.cursorInteractions[n] != null && this.cursorInteractions[n].enabled
+						&& this.cursorInteractions[n].DropInteract(wrapper.Shortcut))
+					{
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+
+		/// <summary>
 		/// Adds the interaction.
 		/// </summary>
 		/// <param name="interaction">Interaction.</param>

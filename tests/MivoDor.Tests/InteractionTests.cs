@@ -225,5 +225,35 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			Assert.False(ORK.Game.Variables.GetBool("late"));
 		}
+
+		[Fact]
+		public void ItemDroppedOnObjectStartsItsDropInteractionWithTheItem()
+		{
+			TestGame.Start();
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			InteractionTests.SpawnPlayer();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
+			EventInteraction ether = InteractionTests.AddInteraction("ether", EventStartType.DropItemAbility, new Vector3(3, 0, 0));
+			ether.dropItem.id = 1;
+			EventInteraction altar = InteractionTests.AddInteraction("altar", EventStartType.DropItemAbility, new Vector3(0, 5, -5));
+			altar.dropItem.id = 0;
+			// the camera follows the player from above: the potion is dragged out of a menu onto the
+			// altar under the cursor
+			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+			TestGame.Frames(2);
+			DragInfo drag = new DragInfo(new ItemShortcut(0, 1).GetDrag(player), null, 0);
+
+			Assert.True(ORK.Game.Interactions.Drop(drag));
+			Assert.True(ORK.Game.Variables.GetBool("altar"));
+			Assert.Equal(0, ((IShortcut)altar.gameEvent.SelectedData.Get(SelectedDataHelper.Action)[0]).ID);
+			Assert.Equal(potions - 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
+
+			// the altar doesn't take an ether, the ether's interaction isn't under the cursor
+			Assert.False(ORK.Game.Interactions.Drop(new DragInfo(new ItemShortcut(1, 1).GetDrag(player), null, 0)));
+			Assert.False(ORK.Game.Variables.GetBool("ether"));
+		}
 	}
 }

@@ -181,6 +181,11 @@ namespace MivoDor.Behaviours
 
 		protected bool dontDestroy = false;
 
+		/// <summary>
+		/// The item or ability dropped on the interaction that starts it (drop start type).
+		/// </summary>
+		protected IShortcut droppedShortcut;
+
 
 		/// <summary>
 		/// The type of the interaction.
@@ -309,6 +314,32 @@ namespace MivoDor.Behaviours
 		public virtual bool Interact()
 		{
 			return this.StartByInteract && this.CheckStart(ORK.Game.GetPlayer());
+		}
+
+		/// <summary>
+		/// Starts the interaction with an item or ability dropped on it (drop start type), if it's
+		/// the item or ability of the drop settings; the dropped item is consumed if set.
+		/// </summary>
+		/// <returns><c>true</c> if the interaction started.</returns>
+		/// <param name="shortcut">The dropped item or ability.</param>
+		public virtual bool DropInteract(IShortcut shortcut)
+		{
+			if(EventStartType.DropItemAbility == this.startType && shortcut != null &&
+				(EventDropType.Item == this.dropType ? this.dropItem.CheckDropInteract(shortcut) :
+					this.dropAbility.CheckDropInteract(shortcut)))
+			{
+				this.droppedShortcut = shortcut;
+				if(this.CheckStart(ORK.Game.GetPlayer()))
+				{
+					if(EventDropType.Item == this.dropType && this.consumeDrop)
+					{
+						this.dropItem.Remove(ORK.Game.ActiveGroup.Leader.Inventory, false, true, true);
+					}
+					return true;
+				}
+				this.droppedShortcut = null;
+			}
+			return false;
 		}
 
 		/// <summary>

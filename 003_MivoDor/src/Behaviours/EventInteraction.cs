@@ -178,8 +178,11 @@ namespace MivoDor.Behaviours
 			this.starting = false;
 			this.gameEvent.SetSceneObjects(EventInteraction.GetObjects(this.actor),
 				EventInteraction.GetObjects(this.waypoint), this.audioClip);
+			SelectedDataHandler selectedData = this.droppedShortcut != null ?
+				new SelectedDataHandler(SelectedDataHelper.Action, this.droppedShortcut) : null;
+			this.droppedShortcut = null;
 			ORK.Control.SetEventBlock(1);
-			if(!this.gameEvent.StartEvent(this, this.gameObject, startingObject, null, null, false, null))
+			if(!this.gameEvent.StartEvent(this, this.gameObject, startingObject, selectedData, null, false, null))
 			{
 				ORK.Control.SetEventBlock(-1);
 			}
