@@ -319,7 +319,8 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		/// <summary>Sends OnTriggerEnter/Stay/Exit (and 2D) to overlapping triggers where one has a rigidbody.</summary>
+		/// <summary>Sends OnTriggerEnter/Stay/Exit (and 2D) to overlapping triggers where one has a rigidbody,
+		/// OnCollisionEnter/Stay/Exit (and 2D) to overlapping colliders that are no triggers.</summary>
 		internal static void Step()
 		{
 			List<Collider> list3 = new List<Collider>();
@@ -341,7 +342,7 @@ namespace UnityEngine
 				for(int j = i + 1; j < list3.Count; j++)
 				{
 					Collider a = list3[i], b = list3[j];
-					if(a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) &&
+					if(a.gameObject != b.gameObject &&
 						(a.attachedRigidbody != null || b.attachedRigidbody != null) &&
 						(a.attachedRigidbody == null || a.attachedRigidbody != b.attachedRigidbody) &&
 						a.Overlaps(b))
@@ -355,7 +356,7 @@ namespace UnityEngine
 				for(int j = i + 1; j < list2.Count; j++)
 				{
 					Collider2D a = list2[i], b = list2[j];
-					if(a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) &&
+					if(a.gameObject != b.gameObject &&
 						(a.attachedRigidbody != null || b.attachedRigidbody != null) &&
 						a.Overlaps(b))
 					{
@@ -381,15 +382,27 @@ namespace UnityEngine
 		private static void Send((Object, Object) pair, string message)
 		{
 			Component a = (Component)pair.Item1, b = (Component)pair.Item2;
-			if(a is Collider2D)
+			Collider2D a2 = a as Collider2D, b2 = b as Collider2D;
+			if(a2 != null ? a2.isTrigger || b2.isTrigger : ((Collider)a).isTrigger || ((Collider)b).isTrigger)
 			{
-				message += "2D";
+				Call(a, message + (a2 != null ? "2D" : ""), b);
+				Call(b, message + (a2 != null ? "2D" : ""), a);
 			}
-			Call(a, message, b);
-			Call(b, message, a);
+			else if(a2 != null)
+			{
+				message = message.Replace("OnTrigger", "OnCollision") + "2D";
+				Call(a, message, new Collision2D(b2));
+				Call(b, message, new Collision2D(a2));
+			}
+			else
+			{
+				message = message.Replace("OnTrigger", "OnCollision");
+				Call(a, message, new Collision((Collider)b));
+				Call(b, message, new Collision((Collider)a));
+			}
 		}
 
-		private static void Call(Component target, string message, Component other)
+		private static void Call(Component target, string message, object other)
 		{
 			if(target)
 			{

@@ -255,5 +255,26 @@ namespace MivoDor.Tests
 			Assert.False(ORK.Game.Interactions.Drop(new DragInfo(new ItemShortcut(1, 1).GetDrag(player), null, 0)));
 			Assert.False(ORK.Game.Variables.GetBool("ether"));
 		}
+
+		[Fact]
+		public void KeyStartsInteractionOnlyWhilePlayerCollidesWithItsObject()
+		{
+			TestGame.Start();
+			GameObject player = InteractionTests.SpawnPlayer();
+			EventInteraction lever = InteractionTests.AddInteraction("lever", EventStartType.ActionKey, new Vector3(0, 0, 3));
+			lever.keyToPress = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(lever.keyToPress).keyCode = KeyCode.K;
+			lever.keyPressInTrigger = false;
+			lever.keyPressWhileColliding = true;
+			TestGame.Frames(2);
+			InteractionTests.Press(KeyCode.K);
+			Assert.False(ORK.Game.Variables.GetBool("lever"));
+
+			// the player walks against the lever
+			player.transform.position = new Vector3(0, 0, 2);
+			TestGame.Frames(2);
+			InteractionTests.Press(KeyCode.K);
+			Assert.True(ORK.Game.Variables.GetBool("lever"));
+		}
 	}
 }

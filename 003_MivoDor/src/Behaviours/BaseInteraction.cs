@@ -179,6 +179,8 @@ namespace MivoDor.Behaviours
 		// in-game
 		protected GameObject inTrigger;
 
+		protected GameObject colliding;
+
 		protected bool dontDestroy = false;
 
 		/// <summary>
@@ -218,6 +220,7 @@ namespace MivoDor.Behaviours
 		protected virtual void OnDisable()
 		{
 			this.inTrigger = null;
+			this.colliding = null;
 			ORK.Game.Interactions.Remove(this);
 		}
 		#endregion
@@ -258,15 +261,19 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Starts key press interactions.
+		/// Starts key press interactions (anywhere, or while the starting object is within the
+		/// trigger or collides with the object).
 		/// </summary>
 		protected virtual void Update()
 		{
 			if(EventStartType.ActionKey == this.startType &&
-				(!this.keyPressInTrigger || this.inTrigger != null) &&
+				((!this.keyPressInTrigger && !this.keyPressWhileColliding) ||
+					(this.keyPressInTrigger && this.inTrigger != null) ||
+					(this.keyPressWhileColliding && this.colliding != null)) &&
 				ORK.InputKeys.Get(this.keyToPress).GetButton())
 			{
-				this.CheckStart(this.inTrigger != null ? this.inTrigger : ORK.Game.GetPlayer());
+				this.CheckStart(this.inTrigger != null ? this.inTrigger :
+					(this.colliding != null ? this.colliding : ORK.Game.GetPlayer()));
 			}
 		}
 
@@ -508,6 +515,47 @@ namespace MivoDor.Behaviours
 					this.inTrigger = null;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Remembers or forgets the starting object colliding with the object for key press interactions.
+		/// </summary>
+		/// <param name="other">The colliding object.</param>
+		/// <param name="enter">The object starts colliding.</param>
+		protected virtual void Collide(GameObject other, bool enter)
+		{
+			GameObject startingObject = this.GetStartingObject(other, false);
+			if(startingObject != null && EventStartType.ActionKey == this.startType)
+			{
+				if(enter)
+				{
+					this.colliding = startingObject;
+				}
+				else if(this.colliding == startingObject)
+				{
+					this.colliding = null;
+				}
+			}
+		}
+
+		void OnCollisionEnter(Collision collision)
+		{
+			this.Collide(collision.gameObject, true);
+		}
+
+		void OnCollisionExit(Collision collision)
+		{
+			this.Collide(collision.gameObject, false);
+		}
+
+		void OnCollisionEnter2D(Collision2D collision)
+		{
+			this.Collide(collision.gameObject, true);
+		}
+
+		void OnCollisionExit2D(Collision2D collision)
+		{
+			this.Collide(collision.gameObject, false);
 		}
 
 		void OnTriggerEnter(Collider other)
