@@ -41,5 +41,22 @@ namespace MivoDor
 			this.speed = speed;
 		}
 
+		/// <summary>
+		/// Gets the speed: the defined speed, or the player control's move speed with the
+		/// combatant's walk, run or sprint bonus.
+		/// </summary>
+		/// <returns>The speed in world units per second.</returns>
+		/// <param name="combatant">The moving combatant (can be null).</param>
+		public float GetSpeed(Combatant combatant)
+		{
+			if(MoveSpeedType.Value == this.type)
+			{
+				return this.speed;
+			}
+			float bonus = combatant == null ? 0 : (MoveSpeedType.Walk == this.type ? combatant.Status.GetWalkBonus() :
+				(MoveSpeedType.Run == this.type ? combatant.Status.GetRunBonus() : combatant.Status.GetSprintBonus()));
+			return ORK.GameControls.playerControl.moveSpeed + bonus;
+		}
+
 	}
 }

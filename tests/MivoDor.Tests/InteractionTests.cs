@@ -226,14 +226,24 @@ namespace MivoDor.Tests
 			Assert.False(ORK.Game.Variables.GetBool("late"));
 		}
 
-		[Fact]
-		public void ItemDroppedOnObjectStartsItsDropInteractionWithTheItem()
+		/// <summary>
+		/// Starts the game with a main camera (following the player from above), spawns the player
+		/// and puts the cursor in the middle of the screen.
+		/// </summary>
+		private static GameObject StartWithCamera()
 		{
 			TestGame.Start();
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
-			InteractionTests.SpawnPlayer();
+			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+			return InteractionTests.SpawnPlayer();
+		}
+
+		[Fact]
+		public void ItemDroppedOnObjectStartsItsDropInteractionWithTheItem()
+		{
+			InteractionTests.StartWithCamera();
 			Combatant player = ORK.Game.ActiveGroup.Leader;
 			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
 			EventInteraction ether = InteractionTests.AddInteraction("ether", EventStartType.DropItemAbility, new Vector3(3, 0, 0));
@@ -242,7 +252,6 @@ namespace MivoDor.Tests
 			altar.dropItem.id = 0;
 			// the camera follows the player from above: the potion is dragged out of a menu onto the
 			// altar under the cursor
-			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 			TestGame.Frames(2);
 			DragInfo drag = new DragInfo(new ItemShortcut(0, 1).GetDrag(player), null, 0);
 
@@ -275,6 +284,29 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			InteractionTests.Press(KeyCode.K);
 			Assert.True(ORK.Game.Variables.GetBool("lever"));
+		}
+
+		[Fact]
+		public void ClickedInteractionMovesThePlayerToItBeforeItStarts()
+		{
+			GameObject player = InteractionTests.StartWithCamera();
+			ORK.GameControls.interaction.interactKey = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(ORK.GameControls.interaction.interactKey).keyCode = KeyCode.E;
+			ORK.GameControls.interaction.keyStartClick = true;
+			// the camera follows the player from above, the sign lies under the cursor
+			EventInteraction sign = InteractionTests.AddInteraction("sign", EventStartType.OnClick, new Vector3(0, 5, -5));
+			sign.useMoveToInteraction = true;
+			sign.overrideMoveToSpeed = true;
+			sign.moveToSpeed = new MoveSpeed(MoveSpeedType.Value, 10);
+			TestGame.Frames(2);
+
+			InteractionTests.Press(KeyCode.E);
+			Assert.False(ORK.Game.Variables.GetBool("sign"));
+			Assert.True(player.transform.position.z < 0);
+			TestGame.Frames(10, 0.1f);
+			Assert.True(ORK.Game.Variables.GetBool("sign"));
+			// into the interaction radius (1) up to the stop distance (0.1)
+			Assert.Equal(-3.9f, player.transform.position.z, 3);
 		}
 	}
 }

@@ -395,10 +395,78 @@ namespace MivoDor.Behaviours
 					(distance < 0 || (player != null &&
 						Vector3.Distance(player.transform.position, this.transform.position) <= distance)))
 				{
+					if(this.useMoveToInteraction && player != null && this.CanInteract(player))
+					{
+						this.StartCoroutine(this.MoveToInteraction(player));
+						return true;
+					}
 					return this.CheckStart(player);
 				}
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Moves the player to the destination object, or into the interaction radius around the
+		/// interaction (until the stop distance), as the move to interaction settings say, then
+		/// starts the interaction.
+		/// </summary>
+		/// <param name="player">The player.</param>
+		protected virtual IEnumerator MoveToInteraction(GameObject player)
+		{
+			MoveToInteractionSettings settings = ORK.GameControls.interaction.moveToInteraction;
+			float speed = (this.overrideMoveToSpeed && this.moveToSpeed != null ? this.moveToSpeed :
+				new MoveSpeed()).GetSpeed(ComponentHelper.GetCombatant(player));
+			Vector3 destination = this.destinationObject != null ?
+				this.destinationObject.transform.position : this.transform.position;
+			float stop = settings.stopDistance;
+			if(HorizontalPlaneType.XZ == ORK.GameSettings.horizontalPlane)
+			{
+				destination.y = player.transform.position.y;
+			}
+			else
+			{
+				destination.z = player.transform.position.z;
+			}
+			if(this.destinationObject == null)
+			{
+				Vector3 offset = player.transform.position - destination;
+				float radius = this.overrideInteractionRadius ? this.interactionRadius : settings.interactionRadius;
+				destination += offset.magnitude > radius ? offset.normalized * radius : offset;
+				stop = this.overrideStopDistance ? this.stopDistance : settings.stopDistance;
+			}
+			Component mover = MoveComponentType.Default == settings.compType ? null :
+				ComponentHelper.Get(player, MoveComponentType.Custom == settings.compType ?
+					settings.compName : settings.compType.ToString());
+			while(player != null && Vector3.Distance(player.transform.position, destination) > stop)
+			{
+				if(mover != null)
+				{
+					BaseInteraction.Call(mover, settings.compSpeedMethod, speed);
+					BaseInteraction.Call(mover, settings.compPositionMethod, destination);
+				}
+				else
+				{
+					Vector3 direction = destination - player.transform.position;
+					player.transform.position += direction.normalized *
+						Mathf.Min(speed * Time.deltaTime, direction.magnitude - stop);
+				}
+				yield return null;
+			}
+			if(mover != null)
+			{
+				BaseInteraction.Call(mover, settings.compStopMethod, null);
+			}
+			this.CheckStart(player);
+		}
+
+		private static void Call(Component component, string method, object value)
+		{
+			System.Reflection.MethodInfo info = method != "" ? component.GetType().GetMethod(method) : null;
+			if(info != null)
+			{
+				info.Invoke(component, value != null ? new object[] { value } : new object[0]);
+			}
 		}
 
 		/// <summary>
