@@ -308,5 +308,50 @@ namespace MivoDor.Tests
 			// into the interaction radius (1) up to the stop distance (0.1)
 			Assert.Equal(-3.9f, player.transform.position.z, 3);
 		}
+
+		/// <summary>
+		/// Spawns the event's prefab 0 at an object of the event, one unit further along z.
+		/// </summary>
+		private static SpawnPrefabStep SpawnAt(EventObjectType type)
+		{
+			SpawnPrefabStep spawn = new SpawnPrefabStep();
+			spawn.spawnAt.type = type;
+			spawn.offset = new Vector3(0, 0, 1);
+			return spawn;
+		}
+
+		[Fact]
+		public void EventSpawnsTheInteractionsPrefabAndUsesItsInstances()
+		{
+			TestGame.Start();
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.actor = new EventActor[] { new EventActor() };
+			gameEvent.actor[0].isEventObject = true;
+			gameEvent.prefab = new EventPrefab[] { new EventPrefab() };
+			// a torch in front of the event object, then one in front of each spawned torch
+			gameEvent.step = new BaseEventStep[] { InteractionTests.SpawnAt(EventObjectType.Actor),
+				InteractionTests.SpawnAt(EventObjectType.Prefab) };
+			gameEvent.step[0].next = 1;
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			GameObject torch = new GameObject("Torch");
+			torch.transform.position = new Vector3(20, 0, 0);
+			torch.AddComponent<SphereCollider>();
+
+			GameObject hall = new GameObject("Hall");
+			hall.transform.position = new Vector3(5, 0, 0);
+			EventInteraction interaction = hall.AddComponent<EventInteraction>();
+			interaction.startType = EventStartType.Auto;
+			interaction.eventAsset = asset;
+			interaction.prefab = new GameObject[] { torch };
+			TestGame.Frames(2);
+
+			SphereCollider[] torches = System.Array.FindAll(Object.FindObjectsOfType<SphereCollider>(),
+				c => c.name == "Torch(Clone)");
+			Assert.Equal(2, torches.Length);
+			Assert.Equal(new Vector3(5, 0, 1), torches[0].transform.position);
+			Assert.Equal(new Vector3(5, 0, 2), torches[1].transform.position);
+		}
 	}
 }

@@ -177,7 +177,7 @@ namespace MivoDor.Behaviours
 		{
 			this.starting = false;
 			this.gameEvent.SetSceneObjects(EventInteraction.GetObjects(this.actor),
-				EventInteraction.GetObjects(this.waypoint), this.audioClip);
+				EventInteraction.GetObjects(this.waypoint), this.prefab, this.audioClip);
 			SelectedDataHandler selectedData = this.droppedShortcut != null ?
 				new SelectedDataHandler(SelectedDataHelper.Action, this.droppedShortcut) : null;
 			this.droppedShortcut = null;

@@ -49,19 +49,36 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Called when the cursor enters the game object.
+		/// Called when the cursor enters the game object: shows the scene object's cursor change.
 		/// </summary>
 		public void CursorEnter()
 		{
 			this.cursorOver = true;
+			CursorChange cursor = this.SceneObject != null ? this.SceneObject.Cursor : null;
+			if(cursor != null && cursor.texture.StoredAsset != null)
+			{
+				cursor.Show();
+			}
 		}
 
 		/// <summary>
-		/// Called when the cursor leaves the game object.
+		/// Called when the cursor leaves the game object: shows the default cursor again.
 		/// </summary>
 		public void CursorExit()
 		{
-			this.cursorOver = false;
+			if(this.cursorOver)
+			{
+				this.cursorOver = false;
+				ORK.Control.Cursor.ShowCursor(CursorType.Default);
+			}
+		}
+
+		/// <summary>
+		/// Shows the default cursor again if the cursor is over the game object.
+		/// </summary>
+		protected virtual void OnDisable()
+		{
+			this.CursorExit();
 		}
 
 

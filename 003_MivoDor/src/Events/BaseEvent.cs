@@ -561,6 +561,44 @@ namespace MivoDor.Events
 		}
 
 		/// <summary>
+		/// Gets a prefab of the event.
+		/// </summary>
+		/// <param name="index">The index of the prefab.</param>
+		public virtual GameObject GetPrefab(int index)
+		{
+			if(index >= 0 && index < this.prefab.Length)
+			{
+				return this.prefab[index].prefab;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Spawns a prefab of the event; the instance is kept as the prefab's next spawned instance.
+		/// </summary>
+		/// <returns>The spawned instance, or null.</returns>
+		/// <param name="index">The index of the prefab.</param>
+		/// <param name="position">The position.</param>
+		/// <param name="rotation">The rotation.</param>
+		public GameObject SpawnPrefab(int index, Vector3 position, Quaternion rotation)
+		{
+			GameObject original = this.GetPrefab(index);
+			if(original == null)
+			{
+				return null;
+			}
+			List<GameObject> spawned = null;
+			if(!this.spawnedPrefabs.TryGetValue(index, out spawned))
+			{
+				spawned = new List<GameObject>();
+				this.spawnedPrefabs.Add(index, spawned);
+			}
+			GameObject instance = GameObject.Instantiate(original, position, rotation);
+			spawned.Add(instance);
+			return instance;
+		}
+
+		/// <summary>
 		/// Gets the spawned instances of a prefab.
 		/// </summary>
 		/// <param name="index">The index of the prefab.</param>

@@ -26,6 +26,8 @@ namespace MivoDor.Events
 
 		private GameObject[] waypointObject = new GameObject[0];
 
+		private GameObject[] prefabObject = new GameObject[0];
+
 		private AudioClip[] audioClipObject = new AudioClip[0];
 
 		private int teleportID = -1;
@@ -41,18 +43,20 @@ namespace MivoDor.Events
 
 		#region Start
 		/// <summary>
-		/// Sets the scene objects a starter uses for the event's actors, waypoints and audio clips.
+		/// Sets the scene objects a starter uses for the event's actors, waypoints, prefabs and audio clips.
 		/// Actors of type 'Object' that are neither the event object nor searched use the actor object at their index,
 		/// waypoints that aren't searched use the waypoint object at their index.
-		/// Audio clip objects replace the event's own audio clips (null keeps the event's own).
+		/// Prefabs and audio clip objects replace the event's own (null keeps the event's own).
 		/// </summary>
 		/// <param name="actors">The actor objects, can be null.</param>
 		/// <param name="waypoints">The waypoint objects, can be null.</param>
+		/// <param name="prefabs">The prefabs, can be null.</param>
 		/// <param name="audioClips">The audio clips, can be null.</param>
-		public void SetSceneObjects(GameObject[] actors, GameObject[] waypoints, AudioClip[] audioClips)
+		public void SetSceneObjects(GameObject[] actors, GameObject[] waypoints, GameObject[] prefabs, AudioClip[] audioClips)
 		{
 			this.actorObject = actors != null ? actors : new GameObject[0];
 			this.waypointObject = waypoints != null ? waypoints : new GameObject[0];
+			this.prefabObject = prefabs != null ? prefabs : new GameObject[0];
 			this.audioClipObject = audioClips != null ? audioClips : new AudioClip[0];
 		}
 
@@ -193,6 +197,20 @@ namespace MivoDor.Events
 					index < this.waypointObject.Length ? this.waypointObject[index] : null);
 			}
 			return new List<GameObject>();
+		}
+
+		/// <summary>
+		/// Gets a prefab of the event: the starter's prefab or the event's own.
+		/// </summary>
+		/// <param name="index">The index of the prefab.</param>
+		public override GameObject GetPrefab(int index)
+		{
+			if(index >= 0 && index < this.prefabObject.Length &&
+				this.prefabObject[index] != null)
+			{
+				return this.prefabObject[index];
+			}
+			return base.GetPrefab(index);
 		}
 
 		/// <summary>
