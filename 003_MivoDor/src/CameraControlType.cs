@@ -1,7 +1,7 @@
 namespace MivoDor
 {
 	/// <summary>
-	/// The camera control that is added to the camera.
+	/// The camera control that is added to the camera: none, or following the player.
 	/// </summary>
-	public enum CameraControlType { None, Follow, Look, Mouse, FirstPerson, TopDownBorder }
+	public enum CameraControlType { None, Follow }
 }
