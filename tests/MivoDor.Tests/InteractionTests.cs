@@ -176,24 +176,68 @@ namespace MivoDor.Tests
 			return interaction;
 		}
 
-		[Fact]
-		public void PlayersActionStartsInteractionsItsDamageDealerReachesByKindOfAction()
+		/// <summary>
+		/// Adds a sword with a damage dealer (trigger) one unit in front of the player.
+		/// </summary>
+		private static DamageDealer AddSword(GameObject player)
 		{
-			TestGame.Start();
-			GameObject player = InteractionTests.SpawnPlayer();
 			GameObject sword = new GameObject("Sword");
 			sword.transform.SetParent(player.transform, false);
 			sword.transform.localPosition = new Vector3(0, 0, 1);
 			SphereCollider blade = sword.AddComponent<SphereCollider>();
 			blade.isTrigger = true;
 			blade.radius = 0.2f;
-			sword.AddComponent<DamageDealer>().itemID = new int[] { 0 };
-			// using the potion takes a second
+			return sword.AddComponent<DamageDealer>();
+		}
+
+		/// <summary>
+		/// Animates an action with a battle event that takes a second.
+		/// </summary>
+		private static BattleAnimationSetting WaitAnimation()
+		{
 			ChangeMusicVolumeStep wait = new ChangeMusicVolumeStep();
 			wait.fade = true;
 			wait.wait = true;
 			wait.time = new EventFloat(1);
-			ORK.Items.Get(0).battleAnimation = InteractionTests.Animation(wait);
+			return InteractionTests.Animation(wait);
+		}
+
+		[Fact]
+		public void AttackDamagesTheCombatantItsDamageDealerHitsOnce()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			InteractionTests.AddSword(InteractionTests.SpawnPlayer());
+			player.Abilities.GetCurrentBaseAttack().GetActiveLevel().battleAnimation = InteractionTests.WaitAnimation();
+			int map = ORK.ControlMaps.Add();
+			ControlMapKey key = new ControlMapKey();
+			key.inputKeyID = ORK.InputKeys.Add();
+			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
+			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
+			player.Setting.controlMapID = new int[] { map };
+			player.ClearControlMaps();
+			enemy.Object.Spawn(new Vector3(0, 0, 5), false, 0, false, Vector3.one);
+			enemy.GameObject.AddComponent<DamageZone>();
+			enemy.GameObject.AddComponent<BoxCollider>();
+			ORK.Battle.StartBattle(BattleSystemType.RealTime, new List<Combatant> { enemy });
+
+			// the enemy steps into the swinging sword
+			InteractionTests.Press(KeyCode.Q);
+			enemy.GameObject.transform.position = new Vector3(0, 0, 1);
+			TestGame.Frames(2);
+			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
+			TestGame.Frames(15, 0.1f);
+			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
+		}
+
+		[Fact]
+		public void PlayersActionStartsInteractionsItsDamageDealerReachesByKindOfAction()
+		{
+			TestGame.Start();
+			GameObject player = InteractionTests.SpawnPlayer();
+			InteractionTests.AddSword(player).itemID = new int[] { 0 };
+			// using the potion takes a second
+			ORK.Items.Get(0).battleAnimation = InteractionTests.WaitAnimation();
 			InteractionTests.UseItemByKey(ORK.Game.ActiveGroup.Leader);
 			Vector3 blow = new Vector3(0, 0, 1);
 			InteractionTests.AddInteraction("idle", EventStartType.ActionOrSpellItem, blow);
