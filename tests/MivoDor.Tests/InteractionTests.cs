@@ -99,30 +99,20 @@ namespace MivoDor.Tests
 		}
 
 		/// <summary>
-		/// The key Q uses the potion (item 0) on the player through the player's control map.
+		/// The key Q uses the base attack or the potion (item 0, on the player) through the player's
+		/// control map.
 		/// </summary>
-		private static void UseItemByKey(Combatant player)
+		private static void MapKey(Combatant player, ShortcutType type)
 		{
 			ORK.Items.Get(0).targetSettings.type = TargetType.Ally;
 			int map = ORK.ControlMaps.Add();
 			ControlMapKey key = new ControlMapKey();
 			key.inputKeyID = ORK.InputKeys.Add();
 			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
-			key.type = ShortcutType.Item;
+			key.type = type;
 			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
 			player.Setting.controlMapID = new int[] { map };
 			player.ClearControlMaps();
-		}
-
-		/// <summary>
-		/// Presses a key for a frame, then runs three frames.
-		/// </summary>
-		private static void Press(KeyCode key)
-		{
-			Host.SetKey(key, true);
-			TestGame.Frames(1);
-			Host.SetKey(key, false);
-			TestGame.Frames(3);
 		}
 
 		[Fact]
@@ -140,10 +130,10 @@ namespace MivoDor.Tests
 			heal.consume[0].simpleOperator = SimpleOperator.Add;
 			heal.consume[0].value = new FloatValue(10);
 			potion.targetChange = new TargetStatusChange[] { heal };
-			InteractionTests.UseItemByKey(player);
+			InteractionTests.MapKey(player, ShortcutType.Item);
 			player.Status[BattleTests.HP].SetValue(30, false, true, false, true, null);
 			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
-			InteractionTests.Press(KeyCode.Q);
+			SceneTests.Press(KeyCode.Q);
 			Assert.Equal(40, player.Status[BattleTests.HP].GetValue());
 			Assert.Equal(potions - 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
 
@@ -209,20 +199,14 @@ namespace MivoDor.Tests
 			Combatant player = ORK.Game.ActiveGroup.Leader;
 			InteractionTests.AddSword(InteractionTests.SpawnPlayer());
 			player.Abilities.GetCurrentBaseAttack().GetActiveLevel().battleAnimation = InteractionTests.WaitAnimation();
-			int map = ORK.ControlMaps.Add();
-			ControlMapKey key = new ControlMapKey();
-			key.inputKeyID = ORK.InputKeys.Add();
-			ORK.InputKeys.Get(key.inputKeyID).keyCode = KeyCode.Q;
-			ORK.ControlMaps.Get(map).key = new ControlMapKey[] { key };
-			player.Setting.controlMapID = new int[] { map };
-			player.ClearControlMaps();
+			InteractionTests.MapKey(player, ShortcutType.Attack);
 			enemy.Object.Spawn(new Vector3(0, 0, 5), false, 0, false, Vector3.one);
 			enemy.GameObject.AddComponent<DamageZone>();
 			enemy.GameObject.AddComponent<BoxCollider>();
 			ORK.Battle.StartBattle(BattleSystemType.RealTime, new List<Combatant> { enemy });
 
 			// the enemy steps into the swinging sword
-			InteractionTests.Press(KeyCode.Q);
+			SceneTests.Press(KeyCode.Q);
 			enemy.GameObject.transform.position = new Vector3(0, 0, 1);
 			TestGame.Frames(2);
 			Assert.Equal(40, enemy.Status[BattleTests.HP].GetValue());
@@ -238,12 +222,12 @@ namespace MivoDor.Tests
 			InteractionTests.AddSword(player).itemID = new int[] { 0 };
 			// using the potion takes a second
 			ORK.Items.Get(0).battleAnimation = InteractionTests.WaitAnimation();
-			InteractionTests.UseItemByKey(ORK.Game.ActiveGroup.Leader);
+			InteractionTests.MapKey(ORK.Game.ActiveGroup.Leader, ShortcutType.Item);
 			Vector3 blow = new Vector3(0, 0, 1);
 			InteractionTests.AddInteraction("idle", EventStartType.ActionOrSpellItem, blow);
 			TestGame.Frames(2);
 
-			InteractionTests.Press(KeyCode.Q);
+			SceneTests.Press(KeyCode.Q);
 			InteractionTests.AddInteraction("chest", EventStartType.ActionOrSpellItem, blow);
 			InteractionTests.AddInteraction("door", EventStartType.ActionOrAttack, blow);
 			EventInteraction well = InteractionTests.AddInteraction("well", EventStartType.DifferentAction, blow);
@@ -320,13 +304,13 @@ namespace MivoDor.Tests
 			lever.keyPressInTrigger = false;
 			lever.keyPressWhileColliding = true;
 			TestGame.Frames(2);
-			InteractionTests.Press(KeyCode.K);
+			SceneTests.Press(KeyCode.K);
 			Assert.False(ORK.Game.Variables.GetBool("lever"));
 
 			// the player walks against the lever
 			player.transform.position = new Vector3(0, 0, 2);
 			TestGame.Frames(2);
-			InteractionTests.Press(KeyCode.K);
+			SceneTests.Press(KeyCode.K);
 			Assert.True(ORK.Game.Variables.GetBool("lever"));
 		}
 
@@ -344,7 +328,7 @@ namespace MivoDor.Tests
 			sign.moveToSpeed = new MoveSpeed(MoveSpeedType.Value, 10);
 			TestGame.Frames(2);
 
-			InteractionTests.Press(KeyCode.E);
+			SceneTests.Press(KeyCode.E);
 			Assert.False(ORK.Game.Variables.GetBool("sign"));
 			Assert.True(player.transform.position.z < 0);
 			TestGame.Frames(10, 0.1f);

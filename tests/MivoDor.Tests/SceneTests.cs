@@ -42,7 +42,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// Presses a key for a frame, then releases it.
 		/// </summary>
-		private static void Press(KeyCode key)
+		internal static void Press(KeyCode key)
 		{
 			Host.SetKey(key, true);
 			TestGame.Frames(1);
