@@ -179,7 +179,14 @@ namespace MivoDor.Behaviours
 		// in-game
 		protected GameObject inTrigger;
 
+		protected GameObject colliding;
+
 		protected bool dontDestroy = false;
+
+		/// <summary>
+		/// The item or ability dropped on the interaction that starts it (drop start type).
+		/// </summary>
+		protected IShortcut droppedShortcut;
 
 
 		/// <summary>
@@ -213,6 +220,7 @@ namespace MivoDor.Behaviours
 		protected virtual void OnDisable()
 		{
 			this.inTrigger = null;
+			this.colliding = null;
 			ORK.Game.Interactions.Remove(this);
 		}
 		#endregion
@@ -253,15 +261,19 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Starts key press interactions.
+		/// Starts key press interactions (anywhere, or while the starting object is within the
+		/// trigger or collides with the object).
 		/// </summary>
 		protected virtual void Update()
 		{
 			if(EventStartType.ActionKey == this.startType &&
-				(!this.keyPressInTrigger || this.inTrigger != null) &&
+				((!this.keyPressInTrigger && !this.keyPressWhileColliding) ||
+					(this.keyPressInTrigger && this.inTrigger != null) ||
+					(this.keyPressWhileColliding && this.colliding != null)) &&
 				ORK.InputKeys.Get(this.keyToPress).GetButton())
 			{
-				this.CheckStart(this.inTrigger != null ? this.inTrigger : ORK.Game.GetPlayer());
+				this.CheckStart(this.inTrigger != null ? this.inTrigger :
+					(this.colliding != null ? this.colliding : ORK.Game.GetPlayer()));
 			}
 		}
 
@@ -288,13 +300,85 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
-		/// Starts the interaction by interacting (interaction controller, interact start type).
+		/// The interaction is started by interacting (interact and the 'action or ...' start types).
+		/// </summary>
+		public bool StartByInteract
+		{
+			get
+			{
+				return EventStartType.Interact == this.startType ||
+					EventStartType.ActionOrAttack == this.startType ||
+					EventStartType.ActionOrAbility == this.startType ||
+					EventStartType.ActionOrSkill == this.startType ||
+					EventStartType.ActionOrSpellItem == this.startType;
+			}
+		}
+
+		/// <summary>
+		/// Starts the interaction by interacting (interaction controller).
 		/// </summary>
 		/// <returns><c>true</c> if the interaction started.</returns>
 		public virtual bool Interact()
 		{
-			return EventStartType.Interact == this.startType &&
-				this.CheckStart(ORK.Game.GetPlayer());
+			return this.StartByInteract && this.CheckStart(ORK.Game.GetPlayer());
+		}
+
+		/// <summary>
+		/// Starts the interaction with an item or ability dropped on it (drop start type), if it's
+		/// the item or ability of the drop settings; the dropped item is consumed if set.
+		/// </summary>
+		/// <returns><c>true</c> if the interaction started.</returns>
+		/// <param name="shortcut">The dropped item or ability.</param>
+		public virtual bool DropInteract(IShortcut shortcut)
+		{
+			if(EventStartType.DropItemAbility == this.startType && shortcut != null &&
+				(EventDropType.Item == this.dropType ? this.dropItem.CheckDropInteract(shortcut) :
+					this.dropAbility.CheckDropInteract(shortcut)))
+			{
+				this.droppedShortcut = shortcut;
+				if(this.CheckStart(ORK.Game.GetPlayer()))
+				{
+					if(EventDropType.Item == this.dropType && this.consumeDrop)
+					{
+						this.dropItem.Remove(ORK.Game.ActiveGroup.Leader.Inventory, false, true, true);
+					}
+					return true;
+				}
+				this.droppedShortcut = null;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Checks if an action reaching the interaction (by an active damage dealer) starts it:
+		/// attacks (base and counter attacks), abilities (not used as attacks), skills (abilities
+		/// and attacks), spells and items (abilities not used as attacks and items), or any of them
+		/// (different action).
+		/// </summary>
+		/// <returns><c>true</c> if the action starts the interaction.</returns>
+		/// <param name="action">The action.</param>
+		public virtual bool IsStartAction(BaseAction action)
+		{
+			AbilityAction ability = action as AbilityAction;
+			bool attack = ability != null && (ability.Ability.IsBaseAttack || ability.Ability.IsCounterAttack);
+			if(EventStartType.ActionOrAttack == this.startType)
+			{
+				return attack;
+			}
+			else if(EventStartType.ActionOrAbility == this.startType)
+			{
+				return ability != null && !attack;
+			}
+			else if(EventStartType.ActionOrSkill == this.startType)
+			{
+				return ability != null;
+			}
+			else if(EventStartType.ActionOrSpellItem == this.startType)
+			{
+				return (ability != null && !attack) || action is ItemAction;
+			}
+			return EventStartType.DifferentAction == this.startType &&
+				(ability != null || action is ItemAction);
 		}
 
 		/// <summary>
@@ -311,10 +395,78 @@ namespace MivoDor.Behaviours
 					(distance < 0 || (player != null &&
 						Vector3.Distance(player.transform.position, this.transform.position) <= distance)))
 				{
+					if(this.useMoveToInteraction && player != null && this.CanInteract(player))
+					{
+						this.StartCoroutine(this.MoveToInteraction(player));
+						return true;
+					}
 					return this.CheckStart(player);
 				}
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Moves the player to the destination object, or into the interaction radius around the
+		/// interaction (until the stop distance), as the move to interaction settings say, then
+		/// starts the interaction.
+		/// </summary>
+		/// <param name="player">The player.</param>
+		protected virtual IEnumerator MoveToInteraction(GameObject player)
+		{
+			MoveToInteractionSettings settings = ORK.GameControls.interaction.moveToInteraction;
+			float speed = (this.overrideMoveToSpeed && this.moveToSpeed != null ? this.moveToSpeed :
+				new MoveSpeed()).GetSpeed(ComponentHelper.GetCombatant(player));
+			Vector3 destination = this.destinationObject != null ?
+				this.destinationObject.transform.position : this.transform.position;
+			float stop = settings.stopDistance;
+			if(HorizontalPlaneType.XZ == ORK.GameSettings.horizontalPlane)
+			{
+				destination.y = player.transform.position.y;
+			}
+			else
+			{
+				destination.z = player.transform.position.z;
+			}
+			if(this.destinationObject == null)
+			{
+				Vector3 offset = player.transform.position - destination;
+				float radius = this.overrideInteractionRadius ? this.interactionRadius : settings.interactionRadius;
+				destination += offset.magnitude > radius ? offset.normalized * radius : offset;
+				stop = this.overrideStopDistance ? this.stopDistance : settings.stopDistance;
+			}
+			Component mover = MoveComponentType.Default == settings.compType ? null :
+				ComponentHelper.Get(player, MoveComponentType.Custom == settings.compType ?
+					settings.compName : settings.compType.ToString());
+			while(player != null && Vector3.Distance(player.transform.position, destination) > stop)
+			{
+				if(mover != null)
+				{
+					BaseInteraction.Call(mover, settings.compSpeedMethod, speed);
+					BaseInteraction.Call(mover, settings.compPositionMethod, destination);
+				}
+				else
+				{
+					Vector3 direction = destination - player.transform.position;
+					player.transform.position += direction.normalized *
+						Mathf.Min(speed * Time.deltaTime, direction.magnitude - stop);
+				}
+				yield return null;
+			}
+			if(mover != null)
+			{
+				BaseInteraction.Call(mover, settings.compStopMethod, null);
+			}
+			this.CheckStart(player);
+		}
+
+		private static void Call(Component component, string method, object value)
+		{
+			System.Reflection.MethodInfo info = method != "" ? component.GetType().GetMethod(method) : null;
+			if(info != null)
+			{
+				info.Invoke(component, value != null ? new object[] { value } : new object[0]);
+			}
 		}
 
 		/// <summary>
@@ -390,7 +542,8 @@ namespace MivoDor.Behaviours
 
 		#region Triggers
 		/// <summary>
-		/// Starts enter interactions, remembers the starting object for key press interactions.
+		/// Starts enter interactions and action interactions reached by an active damage dealer,
+		/// remembers the starting object for key press interactions.
 		/// </summary>
 		/// <param name="other">The colliding object.</param>
 		protected virtual void TriggerEnter(GameObject other, bool isTrigger)
@@ -398,7 +551,10 @@ namespace MivoDor.Behaviours
 			GameObject startingObject = this.GetStartingObject(other, isTrigger);
 			if(startingObject != null)
 			{
-				if(EventStartType.OnEnter == this.startType)
+				DamageDealer dealer = other.GetComponent<DamageDealer>();
+				if(EventStartType.OnEnter == this.startType ||
+					(dealer != null && dealer.DamageActive && dealer.Action != null &&
+					this.IsStartAction(dealer.Action)))
 				{
 					this.CheckStart(startingObject);
 				}
@@ -427,6 +583,47 @@ namespace MivoDor.Behaviours
 					this.inTrigger = null;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Remembers or forgets the starting object colliding with the object for key press interactions.
+		/// </summary>
+		/// <param name="other">The colliding object.</param>
+		/// <param name="enter">The object starts colliding.</param>
+		protected virtual void Collide(GameObject other, bool enter)
+		{
+			GameObject startingObject = this.GetStartingObject(other, false);
+			if(startingObject != null && EventStartType.ActionKey == this.startType)
+			{
+				if(enter)
+				{
+					this.colliding = startingObject;
+				}
+				else if(this.colliding == startingObject)
+				{
+					this.colliding = null;
+				}
+			}
+		}
+
+		void OnCollisionEnter(Collision collision)
+		{
+			this.Collide(collision.gameObject, true);
+		}
+
+		void OnCollisionExit(Collision collision)
+		{
+			this.Collide(collision.gameObject, false);
+		}
+
+		void OnCollisionEnter2D(Collision2D collision)
+		{
+			this.Collide(collision.gameObject, true);
+		}
+
+		void OnCollisionExit2D(Collision2D collision)
+		{
+			this.Collide(collision.gameObject, false);
 		}
 
 		void OnTriggerEnter(Collider other)
