@@ -33,7 +33,7 @@ namespace MivoDor
 
 		/// <summary>
 		/// Returns the data fields of the type: public instance fields that aren't read-only or
-		/// marked as not serialized.
+		/// marked as not serialized, in the order their check groups are drawn (see SortByCheckGroups).
 		/// </summary>
 		public FieldInfo[] GetFields(Type type)
 		{
@@ -49,10 +49,86 @@ namespace MivoDor
 						list.Add(all[i]);
 					}
 				}
+				this.SortByCheckGroups(list);
 				result = list.ToArray();
 				this.fields.Add(type, result);
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Orders the fields in declaration order, but so that the check groups of the editor
+		/// layout can be drawn: a field whose check group tests a field declared after it and is
+		/// still open there follows that field (a group can't hide the field it tests), and a group
+		/// end that finds no open group goes before the first group that tests the open group's
+		/// field for another value (as such a group can't be inside the open one).
+		/// </summary>
+		private void SortByCheckGroups(List<FieldInfo> list)
+		{
+			List<FieldInfo> moved = new List<FieldInfo>();
+			for(int i = 0; i < list.Count; i++)
+			{
+				ORKEditorLayoutAttribute layout = this.GetLayout(list[i]);
+				int tested = -1;
+				for(int j = 0; layout != null && layout.beginCheckGroup && j < layout.checkField.Length; j++)
+				{
+					tested = Math.Max(tested, list.FindIndex(f => f.Name == layout.checkField[j].Split('.')[0]));
+				}
+				int end = i;
+				for(int open = 0; end < tested; end++)
+				{
+					layout = this.GetLayout(list[end]);
+					if(layout != null && (open += (layout.beginCheckGroup || layout.beginCheckGroupCallback ? 1 : 0) -
+						(layout.endCheckGroup ? layout.endGroups : 0)) <= 0)
+					{
+						break;
+					}
+				}
+				if(end > i && end == tested && !moved.Contains(list[i]))
+				{
+					moved.Add(list[i]);
+					list.Insert(tested + 1, list[i]);
+					list.RemoveAt(i);
+					i--;
+				}
+			}
+
+			List<ORKEditorLayoutAttribute> groups = new List<ORKEditorLayoutAttribute>();
+			int unbegun = -1;
+			for(int i = 0; i < list.Count; i++)
+			{
+				ORKEditorLayoutAttribute layout = this.GetLayout(list[i]);
+				ORKEditorLayoutAttribute group = groups.Count > 0 ? groups[groups.Count - 1] : null;
+				if(layout == null)
+				{
+					continue;
+				}
+				else if(unbegun >= 0 && layout.beginCheckGroup && group != null && group.beginCheckGroup &&
+					layout.checkField.Length == 1 && group.checkField.Length == 1 &&
+					layout.checkField[0] == group.checkField[0] && !object.Equals(layout.fieldValue[0], group.fieldValue[0]))
+				{
+					FieldInfo field = list[unbegun];
+					list.RemoveAt(unbegun);
+					list.Insert(i - 1, field);
+					moved.Add(field);
+					groups.Clear();
+					unbegun = -1;
+					i = -1;
+					continue;
+				}
+				if(layout.beginCheckGroup || layout.beginCheckGroupCallback)
+				{
+					groups.Add(layout);
+				}
+				else if(layout.endCheckGroup && groups.Count == 0 && unbegun < 0 && !moved.Contains(list[i]))
+				{
+					unbegun = i;
+				}
+				for(int j = 0; layout.endCheckGroup && j < layout.endGroups && groups.Count > 0; j++)
+				{
+					groups.RemoveAt(groups.Count - 1);
+				}
+			}
 		}
 
 		/// <summary>
@@ -118,18 +194,20 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the value of the instance's public field; false if there is no such field.
+		/// Gets the value of the instance's public field, or of a field of its field's value
+		/// (e.g. "foundObject.changeType"); false if there is no such field.
 		/// </summary>
 		public static bool GetFieldValue(out object value, object instance, string fieldName)
 		{
 			value = null;
+			int index = fieldName.IndexOf('.');
 			if(instance != null)
 			{
-				FieldInfo field = instance.GetType().GetField(fieldName);
+				FieldInfo field = instance.GetType().GetField(index < 0 ? fieldName : fieldName.Substring(0, index));
 				if(field != null)
 				{
 					value = field.GetValue(instance);
-					return true;
+					return index < 0 || GetFieldValue(out value, value, fieldName.Substring(index + 1));
 				}
 			}
 			return false;

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace MivoDor.Tests
 {
-	public class EditorTests : IDisposable
+	public partial class EditorTests : IDisposable
 	{
 		private readonly string previousDirectory = Directory.GetCurrentDirectory();
 

@@ -56,17 +56,57 @@ namespace MivoDor.Editor
 		public string[] popupList3 = new string[0];
 
 		/// <summary>
-		/// The results of the open check groups: a group end without an open group (an empty stack)
-		/// ends nothing, as an empty stack shows all settings.
+		/// The results of the open check groups of the instance being drawn: a nested instance's
+		/// groups are its own, a group end without an open group of the instance ends nothing, and
+		/// the groups an instance leaves open end with it.
 		/// </summary>
 		public sealed class CheckGroupStack : Stack<bool>
 		{
+			private Stack<int> instanceStart = new Stack<int>();
+
+			/// <summary>
+			/// The number of open check groups of the instance being drawn.
+			/// </summary>
+			public new int Count
+			{
+				get { return base.Count - (this.instanceStart.Count > 0 ? this.instanceStart.Peek() : 0); }
+			}
+
 			/// <summary>
 			/// Ends the innermost check group and returns its result (true if no group is open).
 			/// </summary>
 			public new bool Pop()
 			{
 				return this.Count == 0 || base.Pop();
+			}
+
+			/// <summary>
+			/// Begins drawing a nested instance.
+			/// </summary>
+			public void BeginInstance()
+			{
+				this.instanceStart.Push(base.Count);
+			}
+
+			/// <summary>
+			/// Ends drawing the nested instance and the check groups it left open.
+			/// </summary>
+			public void EndInstance()
+			{
+				while(this.Count > 0)
+				{
+					base.Pop();
+				}
+				this.instanceStart.Pop();
+			}
+
+			/// <summary>
+			/// Ends all check groups and instances.
+			/// </summary>
+			public new void Clear()
+			{
+				base.Clear();
+				this.instanceStart.Clear();
 			}
 		}
 

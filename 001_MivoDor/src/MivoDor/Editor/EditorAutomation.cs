@@ -30,6 +30,7 @@ namespace MivoDor.Editor
 			
 				FieldInfo[] fields = ReflectionTypeHandler.Instance.GetFields(instance.GetType());
 				Dictionary<string, AttributeHelper> attributes = EditorAttributes.GetAttributes(instance.GetType());
+				baseEditor.checkGroupStack.BeginInstance();
 				for (int n = 0; n < fields.Length; n++)
 				{
 					if (attributes != null && attributes.ContainsKey(fields[n].Name))
@@ -41,6 +42,7 @@ namespace MivoDor.Editor
 						Automate(fields[n], instance, baseEditor, false, null);
 					}
 				}
+				baseEditor.checkGroupStack.EndInstance();
 			}
 		}
 		
@@ -350,7 +352,7 @@ namespace MivoDor.Editor
 			}
 			
 			// endGroups gives how many check groups this field closes; each one pops a value
-			// pushed by an earlier field, so the count must match the nesting.
+			// pushed by an earlier field of the instance, the groups of the caller stay open.
 			if (attributes.layout.endCheckGroup)
 			{
 				for (int n = 0; n < attributes.layout.endGroups; n++)
