@@ -14,14 +14,48 @@ namespace MivoDor.Tests
 	public static class TestGame
 	{
 		/// <summary>
-		/// Clears the engine, then starts a new game through the game starter on the shipped data.
+		/// Clears the engine, then starts a new game through the game starter on the shipped data
+		/// with the status values the tests add.
 		/// </summary>
 		public static GameStarter Start()
 		{
 			Host.Reset();
-			GameStarter starter = Program.CreateStarter(Program.LoadProject(Program.FindData()));
+			GameStarter starter = Program.CreateStarter(TestGame.AddStatusValues(Program.LoadProject(Program.FindData())));
 			TestGame.Frames(3);
 			return starter;
+		}
+
+		/// <summary>
+		/// Adds HP (consumable, up to Max HP) and EXP (levels along the hero's curve) after the
+		/// shipped Strength and Max HP, as the edition's cap of 2 keeps them out of the shipped
+		/// data, and saves them into the project.
+		/// </summary>
+		public static ORKProjectAsset AddStatusValues(ORKProjectAsset project)
+		{
+			ORK.Initialize(project);
+			StatusValueSetting hp = ORK.StatusValues.Get(ORK.StatusValues.Add());
+			hp.languageInfo[0].name = "HP";
+			hp.type = StatusValueType.Consumable;
+			hp.maxStatusID = BattleTests.MaxHP;
+			hp.deathOn = StatusValueDeathType.OnMinimum;
+			hp.maxValue = 9999;
+			StatusValueSetting exp = ORK.StatusValues.Get(ORK.StatusValues.Add());
+			exp.languageInfo[0].name = "EXP";
+			exp.type = StatusValueType.Experience;
+			exp.expType = ExperienceType.Level;
+			exp.maxValue = 999999;
+
+			LearnStatusValue curve = new LearnStatusValue();
+			curve.type = StatDevType.Curve;
+			curve.levelValue = new int[] { 0, 10, 30, 60, 100, 150, 210, 280, 360, 450 };
+			StatusDevelopment development = ORK.StatusDevelopments.Get(0);
+			ArrayHelper.Add(ref development.statusValue, null);
+			ArrayHelper.Add(ref development.statusValue, curve);
+			foreach(CoreSettings settings in new CoreSettings[] { ORK.StatusValues, ORK.StatusDevelopments })
+			{
+				project.AddData(settings.FILENAME, settings.GetData().GetDataFile(settings.FILENAME, false));
+			}
+			return project;
 		}
 
 		/// <summary>
