@@ -84,6 +84,12 @@ namespace MivoDor
 			[ORKEditorHelp("Close Info On Change", "The combatant info box closes when another cell is examined.", "")]
 			public bool closeOnChange = true;
 
+			/// <summary>
+			/// The info box of the examined cell.
+			/// </summary>
+			[ORKEditorInfo("Cell Info", "The information box shown for the examined cell.", "", endFoldout = true)]
+			public GridCellInfoChoice cellInfo = new GridCellInfoChoice();
+
 			private GUIBox combatantInfoBox;
 
 			/// <summary>

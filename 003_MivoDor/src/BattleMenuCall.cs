@@ -34,6 +34,16 @@ namespace MivoDor
 
 		private TargetHighlight targetHighlight = new TargetHighlight();
 
+		private List<BattleGridCellComponent> cells = new List<BattleGridCellComponent>();
+
+		private BattleGridCellComponent selectedCell;
+
+		private GridPathFinder pathFinder;
+
+		private GridMoveShortcut gridMoveShortcut;
+
+		private bool gridWasOpen = false;
+
 		/// <summary>
 		/// The combatant commanding this combatant through the menu, or <c>null</c>.
 		/// </summary>
@@ -177,6 +187,11 @@ namespace MivoDor
 
 		private void Open()
 		{
+			this.Open(0);
+		}
+
+		private void Open(int selection)
+		{
 			for(int i = 0; i < this.items.Count; i++)
 			{
 				this.items[i].CreateDrag(this.owner);
@@ -184,23 +199,26 @@ namespace MivoDor
 			}
 			this.isOpen = true;
 			bool target = BattleMenuMode.Target == this.mode;
-			ChoiceContent[] choices = new ChoiceContent[target ? this.targets.Count : this.items.Count];
+			bool grid = this.IsGridSelection;
+			ChoiceContent[] choices = new ChoiceContent[target ? this.targets.Count :
+				(grid ? this.cells.Count : this.items.Count)];
 			for(int i = 0; i < choices.Length; i++)
 			{
-				choices[i] = target ? this.GetCombatantChoice(this.targets[i]) : this.items[i].content;
+				choices[i] = target ? this.GetCombatantChoice(this.targets[i]) :
+					(grid ? this.GetCellChoice(this.cells[i]) : this.items[i].content);
 			}
 			if(this.box == null || this.box.IsClosed)
 			{
 				this.box = ORK.GUIBoxes.Create(this.Settings.guiBoxID);
 				this.box.inPause = false;
 				this.box.Content = new DialogueContent("",
-					this.Settings.showCombatantName ? this.owner.GetName() : "", choices, this);
+					this.Settings.showCombatantName ? this.owner.GetName() : "", choices, this, selection);
 				this.box.InitIn();
 			}
 			else
 			{
 				this.box.Content = new DialogueContent("",
-					this.Settings.showCombatantName ? this.owner.GetName() : "", choices, this);
+					this.Settings.showCombatantName ? this.owner.GetName() : "", choices, this, selection);
 			}
 		}
 
@@ -210,6 +228,7 @@ namespace MivoDor
 		public void Close()
 		{
 			this.EndTargetSelection();
+			this.EndGridSelection();
 			this.isOpen = false;
 			if(this.box != null)
 			{
@@ -258,6 +277,10 @@ namespace MivoDor
 					return this.AcceptTarget(this.targets[index]);
 				}
 				return false;
+			}
+			else if(this.IsGridSelection)
+			{
+				return index >= 0 && index < this.cells.Count && this.AcceptCell(this.cells[index]);
 			}
 			if(index >= 0 && index < this.items.Count &&
 				this.items[index].content != null && this.items[index].content.Active)
@@ -378,45 +401,179 @@ namespace MivoDor
 		************************************************************************************************/
 
 		/// <summary>
-		/// Starts selecting the cell a grid move goes to.
+		/// Starts selecting the cell a grid move goes to: the box lists the cells in the move range.
 		/// </summary>
 		/// <param name="shortcut">The grid move.</param>
 		/// <param name="wasOpen">The menu was open before.</param>
 		/// <param name="highlight">The move range is highlighted.</param>
 		public void StartGridMoveSelection(GridMoveShortcut shortcut, bool wasOpen, bool highlight)
 		{
-			this.mode = BattleMenuMode.GridMove;
-			this.isOpen = true;
+			GridPathFinder finder = new GridPathFinder();
+			finder.CreatePaths(this.owner, this.owner.Battle.GridMoveRange);
+			List<BattleGridCellComponent> reachable = finder.GetReachableCells();
 			if(highlight)
 			{
-				this.owner.Grid.HighlightCells(GridHighlightType.MoveRange);
+				BattleGridHelper.Highlight(reachable, GridHighlightType.MoveRange);
 			}
+			this.StartGridSelection(BattleMenuMode.GridMove, wasOpen, reachable, null);
+			this.pathFinder = finder;
+			this.gridMoveShortcut = shortcut;
 		}
 
 		/// <summary>
-		/// Starts selecting the direction the combatant faces on the grid.
+		/// Starts selecting the direction the combatant faces on the grid: the box lists the
+		/// neighbour cells.
 		/// </summary>
 		/// <param name="shortcut">The grid orientation.</param>
 		/// <param name="wasOpen">The menu was open before.</param>
 		public void StartGridOrientationSelection(GridOrientationShortcut shortcut, bool wasOpen)
 		{
-			this.mode = BattleMenuMode.GridOrientation;
-			this.isOpen = true;
+			List<BattleGridCellComponent> list = new List<BattleGridCellComponent>();
+			BattleGridCellComponent cell = this.owner.Grid.Cell;
+			if(cell != null && cell.Grid != null)
+			{
+				list = cell.Grid.GetNeighbours(cell);
+				if(ORK.BattleSystem.gridSettings.orientationSelection.blockDiagonalRotation)
+				{
+					list.RemoveAll(c => this.owner.Grid.CheckDiagonal(c));
+				}
+			}
+			this.StartGridSelection(BattleMenuMode.GridOrientation, wasOpen, list, null);
 		}
 
 		/// <summary>
-		/// Starts examining the grid from a cell.
+		/// Starts examining the grid from a cell: the box lists the grid's cells.
 		/// </summary>
 		/// <param name="cell">The cell.</param>
 		/// <param name="wasOpen">The menu was open before.</param>
 		public void StartGridExamine(BattleGridCellComponent cell, bool wasOpen)
 		{
-			this.mode = BattleMenuMode.GridExamine;
-			this.isOpen = true;
-			if(cell != null)
+			this.StartGridSelection(BattleMenuMode.GridExamine, wasOpen,
+				cell != null && cell.Grid != null ? cell.Grid.Cells : new List<BattleGridCellComponent>(), cell);
+		}
+
+		private bool IsGridSelection
+		{
+			get
 			{
-				BattleGridHelper.Highlight(cell, GridHighlightType.ExamineSelection);
+				return BattleMenuMode.GridMove == this.mode || BattleMenuMode.GridExamine == this.mode ||
+					BattleMenuMode.GridOrientation == this.mode;
 			}
+		}
+
+		private void StartGridSelection(BattleMenuMode gridMode, bool wasOpen, List<BattleGridCellComponent> list,
+			BattleGridCellComponent start)
+		{
+			this.EndGridSelection();
+			if(gridMode != this.mode)
+			{
+				this.storedMode = this.mode;
+				this.mode = gridMode;
+			}
+			this.gridWasOpen = wasOpen;
+			this.cells = new List<BattleGridCellComponent>(list);
+			int index = start != null ? this.cells.IndexOf(start) : 0;
+			this.Open(index < 0 ? 0 : index);
+			if(this.cells.Count > 0)
+			{
+				this.SelectCell(this.cells[index < 0 ? 0 : index]);
+			}
+		}
+
+		private ChoiceContent GetCellChoice(BattleGridCellComponent cell)
+		{
+			return new ChoiceContent(new UnityEngine.GUIContent(cell.CellType.GetName(this.owner) + " " +
+				cell.CubeCoord.x + ", " + cell.CubeCoord.y + (cell.Combatant != null ? " " + cell.Combatant.GetName() : "")));
+		}
+
+		private GridHighlightType CellHighlight
+		{
+			get
+			{
+				return BattleMenuMode.GridMove == this.mode ? GridHighlightType.MoveSelection :
+					(BattleMenuMode.GridOrientation == this.mode ? GridHighlightType.OrientationSelection :
+					GridHighlightType.ExamineSelection);
+			}
+		}
+
+		private void SelectCell(BattleGridCellComponent cell)
+		{
+			if(this.selectedCell != null)
+			{
+				BattleGridHelper.StopHighlight(this.selectedCell, this.CellHighlight);
+			}
+			this.selectedCell = cell;
+			BattleGridHelper.Highlight(cell, this.CellHighlight);
+			if(BattleMenuMode.GridExamine == this.mode)
+			{
+				ORK.BattleSystem.gridSettings.examine.CloseCombatantInfoBox(true);
+				ORK.BattleSystem.gridSettings.examine.cellInfo.Show(this.owner, cell);
+			}
+		}
+
+		private bool AcceptCell(BattleGridCellComponent cell)
+		{
+			if(BattleMenuMode.GridMove == this.mode)
+			{
+				GridMoveAction action = null;
+				this.gridMoveShortcut.gridMove.GetMoveAction(this.owner, null, cell, this.pathFinder, out action,
+					this.gridMoveShortcut);
+				if(action != null)
+				{
+					this.AddAction(action);
+					return true;
+				}
+				return false;
+			}
+			else if(BattleMenuMode.GridOrientation == this.mode)
+			{
+				BattleGridHelper.RotateToPosition(this.owner, cell.transform.position,
+					!ORK.BattleSystem.gridSettings.orientationSelection.blockDiagonalRotation);
+				this.CancelGridSelection();
+				return true;
+			}
+			this.SelectCell(cell);
+			return true;
+		}
+
+		private void CancelGridSelection()
+		{
+			bool orientation = BattleMenuMode.GridOrientation == this.mode;
+			this.EndGridSelection();
+			this.mode = this.storedMode;
+			if(this.gridWasOpen)
+			{
+				this.Open();
+			}
+			else
+			{
+				this.Close();
+			}
+			if(orientation)
+			{
+				this.owner.Battle.GridOrientationChosen();
+			}
+		}
+
+		private void EndGridSelection()
+		{
+			if(this.selectedCell != null)
+			{
+				BattleGridHelper.StopHighlight(this.selectedCell, this.CellHighlight);
+				this.selectedCell = null;
+			}
+			if(BattleMenuMode.GridMove == this.mode)
+			{
+				BattleGridHelper.StopHighlight(this.cells, GridHighlightType.MoveRange);
+			}
+			else if(BattleMenuMode.GridExamine == this.mode)
+			{
+				ORK.BattleSystem.gridSettings.examine.cellInfo.Close();
+				ORK.BattleSystem.gridSettings.examine.CloseCombatantInfoBox(false);
+			}
+			this.cells = new List<BattleGridCellComponent>();
+			this.pathFinder = null;
+			this.gridMoveShortcut = null;
 		}
 
 
@@ -473,11 +630,11 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The cancel button is active when a sub list is shown.
+		/// The cancel button is active when a sub list, a target or a grid selection is shown.
 		/// </summary>
 		public bool IsCancelButtonActive(GUIBox origin)
 		{
-			return this.history.Count > 0;
+			return this.history.Count > 0 || BattleMenuMode.Target == this.mode || this.IsGridSelection;
 		}
 
 		/// <summary>
@@ -504,6 +661,13 @@ namespace MivoDor
 					this.targetHighlight.SelectTarget(this.targets[index], this.targetShortcut);
 				}
 			}
+			else if(this.IsGridSelection)
+			{
+				if(index >= 0 && index < this.cells.Count)
+				{
+					this.SelectCell(this.cells[index]);
+				}
+			}
 			else if(index >= 0 && index < this.items.Count)
 			{
 				this.items[index].Selected(this.owner);
@@ -516,7 +680,11 @@ namespace MivoDor
 		/// <param name="origin">The box.</param>
 		public void Canceled(GUIBox origin)
 		{
-			if(this.history.Count > 0 || BattleMenuMode.Target == this.mode)
+			if(this.IsGridSelection)
+			{
+				this.CancelGridSelection();
+			}
+			else if(this.history.Count > 0 || BattleMenuMode.Target == this.mode)
 			{
 				this.Back();
 			}

@@ -337,7 +337,7 @@ namespace MivoDor
 				{
 					this.owner.Shortcuts.GridOrientationShortcut = new GridOrientationShortcut(false);
 				}
-				this.BattleMenu.StartGridOrientationSelection(this.owner.Shortcuts.GridOrientationShortcut, canCancel);
+				this.BattleMenu.StartGridOrientationSelection(this.owner.Shortcuts.GridOrientationShortcut, this.BattleMenu.IsOpen);
 			}
 			else if(notify != null)
 			{

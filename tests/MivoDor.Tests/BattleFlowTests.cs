@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.UI;
 using UnityEngine;
 using Xunit;
@@ -133,6 +135,126 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			Assert.Equal(50, first.Status[BattleTests.HP].GetValue());
 			Assert.Equal(20, second.Status[BattleTests.HP].GetValue());
+		}
+
+		/// <summary>
+		/// A grid battle (4 x 2 cells, the player's move range 3) started by a battle component; the
+		/// battle menu holds the attack, move, examine and orientation commands.
+		/// </summary>
+		private static BattleGridComponent GridBattle(out Combatant player)
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			player = ORK.Game.ActiveGroup.Leader;
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ORK.BattleGridCellTypes.Add();
+			BattleFlowTests.Keys();
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			player.Setting.bonus.useCustomBonus = true;
+			player.Setting.bonus.custom = new MivoDor.Bonus.StatusBonusSetting();
+			player.Setting.bonus.custom.gridMoveRangeBonus = 3;
+			player.Status.ResetStatus();
+			BattleMenu battleMenu = player.Battle.BattleMenu.Settings;
+			BaseBattleMenuItem[] commands = { new GridMoveBattleMenuItem { useActionInfo = true },
+				new GridExamineBattleMenuItem { useActionInfo = true }, new GridOrientationBattleMenuItem { useActionInfo = true } };
+			for(int i = 0; i < commands.Length; i++)
+			{
+				BattleMenuItem item = new BattleMenuItem();
+				item.settings = commands[i];
+				ArrayHelper.Add(ref battleMenu.menuItem, item);
+			}
+			BattleGridComponent grid = new GameObject("Grid").AddComponent<BattleGridComponent>();
+			grid.width = 4;
+			grid.length = 2;
+			grid.playerDeploymentColumns = 1;
+			grid.enemyDeploymentColumns = 1;
+			grid.CreateCells();
+			BattleComponent component = BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1);
+			component.gridObject = grid;
+			Assert.True(component.Interact());
+			Assert.True(BattleTests.WaitForMenu(player));
+			return grid;
+		}
+
+		private static bool Shows(string text)
+		{
+			return System.Array.Exists(ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false), t => t.text == text);
+		}
+
+		private static void Choose(int index)
+		{
+			for(int i = 0; i < index; i++)
+			{
+				BattleFlowTests.Press(KeyCode.DownArrow);
+			}
+			BattleFlowTests.Press(KeyCode.Return);
+		}
+
+		[Fact]
+		public void OnAGridTheHeroMovesToAChosenReachableCell()
+		{
+			Combatant player;
+			BattleGridComponent grid = BattleFlowTests.GridBattle(out player);
+			BattleMenuCall menu = player.Battle.BattleMenu;
+			BattleGridCellComponent start = player.Grid.Cell;
+
+			BattleFlowTests.Choose(1);
+			Assert.Equal(BattleMenuMode.GridMove, menu.Mode);
+			Assert.Contains(grid.Cells, c => c.CurrentHighlight == GridHighlightType.MoveSelection);
+			BattleFlowTests.Press(KeyCode.Escape);
+			Assert.Equal(BattleMenuMode.List, menu.Mode);
+			Assert.Equal(4, ((DialogueContent)menu.Box.Content).Choices.Length);
+			Assert.DoesNotContain(grid.Cells, c => GridHighlightType.MoveRange == c.CurrentHighlight ||
+				GridHighlightType.MoveSelection == c.CurrentHighlight);
+
+			BattleFlowTests.Choose(1);
+			BattleFlowTests.Press(KeyCode.DownArrow);
+			BattleGridCellComponent chosen = grid.Cells.Find(c => c.CurrentHighlight == GridHighlightType.MoveSelection);
+			Assert.NotSame(start, chosen);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Same(chosen, player.Grid.Cell);
+			Assert.Same(player, chosen.Combatant);
+			Assert.True(start.IsEmpty);
+		}
+
+		[Fact]
+		public void OnAGridTheHeroExaminesCellsAndTurns()
+		{
+			Combatant player;
+			BattleGridComponent grid = BattleFlowTests.GridBattle(out player);
+			BattleMenuCall menu = player.Battle.BattleMenu;
+			Combatant enemy = ORK.Battle.Combatants.Find(c => c != player);
+			ORK.BattleSystem.gridSettings.examine.cellInfo.infoText[0] = "Cell of %cn";
+
+			BattleFlowTests.Choose(2);
+			Assert.Equal(BattleMenuMode.GridExamine, menu.Mode);
+			Assert.Equal(GridHighlightType.ExamineSelection, player.Grid.Cell.CurrentHighlight);
+			Assert.True(BattleFlowTests.Shows("Cell of " + player.GetName()));
+			BattleFlowTests.Choose(3);
+			Assert.Equal(GridHighlightType.ExamineSelection, enemy.Grid.Cell.CurrentHighlight);
+			Assert.True(BattleFlowTests.Shows("Cell of " + enemy.GetName()));
+			BattleFlowTests.Press(KeyCode.Escape);
+			Assert.Equal(BattleMenuMode.List, menu.Mode);
+			Assert.DoesNotContain(grid.Cells, c => GridHighlightType.ExamineSelection == c.CurrentHighlight);
+			Assert.False(BattleFlowTests.Shows("Cell of " + enemy.GetName()));
+
+			// a game event lets the player choose the direction (toward cell 1, 1)
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.actor = new EventActor[] { new EventActor() };
+			gameEvent.actor[0].type = ActorType.Player;
+			gameEvent.step = new BaseEventStep[] { new GridOrientationSelectionStep() };
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			bool ended = false;
+			ORK.GameEventTicker.StartEvent(asset, null, null, null, null, false, delegate() { ended = true; });
+			TestGame.Frames(1);
+			Assert.Equal(BattleMenuMode.GridOrientation, menu.Mode);
+			BattleFlowTests.Choose(2);
+			Assert.True(ended);
+			Assert.Equal(BattleMenuMode.List, menu.Mode);
+			Assert.Equal(45, player.GameObject.transform.eulerAngles.y, 1);
 		}
 	}
 }
