@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MivoDor.AI;
 using MivoDor.Behaviours;
 using MivoDor.Events;
 using MivoDor.Events.Steps;
@@ -255,6 +256,32 @@ namespace MivoDor.Tests
 			Assert.True(ended);
 			Assert.Equal(BattleMenuMode.List, menu.Mode);
 			Assert.Equal(45, player.GameObject.transform.eulerAngles.y, 1);
+		}
+
+		[Fact]
+		public void ACautiousMoveAIFleesAStrongerEnemyAndAProtectingOneGuardsItsLeader()
+		{
+			Combatant enemy = BattleTests.SetUp(1, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			player.Status.LevelUp();
+			MoveAISetting setting = ORK.MoveAIs.Get(ORK.MoveAIs.Add());
+			setting.detectionRange = 20;
+			enemy.Setting.moveAIID = setting.RealID;
+			Combatant guard = ORK.Combatants.Create(enemy.Setting.RealID, enemy.Group, false, false);
+			guard.Init();
+			player.Object.Spawn(new Vector3(10, 0, 0), false, 0, false, Vector3.one);
+			enemy.Object.Spawn(Vector3.zero, false, 0, false, Vector3.one);
+			guard.Object.Spawn(new Vector3(0, 0, -30), false, 0, false, Vector3.one);
+			TestGame.Frames(1);
+			enemy.Object.MoveAI.UseMode = MoveAIUseMode.Caution;
+			guard.Object.MoveAI.UseMode = MoveAIUseMode.Protect;
+			setting.useDetection = true;
+
+			TestGame.Frames(30);
+			Assert.Equal(MoveAIMode.CautionFlee, enemy.Object.MoveAI.Mode);
+			Assert.Equal(-3, enemy.GameObject.transform.position.x, 1);
+			Assert.Equal(MoveAIMode.Protect, guard.Object.MoveAI.Mode);
+			Assert.True(guard.GameObject.transform.position.x > 0.5f);
 		}
 	}
 }

@@ -223,15 +223,21 @@ namespace MivoDor.Behaviours
 			float delta = ORK.Game.DeltaMovementTime;
 			Vector3 position = this.transform.position;
 
-			// without a target, enemies are detected: hunted, or fled from in flee mode
+			// without a target, enemies are detected: hunted, or fled from in flee mode, in caution
+			// mode fled from when they're stronger (higher level); in protect mode the enemies
+			// detected by the leader are hunted
 			if(this.targetObject == null && this.settings.useDetection && this.Combatant != null &&
-				(MoveAIUseMode.Auto == this.useMode || MoveAIUseMode.Hunt == this.useMode || MoveAIUseMode.Flee == this.useMode))
+				MoveAIUseMode.Idle != this.useMode)
 			{
-				Combatant detected = ORK.Game.Combatants.GetNearest(this.Combatant, true, null,
-					Consider.Yes, Consider.No, Consider.Ignore, this.settings.Detect);
+				Combatant detecting = MoveAIUseMode.Protect == this.useMode ? this.Combatant.Group.Leader : this.Combatant;
+				Combatant detected = detecting != null ? ORK.Game.Combatants.GetNearest(detecting, true, null,
+					Consider.Yes, Consider.No, Consider.Ignore, this.settings.Detect) : null;
 				if(detected != null)
 				{
-					this.SetTarget(detected, MoveAIUseMode.Flee == this.useMode ? MoveAIMode.Flee : MoveAIMode.Hunt);
+					this.SetTarget(detected, MoveAIUseMode.Flee == this.useMode ? MoveAIMode.Flee :
+						MoveAIUseMode.Protect == this.useMode ? MoveAIMode.Protect :
+						MoveAIUseMode.Caution != this.useMode ? MoveAIMode.Hunt :
+						this.Combatant.Status.Level < detected.Status.Level ? MoveAIMode.CautionFlee : MoveAIMode.CautionHunt);
 				}
 			}
 
