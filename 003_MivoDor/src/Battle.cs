@@ -429,6 +429,7 @@ namespace MivoDor
 			{
 				this.combatants.Add(combatant);
 				combatant.Battle.StartBattle();
+				ORK.Game.Bestiary.Encounter(combatant);
 				if(this.CombatantJoined != null)
 				{
 					this.CombatantJoined(combatant);

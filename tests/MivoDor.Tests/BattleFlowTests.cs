@@ -283,5 +283,18 @@ namespace MivoDor.Tests
 			Assert.Equal(MoveAIMode.Protect, guard.Object.MoveAI.Mode);
 			Assert.True(guard.GameObject.transform.position.x > 0.5f);
 		}
+
+		[Fact]
+		public void JoiningABattleIsAnEncounterForTheBestiary()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.GameSettings.bestiary.useBestiary = true;
+			ORK.GameSettings.bestiary.statusValue.learnOn = BestiaryLearnType.Encounter;
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Combatant joined = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.True(ORK.Game.Bestiary.IsKnown(joined));
+			Assert.True(ORK.Game.Bestiary.GetEntry(joined).status.statusValues);
+		}
 	}
 }
