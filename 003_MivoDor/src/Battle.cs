@@ -816,26 +816,36 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Applies the revive bonus of the battle settings to a combatant revived after battle.
+		/// Revives a dead member of the player group after battle, if the battle settings revive:
+		/// its status values at their death value are set one off it.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void ReviveBonus(Combatant combatant)
 		{
 			if(combatant != null && this.settings != null && this.settings.reviveAfterBattle &&
-				combatant.Status.IsDead)
+				combatant.Group == ORK.Game.ActiveGroup && combatant.Status.IsDead)
 			{
 				combatant.Status.DeathState = CombatantDeathState.Alive;
+				for(int i = 0; i < combatant.Status.Count; i++)
+				{
+					StatusValue value = combatant.Status[i];
+					if(value.IsDead())
+					{
+						value.SetValue(StatusValueDeathType.OnMaximum == value.Setting.deathOn ?
+							value.GetMaxValue() - 1 : value.GetMinValue() + 1, false, true, false, false, null);
+					}
+				}
 			}
 		}
 
 		/// <summary>
-		/// Applies the battle end bonus of the battle settings to a combatant.
+		/// Applies the battle end bonus of the battle settings to a living member of the player group.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void EndBonus(Combatant combatant)
 		{
 			if(combatant != null && this.settings != null && this.settings.endBonus != null &&
-				!combatant.Status.IsDead)
+				combatant.Group == ORK.Game.ActiveGroup && !combatant.Status.IsDead)
 			{
 				this.settings.endBonus.Use(combatant, combatant, null, 1, 1, null, null, false, null, null, null);
 			}

@@ -296,5 +296,37 @@ namespace MivoDor.Tests
 			Assert.True(ORK.Game.Bestiary.IsKnown(joined));
 			Assert.True(ORK.Game.Bestiary.GetEntry(joined).status.statusValues);
 		}
+
+		[Fact]
+		public void AfterABattleOnlyThePlayerGroupIsRevivedAndGetsTheEndBonus()
+		{
+			Combatant enemy = BattleTests.SetUp(60, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			Combatant member = ORK.Combatants.Create(0, ORK.Game.ActiveGroup, false, false);
+			member.Init();
+			BattleFlowTests.Keys();
+			ORK.BattleSettings.reviveAfterBattle = true;
+			ValueChange exp = new ValueChange();
+			exp.statusID = BattleTests.EXP;
+			exp.simpleOperator = SimpleOperator.Add;
+			exp.value = new FloatValue(5);
+			ORK.BattleSettings.endBonus.consume = new ValueChange[] { exp };
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
+			List<Combatant> enemies = ORK.Battle.Combatants.FindAll(c => c.Group != ORK.Game.ActiveGroup);
+			member.Status[BattleTests.HP].SetValue(0, false, true, false, false, null);
+			member.Status.CheckDeath();
+			BattleFlowTests.Attack(player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			ORK.Battle.Escape();
+
+			Combatant killed = enemies.Find(c => c.Status.IsDead);
+			Combatant escaped = enemies.Find(c => !c.Status.IsDead);
+			Assert.Equal(CombatantDeathState.Dead, killed.Status.DeathState);
+			Assert.False(member.Status.IsDead);
+			Assert.Equal(1, member.Status[BattleTests.HP].GetValue());
+			Assert.Equal(5, member.Status[BattleTests.EXP].GetValue());
+			Assert.Equal(5, player.Status[BattleTests.EXP].GetValue());
+			Assert.Equal(0, escaped.Status[BattleTests.EXP].GetValue());
+		}
 	}
 }
