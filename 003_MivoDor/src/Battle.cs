@@ -212,12 +212,19 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the current turn of the battle.
+		/// Gets the current turn of the battle; passed turns count down the temporary grid cell events.
 		/// </summary>
 		public int Turn
 		{
 			get { return this.turn; }
-			set { this.turn = value; }
+			set
+			{
+				if(this.turn > 0 && value > this.turn)
+				{
+					this.TickCellEvents(EndAfter.Turn, value - this.turn);
+				}
+				this.turn = value;
+			}
 		}
 
 		/// <summary>
@@ -869,13 +876,22 @@ namespace MivoDor
 		************************************************************************************************/
 
 		/// <summary>
-		/// Runs the battle each frame.
+		/// Runs the battle each frame; the passed time counts down the temporary grid cell events.
 		/// </summary>
 		public void Tick()
 		{
 			if(this.running && this.system != null)
 			{
 				this.system.Tick(Time.deltaTime);
+				this.TickCellEvents(EndAfter.Time, Time.deltaTime);
+			}
+		}
+
+		private void TickCellEvents(EndAfter type, float value)
+		{
+			for(int i = 0; this.grid != null && i < this.grid.Cells.Count; i++)
+			{
+				this.grid.Cells[i].TickTemporaryCellEvents(type, value);
 			}
 		}
 

@@ -139,10 +139,10 @@ namespace MivoDor.Tests
 		}
 
 		/// <summary>
-		/// A grid battle (4 x 2 cells, the player's move range 3) started by a battle component; the
-		/// battle menu holds the attack, move, examine and orientation commands.
+		/// A grid battle (the player's move range 3) started by a battle component; the battle menu
+		/// holds the attack, move, examine and orientation commands.
 		/// </summary>
-		private static BattleGridComponent GridBattle(out Combatant player)
+		private static BattleGridComponent GridBattle(out Combatant player, int width, int length)
 		{
 			Combatant enemy = BattleTests.SetUp(30, 5);
 			player = ORK.Game.ActiveGroup.Leader;
@@ -165,8 +165,8 @@ namespace MivoDor.Tests
 				ArrayHelper.Add(ref battleMenu.menuItem, item);
 			}
 			BattleGridComponent grid = new GameObject("Grid").AddComponent<BattleGridComponent>();
-			grid.width = 4;
-			grid.length = 2;
+			grid.width = width;
+			grid.length = length;
 			grid.playerDeploymentColumns = 1;
 			grid.enemyDeploymentColumns = 1;
 			grid.CreateCells();
@@ -195,7 +195,7 @@ namespace MivoDor.Tests
 		public void OnAGridTheHeroMovesToAChosenReachableCell()
 		{
 			Combatant player;
-			BattleGridComponent grid = BattleFlowTests.GridBattle(out player);
+			BattleGridComponent grid = BattleFlowTests.GridBattle(out player, 4, 2);
 			BattleMenuCall menu = player.Battle.BattleMenu;
 			BattleGridCellComponent start = player.Grid.Cell;
 
@@ -223,7 +223,7 @@ namespace MivoDor.Tests
 		public void OnAGridTheHeroExaminesCellsAndTurns()
 		{
 			Combatant player;
-			BattleGridComponent grid = BattleFlowTests.GridBattle(out player);
+			BattleGridComponent grid = BattleFlowTests.GridBattle(out player, 4, 2);
 			BattleMenuCall menu = player.Battle.BattleMenu;
 			Combatant enemy = ORK.Battle.Combatants.Find(c => c != player);
 			ORK.BattleSystem.gridSettings.examine.cellInfo.infoText[0] = "Cell of %cn";
@@ -327,6 +327,26 @@ namespace MivoDor.Tests
 			Assert.Equal(5, member.Status[BattleTests.EXP].GetValue());
 			Assert.Equal(5, player.Status[BattleTests.EXP].GetValue());
 			Assert.Equal(0, escaped.Status[BattleTests.EXP].GetValue());
+		}
+
+		[Fact]
+		public void TemporaryCellEventsExpireAfterTheirTimeOrTurns()
+		{
+			Combatant player;
+			BattleGridComponent grid = BattleFlowTests.GridBattle(out player, 2, 1);
+			BattleGridCellComponent cell = player.Grid.Cell;
+			cell.AddTemporaryCellEvent(new TemporaryGridCellEvent("turn", new GridCellEvent(), EndAfter.Turn, 1));
+			cell.AddTemporaryCellEvent(new TemporaryGridCellEvent("time", new GridCellEvent(), EndAfter.Time, 0.5f));
+			cell.AddTemporaryCellEvent(new TemporaryGridCellEvent("kept", new GridCellEvent(), EndAfter.None, -1));
+
+			TestGame.Frames(31);
+			Assert.False(cell.HasTemporaryCellEvent("time"));
+			Assert.True(cell.HasTemporaryCellEvent("turn"));
+			BattleFlowTests.Attack(player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(2, ORK.Battle.Turn);
+			Assert.False(cell.HasTemporaryCellEvent("turn"));
+			Assert.True(cell.HasTemporaryCellEvent("kept"));
 		}
 	}
 }

@@ -322,6 +322,16 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
+		/// Counts down the remove time or turns of the temporary cell events, the expired ones are removed.
+		/// </summary>
+		/// <param name="type">The passed kind (time or turn).</param>
+		/// <param name="value">The passed time or turns.</param>
+		public void TickTemporaryCellEvents(EndAfter type, float value)
+		{
+			this.temporaryEvents.RemoveAll(e => e.Tick(type, value));
+		}
+
+		/// <summary>
 		/// Removes all temporary cell events.
 		/// </summary>
 		public void ClearTemporaryCellEvents()
