@@ -56,6 +56,8 @@ namespace MivoDor
 
 		private BattleGridComponent grid;
 
+		private GameObject cameraLook;
+
 		/// <summary>
 		/// The combatant the cursor is over (target selection).
 		/// </summary>
@@ -884,6 +886,23 @@ namespace MivoDor
 			{
 				this.system.Tick(Time.deltaTime);
 				this.TickCellEvents(EndAfter.Time, Time.deltaTime);
+				this.LookAtLatestDamage();
+			}
+		}
+
+		// the battle camera: the camera controls follow the center of the latest damage's user and target
+		private void LookAtLatestDamage()
+		{
+			Transform target = this.cameraSettings.LatestDamageTarget;
+			if(!this.cameraSettings.IsNone && target != null)
+			{
+				Transform user = this.cameraSettings.LatestDamageUser;
+				if(this.cameraLook == null)
+				{
+					this.cameraLook = new GameObject("BattleCamera");
+				}
+				this.cameraLook.transform.position = user != null ? (user.position + target.position) / 2 : target.position;
+				ORK.Control.SetCameraControlTarget(this.cameraLook, null);
 			}
 		}
 
@@ -1031,6 +1050,16 @@ namespace MivoDor
 			}
 			this.system = null;
 			this.grid = null;
+			this.cameraSettings.SetLatestDamage(null, null);
+			if(this.cameraLook != null)
+			{
+				if(ORK.Control.CameraControlTarget == this.cameraLook)
+				{
+					ORK.Control.SetCameraControlTarget(null, null);
+				}
+				UnityWrapper.Destroy(this.cameraLook);
+				this.cameraLook = null;
+			}
 			if(this.BattleEnded != null)
 			{
 				this.BattleEnded();

@@ -90,12 +90,11 @@ namespace MivoDor.Tests
 			Assert.False(player.Status.IsDead);
 		}
 
-		[Fact]
-		public void AUsedUpItemIsNoLongerOffered()
+		/// <summary>
+		/// One piece of item 2 in the battle menu's second entry (shortcut slot 1).
+		/// </summary>
+		private static void ItemSlot(Combatant player)
 		{
-			Combatant enemy = BattleTests.SetUp(30, 5);
-			Combatant player = ORK.Game.ActiveGroup.Leader;
-			BattleFlowTests.Keys();
 			BattleMenuItem itemSlot = new BattleMenuItem();
 			itemSlot.settings = new ShortcutSlotBattleMenuItem();
 			((ShortcutSlotBattleMenuItem)itemSlot.settings).slot.index = 1;
@@ -103,6 +102,15 @@ namespace MivoDor.Tests
 			battleMenu.menuItem = new BattleMenuItem[] { battleMenu.menuItem[0], itemSlot };
 			player.Inventory.Add(new ItemShortcut(2, 1), false, false, false);
 			new ShortcutSlot { index = 1 }.SetShortcut(player, player.Inventory.Items.Get(2));
+		}
+
+		[Fact]
+		public void AUsedUpItemIsNoLongerOffered()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			BattleFlowTests.ItemSlot(player);
 			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Equal(2, player.Battle.BattleMenu.Items.Count);
@@ -347,6 +355,29 @@ namespace MivoDor.Tests
 			Assert.Equal(2, ORK.Battle.Turn);
 			Assert.False(cell.HasTemporaryCellEvent("turn"));
 			Assert.True(cell.HasTemporaryCellEvent("kept"));
+		}
+
+		[Fact]
+		public void TheBattleCameraLooksAtTheLatestDamage()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			ORK.Game.PlayerHandler.SpawnPlayer(new Vector3(-4, 0, 0), false, 0, false, Vector3.one);
+			BattleFlowTests.ItemSlot(player);
+			ORK.BattleCamera.useBattleCamera = true;
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Null(ORK.Control.CameraControlTarget);
+
+			BattleFlowTests.Choose(1);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.NotNull(ORK.Control.CameraControlTarget);
+			Assert.Equal((player.GameObject.transform.position + target.GameObject.transform.position) / 2,
+				ORK.Control.CameraControlTarget.transform.position);
+			ORK.Battle.Escape();
+			Assert.Null(ORK.Control.CameraControlTarget);
 		}
 	}
 }
