@@ -379,5 +379,43 @@ namespace MivoDor.Tests
 			ORK.Battle.Escape();
 			Assert.Null(ORK.Control.CameraControlTarget);
 		}
+
+		/// <summary>
+		/// One spot at x = offset + index (index 0 standard, 1 player advantage, 2 enemy advantage).
+		/// </summary>
+		private static GameObject[] Spots(float offset, int index)
+		{
+			GameObject spot = new GameObject("Spot");
+			spot.transform.position = new Vector3(offset + index, 0, 0);
+			return new GameObject[] { spot };
+		}
+
+		[Theory]
+		[InlineData(true, 1)]
+		[InlineData(false, 2)]
+		public void TheAdvantageChancesChooseTheBattleSpots(bool playerAdvantage, int index)
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			BattleComponent component = BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1);
+			component.ownSpots = true;
+			component.playerSpot = BattleFlowTests.Spots(0, 0);
+			component.playerSpotPA = BattleFlowTests.Spots(0, 1);
+			component.playerSpotEA = BattleFlowTests.Spots(0, 2);
+			component.enemySpot = BattleFlowTests.Spots(10, 0);
+			component.enemySpotPA = BattleFlowTests.Spots(10, 1);
+			component.enemySpotEA = BattleFlowTests.Spots(10, 2);
+			component.enablePA = playerAdvantage;
+			component.overridePAChance = true;
+			component.paChance = 100;
+			component.overrideEAChance = true;
+			component.eaChance = 100;
+
+			Assert.True(component.Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.Equal(index, player.GameObject.transform.position.x);
+			Assert.Equal(10 + index, target.GameObject.transform.position.x);
+		}
 	}
 }

@@ -250,13 +250,14 @@ namespace MivoDor.Behaviours
 				}
 				return false;
 			}
-			this.PlaceCombatants(enemies);
+			List<Combatant> created = new List<Combatant>(enemies);
 			if(!this.useDefaultAutoJoin && this.autoJoin != null)
 			{
 				enemies.AddRange(this.autoJoin.GetJoining(this.transform.position));
 			}
 			if(this.StartBattle(enemies))
 			{
+				this.PlaceCombatants(created);
 				if(GridUseBattleType.NoGrid != this.gridUseType)
 				{
 					ORK.Battle.Grid = GridUseBattleType.NearestGrid == this.gridUseType ?
@@ -340,25 +341,52 @@ namespace MivoDor.Behaviours
 			return list;
 		}
 
-		private void PlaceCombatants(List<Combatant> enemies)
+		/// <summary>
+		/// Places the combatants of the battle at the own spots of their side (player group,
+		/// allies, enemies) and of the advantage rolled by the advantage chances; the created
+		/// combatants look at the player.
+		/// </summary>
+		private void PlaceCombatants(List<Combatant> created)
 		{
 			GameObject player = ORK.Game.GetPlayer();
-			for(int i = 0; i < enemies.Count; i++)
+			bool playerAdvantage = this.enablePA && this.overridePAChance && ORK.GameSettings.CheckRandom(this.paChance);
+			bool enemyAdvantage = !playerAdvantage && this.enableEA && this.overrideEAChance &&
+				ORK.GameSettings.CheckRandom(this.eaChance);
+			if(this.ownSpots)
 			{
-				GameObject gameObject = enemies[i].GameObject;
+				GameObject[][] spots = playerAdvantage ? new GameObject[][] { this.playerSpotPA, this.allySpotPA, this.enemySpotPA } :
+					enemyAdvantage ? new GameObject[][] { this.playerSpotEA, this.allySpotEA, this.enemySpotEA } :
+					new GameObject[][] { this.playerSpot, this.allySpot, this.enemySpot };
+				GameObject[][] standard = new GameObject[][] { this.playerSpot, this.allySpot, this.enemySpot };
+				int[] index = new int[3];
+				for(int i = 0; i < ORK.Battle.Combatants.Count; i++)
+				{
+					Combatant combatant = ORK.Battle.Combatants[i];
+					int side = combatant.Group == ORK.Game.ActiveGroup ? 0 :
+						(combatant.IsEnemy(ORK.Game.ActiveGroup.Leader) ? 2 : 1);
+					int n = index[side]++;
+					GameObject spot = n < spots[side].Length && spots[side][n] != null ? spots[side][n] :
+						(n < standard[side].Length ? standard[side][n] : null);
+					if(spot != null)
+					{
+						combatant.Object.BattleSpot = spot;
+						if(combatant.GameObject != null)
+						{
+							combatant.GameObject.transform.position = spot.transform.position;
+							combatant.GameObject.transform.rotation = spot.transform.rotation;
+						}
+					}
+				}
+				ORK.Game.Combatants.SpawnBattle();
+			}
+			for(int i = 0; this.setLooks && player != null && i < created.Count; i++)
+			{
+				GameObject gameObject = created[i].GameObject;
 				if(gameObject != null)
 				{
-					if(this.ownSpots && i < this.enemySpot.Length && this.enemySpot[i] != null)
-					{
-						gameObject.transform.position = this.enemySpot[i].transform.position;
-						gameObject.transform.rotation = this.enemySpot[i].transform.rotation;
-					}
-					if(this.setLooks && player != null)
-					{
-						Vector3 position = player.transform.position;
-						position.y = gameObject.transform.position.y;
-						gameObject.transform.LookAt(position);
-					}
+					Vector3 position = player.transform.position;
+					position.y = gameObject.transform.position.y;
+					gameObject.transform.LookAt(position);
 				}
 			}
 		}
