@@ -29,6 +29,21 @@ namespace MivoDor
 		public ActionCost defaultActionCostSetting = new ActionCost();
 
 		/// <summary>
+		/// A combatant's turn lasts its action time.
+		/// </summary>
+		[ORKEditorHelp("Use Action Time", "A combatant has a time to choose and use its actions in a turn, " +
+			"the turn ends when the time is up.", "")]
+		[ORKEditorInfo(separator = true)]
+		public bool useActionTime = false;
+
+		/// <summary>
+		/// The action time of a combatant's turn.
+		/// </summary>
+		[ORKEditorHelp("Action Time (s)", "The time in seconds a combatant has in a turn.", "")]
+		[ORKEditorLayout("useActionTime", true, endCheckGroup = true)]
+		public FloatValue actionTime = new FloatValue(10);
+
+		/// <summary>
 		/// Creates the settings.
 		/// </summary>
 		public ActionsPerTurnSettings()
@@ -43,6 +58,16 @@ namespace MivoDor
 		public float GetActionsPerTurn(Combatant combatant)
 		{
 			return this.actionsPerTurn.GetValue(combatant, combatant, null, null);
+		}
+
+		/// <summary>
+		/// Gets the action time of a combatant's turn.
+		/// </summary>
+		/// <returns>The action time, 0 if the turn has no action time.</returns>
+		/// <param name="combatant">The combatant.</param>
+		public float GetActionTime(Combatant combatant)
+		{
+			return this.useActionTime ? this.actionTime.GetValue(combatant, combatant, null, null) : 0;
 		}
 	}
 }

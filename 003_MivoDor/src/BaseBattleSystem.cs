@@ -91,6 +91,16 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the action time a combatant has in its turn.
+		/// </summary>
+		/// <returns>The action time, 0 if the turn has no action time.</returns>
+		/// <param name="user">The combatant.</param>
+		public virtual float GetActionTime(Combatant user)
+		{
+			return 0;
+		}
+
+		/// <summary>
 		/// Checks if the player's control map is used in this battle system.
 		/// </summary>
 		/// <returns><c>true</c> if the control map is used.</returns>

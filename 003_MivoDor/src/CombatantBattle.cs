@@ -233,7 +233,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The remaining action time of the combatant's turn.
+		/// The remaining action time of the combatant's turn (0 without action time).
 		/// </summary>
 		public float ActionTime
 		{
@@ -436,6 +436,7 @@ namespace MivoDor
 		/// </summary>
 		public void TurnEnd()
 		{
+			this.ActionTime = 0;
 			for(int i = this.useBlocks.Count - 1; i >= 0; i--)
 			{
 				if(EndAfter.Turn == this.useBlocks[i].EndAfter && this.useBlocks[i].Reduce(1))
@@ -454,12 +455,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Starts the combatant's turn: status effects and use counts are updated, then the turn
-		/// start events run.
+		/// Starts the combatant's turn: the action time of the battle system starts, status effects
+		/// and use counts are updated, then the turn start events run.
 		/// </summary>
 		/// <param name="finished">Called when the turn start events finished (at once without events).</param>
 		public void TurnStart(Notify finished)
 		{
+			this.actionTimeMax = ORK.Battle.System != null ? ORK.Battle.System.GetActionTime(this.owner) : 0;
+			this.ActionTime = this.actionTimeMax;
 			this.owner.Status.Effects.TurnCheck(true);
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.TurnStart);
 			FactionEventSetting events = this.owner.Setting.eventSettings.TurnStartEvents;
@@ -520,7 +523,8 @@ namespace MivoDor
 		#endregion
 
 		/// <summary>
-		/// Updates the delay time and time based reuse blocks.
+		/// Updates the delay time, time based reuse blocks and the action time: when it's up, the
+		/// turn ends (after the action in use).
 		/// </summary>
 		/// <param name="time">The game time since the last tick.</param>
 		/// <param name="battleTime">The battle time since the last tick.</param>
@@ -531,6 +535,22 @@ namespace MivoDor
 			if(this.delayTime > 0)
 			{
 				this.delayTime -= t;
+			}
+			if(this.inBattle && this.actionTime > 0)
+			{
+				this.ActionTime = Mathf.Max(this.actionTime - battleTime, 0);
+				if(this.actionTime <= 0)
+				{
+					if(CombatantActions.ActionStateType.None == this.owner.Actions.ActionState ||
+						CombatantActions.ActionStateType.Choosing == this.owner.Actions.ActionState)
+					{
+						this.EndTurnCommand(true);
+					}
+					else
+					{
+						this.UsedActionBar = this.actionBar;
+					}
+				}
 			}
 			bool changed = false;
 			for(int i = this.useBlocks.Count - 1; i >= 0; i--)

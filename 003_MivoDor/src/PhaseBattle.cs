@@ -34,6 +34,16 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Gets the action time of a combatant's turn from the actions per turn settings.
+		/// </summary>
+		/// <returns>The action time, 0 if the turn has no action time.</returns>
+		/// <param name="user">The combatant.</param>
+		public override float GetActionTime(Combatant user)
+		{
+			return this.actionsPerTurn.GetActionTime(user);
+		}
+
+		/// <summary>
 		/// Starts the battle with the player group's phase.
 		/// </summary>
 		/// <param name="combatants">The combatants.</param>

@@ -417,5 +417,27 @@ namespace MivoDor.Tests
 			Assert.Equal(index, player.GameObject.transform.position.x);
 			Assert.Equal(10 + index, target.GameObject.transform.position.x);
 		}
+
+		[Fact]
+		public void TheTurnLastsTheActionTime()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.BattleSystem.turnBased.actionsPerTurn.useActionTime = true;
+			ORK.BattleSystem.turnBased.actionsPerTurn.actionTime = new FloatValue(2);
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(2, player.Battle.ActionTimeMax);
+
+			TestGame.Frames(60);
+			Assert.Equal(1, player.Battle.ActionTime, 1);
+			Assert.True(player.Battle.BattleMenu.IsOpen);
+			TestGame.Frames(61);
+			Assert.False(player.Battle.BattleMenu.IsOpen);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(45, player.Status[BattleTests.HP].GetValue());
+			Assert.Equal(50, target.Status[BattleTests.HP].GetValue());
+		}
 	}
 }
