@@ -56,6 +56,8 @@ namespace MivoDor
 
 		private BattleGridComponent grid;
 
+		private GameObject cameraLook;
+
 		/// <summary>
 		/// The combatant the cursor is over (target selection).
 		/// </summary>
@@ -212,12 +214,19 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the current turn of the battle.
+		/// Gets the current turn of the battle; passed turns count down the temporary grid cell events.
 		/// </summary>
 		public int Turn
 		{
 			get { return this.turn; }
-			set { this.turn = value; }
+			set
+			{
+				if(this.turn > 0 && value > this.turn)
+				{
+					this.TickCellEvents(EndAfter.Turn, value - this.turn);
+				}
+				this.turn = value;
+			}
 		}
 
 		/// <summary>
@@ -429,6 +438,7 @@ namespace MivoDor
 			{
 				this.combatants.Add(combatant);
 				combatant.Battle.StartBattle();
+				ORK.Game.Bestiary.Encounter(combatant);
 				if(this.CombatantJoined != null)
 				{
 					this.CombatantJoined(combatant);
@@ -815,26 +825,36 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Applies the revive bonus of the battle settings to a combatant revived after battle.
+		/// Revives a dead member of the player group after battle, if the battle settings revive:
+		/// its status values at their death value are set one off it.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void ReviveBonus(Combatant combatant)
 		{
 			if(combatant != null && this.settings != null && this.settings.reviveAfterBattle &&
-				combatant.Status.IsDead)
+				combatant.Group == ORK.Game.ActiveGroup && combatant.Status.IsDead)
 			{
 				combatant.Status.DeathState = CombatantDeathState.Alive;
+				for(int i = 0; i < combatant.Status.Count; i++)
+				{
+					StatusValue value = combatant.Status[i];
+					if(value.IsDead())
+					{
+						value.SetValue(StatusValueDeathType.OnMaximum == value.Setting.deathOn ?
+							value.GetMaxValue() - 1 : value.GetMinValue() + 1, false, true, false, false, null);
+					}
+				}
 			}
 		}
 
 		/// <summary>
-		/// Applies the battle end bonus of the battle settings to a combatant.
+		/// Applies the battle end bonus of the battle settings to a living member of the player group.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public void EndBonus(Combatant combatant)
 		{
 			if(combatant != null && this.settings != null && this.settings.endBonus != null &&
-				!combatant.Status.IsDead)
+				combatant.Group == ORK.Game.ActiveGroup && !combatant.Status.IsDead)
 			{
 				this.settings.endBonus.Use(combatant, combatant, null, 1, 1, null, null, false, null, null, null);
 			}
@@ -858,13 +878,39 @@ namespace MivoDor
 		************************************************************************************************/
 
 		/// <summary>
-		/// Runs the battle each frame.
+		/// Runs the battle each frame; the passed time counts down the temporary grid cell events.
 		/// </summary>
 		public void Tick()
 		{
 			if(this.running && this.system != null)
 			{
 				this.system.Tick(Time.deltaTime);
+				this.TickCellEvents(EndAfter.Time, Time.deltaTime);
+				this.LookAtLatestDamage();
+			}
+		}
+
+		// the battle camera: the camera controls follow the center of the latest damage's user and target
+		private void LookAtLatestDamage()
+		{
+			Transform target = this.cameraSettings.LatestDamageTarget;
+			if(!this.cameraSettings.IsNone && target != null)
+			{
+				Transform user = this.cameraSettings.LatestDamageUser;
+				if(this.cameraLook == null)
+				{
+					this.cameraLook = new GameObject("BattleCamera");
+				}
+				this.cameraLook.transform.position = user != null ? (user.position + target.position) / 2 : target.position;
+				ORK.Control.SetCameraControlTarget(this.cameraLook, null);
+			}
+		}
+
+		private void TickCellEvents(EndAfter type, float value)
+		{
+			for(int i = 0; this.grid != null && i < this.grid.Cells.Count; i++)
+			{
+				this.grid.Cells[i].TickTemporaryCellEvents(type, value);
 			}
 		}
 
@@ -1004,6 +1050,16 @@ namespace MivoDor
 			}
 			this.system = null;
 			this.grid = null;
+			this.cameraSettings.SetLatestDamage(null, null);
+			if(this.cameraLook != null)
+			{
+				if(ORK.Control.CameraControlTarget == this.cameraLook)
+				{
+					ORK.Control.SetCameraControlTarget(null, null);
+				}
+				UnityWrapper.Destroy(this.cameraLook);
+				this.cameraLook = null;
+			}
 			if(this.BattleEnded != null)
 			{
 				this.BattleEnded();
