@@ -353,6 +353,7 @@ namespace MivoDor
 			{
 				ts = this.GetTargetsWithAffectRange(AffectRangeType.Calculation, level.targetSettings, ts);
 			}
+			this.SetLatestDamage(ts);
 			if(level != null && this.user != null && !this.user.Status.IsDead &&
 				ts.Count > 0 && ts[0] != null)
 			{

@@ -384,6 +384,33 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// Sets the battle camera's latest damage to the user and the targets.
+		/// </summary>
+		/// <param name="ts">The targets.</param>
+		protected void SetLatestDamage(List<Combatant> ts)
+		{
+			if (!this.blockBattleCamera && ORK.Battle.CameraSettings.IsNone == false &&
+				!ORK.Battle.CameraSettings.latestDamageActionBlock.IsBlocked(this))
+			{
+				// One target focuses the camera on it, several on their group center. A single
+				// null target or one without a GameObject leaves the camera unchanged.
+				if (ts.Count == 1 && ts[0] != null && 
+				    ts[0].GameObject != null)
+				{	
+					ORK.Battle.CameraSettings.SetLatestDamage(
+						this.user.GameObject != null ? this.user.GameObject.transform : null,
+						ts[0].GameObject.transform);
+				}
+				else if (ts.Count > 1)
+				{
+					ORK.Battle.CameraSettings.SetLatestDamage(
+						(this.user.GameObject != null ? this.user.GameObject.transform : null),
+						ORK.Battle.GetGroupCenter(ts).transform);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Gets the targets inside the affect range of the targets, if the affect range is used at
 		/// the given time.
 		/// </summary>

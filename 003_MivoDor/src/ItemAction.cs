@@ -486,25 +486,7 @@ namespace MivoDor
 		{
 			ts = this.GetTargetsWithAffectRange(AffectRangeType.Calculation, this.item.Setting.targetSettings, ts);
 			
-			if (!this.blockBattleCamera && ORK.Battle.CameraSettings.IsNone == false &&
-				!ORK.Battle.CameraSettings.latestDamageActionBlock.IsBlocked(this))
-			{
-				// One target focuses the camera on it, several on their group center. A single
-				// null target or one without a GameObject leaves the camera unchanged.
-				if (ts.Count == 1 && ts[0] != null && 
-				    ts[0].GameObject != null)
-				{	
-					ORK.Battle.CameraSettings.SetLatestDamage(
-						this.user.GameObject != null ? this.user.GameObject.transform : null,
-						ts[0].GameObject.transform);
-				}
-				else if (ts.Count > 1)
-				{
-					ORK.Battle.CameraSettings.SetLatestDamage(
-						(this.user.GameObject != null ? this.user.GameObject.transform : null),
-						ORK.Battle.GetGroupCenter(ts).transform);
-				}
-			}
+			this.SetLatestDamage(ts);
 			
 			if (this.user != null && (!this.user.Status.IsDead || this.item.Setting.allowDeadUser) &&
 			    ts.Count > 0 && ts[0] != null)

@@ -364,15 +364,13 @@ namespace MivoDor.Tests
 			Combatant player = ORK.Game.ActiveGroup.Leader;
 			BattleFlowTests.Keys();
 			ORK.Game.PlayerHandler.SpawnPlayer(new Vector3(-4, 0, 0), false, 0, false, Vector3.one);
-			BattleFlowTests.ItemSlot(player);
 			ORK.BattleCamera.useBattleCamera = true;
 			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
 			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Null(ORK.Control.CameraControlTarget);
 
-			BattleFlowTests.Choose(1);
-			BattleFlowTests.Press(KeyCode.Return);
+			BattleFlowTests.Attack(player);
 			Assert.NotNull(ORK.Control.CameraControlTarget);
 			Assert.Equal((player.GameObject.transform.position + target.GameObject.transform.position) / 2,
 				ORK.Control.CameraControlTarget.transform.position);
