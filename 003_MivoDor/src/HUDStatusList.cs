@@ -1,4 +1,5 @@
 using UnityEngine;
+using MivoDor.UI;
 
 namespace MivoDor
 {
@@ -15,8 +16,17 @@ namespace MivoDor
 			"- No: Only the selected value.\n- All: All values.", "")]
 		public StatusValueListType listValues = StatusValueListType.No;
 
-		[ORKEditorHelp("List", "A list of values is displayed.", "")]
+		[ORKEditorHelp("Attribute", "The attack attribute ('Attribute' elements) or defence attribute " +
+			"('Defend' and 'Resistance' elements) that is displayed.", "")]
+		public int attributeID = 0;
+
+		[ORKEditorHelp("List", "A list of values is displayed (all sub-attributes of the attribute, " +
+			"or all defence attributes for 'Resistance' elements).", "")]
 		public bool list = false;
+
+		[ORKEditorHelp("Sub-Attribute", "The sub-attribute that is displayed when no list is displayed.", "")]
+		[ORKEditorLayout("list", false, endCheckGroup = true)]
+		public int subID = 0;
 
 		[ORKEditorHelp("Only One", "Only one entry is displayed.", "")]
 		public bool one = false;
@@ -47,8 +57,14 @@ namespace MivoDor
 		[ORKEditorLayout("useBar", true, endCheckGroup = true, autoInit = true)]
 		public ValueBar bar;
 
-		[ORKEditorInfo("Text", "The text of an entry.", "", endFoldout = true)]
+		[ORKEditorInfo("Text", "The text of an entry.\n" +
+			"%cn = combatant name, %n = name, % = value, %m = maximum value", "", endFoldout = true)]
 		public StatusTextHUD text = new StatusTextHUD("%n: %");
+
+		[ORKEditorArray(false, "Add Effect Label", "Adds a label to each status effect's cell ('Effect' elements).", "",
+			"Remove", "Removes this label.", "", isMove = true, isCopy = true, foldout = true,
+			foldoutText = new string[] {"Effect Label", "A text or bar of a status effect.", ""})]
+		public StatusEffectLabel[] effectLabel = new StatusEffectLabel[0];
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.HUDStatusList"/> class.

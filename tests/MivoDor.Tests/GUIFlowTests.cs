@@ -50,16 +50,6 @@ namespace MivoDor.Tests
 			return ORK.GUI.Focus.Content;
 		}
 
-		private static List<string> ShownTexts()
-		{
-			List<string> list = new List<string>();
-			foreach(UnityEngine.UI.Text text in ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false))
-			{
-				list.Add(text.text);
-			}
-			return list;
-		}
-
 		[Fact]
 		public void OneKeyPressAnswersOneBox()
 		{
@@ -128,9 +118,68 @@ namespace MivoDor.Tests
 
 			screen.Show();
 			TestGame.Frames(2);
-			List<string> shown = GUIFlowTests.ShownTexts();
+			List<string> shown = HUDTests.ShownTexts();
 			Assert.Contains(leader.GetName() + " level 1", shown);
 			Assert.Contains("HP: " + leader.Status[2].GetValue(), shown);
+		}
+
+		private static HUDStatus Element(HUDStatusType type, string text)
+		{
+			HUDStatus element = new HUDStatus();
+			element.type = type;
+			HUDStatusList values = new HUDStatusList();
+			values.text.text[0] = text;
+			element.status = element.atkAttr = element.defAttr = element.defID =
+				element.effect = element.timebar = element.shortcut = values;
+			return element;
+		}
+
+		[Fact]
+		public void EachHUDElementKindShowsItsValues()
+		{
+			TestGame.Start();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ORK.AttackAttributes.Get(ORK.AttackAttributes.Add()).attribute[0].languageInfo[0].name = "Fire";
+			DefenceAttributeSetting race = ORK.DefenceAttributes.Get(ORK.DefenceAttributes.Add());
+			race.languageInfo[0].name = "Race";
+			race.attribute[0].languageInfo[0].name = "Human";
+			ORK.StatusEffects.Get(ORK.StatusEffects.Add()).languageInfo[0].name = "Poison";
+			ORK.Game.NewGame(false);
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			leader.Status.Effects.Add(0, leader, null, false, false, null);
+			leader.Battle.ActionBar = 30;
+			leader.Shortcuts.GetList(-1)[0] = new ItemShortcut(0, 1);
+
+			CombatantHUDSetting combatant = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			combatant.player = true;
+			HUDStatus effect = GUIFlowTests.Element(HUDStatusType.Effect, "");
+			effect.effect.effectLabel = new StatusEffectLabel[] { new StatusEffectLabel() };
+			effect.effect.effectLabel[0].text.text[0] = "%n!";
+			HUDStatus button = GUIFlowTests.Element(HUDStatusType.Button, "");
+			button.slots = 1;
+			button.slotLayout = new ShortcutSlotLayout();
+			button.slotLayout.assigned.label = new ShortcutSlotLabel[] { new ShortcutSlotLabel() };
+			button.slotLayout.assigned.label[0].text.text[0] = "[%n]";
+			HUDStatus status = GUIFlowTests.Element(HUDStatusType.Status, "%cn %n %/%m");
+			status.status.statusID = 2;
+			combatant.element = new HUDStatus[] { status, effect, button,
+				GUIFlowTests.Element(HUDStatusType.Attribute, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.Defend, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.Resistance, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.TimeBar, "ATB %") };
+			ORK.GUI.RecreateHUDs();
+			TestGame.Frames(3);
+
+			List<string> shown = HUDTests.ShownTexts();
+			int hp = leader.Status[2].GetValue();
+			Assert.Contains(leader.GetName() + " HP " + hp + "/" + leader.Status[1].GetValue(), shown);
+			Assert.Contains("Poison!", shown);
+			Assert.Contains("[Potion]", shown);
+			Assert.Contains("Fire: " + leader.Status.GetAttackAttribute(0).GetValue(0), shown);
+			Assert.Contains("Human: " + leader.Status.GetDefenceAttribute(0).GetValue(0), shown);
+			Assert.Contains("Race: Human", shown);
+			Assert.Contains("ATB 30.0", shown);
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace MivoDor.Tests
 {
 	public class HUDTests
 	{
-		private static HUDSetting AddHUD(HUDType type)
+		internal static HUDSetting AddHUD(HUDType type)
 		{
 			HUDSetting hud = ORK.HUDs.Get(ORK.HUDs.Add());
 			hud.type = type;
@@ -15,7 +15,7 @@ namespace MivoDor.Tests
 			return hud;
 		}
 
-		private static List<string> ShownTexts()
+		internal static List<string> ShownTexts()
 		{
 			List<string> list = new List<string>();
 			foreach(UnityEngine.UI.Text text in ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false))

@@ -53,6 +53,17 @@ namespace MivoDor.UI
 		[ORKEditorLayout(endCheckGroup = true, autoInit = true)]
 		public PortraitPosition portrait;
 
+		[ORKEditorHelp("Slots", "The number of slots of the combatant's current shortcut list that are displayed.", "")]
+		[ORKEditorLayout("type", HUDStatusType.Button)]
+		public int slots = 10;
+
+		[ORKEditorInfo("Shortcut Settings", "The display of unusable shortcuts.", "", endFoldout = true)]
+		public ShortcutHUD shortcutSettings = new ShortcutHUD();
+
+		[ORKEditorInfo("Slot Layout", "Define how the shortcut slots are displayed.", "", endFoldout = true)]
+		[ORKEditorLayout(endCheckGroup = true, autoInit = true)]
+		public ShortcutSlotLayout slotLayout;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.UI.HUDStatus"/> class.
 		/// </summary>
@@ -143,6 +154,17 @@ namespace MivoDor.UI
 					{
 						combatant.Inventory.Changed += notify;
 					}
+					else if(HUDStatusType.Effect == element[i].type)
+					{
+						for(int j = 0; j < element[i].effect.effectLabel.Length; j++)
+						{
+							element[i].effect.effectLabel[j].RegisterChanges(combatant, notify);
+						}
+					}
+					else if(HUDStatusType.Button == element[i].type && element[i].slotLayout != null)
+					{
+						element[i].slotLayout.RegisterChanges(combatant, notify);
+					}
 				}
 			}
 		}
@@ -162,6 +184,17 @@ namespace MivoDor.UI
 					if(HUDStatusType.InventorySpace == element[i].type)
 					{
 						combatant.Inventory.Changed -= notify;
+					}
+					else if(HUDStatusType.Effect == element[i].type)
+					{
+						for(int j = 0; j < element[i].effect.effectLabel.Length; j++)
+						{
+							element[i].effect.effectLabel[j].UnregisterChanges(combatant, notify);
+						}
+					}
+					else if(HUDStatusType.Button == element[i].type && element[i].slotLayout != null)
+					{
+						element[i].slotLayout.UnregisterChanges(combatant, notify);
 					}
 				}
 			}
@@ -271,19 +304,145 @@ namespace MivoDor.UI
 			else if(HUDStatusType.InventorySpace == this.type)
 			{
 				this.AddText(box, label, bounds, this.invSpace, combatant,
-					this.invSpace.text.text[ORK.Game.Language]
+					this.GetText(this.invSpace, combatant)
 						.Replace("%m", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Inventory.TotalSpace))
 						.Replace("%", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Inventory.Space)),
 					combatant.Inventory.Space, 0, combatant.Inventory.TotalSpace);
 			}
-			else
+			else if(HUDStatusType.Attribute == this.type && this.atkAttr.attributeID < ORK.AttackAttributes.Count)
 			{
-				HUDStatusList values = this.Values;
-				if(values != null)
+				this.AddAttribute(box, label, bounds, this.atkAttr, combatant,
+					combatant.Status.GetAttackAttribute(this.atkAttr.attributeID),
+					ORK.AttackAttributes.GetNames(this.atkAttr.attributeID),
+					ORK.AttackAttributes.Get(this.atkAttr.attributeID).FormatValue);
+			}
+			else if(HUDStatusType.Defend == this.type && this.defAttr.attributeID < ORK.DefenceAttributes.Count)
+			{
+				this.AddAttribute(box, label, bounds, this.defAttr, combatant,
+					combatant.Status.GetDefenceAttribute(this.defAttr.attributeID),
+					ORK.DefenceAttributes.GetNames(this.defAttr.attributeID),
+					ORK.DefenceAttributes.Get(this.defAttr.attributeID).Format);
+			}
+			else if(HUDStatusType.Resistance == this.type)
+			{
+				Rect entry = this.GetEntryBounds(this.defID, bounds);
+				for(int i = 0; i < ORK.DefenceAttributes.Count; i++)
 				{
-					this.AddText(box, label, bounds, values, combatant,
-						values.text.text[ORK.Game.Language], 0, 0, 0);
+					if(this.defID.list || i == this.defID.attributeID)
+					{
+						DefAttrID id = combatant.Status.GetDefenceAttributeID(i);
+						this.AddText(box, label, entry, this.defID, combatant, this.GetText(this.defID, combatant)
+								.Replace("%n", ORK.DefenceAttributes.GetName(i))
+								.Replace("%", ORK.DefenceAttributes.GetName(i,
+									HUDStatusOrigin.Current == this.origin ? id.GetID() : id.GetPreviewID())),
+							0, 0, 0);
+						entry.x += this.defID.off.x;
+						entry.y += this.defID.off.y;
+					}
 				}
+			}
+			else if(HUDStatusType.Effect == this.type)
+			{
+				List<StatusEffect> effects = combatant.Status.Effects.GetHUDEffects();
+				Rect cell = this.GetCellBounds(this.effect, bounds);
+				for(int i = 0; i < effects.Count && (i == 0 || !this.effect.one); i++)
+				{
+					for(int j = 0; j < this.effect.effectLabel.Length; j++)
+					{
+						this.effect.effectLabel[j].Create(box, ref label, effects[i], combatant, cell, true);
+					}
+					this.NextCell(this.effect, bounds, ref cell);
+				}
+			}
+			else if(HUDStatusType.TimeBar == this.type)
+			{
+				float max = ORK.Battle.SystemSettings.activeTime.maxTimebar;
+				this.AddText(box, label, bounds, this.timebar, combatant, this.GetText(this.timebar, combatant)
+						.Replace("%n", "")
+						.Replace("%m", ORK.TextDisplaySettings.numberFormatting.FormatFloat(max))
+						.Replace("%", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Battle.ActionBar)),
+					combatant.Battle.ActionBar, 0, max);
+			}
+			else if(HUDStatusType.CastTime == this.type && combatant.Actions.IsCasting)
+			{
+				IShortcut cast = combatant.Actions.GetCastingAction().Shortcut;
+				this.AddText(box, label, bounds, this.castTime, combatant, this.GetText(this.castTime, combatant)
+						.Replace("%n", cast != null ? cast.GetName() : "")
+						.Replace("%m", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Actions.CastTimeMax))
+						.Replace("%", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Actions.CastTime)),
+					combatant.Actions.CastTime, 0, combatant.Actions.CastTimeMax);
+			}
+			else if(HUDStatusType.Button == this.type && this.slotLayout != null)
+			{
+				MivoDor.Combatants.CombatantShortcutList list = combatant.Shortcuts.GetList(-1);
+				Rect cell = this.GetCellBounds(this.shortcut, bounds);
+				for(int i = 0; i < this.slots; i++)
+				{
+					IShortcut slot = list != null ? list[i] : null;
+					label.Add(this.slotLayout.Create(this.shortcutSettings,
+						box, combatant, slot, cell, i, slot));
+					this.NextCell(this.shortcut, bounds, ref cell);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the texts and bars of the sub-attributes of an attack or defence attribute.
+		/// </summary>
+		private void AddAttribute(GUIBox box, List<BaseLabel> label, Rect bounds, HUDStatusList values,
+			Combatant combatant, AttributeValues attribute, string[] names, System.Func<float, string> format)
+		{
+			Rect entry = this.GetEntryBounds(values, bounds);
+			for(int i = 0; i < attribute.Count && i < names.Length; i++)
+			{
+				if(values.list || i == values.subID)
+				{
+					float value = HUDStatusOrigin.Current == this.origin ? attribute.GetValue(i) : attribute.GetPreviewValue(i);
+					this.AddText(box, label, entry, values, combatant, this.GetText(values, combatant)
+							.Replace("%n", names[i])
+							.Replace("%m", format(attribute.GetMaxValue()))
+							.Replace("%", format(value)),
+						value, attribute.GetMinValue(), attribute.GetMaxValue());
+					entry.x += values.off.x;
+					entry.y += values.off.y;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets the text of the element's values with the combatant's name.
+		/// </summary>
+		private string GetText(HUDStatusList values, Combatant combatant)
+		{
+			return values.text.text[ORK.Game.Language].Replace("%cn", combatant.GetName());
+		}
+
+		/// <summary>
+		/// Gets the bounds of the first list entry.
+		/// </summary>
+		private Rect GetEntryBounds(HUDStatusList values, Rect bounds)
+		{
+			return values.setSize ? new Rect(bounds.x, bounds.y, values.size.x, values.size.y) : bounds;
+		}
+
+		/// <summary>
+		/// Gets the bounds of the first cell, cells fill the rows of the element.
+		/// </summary>
+		private Rect GetCellBounds(HUDStatusList values, Rect bounds)
+		{
+			return values.setCellSize ? new Rect(bounds.x, bounds.y, values.cellSize.x, values.cellSize.y) : bounds;
+		}
+
+		/// <summary>
+		/// Moves a cell to the next one in its row, or to the next row.
+		/// </summary>
+		private void NextCell(HUDStatusList values, Rect bounds, ref Rect cell)
+		{
+			cell.x += cell.width + values.spacing.x;
+			if(cell.x + cell.width > bounds.x + bounds.width)
+			{
+				cell.x = bounds.x;
+				cell.y += cell.height + values.spacing.y;
 			}
 		}
 
@@ -297,7 +456,7 @@ namespace MivoDor.UI
 			int current = HUDStatusOrigin.Current == this.origin ?
 				value.GetDisplayValue() : value.GetPreviewValue(true);
 			this.AddText(box, label, bounds, this.status, combatant,
-				this.status.text.text[ORK.Game.Language]
+				this.GetText(this.status, combatant)
 					.Replace("%n", setting.GetName())
 					.Replace("%m", setting.FormatValue(value.GetMaxValue()))
 					.Replace("%", setting.FormatValue(current)),
@@ -316,7 +475,6 @@ namespace MivoDor.UI
 					new Rect(bounds.x, bounds.y, values.size.x, values.size.y) : bounds,
 					value, value, min, max);
 			}
-			text = text.Replace("%cn", combatant.GetName());
 			label.AddRange(new MultiContent(TextHelper.ReplaceSpecials(text,
 					values.text.useObjectVariables ? combatant.Variables : ORK.Game.Variables),
 				null, null, bounds, values.text.lineSpacing, values.text.alignment, values.text.vAlignment,
