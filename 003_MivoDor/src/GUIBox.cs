@@ -598,7 +598,8 @@ namespace MivoDor
 				{
 					if(this.uiComponent != null)
 					{
-						this.content.CreateNewUI();
+						// the content is laid out for the opened box and creates its UI with its next tick
+						this.content.NewContent = true;
 					}
 					if(this.content.ControlInterface is IChoiceOpen)
 					{

@@ -107,11 +107,12 @@ namespace MivoDor
 			{
 				BaseInteraction interaction = this.setting.interaction.GetFirst(
 					this.setting.interactionSource);
-				// The box is only taken over and laid out when an interaction is in reach;
-				// otherwise the previous layout stays untouched.
+				// The box is taken over at once, so the tick sees an interaction come into reach;
+				// it is only laid out when an interaction is in reach, otherwise the previous
+				// layout stays untouched.
+				this.box = box;
 				if(interaction != null)
 				{
-					this.box = box;
 					if(this.box.uiComponent != null)
 					{
 						this.box.uiComponent.ToPoolRecalculate();

@@ -14,8 +14,8 @@ namespace MivoDor.Tests
 		private const int HP = 2;
 
 		/// <summary>
-		/// A new game with the factions player, wolves (hostile) and merchants (friendly, giving
-		/// better prices from 10 sympathy on), and a wolf combatant.
+		/// A new game with the factions player (shipped), wolves (hostile) and merchants (friendly,
+		/// giving better prices from 10 sympathy on), and a wolf combatant.
 		/// </summary>
 		private static Combatant Setup()
 		{
@@ -25,7 +25,6 @@ namespace MivoDor.Tests
 			discount.maxSympathy = 100;
 			discount.buyMod = 0.5f;
 			discount.sellMod = 1.5f;
-			ORK.Factions.Add();
 			ORK.Factions.Add();
 			ORK.Factions.Get(ORK.Factions.Add()).benefits = new bool[] { true };
 			ORK.FactionSympathy.CheckMatrix();

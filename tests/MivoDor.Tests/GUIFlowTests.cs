@@ -181,5 +181,31 @@ namespace MivoDor.Tests
 			Assert.Contains("Race: Human", shown);
 			Assert.Contains("ATB 30.0", shown);
 		}
+
+		[Fact]
+		public void InteractionAndCombatantHUDsShowWithTheShippedData()
+		{
+			TestGame.Start();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			InteractionHUDSetting interaction = (InteractionHUDSetting)HUDTests.AddHUD(HUDType.Interaction).settings;
+			interaction.element = new HUDInteraction[] { new HUDInteraction() };
+			CombatantHUDSetting combatant = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			combatant.player = true;
+			combatant.useTitle = true;
+			combatant.title = new string[] { "%n" };
+			combatant.element = new HUDStatus[] { GUIFlowTests.Element(HUDStatusType.Status, "%n: %") };
+			ORK.GUI.RecreateHUDs();
+			SceneTests.SpawnPlayer(Vector3.zero);
+			TestGame.Frames(2);
+
+			GameObject chest = new GameObject("Chest");
+			chest.transform.position = new Vector3(0, 0, 1.5f);
+			chest.AddComponent<SphereCollider>();
+			chest.AddComponent<ItemCollector>();
+			TestGame.Frames(3);
+			Assert.Contains("Chest", HUDTests.ShownTexts());
+			Assert.Contains(ORK.StatusValues.GetName(0) + ": 10", HUDTests.ShownTexts());
+		}
 	}
 }
