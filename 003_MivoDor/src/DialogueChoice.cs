@@ -936,10 +936,11 @@ namespace MivoDor
 			if (GUIBox.IsActive(this.box))
 			{
 				this.baseEvent.RemoveGUIBox(this.box);
-				this.box.InitOut();
-				// With box cleared, a later Closed callback for this box no longer matches it and
-				// does not repeat this cleanup.
+				// With box cleared first, the Closed callback for this box (at once or later) no
+				// longer matches it and does not repeat this cleanup.
+				GUIBox box = this.box;
 				this.box = null;
+				box.InitOut();
 				
 				if (this.baseEvent != null &&
 					((this.type == DialogueType.AutoClose &&

@@ -539,8 +539,10 @@ namespace MivoDor
 			if(GUIBox.IsActive(this.box))
 			{
 				this.baseEvent.RemoveGUIBox(this.box);
-				this.box.InitOut();
+				// cleared first, so the Closed callback of the box doesn't finish the step again
+				GUIBox box = this.box;
 				this.box = null;
+				box.InitOut();
 				if(this.baseEvent != null)
 				{
 					// baseEvent is cleared before StepFinished so a re-entrant call does not

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.Menu;
 using MivoDor.Menu.Parts;
 using MivoDor.Shop;
@@ -206,6 +208,54 @@ namespace MivoDor.Tests
 			TestGame.Frames(3);
 			Assert.Contains("Chest", HUDTests.ShownTexts());
 			Assert.Contains(ORK.StatusValues.GetName(0) + ": 10", HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void SavedEventShowsItsDialogueAndSelectedDataChoiceAndGoesOnWithTheChosenOnes()
+		{
+			GUIFlowTests.StartWithKeys();
+			ShowDialogueStep question = new ShowDialogueStep();
+			question.dialogue.type = DialogueType.Choice;
+			question.dialogue.message[0] = "Take one?";
+			question.dialogue.choiceOption = new ChoiceOption[] { new ChoiceOption(), new ChoiceOption() };
+			question.dialogue.choiceOption[0].button = new ContentButton("No");
+			question.dialogue.choiceOption[1].button = new ContentButton("Yes");
+			question.SetNext(1, 1);
+			SelectedDataChoiceStep take = new SelectedDataChoiceStep();
+			take.dialogue.originSelectedData.key = new EventString("offer");
+			take.dialogue.storeSelectedData.key = new EventString("taken");
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.step = new BaseEventStep[] { question, take };
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			SelectedDataHandler data = new SelectedDataHandler("offer", new ItemShortcut(0, 1));
+			data.Change("offer", new ItemShortcut(1, 1), ListChangeType.Add);
+			bool ended = false;
+
+			ORK.GameEventTicker.StartEvent(asset, null, data, false, delegate() { ended = true; });
+			TestGame.Frames(1);
+			DialogueContent content = (DialogueContent)GUIFlowTests.Focused();
+			Assert.Equal("Take one?", content.Text);
+			Assert.Equal("Yes", content.Choices[1].Content.text);
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			GUIFlowTests.Press(KeyCode.Return);
+			content = (DialogueContent)GUIFlowTests.Focused();
+			Assert.Equal("Ether", content.Choices[1].Content.text);
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.True(ended);
+			Assert.Equal("Ether", ((ItemShortcut)data.Get("taken")[0]).GetName());
+
+			// stopped while the question shows: the question closes and the event ends
+			gameEvent = new GameEvent();
+			gameEvent.LoadEvent(asset);
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			TestGame.Frames(1);
+			gameEvent.StopEvent();
+			TestGame.Frames(1);
+			Assert.False(gameEvent.Executing);
+			Assert.Null(ORK.GUI.Focus);
 		}
 	}
 }

@@ -196,6 +196,15 @@ namespace MivoDor.Events
 			{
 				this.stopped = true;
 				this.StopWaiting();
+				bool running = this.currentStep >= 0 && this.currentStep < this.step.Length &&
+					this.step[this.currentStep] != null;
+				// a step or box finishing here only sets the next step, the event goes on once below
+				bool inLoop = this.inLoop;
+				this.inLoop = true;
+				if(running)
+				{
+					this.step[this.currentStep].EventStopped();
+				}
 				for(int i = this.guiBoxes.Count - 1; i >= 0; i--)
 				{
 					if(this.guiBoxes[i] != null)
@@ -204,8 +213,9 @@ namespace MivoDor.Events
 					}
 				}
 				this.guiBoxes.Clear();
-				this.StepFinished(this.currentStep >= 0 && this.currentStep < this.step.Length &&
-					this.step[this.currentStep] != null ? this.step[this.currentStep].next : -1);
+				this.inLoop = inLoop;
+				this.StepFinished(this.stepDone ? this.nextStep :
+					(running ? this.step[this.currentStep].next : -1));
 			}
 		}
 

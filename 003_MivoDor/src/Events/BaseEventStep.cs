@@ -21,6 +21,13 @@ namespace MivoDor.Events
 		}
 
 		/// <summary>
+		/// Called when the event is stopped while this step runs: the step ends what it waits for.
+		/// </summary>
+		public virtual void EventStopped()
+		{
+		}
+
+		/// <summary>
 		/// Gets a value indicating whether this step is still executed when the event is stopped.
 		/// </summary>
 		public virtual bool ExecuteOnStop
