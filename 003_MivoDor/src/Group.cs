@@ -270,6 +270,8 @@ namespace MivoDor
 				if(this.IsPlayerControlled())
 				{
 					ORK.Game.Combatants.Lock(combatant);
+					// the player's inventory shows its notifications
+					combatant.Inventory.showNotifications = true;
 					if(showNotification)
 					{
 						ORK.GameSettings.playerGroup.notifications.joinGroup.Show(combatant);
@@ -294,6 +296,10 @@ namespace MivoDor
 				this.battleReserve.Remove(combatant);
 				this.hidden.Remove(combatant);
 				ORK.Game.Combatants.Unlock(combatant);
+				if(combatant.Inventory != this.inventory)
+				{
+					combatant.Inventory.showNotifications = false;
+				}
 				if(this.leader == combatant)
 				{
 					this.leader = this.battle.Count > 0 ? this.battle[0] :

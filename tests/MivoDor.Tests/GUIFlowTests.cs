@@ -257,5 +257,26 @@ namespace MivoDor.Tests
 			Assert.False(gameEvent.Executing);
 			Assert.Null(ORK.GUI.Focus);
 		}
+
+		[Fact]
+		public void CollectedItemsNotifyThePlayer()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			ORK.InventorySettings.notifications.itemAdded.show = true;
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject chest = new GameObject("Chest");
+			chest.transform.position = new Vector3(0, 0, 1.5f);
+			chest.AddComponent<SphereCollider>();
+			ItemCollector collector = chest.AddComponent<ItemCollector>();
+			collector.item[0].id = 2;
+			collector.item[0].quantity = 2;
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Contains("Antidote (2) added", HUDTests.ShownTexts());
+		}
 	}
 }
