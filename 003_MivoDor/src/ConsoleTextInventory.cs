@@ -62,8 +62,8 @@ namespace MivoDor
 		{
 			if(ConsoleTextHelper.IsActive(this.enabled))
 			{
-				ConsoleTextHelper.AddLine(ConsoleTextHelper.Replace(this.text[ORK.Game.Language], null, content)
-					.Replace("%un", ORK.TextDisplaySettings.combatantNameList.GetNames(group))
+				ConsoleTextHelper.AddLine(ConsoleTextHelper.Replace(this.text[ORK.Game.Language]
+						.Replace("%un", ORK.TextDisplaySettings.combatantNameList.GetNames(group)), null, content)
 					.Replace("%", quantity), this.typeID, group);
 			}
 		}

@@ -157,7 +157,8 @@ namespace MivoDor
 			{
 				return "";
 			}
-			string info = this.GetInfo(content, user);
+			// a shop item's info is its price
+			string info = content is ShopWrapperShortcut ? "" : this.GetInfo(content, user);
 			return info.Length > 0 ? info + " " + price : price;
 		}
 	}

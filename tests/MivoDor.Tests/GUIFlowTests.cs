@@ -278,5 +278,25 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Contains("Antidote (2) added", HUDTests.ShownTexts());
 		}
+
+		[Fact]
+		public void ShopItemShowsItsPriceOnceAndTheConsoleNamesTheGroup()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.ShopLayouts.Add();
+			ORK.QuantitySelections.Add();
+			int shopID = ORK.Shops.Add();
+			ORK.Shops.Get(shopID).item = new ShopItem[] { new ShopItem() };
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			string price = ORK.Currencies.Get(0).FormatQuantity(ORK.Items.Get(0).price.GetBuyPrice(leader, null, null));
+
+			new ShopScreen(null, shopID, "", -1);
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(price, ((DialogueContent)GUIFlowTests.Focused()).Choices[0].Info);
+			GUIFlowTests.Press(KeyCode.Return);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Contains(leader.GetName() + " obtained 1 Potion.", ORK.Game.Console.GetLines(false));
+		}
 	}
 }
