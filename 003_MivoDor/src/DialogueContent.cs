@@ -1,4 +1,5 @@
 using UnityEngine;
+using MivoDor.Menu;
 using MivoDor.UI;
 
 namespace MivoDor
@@ -677,6 +678,55 @@ namespace MivoDor
 				clickConsumed = true;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Gets the drag of the dragable choice under a position.
+		/// </summary>
+		/// <returns>The drag, or null.</returns>
+		/// <param name="position">The position.</param>
+		public override DragInfo GetDragOnPosition(Vector2 position)
+		{
+			int index = this.GetChoiceIndex(position);
+			if(index >= 0 && !this.box.disableChoice)
+			{
+				DragInfo drag = new DragInfo(this.choices[index], this.box, index);
+				if(drag.IsDragable() && (this.choices[index].Active || this.choices[index].dragInactive))
+				{
+					return drag;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Checks a drop on the box: a choice dragged within the box is sorted there, other drags
+		/// reach the choice interface with the choice they were dropped on.
+		/// </summary>
+		/// <returns><c>true</c> if the drop was used.</returns>
+		/// <param name="drag">The drag.</param>
+		/// <param name="position">The drop position.</param>
+		/// <param name="playDropAudio">The audio played for the drop.</param>
+		public override bool CheckDrop(DragInfo drag, Vector2 position, ref GUIBoxAudioType playDropAudio)
+		{
+			if(this.InBox(position))
+			{
+				int index = this.GetChoiceIndex(position);
+				if(drag.BoxOrigin == this.box && this.allowChoiceDragSort && this.ControlInterface is IChoiceDragSort)
+				{
+					if(index >= 0 && index != drag.Index)
+					{
+						((IChoiceDragSort)this.ControlInterface).ChoiceDragSort(this.box, drag.Index, index);
+					}
+					return true;
+				}
+				else if(this.ControlInterface is IChoiceDrop)
+				{
+					((IChoiceDrop)this.ControlInterface).ChoiceDropped(index, this.box, drag, ref playDropAudio);
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>

@@ -3,14 +3,18 @@ using UnityEngine;
 namespace MivoDor
 {
 	/// <summary>
-	/// Moves a GUI box (window) that is dragged with the mouse: the box follows the mouse while the
-	/// left mouse button is held.
+	/// Drags with the mouse: a GUI box (window) follows the mouse while the left mouse button is
+	/// held, a dragged choice or HUD content is dropped on the GUI box it is released over.
 	/// </summary>
 	public class DragHandler
 	{
 		private GUIBox dragWindow;
 
 		private Vector2 lastPosition;
+
+		private DragInfo drag;
+
+		private Vector2 dragStart;
 
 		/// <summary>
 		/// Creates the drag handler.
@@ -49,6 +53,42 @@ namespace MivoDor
 				else
 				{
 					this.dragWindow = null;
+				}
+			}
+			else if(this.drag != null)
+			{
+				if(!Input.GetMouseButton(0))
+				{
+					DragInfo drag = this.drag;
+					this.drag = null;
+					// released where it started, it was a click
+					if(ORK.Control.MousePosition != this.dragStart)
+					{
+						this.Drop(drag);
+					}
+				}
+			}
+			else if(Input.GetMouseButtonDown(0))
+			{
+				this.drag = ORK.GUI.GetDrag(ORK.Control.MousePosition);
+				this.dragStart = ORK.Control.MousePosition;
+			}
+		}
+
+		/// <summary>
+		/// Drops a drag on the GUI box under the mouse; the drag's origin is told when a box took it.
+		/// </summary>
+		/// <param name="drag">The drag.</param>
+		private void Drop(DragInfo drag)
+		{
+			GUIBox box;
+			GUIBoxAudioType audio = GUIBoxAudioType.None;
+			if(ORK.GUI.CheckDrop(drag, out box, ref audio))
+			{
+				box.Audio.Play(audio);
+				if(drag.Origin != null)
+				{
+					drag.Origin.Dropped(drag);
 				}
 			}
 		}

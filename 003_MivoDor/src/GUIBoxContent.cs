@@ -61,6 +61,8 @@ namespace MivoDor
 
 		private bool newContent = true;
 
+		private IPortrait initializedPortrait;
+
 		private IChoice controlInterface;
 
 		/// <summary>
@@ -247,6 +249,7 @@ namespace MivoDor
 		/// </summary>
 		public virtual void Closed()
 		{
+			this.ClearPortrait();
 			this.UnregisterChanges();
 			if(this.controlInterface != null)
 			{
@@ -365,9 +368,27 @@ namespace MivoDor
 		/// <param name="portrait">The portrait.</param>
 		protected void InitializePortrait(IPortrait portrait)
 		{
-			if(portrait != null)
+			// each portrait is initialized once while shown and cleared when it's replaced or the box closes
+			if(this.initializedPortrait != portrait)
 			{
-				portrait.Init();
+				this.ClearPortrait();
+				if(portrait != null)
+				{
+					portrait.Init();
+				}
+				this.initializedPortrait = portrait;
+			}
+		}
+
+		/// <summary>
+		/// Clears the portrait initialized for the box.
+		/// </summary>
+		private void ClearPortrait()
+		{
+			if(this.initializedPortrait != null)
+			{
+				this.initializedPortrait.Clear();
+				this.initializedPortrait = null;
 			}
 		}
 

@@ -60,6 +60,13 @@ namespace UnityEngine
 	/// <summary>A texture the camera renders into.</summary>
 	public class RenderTexture : Texture
 	{
+		/// <summary>Creates a render texture of a size.</summary>
+		public RenderTexture(int width, int height, int depth)
+		{
+			this.width = width;
+			this.height = height;
+		}
+
 		/// <summary>Creates a render texture like another one.</summary>
 		public RenderTexture(RenderTexture textureToCopy)
 		{

@@ -298,5 +298,82 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Contains(leader.GetName() + " obtained 1 Potion.", ORK.Game.Console.GetLines(false));
 		}
+
+		/// <summary>
+		/// Moves the mouse to a point of the GUI.
+		/// </summary>
+		private static void MouseTo(Vector2 point)
+		{
+			Vector3 screen = ORK.Core.UIMatrix.Matrix.MultiplyPoint3x4(point);
+			Input.mousePosition = new Vector3(screen.x, Screen.height - screen.y, 0);
+			TestGame.Frames(1);
+		}
+
+		[Fact]
+		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 0, 300, 200);
+			ORK.QuantitySelections.Add();
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			InventoryExchangeMenuPart exchange = new InventoryExchangeMenuPart();
+			exchange.typeDisplay = MenuTypeDisplay.None;
+			exchange.itemBox.enableDrag = true;
+			exchange.itemBox2.guiBoxID = 1;
+			screen.part = new BaseMenuPart[] { exchange };
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject chest = new GameObject("Chest");
+			chest.transform.position = new Vector3(0, 0, 1.5f);
+			chest.AddComponent<SphereCollider>();
+			ItemCollector collector = chest.AddComponent<ItemCollector>();
+			collector.collectionType = CollectionType.Box;
+			collector.item = new ItemGainSimple[0];
+			collector.useInventoryExchangeMenu = true;
+			collector.menuScreenID = screen.RealID;
+			TestGame.Frames(2);
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
+
+			GUIFlowTests.Press(KeyCode.Return);
+			GUIBox from = exchange.itemBox.Box;
+			ChoiceContent potion = ((DialogueContent)from.Content).Choices[0];
+			Assert.Equal("Potion", potion.Content.text);
+			GUIFlowTests.MouseTo(from.windowRect.position + new Vector2(from.boxPadding.x, from.boxPadding.y) +
+				potion.buttonBounds.position + potion.buttonBounds.size / 2);
+			Host.SetKey(KeyCode.Mouse0, true);
+			TestGame.Frames(1);
+			GUIFlowTests.MouseTo(exchange.itemBox2.Box.windowRect.position + exchange.itemBox2.Box.windowRect.size / 2);
+			Host.SetKey(KeyCode.Mouse0, false);
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+			Assert.Equal("Potion", ((DialogueContent)exchange.itemBox2.Box.Content).Choices[0].Content.text);
+		}
+
+		[Fact]
+		public void APrefabViewPortraitIsClearedWhenItsNotificationCloses()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			ORK.InventorySettings.notifications.itemAdded.show = true;
+			ORK.InventorySettings.notifications.itemAdded.showPortrait = true;
+			TypePrefabViewPortrait portrait = new TypePrefabViewPortrait();
+			portrait.usePrefabView = true;
+			portrait.SetPrefab(new GameObject("Antidote Model"));
+			ORK.GUI.Settings.prefabView.camera.renderTexture = new RenderTexture(256, 256, 16);
+			ORK.Items.Get(2).portrait = new TypePrefabViewPortrait[] { portrait };
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject chest = new GameObject("Chest");
+			chest.transform.position = new Vector3(0, 0, 1.5f);
+			chest.AddComponent<SphereCollider>();
+			chest.AddComponent<ItemCollector>().item[0].id = 2;
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.True(portrait.PrefabView.PrefabInstance);
+			TestGame.Frames(5, 1);
+			Assert.False(portrait.PrefabView.PrefabInstance);
+		}
 	}
 }
