@@ -52,6 +52,19 @@ namespace MivoDor.Tests
 			return ORK.GUI.Focus.Content;
 		}
 
+		/// <summary>
+		/// Spawns the player with an object in reach of its interaction; the accept key interacts.
+		/// </summary>
+		private static T SpawnAt<T>(string name) where T : Component
+		{
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject gameObject = new GameObject(name);
+			gameObject.transform.position = new Vector3(0, 0, 1.5f);
+			gameObject.AddComponent<SphereCollider>();
+			return gameObject.AddComponent<T>();
+		}
+
 		[Fact]
 		public void OneKeyPressAnswersOneBox()
 		{
@@ -72,7 +85,7 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			ValueInputContent quantity = Assert.IsType<ValueInputContent>(GUIFlowTests.Focused());
 			GUIFlowTests.Press(KeyCode.RightArrow);
-			Assert.Equal(2, ((MivoDor.UI.IntValueInput)quantity.Inputs[0]).value);
+			Assert.Equal(2, ((IntValueInput)quantity.Inputs[0]).value);
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.IsType<DialogueContent>(GUIFlowTests.Focused());
 			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
@@ -84,17 +97,11 @@ namespace MivoDor.Tests
 		public void AShopInteractionOpensOneShopBox()
 		{
 			GUIFlowTests.StartWithKeys();
-			ORK.GameControls.interaction.interactKey = ORK.InputKeys.Add();
-			ORK.InputKeys.Get(ORK.GameControls.interaction.interactKey).keyCode = KeyCode.E;
 			ORK.ShopLayouts.Add();
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameObject shop = new GameObject("Shop");
-			shop.transform.position = new Vector3(0, 0, 1.5f);
-			shop.AddComponent<SphereCollider>();
-			shop.AddComponent<ShopInteraction>().shopID = ORK.Shops.Add();
+			GUIFlowTests.SpawnAt<ShopInteraction>("Shop").shopID = ORK.Shops.Add();
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.E);
+			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Equal(3, ((DialogueContent)GUIFlowTests.Focused()).Choices.Length);
 			GUIFlowTests.Press(KeyCode.UpArrow);
 			GUIFlowTests.Press(KeyCode.Return);
@@ -105,14 +112,13 @@ namespace MivoDor.Tests
 		[Fact]
 		public void AMemberListShowsTheMembersHUDElements()
 		{
-			GUIFlowTests.StartWithKeys();
+			TestGame.Start();
 			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
 			ORK.GUI.Init();
 			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
 			MenuUserMenuPart members = new MenuUserMenuPart();
 			members.infoDisplay.page[0].text[0] = "%n level %l";
-			HUDStatus hp = new HUDStatus();
-			hp.status = new HUDStatusList();
+			HUDStatus hp = GUIFlowTests.Element(HUDStatusType.Status, "%n: %");
 			hp.status.statusID = 2;
 			members.infoDisplay.page[0].statusElement = new HUDStatus[] { hp };
 			screen.part = new BaseMenuPart[] { members };
@@ -198,13 +204,7 @@ namespace MivoDor.Tests
 			combatant.title = new string[] { "%n" };
 			combatant.element = new HUDStatus[] { GUIFlowTests.Element(HUDStatusType.Status, "%n: %") };
 			ORK.GUI.RecreateHUDs();
-			SceneTests.SpawnPlayer(Vector3.zero);
-			TestGame.Frames(2);
-
-			GameObject chest = new GameObject("Chest");
-			chest.transform.position = new Vector3(0, 0, 1.5f);
-			chest.AddComponent<SphereCollider>();
-			chest.AddComponent<ItemCollector>();
+			GUIFlowTests.SpawnAt<ItemCollector>("Chest");
 			TestGame.Frames(3);
 			Assert.Contains("Chest", HUDTests.ShownTexts());
 			Assert.Contains(ORK.StatusValues.GetName(0) + ": 10", HUDTests.ShownTexts());
@@ -262,15 +262,10 @@ namespace MivoDor.Tests
 		public void CollectedItemsNotifyThePlayer()
 		{
 			GUIFlowTests.StartWithKeys();
-			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
 			ORK.InventorySettings.notifications.itemAdded.show = true;
 			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
 			ORK.GUI.Init();
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameObject chest = new GameObject("Chest");
-			chest.transform.position = new Vector3(0, 0, 1.5f);
-			chest.AddComponent<SphereCollider>();
-			ItemCollector collector = chest.AddComponent<ItemCollector>();
+			ItemCollector collector = GUIFlowTests.SpawnAt<ItemCollector>("Chest");
 			collector.item[0].id = 2;
 			collector.item[0].quantity = 2;
 			TestGame.Frames(2);
@@ -313,7 +308,6 @@ namespace MivoDor.Tests
 		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
 		{
 			GUIFlowTests.StartWithKeys();
-			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
 			ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 0, 300, 200);
 			ORK.QuantitySelections.Add();
 			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
@@ -322,11 +316,7 @@ namespace MivoDor.Tests
 			exchange.itemBox.enableDrag = true;
 			exchange.itemBox2.guiBoxID = 1;
 			screen.part = new BaseMenuPart[] { exchange };
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameObject chest = new GameObject("Chest");
-			chest.transform.position = new Vector3(0, 0, 1.5f);
-			chest.AddComponent<SphereCollider>();
-			ItemCollector collector = chest.AddComponent<ItemCollector>();
+			ItemCollector collector = GUIFlowTests.SpawnAt<ItemCollector>("Chest");
 			collector.collectionType = CollectionType.Box;
 			collector.item = new ItemGainSimple[0];
 			collector.useInventoryExchangeMenu = true;
@@ -355,7 +345,6 @@ namespace MivoDor.Tests
 		public void APrefabViewPortraitIsClearedWhenItsNotificationCloses()
 		{
 			GUIFlowTests.StartWithKeys();
-			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
 			ORK.InventorySettings.notifications.itemAdded.show = true;
 			ORK.InventorySettings.notifications.itemAdded.showPortrait = true;
 			TypePrefabViewPortrait portrait = new TypePrefabViewPortrait();
@@ -363,11 +352,7 @@ namespace MivoDor.Tests
 			portrait.SetPrefab(new GameObject("Antidote Model"));
 			ORK.GUI.Settings.prefabView.camera.renderTexture = new RenderTexture(256, 256, 16);
 			ORK.Items.Get(2).portrait = new TypePrefabViewPortrait[] { portrait };
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameObject chest = new GameObject("Chest");
-			chest.transform.position = new Vector3(0, 0, 1.5f);
-			chest.AddComponent<SphereCollider>();
-			chest.AddComponent<ItemCollector>().item[0].id = 2;
+			GUIFlowTests.SpawnAt<ItemCollector>("Chest").item[0].id = 2;
 			TestGame.Frames(2);
 
 			GUIFlowTests.Press(KeyCode.Return);
