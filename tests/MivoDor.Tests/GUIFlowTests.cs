@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.Menu;
 using MivoDor.Menu.Parts;
 using MivoDor.Shop;
@@ -50,14 +52,17 @@ namespace MivoDor.Tests
 			return ORK.GUI.Focus.Content;
 		}
 
-		private static List<string> ShownTexts()
+		/// <summary>
+		/// Spawns the player with an object in reach of its interaction; the accept key interacts.
+		/// </summary>
+		private static T SpawnAt<T>(string name) where T : Component
 		{
-			List<string> list = new List<string>();
-			foreach(UnityEngine.UI.Text text in ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false))
-			{
-				list.Add(text.text);
-			}
-			return list;
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			SceneTests.SpawnPlayer(Vector3.zero);
+			GameObject gameObject = new GameObject(name);
+			gameObject.transform.position = new Vector3(0, 0, 1.5f);
+			gameObject.AddComponent<SphereCollider>();
+			return gameObject.AddComponent<T>();
 		}
 
 		[Fact]
@@ -80,7 +85,7 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			ValueInputContent quantity = Assert.IsType<ValueInputContent>(GUIFlowTests.Focused());
 			GUIFlowTests.Press(KeyCode.RightArrow);
-			Assert.Equal(2, ((MivoDor.UI.IntValueInput)quantity.Inputs[0]).value);
+			Assert.Equal(2, ((IntValueInput)quantity.Inputs[0]).value);
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.IsType<DialogueContent>(GUIFlowTests.Focused());
 			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
@@ -92,17 +97,11 @@ namespace MivoDor.Tests
 		public void AShopInteractionOpensOneShopBox()
 		{
 			GUIFlowTests.StartWithKeys();
-			ORK.GameControls.interaction.interactKey = ORK.InputKeys.Add();
-			ORK.InputKeys.Get(ORK.GameControls.interaction.interactKey).keyCode = KeyCode.E;
 			ORK.ShopLayouts.Add();
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameObject shop = new GameObject("Shop");
-			shop.transform.position = new Vector3(0, 0, 1.5f);
-			shop.AddComponent<SphereCollider>();
-			shop.AddComponent<ShopInteraction>().shopID = ORK.Shops.Add();
+			GUIFlowTests.SpawnAt<ShopInteraction>("Shop").shopID = ORK.Shops.Add();
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.E);
+			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Equal(3, ((DialogueContent)GUIFlowTests.Focused()).Choices.Length);
 			GUIFlowTests.Press(KeyCode.UpArrow);
 			GUIFlowTests.Press(KeyCode.Return);
@@ -113,14 +112,13 @@ namespace MivoDor.Tests
 		[Fact]
 		public void AMemberListShowsTheMembersHUDElements()
 		{
-			GUIFlowTests.StartWithKeys();
+			TestGame.Start();
 			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
 			ORK.GUI.Init();
 			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
 			MenuUserMenuPart members = new MenuUserMenuPart();
 			members.infoDisplay.page[0].text[0] = "%n level %l";
-			HUDStatus hp = new HUDStatus();
-			hp.status = new HUDStatusList();
+			HUDStatus hp = GUIFlowTests.Element(HUDStatusType.Status, "%n: %");
 			hp.status.statusID = 2;
 			members.infoDisplay.page[0].statusElement = new HUDStatus[] { hp };
 			screen.part = new BaseMenuPart[] { members };
@@ -128,9 +126,239 @@ namespace MivoDor.Tests
 
 			screen.Show();
 			TestGame.Frames(2);
-			List<string> shown = GUIFlowTests.ShownTexts();
+			List<string> shown = HUDTests.ShownTexts();
 			Assert.Contains(leader.GetName() + " level 1", shown);
 			Assert.Contains("HP: " + leader.Status[2].GetValue(), shown);
+		}
+
+		private static HUDStatus Element(HUDStatusType type, string text)
+		{
+			HUDStatus element = new HUDStatus();
+			element.type = type;
+			HUDStatusList values = new HUDStatusList();
+			values.text.text[0] = text;
+			element.status = element.atkAttr = element.defAttr = element.defID =
+				element.effect = element.timebar = element.shortcut = values;
+			return element;
+		}
+
+		[Fact]
+		public void EachHUDElementKindShowsItsValues()
+		{
+			TestGame.Start();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ORK.AttackAttributes.Get(ORK.AttackAttributes.Add()).attribute[0].languageInfo[0].name = "Fire";
+			DefenceAttributeSetting race = ORK.DefenceAttributes.Get(ORK.DefenceAttributes.Add());
+			race.languageInfo[0].name = "Race";
+			race.attribute[0].languageInfo[0].name = "Human";
+			ORK.StatusEffects.Get(ORK.StatusEffects.Add()).languageInfo[0].name = "Poison";
+			ORK.Game.NewGame(false);
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			leader.Status.Effects.Add(0, leader, null, false, false, null);
+			leader.Battle.ActionBar = 30;
+			leader.Shortcuts.GetList(-1)[0] = new ItemShortcut(0, 1);
+
+			CombatantHUDSetting combatant = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			combatant.player = true;
+			HUDStatus effect = GUIFlowTests.Element(HUDStatusType.Effect, "");
+			effect.effect.effectLabel = new StatusEffectLabel[] { new StatusEffectLabel() };
+			effect.effect.effectLabel[0].text.text[0] = "%n!";
+			HUDStatus button = GUIFlowTests.Element(HUDStatusType.Button, "");
+			button.slots = 1;
+			button.slotLayout = new ShortcutSlotLayout();
+			button.slotLayout.assigned.label = new ShortcutSlotLabel[] { new ShortcutSlotLabel() };
+			button.slotLayout.assigned.label[0].text.text[0] = "[%n]";
+			HUDStatus status = GUIFlowTests.Element(HUDStatusType.Status, "%cn %n %/%m");
+			status.status.statusID = 2;
+			combatant.element = new HUDStatus[] { status, effect, button,
+				GUIFlowTests.Element(HUDStatusType.Attribute, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.Defend, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.Resistance, "%n: %"),
+				GUIFlowTests.Element(HUDStatusType.TimeBar, "ATB %") };
+			ORK.GUI.RecreateHUDs();
+			TestGame.Frames(3);
+
+			List<string> shown = HUDTests.ShownTexts();
+			int hp = leader.Status[2].GetValue();
+			Assert.Contains(leader.GetName() + " HP " + hp + "/" + leader.Status[1].GetValue(), shown);
+			Assert.Contains("Poison!", shown);
+			Assert.Contains("[Potion]", shown);
+			Assert.Contains("Fire: " + leader.Status.GetAttackAttribute(0).GetValue(0), shown);
+			Assert.Contains("Human: " + leader.Status.GetDefenceAttribute(0).GetValue(0), shown);
+			Assert.Contains("Race: Human", shown);
+			Assert.Contains("ATB 30.0", shown);
+		}
+
+		[Fact]
+		public void InteractionAndCombatantHUDsShowWithTheShippedData()
+		{
+			TestGame.Start();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			InteractionHUDSetting interaction = (InteractionHUDSetting)HUDTests.AddHUD(HUDType.Interaction).settings;
+			interaction.element = new HUDInteraction[] { new HUDInteraction() };
+			CombatantHUDSetting combatant = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			combatant.player = true;
+			combatant.useTitle = true;
+			combatant.title = new string[] { "%n" };
+			combatant.element = new HUDStatus[] { GUIFlowTests.Element(HUDStatusType.Status, "%n: %") };
+			ORK.GUI.RecreateHUDs();
+			GUIFlowTests.SpawnAt<ItemCollector>("Chest");
+			TestGame.Frames(3);
+			Assert.Contains("Chest", HUDTests.ShownTexts());
+			Assert.Contains(ORK.StatusValues.GetName(0) + ": 10", HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void SavedEventShowsItsDialogueAndSelectedDataChoiceAndGoesOnWithTheChosenOnes()
+		{
+			GUIFlowTests.StartWithKeys();
+			ShowDialogueStep question = new ShowDialogueStep();
+			question.dialogue.type = DialogueType.Choice;
+			question.dialogue.message[0] = "Take one?";
+			question.dialogue.choiceOption = new ChoiceOption[] { new ChoiceOption(), new ChoiceOption() };
+			question.dialogue.choiceOption[0].button = new ContentButton("No");
+			question.dialogue.choiceOption[1].button = new ContentButton("Yes");
+			question.SetNext(1, 1);
+			SelectedDataChoiceStep take = new SelectedDataChoiceStep();
+			take.dialogue.originSelectedData.key = new EventString("offer");
+			take.dialogue.storeSelectedData.key = new EventString("taken");
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.step = new BaseEventStep[] { question, take };
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			SelectedDataHandler data = new SelectedDataHandler("offer", new ItemShortcut(0, 1));
+			data.Change("offer", new ItemShortcut(1, 1), ListChangeType.Add);
+			bool ended = false;
+
+			ORK.GameEventTicker.StartEvent(asset, null, data, false, delegate() { ended = true; });
+			TestGame.Frames(1);
+			DialogueContent content = (DialogueContent)GUIFlowTests.Focused();
+			Assert.Equal("Take one?", content.Text);
+			Assert.Equal("Yes", content.Choices[1].Content.text);
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			GUIFlowTests.Press(KeyCode.Return);
+			content = (DialogueContent)GUIFlowTests.Focused();
+			Assert.Equal("Ether", content.Choices[1].Content.text);
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.True(ended);
+			Assert.Equal("Ether", ((ItemShortcut)data.Get("taken")[0]).GetName());
+
+			// stopped while the question shows: the question closes and the event ends
+			gameEvent = new GameEvent();
+			gameEvent.LoadEvent(asset);
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			TestGame.Frames(1);
+			gameEvent.StopEvent();
+			TestGame.Frames(1);
+			Assert.False(gameEvent.Executing);
+			Assert.Null(ORK.GUI.Focus);
+		}
+
+		[Fact]
+		public void CollectedItemsNotifyThePlayer()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.InventorySettings.notifications.itemAdded.show = true;
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ItemCollector collector = GUIFlowTests.SpawnAt<ItemCollector>("Chest");
+			collector.item[0].id = 2;
+			collector.item[0].quantity = 2;
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Contains("Antidote (2) added", HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void ShopItemShowsItsPriceOnceAndTheConsoleNamesTheGroup()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.ShopLayouts.Add();
+			ORK.QuantitySelections.Add();
+			int shopID = ORK.Shops.Add();
+			ORK.Shops.Get(shopID).item = new ShopItem[] { new ShopItem() };
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			string price = ORK.Currencies.Get(0).FormatQuantity(ORK.Items.Get(0).price.GetBuyPrice(leader, null, null));
+
+			new ShopScreen(null, shopID, "", -1);
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(price, ((DialogueContent)GUIFlowTests.Focused()).Choices[0].Info);
+			GUIFlowTests.Press(KeyCode.Return);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Contains(leader.GetName() + " obtained 1 Potion.", ORK.Game.Console.GetLines(false));
+		}
+
+		/// <summary>
+		/// Moves the mouse to a point of the GUI.
+		/// </summary>
+		private static void MouseTo(Vector2 point)
+		{
+			Vector3 screen = ORK.Core.UIMatrix.Matrix.MultiplyPoint3x4(point);
+			Input.mousePosition = new Vector3(screen.x, Screen.height - screen.y, 0);
+			TestGame.Frames(1);
+		}
+
+		[Fact]
+		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 0, 300, 200);
+			ORK.QuantitySelections.Add();
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			InventoryExchangeMenuPart exchange = new InventoryExchangeMenuPart();
+			exchange.typeDisplay = MenuTypeDisplay.None;
+			exchange.itemBox.enableDrag = true;
+			exchange.itemBox2.guiBoxID = 1;
+			screen.part = new BaseMenuPart[] { exchange };
+			ItemCollector collector = GUIFlowTests.SpawnAt<ItemCollector>("Chest");
+			collector.collectionType = CollectionType.Box;
+			collector.item = new ItemGainSimple[0];
+			collector.useInventoryExchangeMenu = true;
+			collector.menuScreenID = screen.RealID;
+			TestGame.Frames(2);
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
+
+			GUIFlowTests.Press(KeyCode.Return);
+			GUIBox from = exchange.itemBox.Box;
+			ChoiceContent potion = ((DialogueContent)from.Content).Choices[0];
+			Assert.Equal("Potion", potion.Content.text);
+			GUIFlowTests.MouseTo(from.windowRect.position + new Vector2(from.boxPadding.x, from.boxPadding.y) +
+				potion.buttonBounds.position + potion.buttonBounds.size / 2);
+			Host.SetKey(KeyCode.Mouse0, true);
+			TestGame.Frames(1);
+			GUIFlowTests.MouseTo(exchange.itemBox2.Box.windowRect.position + exchange.itemBox2.Box.windowRect.size / 2);
+			Host.SetKey(KeyCode.Mouse0, false);
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+			Assert.Equal("Potion", ((DialogueContent)exchange.itemBox2.Box.Content).Choices[0].Content.text);
+		}
+
+		[Fact]
+		public void APrefabViewPortraitIsClearedWhenItsNotificationCloses()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.InventorySettings.notifications.itemAdded.show = true;
+			ORK.InventorySettings.notifications.itemAdded.showPortrait = true;
+			TypePrefabViewPortrait portrait = new TypePrefabViewPortrait();
+			portrait.usePrefabView = true;
+			portrait.SetPrefab(new GameObject("Antidote Model"));
+			ORK.GUI.Settings.prefabView.camera.renderTexture = new RenderTexture(256, 256, 16);
+			ORK.Items.Get(2).portrait = new TypePrefabViewPortrait[] { portrait };
+			GUIFlowTests.SpawnAt<ItemCollector>("Chest").item[0].id = 2;
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.True(portrait.PrefabView.PrefabInstance);
+			TestGame.Frames(5, 1);
+			Assert.False(portrait.PrefabView.PrefabInstance);
 		}
 	}
 }
