@@ -4,7 +4,7 @@ namespace MivoDor
 {
 	/// <summary>
 	/// Drags with the mouse: a GUI box (window) follows the mouse while the left mouse button is
-	/// held, a dragged choice or HUD content is dropped on the GUI box it is released over.
+	/// held, a dragged choice or HUD content is dropped where it is released.
 	/// </summary>
 	public class DragHandler
 	{
@@ -76,21 +76,55 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Drops a drag on the GUI box under the mouse; the drag's origin is told when a box took it.
+		/// Drops a drag on the GUI box under the mouse, else on the interactions, the combatant or the
+		/// world under it; the drag's origin is told when one took it.
 		/// </summary>
 		/// <param name="drag">The drag.</param>
 		private void Drop(DragInfo drag)
 		{
 			GUIBox box;
 			GUIBoxAudioType audio = GUIBoxAudioType.None;
-			if(ORK.GUI.CheckDrop(drag, out box, ref audio))
+			bool onBox = ORK.GUI.CheckDrop(drag, out box, ref audio);
+			if(onBox)
 			{
 				box.Audio.Play(audio);
-				if(drag.Origin != null)
+			}
+			if((onBox || ORK.Game.Interactions.Drop(drag) || this.DropToWorld(drag)) &&
+				drag.Origin != null)
+			{
+				drag.Origin.Dropped(drag);
+			}
+		}
+
+		/// <summary>
+		/// Drops a drag into the world: on the combatant under the mouse, or at the position under it.
+		/// </summary>
+		/// <returns><c>true</c> if the drag's origin took the drop.</returns>
+		/// <param name="drag">The drag.</param>
+		private bool DropToWorld(DragInfo drag)
+		{
+			if(drag.Origin == null)
+			{
+				return false;
+			}
+			Vector3 position = Vector3.zero;
+			RaycastOutput output;
+			if(ORK.Game.Camera != null)
+			{
+				Ray ray = ORK.Game.Camera.ScreenPointToRay(Input.mousePosition);
+				if(RaycastHelper.Raycast(ray.origin, ray.direction, out output,
+					ORK.GameControls.interaction.clickRayDistance,
+					ORK.GameControls.interaction.clickLayerMask))
 				{
-					drag.Origin.Dropped(drag);
+					Combatant combatant = ComponentHelper.GetCombatant(output.transform.gameObject);
+					if(combatant != null)
+					{
+						return drag.Origin.DroppedOnCombatant(combatant, drag);
+					}
+					position = output.point;
 				}
 			}
+			return drag.Origin.DroppedToWorld(position, drag);
 		}
 	}
 }

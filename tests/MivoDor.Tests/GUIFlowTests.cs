@@ -38,7 +38,7 @@ namespace MivoDor.Tests
 			ORK.MenuSettings.rightKeyID = id[5];
 		}
 
-		private static void Press(KeyCode key)
+		internal static void Press(KeyCode key)
 		{
 			Host.SetKey(key, true);
 			TestGame.Frames(1);
@@ -304,8 +304,11 @@ namespace MivoDor.Tests
 			TestGame.Frames(1);
 		}
 
-		[Fact]
-		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
+		/// <summary>
+		/// Opens a chest with the accept key: its menu exchanges the player's items (box 0) with the
+		/// chest's (box 1), the player's can be dragged.
+		/// </summary>
+		internal static InventoryExchangeMenuPart OpenChest()
 		{
 			GUIFlowTests.StartWithKeys();
 			ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 0, 300, 200);
@@ -322,10 +325,15 @@ namespace MivoDor.Tests
 			collector.useInventoryExchangeMenu = true;
 			collector.menuScreenID = screen.RealID;
 			TestGame.Frames(2);
-			Combatant leader = ORK.Game.ActiveGroup.Leader;
-			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
-
 			GUIFlowTests.Press(KeyCode.Return);
+			return exchange;
+		}
+
+		/// <summary>
+		/// Drags the first choice of the player's box with the mouse and releases it at the point of the GUI.
+		/// </summary>
+		internal static void DragFirstItem(InventoryExchangeMenuPart exchange, Vector2 to)
+		{
 			GUIBox from = exchange.itemBox.Box;
 			ChoiceContent potion = ((DialogueContent)from.Content).Choices[0];
 			Assert.Equal("Potion", potion.Content.text);
@@ -333,9 +341,19 @@ namespace MivoDor.Tests
 				potion.buttonBounds.position + potion.buttonBounds.size / 2);
 			Host.SetKey(KeyCode.Mouse0, true);
 			TestGame.Frames(1);
-			GUIFlowTests.MouseTo(exchange.itemBox2.Box.windowRect.position + exchange.itemBox2.Box.windowRect.size / 2);
+			GUIFlowTests.MouseTo(to);
 			Host.SetKey(KeyCode.Mouse0, false);
 			TestGame.Frames(2);
+		}
+
+		[Fact]
+		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
+		{
+			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest();
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
+
+			GUIFlowTests.DragFirstItem(exchange, exchange.itemBox2.Box.windowRect.position + exchange.itemBox2.Box.windowRect.size / 2);
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 			Assert.Equal("Potion", ((DialogueContent)exchange.itemBox2.Box.Content).Choices[0].Content.text);

@@ -271,19 +271,22 @@ namespace MivoDor.Tests
 		[Fact]
 		public void ItemDroppedOnObjectStartsItsDropInteractionWithTheItem()
 		{
-			InteractionTests.StartWithCamera();
+			Menu.Parts.InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest();
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.transform.position = new Vector3(0, 5, -10);
+			camera.AddComponent<Camera>();
 			Combatant player = ORK.Game.ActiveGroup.Leader;
 			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
 			EventInteraction ether = InteractionTests.AddInteraction("ether", EventStartType.DropItemAbility, new Vector3(3, 0, 0));
 			ether.dropItem.id = 1;
 			EventInteraction altar = InteractionTests.AddInteraction("altar", EventStartType.DropItemAbility, new Vector3(0, 5, -5));
 			altar.dropItem.id = 0;
-			// the camera follows the player from above: the potion is dragged out of a menu onto the
-			// altar under the cursor
+			altar.inBlockedControl = true;
 			TestGame.Frames(2);
-			DragInfo drag = new DragInfo(new ItemShortcut(0, 1).GetDrag(player), null, 0);
 
-			Assert.True(ORK.Game.Interactions.Drop(drag));
+			// the potion is dragged out of the chest's menu onto the altar in the middle of the screen
+			GUIFlowTests.DragFirstItem(exchange, new Vector2(Screen.width / 2, Screen.height / 2));
 			Assert.True(ORK.Game.Variables.GetBool("altar"));
 			Assert.Equal(0, ((IShortcut)altar.gameEvent.SelectedData.Get(SelectedDataHelper.Action)[0]).ID);
 			Assert.Equal(potions - 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
@@ -291,6 +294,15 @@ namespace MivoDor.Tests
 			// the altar doesn't take an ether, the ether's interaction isn't under the cursor
 			Assert.False(ORK.Game.Interactions.Drop(new DragInfo(new ItemShortcut(1, 1).GetDrag(player), null, 0)));
 			Assert.False(ORK.Game.Variables.GetBool("ether"));
+
+			// where nothing takes it, the menu drops it into the world
+			exchange.dropToWorld = true;
+			exchange.dropQuantity = new Menu.QuantityCall();
+			ORK.Items.Get(0).dropable = true;
+			GUIFlowTests.DragFirstItem(exchange, new Vector2(100, 650));
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(potions - 2, player.Inventory.GetCount(new ItemShortcut(0, 1)));
+			Assert.Single(Object.FindObjectsOfType<ItemCollector>(), c => c.gameObject.name != "Chest");
 		}
 
 		[Fact]
