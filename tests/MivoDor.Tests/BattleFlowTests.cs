@@ -44,7 +44,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// A battle component fighting combatants of the enemy set up by the battle tests.
 		/// </summary>
-		private static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
+		internal static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
 		{
 			BattleComponent component = new GameObject("Battle").AddComponent<BattleComponent>();
 			component.battleType = type;

@@ -5,7 +5,9 @@ namespace MivoDor.UI
 {
 	/// <summary>
 	/// A status element of a combatant HUD: status values, attributes, status effects, the
-	/// portrait, timebars or the inventory space of the combatant.
+	/// portrait, timebars or the inventory space of the combatant, its console, equipment, AI,
+	/// battle values (action time, actions per turn, grid move range), the preview's hit and
+	/// critical chance or its research items.
 	/// </summary>
 	public class HUDStatus : HUDElement
 	{
@@ -44,6 +46,34 @@ namespace MivoDor.UI
 
 		[ORKEditorLayout("type", HUDStatusType.InventorySpace, endCheckGroup = true, autoInit = true)]
 		public HUDStatusList invSpace;
+
+		[ORKEditorLayout("type", HUDStatusType.Console, endCheckGroup = true, autoInit = true)]
+		public CombatantConsoletHUD console;
+
+		[ORKEditorLayout("type", HUDStatusType.Equipment, endCheckGroup = true, autoInit = true)]
+		public EquipmentHUD equipment;
+
+		[ORKEditorLayout("type", HUDStatusType.AIBehaviour, endCheckGroup = true, autoInit = true)]
+		public AIBehaviourHUD aiBehaviour;
+
+		[ORKEditorLayout("type", HUDStatusType.AIRuleset, endCheckGroup = true, autoInit = true)]
+		public AIRulesetHUD aiRuleset;
+
+		[ORKEditorLayout("type", HUDStatusType.ActionTime, endCheckGroup = true, autoInit = true)]
+		public ActionTimeHUD actionTime;
+
+		[ORKEditorLayout("type", HUDStatusType.ActionsPerTurn, endCheckGroup = true, autoInit = true)]
+		public ActionsPerTurnHUD actionsPerTurn;
+
+		[ORKEditorLayout("type", HUDStatusType.GridMoveRange, endCheckGroup = true, autoInit = true)]
+		public GridMoveRangeHUD gridMoveRange;
+
+		[ORKEditorLayout(new string[] { "type", "type" }, new object[] { HUDStatusType.HitChance, HUDStatusType.CriticalChance },
+			needed = Needed.One, endCheckGroup = true, autoInit = true)]
+		public ChanceHUD chance;
+
+		[ORKEditorLayout("type", HUDStatusType.Research, endCheckGroup = true, autoInit = true)]
+		public ResearchItemHUD research;
 
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that is displayed.", "")]
 		[ORKEditorInfo(ORKDataType.PortraitType)]
@@ -116,11 +146,17 @@ namespace MivoDor.UI
 			{
 				for(int i = 0; i < element.Length; i++)
 				{
-					if(HUDStatusOrigin.Current != element[i].origin)
+					if(HUDStatusOrigin.Current != element[i].origin
+						|| (HUDStatusType.ActionsPerTurn == element[i].type && HUDStatusOrigin.Current != element[i].actionsPerTurn.origin)
+						|| (HUDStatusType.GridMoveRange == element[i].type && HUDStatusOrigin.Current != element[i].gridMoveRange.origin))
 					{
 						isUpdatePreview = true;
 						isUpdatePreviewBlink = true;
 						isCheckTickUpdate = true;
+					}
+					if(HUDStatusType.Research == element[i].type)
+					{
+						isUpdateResearch = true;
 					}
 					HUDStatusList values = element[i].Values;
 					if(values != null)
@@ -165,6 +201,34 @@ namespace MivoDor.UI
 					{
 						element[i].slotLayout.RegisterChanges(combatant, notify);
 					}
+					else if(HUDStatusType.Console == element[i].type)
+					{
+						element[i].console.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.Equipment == element[i].type)
+					{
+						element[i].equipment.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.AIBehaviour == element[i].type)
+					{
+						element[i].aiBehaviour.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.AIRuleset == element[i].type)
+					{
+						element[i].aiRuleset.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.ActionTime == element[i].type)
+					{
+						element[i].actionTime.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.ActionsPerTurn == element[i].type)
+					{
+						element[i].actionsPerTurn.RegisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.GridMoveRange == element[i].type)
+					{
+						element[i].gridMoveRange.RegisterChanges(combatant, notify);
+					}
 				}
 			}
 		}
@@ -195,6 +259,34 @@ namespace MivoDor.UI
 					else if(HUDStatusType.Button == element[i].type && element[i].slotLayout != null)
 					{
 						element[i].slotLayout.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.Console == element[i].type)
+					{
+						element[i].console.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.Equipment == element[i].type)
+					{
+						element[i].equipment.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.AIBehaviour == element[i].type)
+					{
+						element[i].aiBehaviour.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.AIRuleset == element[i].type)
+					{
+						element[i].aiRuleset.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.ActionTime == element[i].type)
+					{
+						element[i].actionTime.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.ActionsPerTurn == element[i].type)
+					{
+						element[i].actionsPerTurn.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.GridMoveRange == element[i].type)
+					{
+						element[i].gridMoveRange.UnregisterChanges(combatant, notify);
 					}
 				}
 			}
@@ -371,6 +463,46 @@ namespace MivoDor.UI
 						.Replace("%m", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Actions.CastTimeMax))
 						.Replace("%", ORK.TextDisplaySettings.numberFormatting.FormatFloat(combatant.Actions.CastTime)),
 					combatant.Actions.CastTime, 0, combatant.Actions.CastTimeMax);
+			}
+			else if(HUDStatusType.Console == this.type)
+			{
+				this.console.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.Equipment == this.type)
+			{
+				this.equipment.CreateLabels(box, out label, combatant, isBestiary, bounds);
+			}
+			else if(HUDStatusType.AIBehaviour == this.type)
+			{
+				this.aiBehaviour.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.AIRuleset == this.type)
+			{
+				this.aiRuleset.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.ActionTime == this.type)
+			{
+				this.actionTime.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.ActionsPerTurn == this.type)
+			{
+				this.actionsPerTurn.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.GridMoveRange == this.type)
+			{
+				this.gridMoveRange.CreateLabels(box, out label, combatant, bounds);
+			}
+			else if(HUDStatusType.HitChance == this.type && combatant.Status.PreviewAvailable && combatant.Status.Preview.isChanceAvailable)
+			{
+				this.chance.CreateLabels(box, out label, bounds, combatant.Status.Preview.useHitChance, combatant.Status.Preview.hitChance);
+			}
+			else if(HUDStatusType.CriticalChance == this.type && combatant.Status.PreviewAvailable && combatant.Status.Preview.isChanceAvailable)
+			{
+				this.chance.CreateLabels(box, out label, bounds, combatant.Status.Preview.hasCritical, combatant.Status.Preview.criticalChance);
+			}
+			else if(HUDStatusType.Research == this.type)
+			{
+				this.research.CreateLabels(box, out label, bounds, combatant);
 			}
 			else if(HUDStatusType.Button == this.type && this.slotLayout != null)
 			{
