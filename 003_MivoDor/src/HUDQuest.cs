@@ -54,6 +54,10 @@ namespace MivoDor
 		[ORKEditorInfo(separator = true, endFoldout = true)]
 		public TextFormatSetting textFormat = TextFormatSetting.Default;
 
+		[ORKEditorInfo("Requirement Settings", "The display of a task's finish requirements (items, enemy kills and counters), " +
+			"added below the task's text.", "", endFoldout = true)]
+		public QuestTaskRequirementHUD requirement = new QuestTaskRequirementHUD();
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.HUDQuest"/> class.
 		/// </summary>
@@ -94,11 +98,63 @@ namespace MivoDor
 				List<QuestTask> active = quests[i].GetTasks(QuestStatusType.Active);
 				for(int j = 0; j < active.Count; j++)
 				{
-					tasks.Add(new QuestTaskLabel(active[j], this.CreateText(box,
+					List<BaseLabel> taskLabel = this.CreateText(box,
 						this.taskText[ORK.Game.Language].Replace("%n", active[j].GetName())
-							.Replace("%d", active[j].GetDescription()), bounds)));
+							.Replace("%d", active[j].GetDescription()), bounds);
+					this.AddRequirements(box, taskLabel, active[j], bounds);
+					tasks.Add(new QuestTaskLabel(active[j], taskLabel));
 				}
 				label.Add(new QuestLabel(this, header, tasks));
+			}
+		}
+
+		/// <summary>
+		/// Adds the labels of each finish requirement of a task below the task's labels.
+		/// </summary>
+		/// <param name="box">The GUI box.</param>
+		/// <param name="label">The task's labels.</param>
+		/// <param name="task">The task.</param>
+		/// <param name="bounds">The bounds.</param>
+		private void AddRequirements(GUIBox box, List<BaseLabel> label, QuestTask task, Rect bounds)
+		{
+			QuestTaskRequirements setting = task.Setting.finishRequirements;
+			for(int i = 0; i < setting.item.Length; i++)
+			{
+				this.AddRequirement(box, label, setting.item[i].CreateShortcut(),
+					task.finishRequirements.item[i], setting.item[i].quantity, bounds);
+			}
+			for(int i = 0; i < setting.enemyKill.Length; i++)
+			{
+				this.AddRequirement(box, label, setting.enemyKill[i].useCombatantType ?
+						(IContentSimple)ORK.CombatantTypes.Get(setting.enemyKill[i].combatantTypeID) :
+						ORK.Combatants.Get(setting.enemyKill[i].combatantID),
+					task.finishRequirements.enemyKill[i], setting.enemyKill[i].quantity, bounds);
+			}
+			for(int i = 0; i < setting.count.Length; i++)
+			{
+				this.AddRequirement(box, label, ORK.SceneObjects.Get(setting.count[i].sceneObjectID),
+					task.finishRequirements.count[i], setting.count[i].targetCount, bounds);
+			}
+		}
+
+		/// <summary>
+		/// Adds the labels of a finish requirement as one label below the labels.
+		/// </summary>
+		private void AddRequirement(GUIBox box, List<BaseLabel> label, IContentSimple content,
+			int count, int maxCount, Rect bounds)
+		{
+			if(content != null)
+			{
+				if(label.Count > 0)
+				{
+					bounds.y = label[label.Count - 1].bounds.yMax;
+				}
+				List<BaseLabel> requirement = new List<BaseLabel>();
+				this.requirement.CreateLabels(ref requirement, box, content, count, maxCount, bounds);
+				if(requirement.Count > 0)
+				{
+					label.Add(new QuestTaskRequirementLabel(requirement));
+				}
 			}
 		}
 

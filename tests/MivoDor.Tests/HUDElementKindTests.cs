@@ -5,8 +5,8 @@ using Xunit;
 namespace MivoDor.Tests
 {
 	/// <summary>
-	/// The combatant HUD's console, equipment, AI, chance, research and battle value elements,
-	/// shown in a running game.
+	/// The combatant HUD's console, equipment, AI, chance, research and battle value elements and
+	/// the quest HUD's task requirements, shown in a running game.
 	/// </summary>
 	public class HUDElementKindTests
 	{
@@ -158,6 +158,34 @@ namespace MivoDor.Tests
 			TestGame.Frames(30);
 			Assert.Contains("Time " + player.Battle.ActionTime.ToString("0.0") + "/2.0", HUDTests.ShownTexts());
 			Assert.DoesNotContain("Time 2.0/2.0", HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void QuestHUDShowsEachTaskRequirementAndItsProgress()
+		{
+			TestGame.Start();
+			HUDElementKindTests.NewUI();
+			ORK.QuestTypes.Add();
+			QuestSetting quest = ORK.Quests.Get(ORK.Quests.Add());
+			quest.languageInfo[0].name = "Herbs";
+			QuestTaskSetting task = ORK.QuestTasks.Get(ORK.QuestTasks.Add());
+			task.languageInfo[0].name = "Collect";
+			task.autoActivate = true;
+			QuestItemRequirement antidotes = new QuestItemRequirement();
+			antidotes.id = 2;
+			antidotes.quantity = 3;
+			task.finishRequirements.item = new QuestItemRequirement[] { antidotes };
+			QuestHUDSetting hud = (QuestHUDSetting)HUDTests.AddHUD(HUDType.Quest).settings;
+			hud.element = new HUDQuest[] { new HUDQuest() };
+			ORK.GUI.RecreateHUDs();
+			Assert.True(ORK.Game.Quests.AddQuest(0, false, false, false));
+			TestGame.Frames(3);
+			Assert.Contains("- Collect", HUDTests.ShownTexts());
+			Assert.Contains("Antidote 0/3", HUDTests.ShownTexts());
+
+			ORK.Game.ActiveGroup.Leader.Inventory.Add(new ItemShortcut(2, 1), false, false, false);
+			TestGame.Frames(3);
+			Assert.Contains("Antidote 1/3", HUDTests.ShownTexts());
 		}
 	}
 }
