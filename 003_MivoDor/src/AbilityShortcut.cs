@@ -2033,7 +2033,7 @@ namespace MivoDor
 							returnValue.useHitChance = true;
 							returnValue.hitChance = ability.hitChance.GetValue(selectedPreview.User, combatant);
 						}
-						else if (ability.hasCritical)
+						if (ability.hasCritical)
 						{
 							returnValue.hasCritical = true;
 							// When a hit chance is in use and is at or below the game's minimum

@@ -64,11 +64,14 @@ namespace MivoDor.Tests
 			HUDStatus chance = HUDElementKindTests.Element(HUDStatusType.HitChance);
 			chance.chance = new ChanceHUD();
 			chance.chance.text = new ChanceDisplay("Hit %");
+			HUDStatus critical = HUDElementKindTests.Element(HUDStatusType.CriticalChance);
+			critical.chance = new ChanceHUD();
+			critical.chance.text = new ChanceDisplay("Critical %");
 			HUDStatus research = HUDElementKindTests.Element(HUDStatusType.Research);
 			research.research = new ResearchItemHUD();
 			research.research.display.informationText = new TextHUD();
 			research.research.display.informationText.text[0] = "%n %p/%pm";
-			HUDElementKindTests.ShowHUD(console, equipment, behaviour, ruleset, chance, research);
+			HUDElementKindTests.ShowHUD(console, equipment, behaviour, ruleset, chance, critical, research);
 			List<string> shown = HUDTests.ShownTexts();
 			Assert.Contains("Hand: Empty", shown);
 			Assert.Contains("Behaviour 0: Empty", shown);
@@ -90,6 +93,7 @@ namespace MivoDor.Tests
 			Assert.Contains("Behaviour 0: Careful", shown);
 			Assert.Contains("Ruleset 0: Healer", shown);
 			Assert.Contains("Hit 75", shown);
+			Assert.Contains("Critical 10", shown);
 			Assert.Contains("Smithing 0/5", shown);
 		}
 
@@ -121,6 +125,8 @@ namespace MivoDor.Tests
 			heal.level[0].active.targetSettings.type = TargetType.Ally;
 			heal.level[0].active.useHitChance = true;
 			heal.level[0].active.hitChance = new FloatValue(75);
+			heal.level[0].active.hasCritical = true;
+			heal.level[0].active.criticalChance = new FloatValue(10);
 			ORK.Game.NewGame(false);
 		}
 
