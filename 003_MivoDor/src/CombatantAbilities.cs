@@ -397,9 +397,10 @@ namespace MivoDor
 					return;
 				}
 			}
-			AbilityShortcut ability = equipmentAbility.ability.CreateShortcut(AbilityState.Equipment);
+			AbilityShortcut ability = new EquipAbilityShortcut(equip, equipmentAbility, index);
 			this.equipment.Add(ability);
 			this.equipmentSource.Add(ability, equip);
+			ability.RegisterStatusChanges(this.owner);
 			ability.UseAddEvent(this.owner);
 			this.Changed();
 		}
@@ -416,6 +417,7 @@ namespace MivoDor
 				if(this.equipmentSource[this.equipment[i]] == equip && this.equipment[i].ID == equipmentAbility.ability.abilityID)
 				{
 					this.equipmentSource.Remove(this.equipment[i]);
+					this.equipment[i].UnregisterStatusChanges(this.owner);
 					this.equipment[i].UseRemoveEvent(this.owner);
 					this.equipment.RemoveAt(i);
 					this.Changed();
@@ -428,6 +430,10 @@ namespace MivoDor
 		/// </summary>
 		public void ResetEquipmentAbilities()
 		{
+			for(int i = 0; i < this.equipment.Count; i++)
+			{
+				this.equipment[i].UnregisterStatusChanges(this.owner);
+			}
 			this.equipment.Clear();
 			this.equipmentSource.Clear();
 			this.Changed();
