@@ -1,11 +1,21 @@
 using MivoDor.Events;
 using MivoDor.Events.Steps;
+using MivoDor.Formulas;
+using MivoDor.Formulas.Steps;
 using MivoDor.Reflection;
 using UnityEngine;
 using Xunit;
 
 namespace MivoDor.Tests
 {
+	/// <summary>
+	/// A game's own component that a formula reads.
+	/// </summary>
+	public class ShieldScript : MonoBehaviour
+	{
+		public int strength = 4;
+	}
+
 	/// <summary>
 	/// First-commit classes that nothing joined, reached through the parts that now hold them.
 	/// </summary>
@@ -175,6 +185,25 @@ namespace MivoDor.Tests
 			wearer.Status[BattleTests.EXP].AddValue(2, false, false, false, false, false, false, null);
 			Assert.True(wearer.Abilities.HasLearned(taught.ability.abilityID, 1));
 			Assert.Equal(5, wearer.Equipment[0].Equipment.AbilityLearnPoints[0]);
+		}
+
+		[Fact]
+		public void FieldValueFormulaStepUsesTheFieldOfTheCombatantsComponent()
+		{
+			TestGame.Start();
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			player.GameObject.AddComponent<ShieldScript>();
+			FieldValueStep shield = new FieldValueStep();
+			shield.formulaOperator = FormulaOperator.Sub;
+			shield.name = "MivoDor.Tests.ShieldScript";
+			shield.field.fieldName = "strength";
+			Formula formula = ORK.Formulas.Get(ORK.Formulas.Add());
+			formula.step = new BaseFormulaStep[] { shield };
+			formula.next = 0;
+
+			Assert.Equal(6, formula.Calculate(new FormulaCall(10, player, player)));
+			Assert.Equal(10, formula.Calculate(new FormulaCall(10, null, player)));
 		}
 	}
 }
