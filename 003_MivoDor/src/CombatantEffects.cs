@@ -147,7 +147,11 @@ namespace MivoDor
 			{
 				if(applied.ReApply(user, cast, castLocalVariables, castSelectedData))
 				{
-					applied.ShowAddText(this.owner, true, true);
+					applied.ShowAddText(this.owner, true, !setting.ownConsoleReapply);
+					if(setting.ownConsoleReapply && !setting.hidden && ORK.ConsoleSettings.displayStatus)
+					{
+						setting.consoleReapply.Print(this.owner, applied);
+					}
 					this.owner.UI.MarkChangeEffectTime();
 					return true;
 				}
@@ -521,6 +525,30 @@ namespace MivoDor
 		public bool BlockEscape
 		{
 			get { return this.Any(s => s.blockEscape); }
+		}
+
+		/// <summary>
+		/// True if an effect blocks changing the equipment.
+		/// </summary>
+		public bool BlockEquipmentChange
+		{
+			get { return this.Any(s => s.blockEquipmentChange); }
+		}
+
+		/// <summary>
+		/// True if an effect makes the combatant immune to turn order changes.
+		/// </summary>
+		public bool NoTurnOrderChange
+		{
+			get { return this.Any(s => s.noTurnOrderChange); }
+		}
+
+		/// <summary>
+		/// True if an effect makes the combatant immune to removing its turn.
+		/// </summary>
+		public bool NoTurnRemove
+		{
+			get { return this.Any(s => s.noTurnRemove); }
 		}
 
 		/// <summary>

@@ -152,7 +152,8 @@ namespace MivoDor
 		public bool IsPartLocked(int partID)
 		{
 			return partID >= 0 && partID < this.parts.Length &&
-				(this.parts[partID].Locked || this.blockedParts.Contains(partID));
+				(this.parts[partID].Locked || this.blockedParts.Contains(partID) ||
+				this.owner.Status.Effects.BlockEquipmentChange);
 		}
 
 		/// <summary>

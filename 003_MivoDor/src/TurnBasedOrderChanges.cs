@@ -62,9 +62,12 @@ namespace MivoDor
 			{
 				if (this.removeTurnOrder)
 				{
-					ORK.Battle.System.RemoveFromOrder(target);
+					if (!target.Status.Effects.NoTurnRemove)
+					{
+						ORK.Battle.System.RemoveFromOrder(target);
+					}
 				}
-				else if (this.changeOrder)
+				else if (this.changeOrder && !target.Status.Effects.NoTurnOrderChange)
 				{
 					// The value is rounded before it is passed on, e.g. 14.2 gives 15 with Ceil
 					// and 14 with Floor.

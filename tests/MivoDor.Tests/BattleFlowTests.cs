@@ -17,7 +17,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// The menus' accept, cancel, up and down keys: Return, Escape, up and down arrow.
 		/// </summary>
-		private static void Keys()
+		internal static void Keys()
 		{
 			KeyCode[] codes = { KeyCode.Return, KeyCode.Escape, KeyCode.UpArrow, KeyCode.DownArrow };
 			int[] id = new int[codes.Length];
@@ -33,7 +33,7 @@ namespace MivoDor.Tests
 			ORK.MenuSettings.downKeyID = id[3];
 		}
 
-		private static void Press(KeyCode key)
+		internal static void Press(KeyCode key)
 		{
 			Host.SetKey(key, true);
 			TestGame.Frames(1);
@@ -44,7 +44,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// A battle component fighting combatants of the enemy set up by the battle tests.
 		/// </summary>
-		private static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
+		internal static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
 		{
 			BattleComponent component = new GameObject("Battle").AddComponent<BattleComponent>();
 			component.battleType = type;
@@ -64,7 +64,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// Accepts the attack and its first target with the accept key.
 		/// </summary>
-		private static void Attack(Combatant player)
+		internal static void Attack(Combatant player)
 		{
 			Assert.True(BattleTests.WaitForMenu(player));
 			BattleFlowTests.Press(KeyCode.Return);
@@ -150,7 +150,7 @@ namespace MivoDor.Tests
 		/// A grid battle (the player's move range 3) started by a battle component; the battle menu
 		/// holds the attack, move, examine and orientation commands.
 		/// </summary>
-		private static BattleGridComponent GridBattle(out Combatant player, int width, int length)
+		internal static BattleGridComponent GridBattle(out Combatant player, int width, int length)
 		{
 			Combatant enemy = BattleTests.SetUp(30, 5);
 			player = ORK.Game.ActiveGroup.Leader;
@@ -185,12 +185,12 @@ namespace MivoDor.Tests
 			return grid;
 		}
 
-		private static bool Shows(string text)
+		internal static bool Shows(string text)
 		{
 			return System.Array.Exists(ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.Text>(false), t => t.text == text);
 		}
 
-		private static void Choose(int index)
+		internal static void Choose(int index)
 		{
 			for(int i = 0; i < index; i++)
 			{

@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using MivoDor.Behaviours;
+using MivoDor.UI;
+using UnityEngine;
+using Xunit;
+
+namespace MivoDor.Tests
+{
+	/// <summary>
+	/// Battle and status parts of the first commit joined into battles started by battle components.
+	/// </summary>
+	public class BattlePartTests
+	{
+		private static StatusEffectSetting AddEffect()
+		{
+			return ORK.StatusEffects.Get(ORK.StatusEffects.Add());
+		}
+
+		[Theory]
+		[InlineData(true, false)]
+		[InlineData(true, true)]
+		[InlineData(false, false)]
+		[InlineData(false, true)]
+		public void ImmuneTargetsKeepTheirTurnAndPlaceInTheOrder(bool remove, bool immune)
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			TurnBasedOrderChanges changes = ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.turnBasedOrderChanges;
+			changes.removeTurnOrder = remove;
+			changes.changeOrder = !remove;
+			changes.changeValue = new FloatValue(1);
+			StatusEffectSetting effect = BattlePartTests.AddEffect();
+			effect.noTurnRemove = remove && immune;
+			effect.noTurnOrderChange = !remove && immune;
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
+			Assert.True(BattleTests.WaitForMenu(player));
+			BattleFlowTests.Press(KeyCode.Return);
+			Combatant target = ORK.Battle.Combatants.Find(c => TargetHelper.IsHighlighted(c));
+			target.Status.Effects.Add(effect.RealID, null, null, true, false, null);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.True(BattleTests.WaitForMenu(player));
+
+			List<Combatant> order = ((TurnBasedBattle)ORK.Battle.System).GetTurnOrder(true, -1, false);
+			Assert.Equal(immune, remove ? order.Contains(target) : order[(order.IndexOf(player) + 1) % order.Count] == target);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void AnEffectBlockingEquipmentKeepsTheBattleMenuFromEquipping(bool blocked)
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int part = ORK.EquipmentParts.Add();
+			ORK.Weapons.Get(ORK.Weapons.Add()).partSet[0].equipPart[part] = true;
+			player.Class.Current.availableEquipment.equipPart = ArrayHelper.CreateArray(part + 1, true);
+			player.Class.Current.availableEquipment.weapon = ArrayHelper.CreateArray(ORK.Weapons.Count, true);
+			player.Equipment.Parts = new EquipPartSlot[] { new EquipPartSlot(true) };
+			player.Equipment.CheckAvailableParts(false);
+			player.Inventory.Add(new EquipShortcut(EquipSet.Weapon, ORK.Weapons.Count - 1, 1, 1), false, false, false);
+			BattleMenu battleMenu = player.Battle.BattleMenu.Settings;
+			battleMenu.menuItem = new BattleMenuItem[] { battleMenu.menuItem[0], new BattleMenuItem() };
+			battleMenu.menuItem[1].settings = new EquipmentBattleMenuItem();
+			StatusEffectSetting effect = BattlePartTests.AddEffect();
+			effect.blockEquipmentChange = blocked;
+			player.Status.Effects.Add(effect.RealID, null, null, true, false, null);
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+
+			Assert.True(BattleTests.WaitForMenu(player));
+			BattleFlowTests.Choose(1);
+			BattleFlowTests.Press(KeyCode.Return);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.Equal(!blocked, player.Equipment[part].Equipped);
+		}
+
+		[Fact]
+		public void AnEffectCastAgainPrintsItsOwnReapplyText()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			StatusEffectSetting effect = BattlePartTests.AddEffect();
+			effect.endAfter = EndAfterType.TurnEnd;
+			effect.endAfterDuration = new FloatValue(5);
+			effect.ownConsoleReapply = true;
+			effect.consoleReapply = new ConsoleTextStatusEffect("%un is still affected.");
+			StatusEffectCast cast = new StatusEffectCast();
+			cast.effectCast = EffectCast.Add;
+			cast.effectID = effect.RealID;
+			ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.targetChange[0].effect =
+				new StatusEffectCast[] { cast };
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			string name = ORK.Battle.Combatants.Find(c => c != player).GetName();
+
+			BattleFlowTests.Attack(player);
+			Assert.Contains(name + " is affected by", ORK.Game.Console.GetLines(false));
+			Assert.DoesNotContain("still", ORK.Game.Console.GetLines(false));
+			BattleFlowTests.Attack(player);
+			Assert.Contains(name + " is still affected.", ORK.Game.Console.GetLines(false));
+			Assert.Equal(2, ORK.Game.Console.GetLines(false).Split(" is affected by").Length);
+		}
+	}
+}
