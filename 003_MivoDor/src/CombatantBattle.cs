@@ -99,7 +99,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The combatant joins the battle: action bar, grid move range and statistic are reset.
+		/// The combatant joins the battle: action bar and grid move range are reset, the statistic
+		/// if the battle statistic settings reset it.
 		/// </summary>
 		public void StartBattle()
 		{
@@ -110,15 +111,18 @@ namespace MivoDor
 			this.GridMoveRangeMax = this.owner.Status.GetGridMoveRangeBonus();
 			this.GridMoveRange = this.gridMoveRangeMax;
 			this.lastTargets.Clear();
-			this.statistic.Clear();
+			if(ORK.Battle.Settings.battleStatistics.battleReset)
+			{
+				this.statistic.Clear();
+			}
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleStart);
 			ORK.Game.Combatants.AddInBattle(this.owner);
 			this.owner.FireChanged();
 		}
 
 		/// <summary>
-		/// The combatant leaves the battle: the battle menu closes, its actions are cleared and status
-		/// effects ending with the battle are removed.
+		/// The combatant leaves the battle: the battle menu closes, its actions are cleared, status
+		/// effects ending with the battle are removed and the statistic is reset if set so.
 		/// </summary>
 		public void EndBattle()
 		{
@@ -131,6 +135,10 @@ namespace MivoDor
 			this.UsedActionBar = 0;
 			this.ActionTime = 0;
 			this.lastTargets.Clear();
+			if(ORK.Battle.Settings.battleStatistics.battleReset)
+			{
+				this.statistic.Clear();
+			}
 			this.owner.Status.Effects.RemoveOnBattleEnd();
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleEnd);
 			this.owner.FireChanged();

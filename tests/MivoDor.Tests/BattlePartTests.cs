@@ -101,5 +101,26 @@ namespace MivoDor.Tests
 			Assert.Contains(name + " is still affected.", ORK.Game.Console.GetLines(false));
 			Assert.Equal(2, ORK.Game.Console.GetLines(false).Split(" is affected by").Length);
 		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void BattleStatisticsAreResetAtTheBattleEndWhenSetSo(bool reset)
+		{
+			Combatant enemy = BattleTests.SetUp(60, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			MivoDor.Combatants.StatusValueStatisticSettings damage = new MivoDor.Combatants.StatusValueStatisticSettings();
+			damage.statisticKey = "damage";
+			damage.statusID = BattleTests.HP;
+			ORK.BattleSettings.battleStatistics.useStatictics = true;
+			ORK.BattleSettings.battleStatistics.battleReset = reset;
+			ORK.BattleSettings.battleStatistics.statusValue = new MivoDor.Combatants.StatusValueStatisticSettings[] { damage };
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			BattleFlowTests.Attack(player);
+			TestGame.Frames(3);
+			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
+			Assert.Equal(reset ? 0 : 60, player.Battle.Statistic["damage"].Total.DecreaseGiven);
+		}
 	}
 }
