@@ -120,11 +120,23 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the audio clip of a sound type from the combatant's animation settings.
+		/// Gets the audio clip of a sound type from the battle sounds of the combatant's equipment,
+		/// else from its animation settings.
 		/// </summary>
 		/// <param name="soundTypeID">The sound type ID.</param>
 		public AudioClip GetAudioClip(int soundTypeID)
 		{
+			for(int i = 0; i < this.owner.Equipment.Parts.Length; i++)
+			{
+				EquipmentLevel level = this.owner.Equipment[i].Equipped ? this.owner.Equipment[i].Equipment.GetEquipmentLevel() : null;
+				for(int j = 0; level != null && j < level.battleSound.Length; j++)
+				{
+					if(level.battleSound[j].typeID == soundTypeID)
+					{
+						return level.battleSound[j].audioClip;
+					}
+				}
+			}
 			for(int i = 0; i < this.owner.Setting.animationID.Length; i++)
 			{
 				AnimationSetting setting = ORK.Animations.Get(this.owner.Setting.animationID[i]);

@@ -45,6 +45,22 @@ namespace MivoDor.Tests
 			Assert.Equal(immune, remove ? order.Contains(target) : order[(order.IndexOf(player) + 1) % order.Count] == target);
 		}
 
+		/// <summary>
+		/// Adds the first equipment part (the player's only one) and the first weapon, which the
+		/// player can equip on it.
+		/// </summary>
+		private static Weapon AddWeapon(Combatant player)
+		{
+			ORK.EquipmentParts.Add();
+			Weapon weapon = ORK.Weapons.Get(ORK.Weapons.Add());
+			weapon.partSet[0].equipPart[0] = true;
+			player.Class.Current.availableEquipment.equipPart = new bool[] { true };
+			player.Class.Current.availableEquipment.weapon = new bool[] { true };
+			player.Equipment.Parts = new EquipPartSlot[] { new EquipPartSlot(true) };
+			player.Equipment.CheckAvailableParts(false);
+			return weapon;
+		}
+
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
@@ -52,13 +68,8 @@ namespace MivoDor.Tests
 		{
 			Combatant enemy = BattleTests.SetUp(10, 0);
 			Combatant player = ORK.Game.ActiveGroup.Leader;
-			int part = ORK.EquipmentParts.Add();
-			ORK.Weapons.Get(ORK.Weapons.Add()).partSet[0].equipPart[part] = true;
-			player.Class.Current.availableEquipment.equipPart = ArrayHelper.CreateArray(part + 1, true);
-			player.Class.Current.availableEquipment.weapon = ArrayHelper.CreateArray(ORK.Weapons.Count, true);
-			player.Equipment.Parts = new EquipPartSlot[] { new EquipPartSlot(true) };
-			player.Equipment.CheckAvailableParts(false);
-			player.Inventory.Add(new EquipShortcut(EquipSet.Weapon, ORK.Weapons.Count - 1, 1, 1), false, false, false);
+			BattlePartTests.AddWeapon(player);
+			player.Inventory.Add(new EquipShortcut(EquipSet.Weapon, 0, 1, 1), false, false, false);
 			BattleMenu battleMenu = player.Battle.BattleMenu.Settings;
 			battleMenu.menuItem = new BattleMenuItem[] { battleMenu.menuItem[0], new BattleMenuItem() };
 			battleMenu.menuItem[1].settings = new EquipmentBattleMenuItem();
@@ -72,7 +83,7 @@ namespace MivoDor.Tests
 			BattleFlowTests.Choose(1);
 			BattleFlowTests.Press(KeyCode.Return);
 			BattleFlowTests.Press(KeyCode.Return);
-			Assert.Equal(!blocked, player.Equipment[part].Equipped);
+			Assert.Equal(!blocked, player.Equipment[0].Equipped);
 		}
 
 		[Fact]
@@ -121,6 +132,25 @@ namespace MivoDor.Tests
 			TestGame.Frames(3);
 			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
 			Assert.Equal(reset ? 0 : 60, player.Battle.Statistic["damage"].Total.DecreaseGiven);
+		}
+
+		[Fact]
+		public void EquippedEquipmentOverridesTheSoundsOfItsSoundTypes()
+		{
+			TestGame.Start();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			AudioClip[] clip = { AudioClip.Create("Ouch", 100, 1, 100, false), AudioClip.Create("Clang", 100, 1, 100, false) };
+			AnimationSetting animations = ORK.Animations.Get(ORK.Animations.Add());
+			animations.sound = new MivoDor.Animations.Sound[] { new MivoDor.Animations.Sound() };
+			animations.sound[0].audioClip = clip[0];
+			player.Setting.animationID = new int[] { ORK.Animations.Count - 1 };
+			Weapon weapon = BattlePartTests.AddWeapon(player);
+			weapon.level[0].battleSound = new MivoDor.Animations.Sound[] { new MivoDor.Animations.Sound() };
+			weapon.level[0].battleSound[0].audioClip = clip[1];
+			Assert.Same(clip[0], player.Animations.GetAudioClip(0));
+
+			Assert.True(player.Equipment.EquipAccess(0, new EquipShortcut(EquipSet.Weapon, 0, 1, 1), null, player, true));
+			Assert.Same(clip[1], player.Animations.GetAudioClip(0));
 		}
 	}
 }
