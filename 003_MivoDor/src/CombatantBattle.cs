@@ -185,6 +185,24 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// True once an item was stolen from the combatant.
+		/// </summary>
+		public bool ItemStolen
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// True once money was stolen from the combatant.
+		/// </summary>
+		public bool MoneyStolen
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
 		/// True while the combatant defends.
 		/// </summary>
 		public bool Defending

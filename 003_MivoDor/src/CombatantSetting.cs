@@ -238,6 +238,12 @@ namespace MivoDor
 		public CombatantExperienceReward[] experienceReward = new CombatantExperienceReward[0];
 
 		/// <summary>
+		/// What can be stolen from the combatant.
+		/// </summary>
+		[ORKEditorInfo("Steal Settings", "Define the item and money that can be stolen from this combatant.", "", endFoldout = true)]
+		public StealContent steal = new StealContent();
+
+		/// <summary>
 		/// The animations of the combatant.
 		/// </summary>
 		[ORKEditorHelp("Animations", "Select the animations used by this combatant.", "")]

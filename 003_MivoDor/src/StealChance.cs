@@ -3,14 +3,14 @@ using System.Collections.Generic;
 namespace MivoDor
 {
 	/// <summary>
-	/// Stealing loot (items and money) from a target.
+	/// Stealing items and money from a target.
 	/// </summary>
 	public class StealChance : BaseData
 	{
 		/// <summary>
 		/// Items are stolen.
 		/// </summary>
-		[ORKEditorHelp("Steal Item", "An item of the target's loot is stolen.", "")]
+		[ORKEditorHelp("Steal Item", "An item is stolen from the target (as the target's steal settings allow).", "")]
 		public bool stealItem = false;
 
 		/// <summary>
@@ -22,7 +22,7 @@ namespace MivoDor
 		/// <summary>
 		/// Money is stolen.
 		/// </summary>
-		[ORKEditorHelp("Steal Money", "The money of the target's loot is stolen.", "")]
+		[ORKEditorHelp("Steal Money", "Money is stolen from the target (as the target's steal settings allow).", "")]
 		public bool stealMoney = false;
 
 		/// <summary>
@@ -39,8 +39,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Steals from the loot of a target into the user's inventory; the user's steal bonuses add
-		/// to the chances.
+		/// Steals from a target what its steal settings allow into the user's inventory: the
+		/// chances (with the user's steal bonuses) are multiplied by the target's steal factors.
 		/// </summary>
 		/// <param name="user">The user.</param>
 		/// <param name="target">The target.</param>
@@ -48,38 +48,44 @@ namespace MivoDor
 		/// <param name="selectedData">The selected data.</param>
 		public void Steal(Combatant user, Combatant target, VariableHandler localVariables, SelectedDataHandler selectedData)
 		{
-			if(user == null || target == null || target.Group == null)
+			if(user == null || target == null)
 			{
 				return;
 			}
-			List<IShortcut> loot = target.Group.Loot;
-			if(this.stealItem && ORK.GameSettings.CheckRandom(
-				this.itemChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetItemStealBonus()))
+			StealContent content = target.Setting.steal;
+			if(this.stealItem && content.stealItem && !(content.stealItemOnce && target.Battle.ItemStolen) &&
+				ORK.GameSettings.CheckRandom(content.stealItemFactor *
+				(this.itemChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetItemStealBonus())))
 			{
-				for(int i = 0; i < loot.Count; i++)
+				IShortcut item = null;
+				if(content.stealFixItem)
 				{
-					if(!(loot[i] is MoneyShortcut))
+					ItemGainSimple gain = new ItemGainSimple();
+					gain.type = EnumConverter.ConvertFromSimple(content.stealItemType);
+					gain.id = content.stealItemID;
+					item = gain.CreateShortcut();
+				}
+				else
+				{
+					List<IInventoryShortcut> list = target.Inventory.GetStealable(true, true, true);
+					if(list.Count > 0)
 					{
-						IShortcut item = loot[i];
-						loot.RemoveAt(i);
-						user.Inventory.AddAccess(item, true, true, true);
-						break;
+						item = list[UnityEngine.Random.Range(0, list.Count)].GetCopy(1);
+						target.Inventory.Remove(item, 1, false, false);
 					}
+				}
+				if(item != null)
+				{
+					target.Battle.ItemStolen = true;
+					user.Inventory.AddAccess(item, true, true, true);
 				}
 			}
-			if(this.stealMoney && ORK.GameSettings.CheckRandom(
-				this.moneyChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetMoneyStealBonus()))
+			if(this.stealMoney && content.stealMoney && !(content.stealMoneyOnce && target.Battle.MoneyStolen) &&
+				ORK.GameSettings.CheckRandom(content.stealMoneyFactor *
+				(this.moneyChance.GetValue(user, target, localVariables, selectedData) + user.Status.GetMoneyStealBonus())))
 			{
-				for(int i = 0; i < loot.Count; i++)
-				{
-					if(loot[i] is MoneyShortcut)
-					{
-						IShortcut money = loot[i];
-						loot.RemoveAt(i);
-						user.Inventory.AddAccess(money, true, true, true);
-						break;
-					}
-				}
+				target.Battle.MoneyStolen = true;
+				user.Inventory.AddAccess(new MoneyShortcut(0, content.stealMoneyAmount), true, true, true);
 			}
 		}
 	}

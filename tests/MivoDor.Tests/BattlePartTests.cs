@@ -152,5 +152,31 @@ namespace MivoDor.Tests
 			Assert.True(player.Equipment.EquipAccess(0, new EquipShortcut(EquipSet.Weapon, 0, 1, 1), null, player, true));
 			Assert.Same(clip[1], player.Animations.GetAudioClip(0));
 		}
+
+		[Fact]
+		public void AnAttackStealsWhatTheTargetsStealSettingsAllow()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			StealChance steal = ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.stealChance;
+			steal.stealItem = true;
+			steal.stealMoney = true;
+			steal.itemChance = new FloatValue(100);
+			steal.moneyChance = new FloatValue(100);
+			enemy.Setting.steal.stealItem = true;
+			enemy.Setting.steal.stealItemOnce = true;
+			enemy.Setting.steal.stealMoney = true;
+			enemy.Setting.steal.stealMoneyAmount = 10;
+			int potions = player.Inventory.GetCount(new ItemShortcut(0, 1));
+			int money = player.Inventory.GetMoney(0);
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+
+			BattleFlowTests.Attack(player);
+			BattleFlowTests.Attack(player);
+			Assert.True(BattleTests.WaitForMenu(player));
+			Assert.Equal(potions + 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
+			Assert.Equal(money + 20, player.Inventory.GetMoney(0));
+		}
 	}
 }
