@@ -90,6 +90,12 @@ namespace MivoDor
 			[ORKEditorInfo("Cell Info", "The information box shown for the examined cell.", "", endFoldout = true)]
 			public GridCellInfoChoice cellInfo = new GridCellInfoChoice();
 
+			/// <summary>
+			/// The info box of the examined cell's combatant.
+			/// </summary>
+			[ORKEditorInfo("Combatant Info", "The bestiary information box shown for the combatant on the examined cell.", "", endFoldout = true)]
+			public GridExamineBestiaryChoice combatantInfo = new GridExamineBestiaryChoice();
+
 			private GUIBox combatantInfoBox;
 
 			/// <summary>
@@ -112,6 +118,23 @@ namespace MivoDor
 						this.CloseCombatantInfoBox(false);
 						this.combatantInfoBox = value;
 					}
+				}
+			}
+
+			/// <summary>
+			/// Shows the info box of the combatant on a cell, if it's shown for the combatant.
+			/// </summary>
+			/// <param name="user">The combatant examining the grid.</param>
+			/// <param name="cell">The cell.</param>
+			public void ShowCombatantInfo(Combatant user, BattleGridCellComponent cell)
+			{
+				if(!this.combatantInfo.useUser || user == null)
+				{
+					user = ORK.Game.ActiveGroup.Leader;
+				}
+				if(cell != null && cell.Combatant != null && this.combatantInfo.CheckShow(user, cell.Combatant))
+				{
+					this.combatantInfo.Show(cell.Combatant, false, true, null, null);
 				}
 			}
 

@@ -508,6 +508,10 @@ namespace MivoDor
 			{
 				ORK.BattleSystem.gridSettings.examine.CloseCombatantInfoBox(true);
 				ORK.BattleSystem.gridSettings.examine.cellInfo.Show(this.owner, cell);
+				if(ORK.BattleSystem.gridSettings.examine.combatantInfo.autoShow)
+				{
+					ORK.BattleSystem.gridSettings.examine.ShowCombatantInfo(this.owner, cell);
+				}
 			}
 		}
 
@@ -533,6 +537,39 @@ namespace MivoDor
 				return true;
 			}
 			this.SelectCell(cell);
+			GridExamineBestiaryChoice info = ORK.BattleSystem.gridSettings.examine.combatantInfo;
+			if(!info.autoShow && !info.useCallKey)
+			{
+				ORK.BattleSystem.gridSettings.examine.ShowCombatantInfo(this.owner, cell);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The call key of the examined combatant's info box opens it for the selected cell (or the
+		/// cell of the combatant under the cursor), or closes it on a second call.
+		/// </summary>
+		private bool CheckCombatantInfoCall()
+		{
+			GridExamineBestiaryChoice info = ORK.BattleSystem.gridSettings.examine.combatantInfo;
+			Combatant over = ORK.Battle.CursorOverCombatant;
+			if(!info.CheckCall() || (info.callCursorOver && (over == null || !this.cells.Contains(over.Grid.Cell))))
+			{
+				return false;
+			}
+			if(info.callCursorOver && over.Grid.Cell != this.selectedCell)
+			{
+				this.Open(this.cells.IndexOf(over.Grid.Cell));
+				this.SelectCell(over.Grid.Cell);
+			}
+			if(info.CheckCloseCall(this.selectedCell != null ? this.selectedCell.Combatant : null))
+			{
+				ORK.BattleSystem.gridSettings.examine.CloseCombatantInfoBox(false);
+			}
+			else
+			{
+				ORK.BattleSystem.gridSettings.examine.ShowCombatantInfo(this.owner, this.selectedCell);
+			}
 			return true;
 		}
 
@@ -582,11 +619,11 @@ namespace MivoDor
 		************************************************************************************************/
 
 		/// <summary>
-		/// The box is ticked; no own input.
+		/// The box is ticked; examining the grid, the call key of the combatant info is checked.
 		/// </summary>
 		public bool Tick(GUIBox origin)
 		{
-			return false;
+			return BattleMenuMode.GridExamine == this.mode && this.CheckCombatantInfoCall();
 		}
 
 		/// <summary>

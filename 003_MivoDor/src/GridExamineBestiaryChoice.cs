@@ -176,6 +176,7 @@ namespace MivoDor
 			this.PlayOpenAudio();
 
 			base.Show(combatant, isAcceptDialogue, canCancel, callback, customTick);
+			ORK.Battle.SystemSettings.gridSettings.examine.CombatantInfoBox = this.box;
 		}
 
 		public override void Close()

@@ -243,6 +243,8 @@ namespace MivoDor.Tests
 			BattleFlowTests.Choose(3);
 			Assert.Equal(GridHighlightType.ExamineSelection, enemy.Grid.Cell.CurrentHighlight);
 			Assert.True(BattleFlowTests.Shows("Cell of " + enemy.GetName()));
+			// the first cancel closes the accepted enemy's info box
+			BattleFlowTests.Press(KeyCode.Escape);
 			BattleFlowTests.Press(KeyCode.Escape);
 			Assert.Equal(BattleMenuMode.List, menu.Mode);
 			Assert.DoesNotContain(grid.Cells, c => GridHighlightType.ExamineSelection == c.CurrentHighlight);

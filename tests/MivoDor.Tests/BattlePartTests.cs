@@ -178,5 +178,34 @@ namespace MivoDor.Tests
 			Assert.Equal(potions + 1, player.Inventory.GetCount(new ItemShortcut(0, 1)));
 			Assert.Equal(money + 20, player.Inventory.GetMoney(0));
 		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ExaminingAnEnemysCellShowsItsBestiaryInfo(bool autoShow)
+		{
+			Combatant player;
+			BattleFlowTests.GridBattle(out player, 4, 2);
+			Combatant enemy = ORK.Battle.Combatants.Find(c => c != player);
+			GridExamineBestiaryChoice info = ORK.BattleSystem.gridSettings.examine.combatantInfo;
+			info.autoShow = autoShow;
+			info.showForPlayer = false;
+			BattleFlowTests.Choose(2);
+			Assert.False(info.IsOpen);
+
+			for(int i = 0; i < 3; i++)
+			{
+				BattleFlowTests.Press(KeyCode.DownArrow);
+			}
+			Assert.Equal(autoShow, info.IsOpen);
+			BattleFlowTests.Press(KeyCode.Return);
+			Assert.True(info.IsOpen);
+			Assert.Same(enemy, info.Combatant);
+			BattleFlowTests.Press(KeyCode.Escape);
+			Assert.False(info.IsOpen);
+			Assert.Equal(BattleMenuMode.GridExamine, player.Battle.BattleMenu.Mode);
+			BattleFlowTests.Press(KeyCode.Escape);
+			Assert.Equal(BattleMenuMode.List, player.Battle.BattleMenu.Mode);
+		}
 	}
 }
