@@ -361,7 +361,9 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Starts choosing the grid orientation of the combatant through its battle menu.
+		/// Starts choosing the grid orientation of the combatant through its battle menu; an AI
+		/// controlled combatant turns with its grid orientation shortcut toward its enemies
+		/// (nearest first).
 		/// </summary>
 		/// <param name="notify">Called when the orientation was chosen.</param>
 		/// <param name="canCancel">If set to <c>true</c> the selection can be canceled.</param>
@@ -376,9 +378,19 @@ namespace MivoDor
 				}
 				this.BattleMenu.StartGridOrientationSelection(this.owner.Shortcuts.GridOrientationShortcut, this.BattleMenu.IsOpen);
 			}
-			else if(notify != null)
+			else
 			{
-				notify();
+				if(this.inBattle)
+				{
+					List<Combatant> enemies = ORK.Battle.Combatants.FindAll(c => !c.Status.IsDead && this.owner.IsEnemy(c));
+					enemies.Sort(new CombatantDistanceSorter(this.owner, false, false, false));
+					(this.owner.Shortcuts.GridOrientationShortcut != null ? this.owner.Shortcuts.GridOrientationShortcut :
+						new GridOrientationShortcut(false)).Use(this.owner, enemies, true);
+				}
+				if(notify != null)
+				{
+					notify();
+				}
 			}
 		}
 

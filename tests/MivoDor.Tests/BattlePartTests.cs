@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
+using MivoDor.Events;
 using MivoDor.UI;
 using UnityEngine;
 using Xunit;
@@ -206,6 +207,28 @@ namespace MivoDor.Tests
 			Assert.Equal(BattleMenuMode.GridExamine, player.Battle.BattleMenu.Mode);
 			BattleFlowTests.Press(KeyCode.Escape);
 			Assert.Equal(BattleMenuMode.List, player.Battle.BattleMenu.Mode);
+		}
+
+		[Fact]
+		public void AnAICombatantTurnsTowardItsEnemyInTheOrientationSelection()
+		{
+			Combatant player;
+			BattleFlowTests.GridBattle(out player, 4, 1);
+			Combatant enemy = ORK.Battle.Combatants.Find(c => c != player);
+			enemy.GameObject.transform.eulerAngles = new Vector3(0, 90, 0);
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.actor = new EventActor[] { new EventActor() };
+			gameEvent.actor[0].type = ActorType.StartingObject;
+			gameEvent.step = new BaseEventStep[] { new MivoDor.Events.Steps.GridOrientationSelectionStep() };
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			bool ended = false;
+			ORK.GameEventTicker.StartEvent(asset, null, enemy.GameObject, null, null, false, delegate() { ended = true; });
+			TestGame.Frames(1);
+
+			Assert.True(ended);
+			Assert.Equal(270, enemy.GameObject.transform.eulerAngles.y, 1);
 		}
 	}
 }
