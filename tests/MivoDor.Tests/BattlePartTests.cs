@@ -230,5 +230,28 @@ namespace MivoDor.Tests
 			Assert.True(ended);
 			Assert.Equal(270, enemy.GameObject.transform.eulerAngles.y, 1);
 		}
+
+		[Fact]
+		public void WithoutOwnSpotsTheDefaultBattleSpotsOfTheAdvantageAreUsedAroundTheComponent()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			ORK.BattleSpots.playerSpot = new GroupSpots[] { new GroupSpots() };
+			ORK.BattleSpots.playerSpot[0].spot = new Vector3[] { new Vector3(0, 0, -3) };
+			ORK.BattleSpots.enemySpot = new GroupSpots[] { new GroupSpots() };
+			ORK.BattleSpots.enemySpot[0].spot = new Vector3[] { new Vector3(0, 0, 3), new Vector3(0, 0, 4), new Vector3(0, 0, 5) };
+			BattleComponent component = BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1);
+			component.transform.position = new Vector3(10, 0, 0);
+			component.transform.eulerAngles = new Vector3(0, 90, 0);
+			component.overrideEAChance = true;
+			component.eaChance = 100;
+
+			Assert.True(component.Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.Equal(7, player.GameObject.transform.position.x, 3);
+			Assert.Equal(15, target.GameObject.transform.position.x, 3);
+			Assert.Equal(0, target.GameObject.transform.position.z, 3);
+		}
 	}
 }

@@ -343,8 +343,8 @@ namespace MivoDor.Behaviours
 
 		/// <summary>
 		/// Places the combatants of the battle at the own spots of their side (player group,
-		/// allies, enemies) and of the advantage rolled by the advantage chances; the created
-		/// combatants look at the player.
+		/// allies, enemies), else at the default battle spots around the component, of the
+		/// advantage rolled by the advantage chances; the created combatants look at the player.
 		/// </summary>
 		private void PlaceCombatants(List<Combatant> created)
 		{
@@ -377,8 +377,12 @@ namespace MivoDor.Behaviours
 						}
 					}
 				}
-				ORK.Game.Combatants.SpawnBattle();
 			}
+			else
+			{
+				ORK.BattleSpots.Place(this.transform, playerAdvantage ? 1 : (enemyAdvantage ? 2 : 0));
+			}
+			ORK.Game.Combatants.SpawnBattle();
 			for(int i = 0; this.setLooks && player != null && i < created.Count; i++)
 			{
 				GameObject gameObject = created[i].GameObject;
