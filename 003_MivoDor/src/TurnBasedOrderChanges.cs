@@ -67,12 +67,15 @@ namespace MivoDor
 						ORK.Battle.System.RemoveFromOrder(target);
 					}
 				}
-				else if (this.changeOrder && !target.Status.Effects.NoTurnOrderChange)
+				else if (this.changeOrder)
 				{
-					// The value is rounded before it is passed on, e.g. 14.2 gives 15 with Ceil
-					// and 14 with Floor.
-					ORK.Battle.System.OrderChange(target,
-						ValueHelper.GetRounded(this.changeValue.GetValue(user, target, localVariables, selectedData), this.changeRounding));
+					if (!target.Status.Effects.NoTurnOrderChange)
+					{
+						// The value is rounded before it is passed on, e.g. 14.2 gives 15 with Ceil
+						// and 14 with Floor.
+						ORK.Battle.System.OrderChange(target,
+							ValueHelper.GetRounded(this.changeValue.GetValue(user, target, localVariables, selectedData), this.changeRounding));
+					}
 				}
 			}
 		}
