@@ -99,7 +99,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// The combatant joins the battle: action bar, grid move range and statistic are reset.
+		/// The combatant joins the battle: action bar and grid move range are reset, the statistic
+		/// if the battle statistic settings reset it.
 		/// </summary>
 		public void StartBattle()
 		{
@@ -110,15 +111,18 @@ namespace MivoDor
 			this.GridMoveRangeMax = this.owner.Status.GetGridMoveRangeBonus();
 			this.GridMoveRange = this.gridMoveRangeMax;
 			this.lastTargets.Clear();
-			this.statistic.Clear();
+			if(ORK.Battle.Settings.battleStatistics.battleReset)
+			{
+				this.statistic.Clear();
+			}
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleStart);
 			ORK.Game.Combatants.AddInBattle(this.owner);
 			this.owner.FireChanged();
 		}
 
 		/// <summary>
-		/// The combatant leaves the battle: the battle menu closes, its actions are cleared and status
-		/// effects ending with the battle are removed.
+		/// The combatant leaves the battle: the battle menu closes, its actions are cleared, status
+		/// effects ending with the battle are removed and the statistic is reset if set so.
 		/// </summary>
 		public void EndBattle()
 		{
@@ -131,6 +135,10 @@ namespace MivoDor
 			this.UsedActionBar = 0;
 			this.ActionTime = 0;
 			this.lastTargets.Clear();
+			if(ORK.Battle.Settings.battleStatistics.battleReset)
+			{
+				this.statistic.Clear();
+			}
 			this.owner.Status.Effects.RemoveOnBattleEnd();
 			this.owner.Abilities.ResetUseCounts(UseCountResetType.BattleEnd);
 			this.owner.FireChanged();
@@ -174,6 +182,24 @@ namespace MivoDor
 			{
 				ORK.Battle.RemoveCombatant(this.owner);
 			}
+		}
+
+		/// <summary>
+		/// True once an item was stolen from the combatant.
+		/// </summary>
+		public bool ItemStolen
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// True once money was stolen from the combatant.
+		/// </summary>
+		public bool MoneyStolen
+		{
+			get;
+			set;
 		}
 
 		/// <summary>
@@ -335,7 +361,9 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Starts choosing the grid orientation of the combatant through its battle menu.
+		/// Starts choosing the grid orientation of the combatant through its battle menu; an AI
+		/// controlled combatant turns with its grid orientation shortcut toward its enemies
+		/// (nearest first).
 		/// </summary>
 		/// <param name="notify">Called when the orientation was chosen.</param>
 		/// <param name="canCancel">If set to <c>true</c> the selection can be canceled.</param>
@@ -350,9 +378,19 @@ namespace MivoDor
 				}
 				this.BattleMenu.StartGridOrientationSelection(this.owner.Shortcuts.GridOrientationShortcut, this.BattleMenu.IsOpen);
 			}
-			else if(notify != null)
+			else
 			{
-				notify();
+				if(this.inBattle)
+				{
+					List<Combatant> enemies = ORK.Battle.Combatants.FindAll(c => !c.Status.IsDead && this.owner.IsEnemy(c));
+					enemies.Sort(new CombatantDistanceSorter(this.owner, false, false, false));
+					(this.owner.Shortcuts.GridOrientationShortcut != null ? this.owner.Shortcuts.GridOrientationShortcut :
+						new GridOrientationShortcut(false)).Use(this.owner, enemies, true);
+				}
+				if(notify != null)
+				{
+					notify();
+				}
 			}
 		}
 

@@ -62,14 +62,20 @@ namespace MivoDor
 			{
 				if (this.removeTurnOrder)
 				{
-					ORK.Battle.System.RemoveFromOrder(target);
+					if (!target.Status.Effects.NoTurnRemove)
+					{
+						ORK.Battle.System.RemoveFromOrder(target);
+					}
 				}
 				else if (this.changeOrder)
 				{
-					// The value is rounded before it is passed on, e.g. 14.2 gives 15 with Ceil
-					// and 14 with Floor.
-					ORK.Battle.System.OrderChange(target,
-						ValueHelper.GetRounded(this.changeValue.GetValue(user, target, localVariables, selectedData), this.changeRounding));
+					if (!target.Status.Effects.NoTurnOrderChange)
+					{
+						// The value is rounded before it is passed on, e.g. 14.2 gives 15 with Ceil
+						// and 14 with Floor.
+						ORK.Battle.System.OrderChange(target,
+							ValueHelper.GetRounded(this.changeValue.GetValue(user, target, localVariables, selectedData), this.changeRounding));
+					}
 				}
 			}
 		}
