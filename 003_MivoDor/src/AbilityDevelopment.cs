@@ -26,7 +26,7 @@ namespace MivoDor
 			isMove=true,
 			isCopy=true,
 			removeType = ORKDataType.Ability,
-			removeCheckField = "abilityID",
+			removeCheckField = "ability.abilityID",
 			foldout = true,
 			foldoutText = new string[]
 			{

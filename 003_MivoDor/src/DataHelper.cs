@@ -102,7 +102,8 @@ namespace MivoDor
 
 		#region Update data
 		/// <summary>
-		/// Follows an added entry: language texts of the object get a text for the new language.
+		/// Follows an added entry: language texts of the object get a text for the new language,
+		/// arrays with an element per entry of the data type get one for the new entry.
 		/// </summary>
 		public static void DataAdded<T>(T data, ORKDataType type, int index)
 		{
@@ -119,15 +120,45 @@ namespace MivoDor
 					}
 				});
 			}
+			if(index < 0)
+			{
+				DataHelper.ChangeArrays(data, type, false, delegate(ArrayList list, ORKEditorArrayAttribute array, Type elementType)
+				{
+					if(list.Count < ORK.Count(type))
+					{
+						list.Add(ReflectionTypeHandler.Instance.CreateInstance(elementType));
+					}
+				});
+			}
 		}
 
 		/// <summary>
-		/// Follows a removed entry: IDs of the removed entry fall back to 0, higher IDs move down by one.
+		/// Follows a removed entry: the element of arrays with an element per entry of the data type
+		/// and the elements of arrays removed with entries of the data type that name it are removed,
+		/// IDs of the removed entry fall back to 0, higher IDs move down by one.
 		/// </summary>
 		public static void DataRemoved<T>(T data, ORKDataType type, int index, int index2)
 		{
 			if(index2 < 0)
 			{
+				DataHelper.ChangeArrays(data, type, false, delegate(ArrayList list, ORKEditorArrayAttribute array, Type elementType)
+				{
+					if(list.Count > ORK.Count(type) && index < list.Count)
+					{
+						list.RemoveAt(index);
+					}
+				});
+				DataHelper.ChangeArrays(data, type, true, delegate(ArrayList list, ORKEditorArrayAttribute array, Type elementType)
+				{
+					for(int i = list.Count - 1; i >= 0; i--)
+					{
+						object id;
+						if(ReflectionTypeHandler.GetFieldValue(out id, list[i], array.removeCheckField) && object.Equals(id, index))
+						{
+							list.RemoveAt(i);
+						}
+					}
+				});
 				DataHelper.ChangeIDs(data, type, delegate(int id)
 				{
 					return id == index ? 0 : (id > index ? id - 1 : id);
@@ -136,13 +167,23 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Follows a moved entry: the IDs of the two swapped entries are swapped.
+		/// Follows a moved entry: the elements of the two swapped entries in arrays with an element per
+		/// entry of the data type and the IDs of the two entries are swapped.
 		/// </summary>
 		public static void DataMoved<T>(T data, ORKDataType type, bool down, int index, int index2)
 		{
 			if(index2 < 0)
 			{
 				int other = down ? index + 1 : index - 1;
+				DataHelper.ChangeArrays(data, type, false, delegate(ArrayList list, ORKEditorArrayAttribute array, Type elementType)
+				{
+					if(index < list.Count && other >= 0 && other < list.Count)
+					{
+						object element = list[index];
+						list[index] = list[other];
+						list[other] = element;
+					}
+				});
 				DataHelper.ChangeIDs(data, type, delegate(int id)
 				{
 					return id == index ? other : (id == other ? index : id);
@@ -193,6 +234,32 @@ namespace MivoDor
 							gain.equipID = -1;
 						}
 					}
+				}
+			});
+		}
+
+		/// <summary>
+		/// Changes the arrays of the object that hold an element per entry of the data type (marked
+		/// with the data type, or the status value developments), or with remove check true those
+		/// that lose their elements naming a removed entry of the data type (marked with it as
+		/// remove type); the change gets the elements, the array's attribute and the element type.
+		/// </summary>
+		private static void ChangeArrays(object data, ORKDataType type, bool removeCheck,
+			Action<ArrayList, ORKEditorArrayAttribute, Type> change)
+		{
+			DataHelper.Walk(data, new HashSet<object>(), delegate(object owner, FieldInfo field, ORKEditorInfoAttribute info)
+			{
+				ORKEditorArrayAttribute array = (ORKEditorArrayAttribute)Attribute.GetCustomAttribute(
+					field, typeof(ORKEditorArrayAttribute));
+				Array value = field.GetValue(owner) as Array;
+				if(value != null && ORKDataType.None != type && (removeCheck ?
+					array != null && array.removeType == type && array.removeCheckField != "" :
+					(array != null && array.dataType == type) ||
+					(ORKDataType.StatusValue == type && typeof(LearnStatusValue[]) == field.FieldType)))
+				{
+					ArrayList list = new ArrayList(value);
+					change(list, array, field.FieldType.GetElementType());
+					field.SetValue(owner, list.ToArray(field.FieldType.GetElementType()));
 				}
 			});
 		}

@@ -48,9 +48,7 @@ namespace MivoDor.Tests
 			LearnStatusValue curve = new LearnStatusValue();
 			curve.type = StatDevType.Curve;
 			curve.levelValue = new int[] { 0, 10, 30, 60, 100, 150, 210, 280, 360, 450 };
-			StatusDevelopment development = ORK.StatusDevelopments.Get(0);
-			ArrayHelper.Add(ref development.statusValue, null);
-			ArrayHelper.Add(ref development.statusValue, curve);
+			ORK.StatusDevelopments.Get(0).statusValue[3] = curve;
 			foreach(CoreSettings settings in new CoreSettings[] { ORK.StatusValues, ORK.StatusDevelopments })
 			{
 				project.AddData(settings.FILENAME, settings.GetData().GetDataFile(settings.FILENAME, false));

@@ -1,0 +1,46 @@
+using MivoDor.Editor;
+using UnityEngine;
+using Xunit;
+
+namespace MivoDor.Tests
+{
+	public partial class EditorTests
+	{
+		private static void Press(ORKEditorWindow window, string button)
+		{
+			Host.PressButton(button);
+			window.OnGUI();
+		}
+
+		[Fact]
+		public void AddingAndRemovingEntriesKeepsTheDataHeldPerEntryInStep()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			StatusDevelopment development = ORK.StatusDevelopments.Get(0);
+			LearnStatusValue maxHP = development.statusValue[1];
+			window.EditSetting(ORKDataType.StatusValue, 0);
+			EditorTests.Press(window, "Remove");
+			Assert.Same(maxHP, Assert.Single(development.statusValue));
+			EditorTests.Press(window, "Add");
+			Assert.Equal(2, development.statusValue.Length);
+			Assert.NotNull(development.statusValue[1]);
+
+			window.EditSetting(ORKDataType.FactionBenefits, 0);
+			EditorTests.Press(window, "Add");
+			Assert.Equal(ORK.FactionBenefits.Count, ORK.Factions.Get(0).benefits.Length);
+
+			// learning a removed ability leaves the ability development, the others follow their ability
+			window.EditSetting(ORKDataType.Ability, 0);
+			EditorTests.Press(window, "Add");
+			window.EditSetting(ORKDataType.AbilityDevelopments, 0);
+			EditorTests.Press(window, "Add");
+			AbilityDevelopment abilities = ORK.AbilityDevelopments.Get(window.CurrentTab.index);
+			EditorTests.Press(window, "Add Ability");
+			EditorTests.Press(window, "Add Ability");
+			abilities.atLevel[1].ability.abilityID = 1;
+			window.EditSetting(ORKDataType.Ability, 0);
+			EditorTests.Press(window, "Remove");
+			Assert.Equal(0, Assert.Single(abilities.atLevel).ability.abilityID);
+		}
+	}
+}
