@@ -214,17 +214,17 @@ namespace MivoDor
 		public VariableType variableType;
 
 		/// <summary>
-		/// Title of the class in the editor.
+		/// The title of a foldout the field begins (as the first foldout text).
 		/// </summary>
 		public string title = "";
 
 		/// <summary>
-		/// Description of the class in the editor.
+		/// The help text of the foldout begun with the title.
 		/// </summary>
 		public string description = "";
 
 		/// <summary>
-		/// Default text of the class in the editor.
+		/// The extra text of the foldout begun with the title.
 		/// </summary>
 		public string defaultText = "";
 

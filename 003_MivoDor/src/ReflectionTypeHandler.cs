@@ -59,7 +59,8 @@ namespace MivoDor
 		/// <summary>
 		/// Orders the fields in declaration order, but so that the check groups of the editor
 		/// layout can be drawn: a field whose check group tests a field declared after it and is
-		/// still open there follows that field (a group can't hide the field it tests), and a group
+		/// still open there follows that field (a group can't hide the field it tests), a group that
+		/// ends before the field it tests follows that field with all its fields, and a group
 		/// end that finds no open group goes before the first group that tests the open group's
 		/// field for another value (as such a group can't be inside the open one).
 		/// </summary>
@@ -84,11 +85,12 @@ namespace MivoDor
 						break;
 					}
 				}
-				if(end > i && end == tested && !moved.Contains(list[i]))
+				if((end < tested || (end > i && end == tested)) && !moved.Contains(list[i]))
 				{
-					moved.Add(list[i]);
-					list.Insert(tested + 1, list[i]);
-					list.RemoveAt(i);
+					List<FieldInfo> group = list.GetRange(i, end < tested ? end - i + 1 : 1);
+					moved.AddRange(group);
+					list.InsertRange(tested + 1, group);
+					list.RemoveRange(i, group.Count);
 					i--;
 				}
 			}

@@ -159,8 +159,8 @@ namespace UnityEditor
 		/// <summary>A foldout; returns the state passed.</summary>
 		public static bool Foldout(bool foldout, string content, GUIStyle style) { return foldout; }
 
-		/// <summary>A foldout; returns the state passed.</summary>
-		public static bool Foldout(bool foldout, GUIContent content, GUIStyle style) { return foldout; }
+		/// <summary>A foldout; returns the state passed, turned over if the host clicks its title (Host.PressButton).</summary>
+		public static bool Foldout(bool foldout, GUIContent content, GUIStyle style) { return GUI.Click(content.text) != foldout; }
 
 		/// <summary>A property field; true if it has children shown (never: nothing is drawn).</summary>
 		public static bool PropertyField(SerializedProperty property, bool includeChildren, params GUILayoutOption[] options) { return false; }

@@ -42,5 +42,21 @@ namespace MivoDor.Tests
 			EditorTests.Press(window, "Remove");
 			Assert.Equal(0, Assert.Single(abilities.atLevel).ability.abilityID);
 		}
+
+		[Fact]
+		public void EquipmentSettingsFoldUnderTheirTitles()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			window.EditSetting(ORKDataType.Weapon, 0);
+			EditorTests.Press(window, "Add");
+			Weapon weapon = ORK.Weapons.Get(window.CurrentTab.index);
+			// the notification settings fold alone, the portraits after them stay open
+			EditorTests.Press(window, "Notification Settings");
+			EditorTests.Press(window, "Add Portrait");
+			Assert.Single(weapon.portrait);
+			EditorTests.Press(window, "Portraits");
+			EditorTests.Press(window, "Add Portrait");
+			Assert.Single(weapon.portrait);
+		}
 	}
 }

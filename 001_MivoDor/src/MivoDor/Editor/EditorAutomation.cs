@@ -1730,7 +1730,14 @@ namespace MivoDor.Editor
 			
 			if (attributes.Length != 0)
 			{
-				return (attributes[0] as ORKEditorInfoAttribute);
+				ORKEditorInfoAttribute info = attributes[0] as ORKEditorInfoAttribute;
+				// a title with its description and default text begins a foldout like the foldout texts
+				if (info.title != "" && !info.beginFoldout)
+				{
+					info.beginFoldout = true;
+					info.foldoutText = new string[]{info.title, info.description, info.defaultText};
+				}
+				return info;
 			}
 			else
 			{
