@@ -23,6 +23,14 @@ namespace MivoDor
 		}
 
 		/// <summary>
+		/// True if the source has an asset (the asset the editor shows for it).
+		/// </summary>
+		public bool HasAsset
+		{
+			get { return this.Source != null && this.Source.EditorAsset != null; }
+		}
+
+		/// <summary>
 		/// The type of the asset.
 		/// </summary>
 		public abstract Type GetAssetType();

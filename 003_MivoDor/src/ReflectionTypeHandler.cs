@@ -196,8 +196,9 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the value of the instance's public field, or of a field of its field's value
-		/// (e.g. "foundObject.changeType"); false if there is no such field.
+		/// Gets the value of the instance's public field or property, or of a field or property of
+		/// its field's value (e.g. "foundObject.changeType", "gameEvent.HasAsset"); false if there is
+		/// no such member.
 		/// </summary>
 		public static bool GetFieldValue(out object value, object instance, string fieldName)
 		{
@@ -205,10 +206,12 @@ namespace MivoDor
 			int index = fieldName.IndexOf('.');
 			if(instance != null)
 			{
-				FieldInfo field = instance.GetType().GetField(index < 0 ? fieldName : fieldName.Substring(0, index));
-				if(field != null)
+				string name = index < 0 ? fieldName : fieldName.Substring(0, index);
+				FieldInfo field = instance.GetType().GetField(name);
+				PropertyInfo property = field == null ? instance.GetType().GetProperty(name) : null;
+				if(field != null || property != null)
 				{
-					value = field.GetValue(instance);
+					value = field != null ? field.GetValue(instance) : property.GetValue(instance, null);
 					return index < 0 || GetFieldValue(out value, value, fieldName.Substring(index + 1));
 				}
 			}

@@ -1,4 +1,5 @@
 using MivoDor.Editor;
+using MivoDor.Shop;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,32 @@ namespace MivoDor.Tests
 			EditorTests.Press(window, "Portraits");
 			EditorTests.Press(window, "Add Portrait");
 			Assert.Single(weapon.portrait);
+		}
+
+		[Fact]
+		public void LayoutConditionsReadPropertiesAndTheBackButtonType()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			window.EditSetting(ORKDataType.CraftingRecipes, 0);
+			EditorTests.Press(window, "Add");
+			CraftingRecipe recipe = ORK.CraftingRecipes.Get(window.CurrentTab.index);
+			recipe.preGameEvent.settings.EditorAsset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			window.OnGUI();
+			Assert.NotNull(recipe.preEventRequirement);
+			recipe.preGameEvent.settings.EditorAsset = null;
+			window.OnGUI();
+			Assert.Null(recipe.preEventRequirement);
+
+			// the back button's own layout needs a back button
+			window.EditSetting(ORKDataType.ShopLayouts, 0);
+			EditorTests.Press(window, "Add");
+			ShopListPart list = ORK.ShopLayouts.Get(window.CurrentTab.index).listPart;
+			list.ownBackLayout = true;
+			window.OnGUI();
+			Assert.Null(list.backLayout);
+			list.backButton.type = AddButtonType.First;
+			window.OnGUI();
+			Assert.NotNull(list.backLayout);
 		}
 	}
 }

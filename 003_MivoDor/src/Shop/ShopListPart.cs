@@ -68,7 +68,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Auto Select Item", 
 				"Automatically select an item when opening the item list box.\n" +
 				"Only used if a back button is shown and selected when opening the item list box.", "")]
-		[ORKEditorLayout("backButton.Type", AddButtonType.None, elseCheckGroup = true)]
+		[ORKEditorLayout("backButton.type", AddButtonType.None, elseCheckGroup = true)]
 		public bool autoSelectItem = false;
 		[ORKEditorHelp("Own Back Layout", "Use a different content layout for the back button.", "")]
 		public bool ownBackLayout = false;
