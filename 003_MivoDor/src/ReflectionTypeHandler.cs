@@ -62,7 +62,8 @@ namespace MivoDor
 		/// still open there follows that field (a group can't hide the field it tests), a group that
 		/// ends before the field it tests follows that field with all its fields, and a group
 		/// end that finds no open group goes before the first group that tests the open group's
-		/// field for another value (as such a group can't be inside the open one).
+		/// field for another value (as such a group can't be inside the open one); without such an
+		/// end, the field that ends the open group goes there.
 		/// </summary>
 		private void SortByCheckGroups(List<FieldInfo> list)
 		{
@@ -105,13 +106,14 @@ namespace MivoDor
 				{
 					continue;
 				}
-				else if(unbegun >= 0 && layout.beginCheckGroup && group != null && group.beginCheckGroup &&
+				else if(layout.beginCheckGroup && group != null && group.beginCheckGroup &&
 					layout.checkField.Length == 1 && group.checkField.Length == 1 &&
-					layout.checkField[0] == group.checkField[0] && !object.Equals(layout.fieldValue[0], group.fieldValue[0]))
+					layout.checkField[0] == group.checkField[0] && !object.Equals(layout.fieldValue[0], group.fieldValue[0]) &&
+					(unbegun >= 0 || (unbegun = this.FindGroupEnd(list, i, moved)) >= 0))
 				{
 					FieldInfo field = list[unbegun];
 					list.RemoveAt(unbegun);
-					list.Insert(i - 1, field);
+					list.Insert(unbegun < i ? i - 1 : i, field);
 					moved.Add(field);
 					groups.Clear();
 					unbegun = -1;
@@ -131,6 +133,24 @@ namespace MivoDor
 					groups.RemoveAt(groups.Count - 1);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Returns the index of the field from the index on that ends the group open before it, or -1
+		/// if none or a moved field does.
+		/// </summary>
+		private int FindGroupEnd(List<FieldInfo> list, int index, List<FieldInfo> moved)
+		{
+			for(int open = 0; index < list.Count; index++)
+			{
+				ORKEditorLayoutAttribute layout = this.GetLayout(list[index]);
+				if(layout != null && (open += (layout.beginCheckGroup || layout.beginCheckGroupCallback ? 1 : 0) -
+					(layout.endCheckGroup ? layout.endGroups : 0)) < 0)
+				{
+					return moved.Contains(list[index]) ? -1 : index;
+				}
+			}
+			return -1;
 		}
 
 		/// <summary>

@@ -57,8 +57,8 @@ namespace UnityEditor
 		/// <summary>A toggle; returns the value passed.</summary>
 		public static bool Toggle(string label, bool value, params GUILayoutOption[] options) { return value; }
 
-		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(GUIContent label, bool value, params GUILayoutOption[] options) { return value; }
+		/// <summary>A toggle; returns the value passed, turned over if the host clicks its label (Host.PressButton).</summary>
+		public static bool Toggle(GUIContent label, bool value, params GUILayoutOption[] options) { return GUI.Click(label.text) != value; }
 
 		/// <summary>A toggle with the label on the right; returns the value passed.</summary>
 		public static bool ToggleLeft(string label, bool value, params GUILayoutOption[] options) { return value; }

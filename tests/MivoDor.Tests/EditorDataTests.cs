@@ -1,4 +1,7 @@
+using System;
 using MivoDor.Editor;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.Shop;
 using UnityEngine;
 using Xunit;
@@ -84,6 +87,31 @@ namespace MivoDor.Tests
 			list.backButton.type = AddButtonType.First;
 			window.OnGUI();
 			Assert.NotNull(list.backLayout);
+		}
+
+		[Fact]
+		public void DialogueAndVectorSettingsDrawForTheirTypes()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			window.section = Array.IndexOf(ORKEditorWindow.SECTIONS, "Events");
+			EditorTests.Press(window, "New Game Event");
+			EventsTab tab = Assert.IsType<EventsTab>(window.CurrentTab);
+			ShowDialogueStep dialogue = new ShowDialogueStep { nodePosition = new Vector2(300, 0) };
+			GridCellFromCoordinateStep cell = new GridCellFromCoordinateStep { nodePosition = new Vector2(300, 400) };
+			tab.AddNode(dialogue);
+			tab.AddNode(cell);
+
+			// a message shows whether the event waits for it
+			EditorTests.Click(window, new Vector2(310, 5));
+			bool wait = dialogue.dialogue.waitClose;
+			EditorTests.Press(window, "Wait");
+			Assert.NotEqual(wait, dialogue.dialogue.waitClose);
+
+			// a vector from a game object's position has the game object's settings
+			EditorTests.Click(window, new Vector2(310, 405));
+			cell.coordinate.type = EventVector3ValueType.GameObjectPosition;
+			window.OnGUI();
+			Assert.NotNull(cell.coordinate.gameObject);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace MivoDor.Events
 	/// </summary>
 	public class EventVector3 : BaseData
 	{
-		public EventObjectSetting gameObject;
+		public EventObjectSetting gameObject = new EventObjectSetting();
 		
 		[ORKEditorHelp("Value Type",
 			"Select where the Vector3 value comes from:" +
