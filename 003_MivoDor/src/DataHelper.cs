@@ -240,9 +240,10 @@ namespace MivoDor
 
 		/// <summary>
 		/// Changes the arrays of the object that hold an element per entry of the data type (marked
-		/// with the data type, or the status value developments), or with remove check true those
-		/// that lose their elements naming a removed entry of the data type (marked with it as
-		/// remove type); the change gets the elements, the array's attribute and the element type.
+		/// with the data type, the status value developments, or the weapons and armors of the
+		/// available equipment), or with remove check true those that lose their elements naming a
+		/// removed entry of the data type (marked with it as remove type); the change gets the
+		/// elements, the array's attribute and the element type.
 		/// </summary>
 		private static void ChangeArrays(object data, ORKDataType type, bool removeCheck,
 			Action<ArrayList, ORKEditorArrayAttribute, Type> change)
@@ -255,7 +256,9 @@ namespace MivoDor
 				if(value != null && ORKDataType.None != type && (removeCheck ?
 					array != null && array.removeType == type && array.removeCheckField != "" :
 					(array != null && array.dataType == type) ||
-					(ORKDataType.StatusValue == type && typeof(LearnStatusValue[]) == field.FieldType)))
+					(ORKDataType.StatusValue == type && typeof(LearnStatusValue[]) == field.FieldType) ||
+					(owner is AvailableEquipment && ((ORKDataType.Weapon == type && "weapon" == field.Name) ||
+					(ORKDataType.Armor == type && "armor" == field.Name)))))
 				{
 					ArrayList list = new ArrayList(value);
 					change(list, array, field.FieldType.GetElementType());

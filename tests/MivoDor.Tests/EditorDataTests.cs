@@ -32,6 +32,9 @@ namespace MivoDor.Tests
 			window.EditSetting(ORKDataType.FactionBenefits, 0);
 			EditorTests.Press(window, "Add");
 			Assert.Equal(ORK.FactionBenefits.Count, ORK.Factions.Get(0).benefits.Length);
+			window.EditSetting(ORKDataType.Weapon, 0);
+			EditorTests.Press(window, "Add");
+			Assert.Equal(ORK.Weapons.Count, ORK.Classes.Get(0).availableEquipment.weapon.Length);
 
 			// learning a removed ability leaves the ability development, the others follow their ability
 			window.EditSetting(ORKDataType.Ability, 0);
