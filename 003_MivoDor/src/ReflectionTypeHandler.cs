@@ -59,9 +59,11 @@ namespace MivoDor
 		/// <summary>
 		/// Orders the fields in declaration order, but so that the check groups of the editor
 		/// layout can be drawn: a field whose check group tests a field declared after it and is
-		/// still open there follows that field (a group can't hide the field it tests), and a group
+		/// still open there follows that field (a group can't hide the field it tests), a group that
+		/// ends before the field it tests follows that field with all its fields, and a group
 		/// end that finds no open group goes before the first group that tests the open group's
-		/// field for another value (as such a group can't be inside the open one).
+		/// field for another value (as such a group can't be inside the open one); without such an
+		/// end, the field that ends the open group goes there.
 		/// </summary>
 		private void SortByCheckGroups(List<FieldInfo> list)
 		{
@@ -84,11 +86,12 @@ namespace MivoDor
 						break;
 					}
 				}
-				if(end > i && end == tested && !moved.Contains(list[i]))
+				if((end < tested || (end > i && end == tested)) && !moved.Contains(list[i]))
 				{
-					moved.Add(list[i]);
-					list.Insert(tested + 1, list[i]);
-					list.RemoveAt(i);
+					List<FieldInfo> group = list.GetRange(i, end < tested ? end - i + 1 : 1);
+					moved.AddRange(group);
+					list.InsertRange(tested + 1, group);
+					list.RemoveRange(i, group.Count);
 					i--;
 				}
 			}
@@ -103,13 +106,14 @@ namespace MivoDor
 				{
 					continue;
 				}
-				else if(unbegun >= 0 && layout.beginCheckGroup && group != null && group.beginCheckGroup &&
+				else if(layout.beginCheckGroup && group != null && group.beginCheckGroup &&
 					layout.checkField.Length == 1 && group.checkField.Length == 1 &&
-					layout.checkField[0] == group.checkField[0] && !object.Equals(layout.fieldValue[0], group.fieldValue[0]))
+					layout.checkField[0] == group.checkField[0] && !object.Equals(layout.fieldValue[0], group.fieldValue[0]) &&
+					(unbegun >= 0 || (unbegun = this.FindGroupEnd(list, i, moved)) >= 0))
 				{
 					FieldInfo field = list[unbegun];
 					list.RemoveAt(unbegun);
-					list.Insert(i - 1, field);
+					list.Insert(unbegun < i ? i - 1 : i, field);
 					moved.Add(field);
 					groups.Clear();
 					unbegun = -1;
@@ -129,6 +133,24 @@ namespace MivoDor
 					groups.RemoveAt(groups.Count - 1);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Returns the index of the field from the index on that ends the group open before it, or -1
+		/// if none or a moved field does.
+		/// </summary>
+		private int FindGroupEnd(List<FieldInfo> list, int index, List<FieldInfo> moved)
+		{
+			for(int open = 0; index < list.Count; index++)
+			{
+				ORKEditorLayoutAttribute layout = this.GetLayout(list[index]);
+				if(layout != null && (open += (layout.beginCheckGroup || layout.beginCheckGroupCallback ? 1 : 0) -
+					(layout.endCheckGroup ? layout.endGroups : 0)) < 0)
+				{
+					return moved.Contains(list[index]) ? -1 : index;
+				}
+			}
+			return -1;
 		}
 
 		/// <summary>
@@ -194,8 +216,9 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the value of the instance's public field, or of a field of its field's value
-		/// (e.g. "foundObject.changeType"); false if there is no such field.
+		/// Gets the value of the instance's public field or property, or of a field or property of
+		/// its field's value (e.g. "foundObject.changeType", "gameEvent.HasAsset"); false if there is
+		/// no such member.
 		/// </summary>
 		public static bool GetFieldValue(out object value, object instance, string fieldName)
 		{
@@ -203,10 +226,12 @@ namespace MivoDor
 			int index = fieldName.IndexOf('.');
 			if(instance != null)
 			{
-				FieldInfo field = instance.GetType().GetField(index < 0 ? fieldName : fieldName.Substring(0, index));
-				if(field != null)
+				string name = index < 0 ? fieldName : fieldName.Substring(0, index);
+				FieldInfo field = instance.GetType().GetField(name);
+				PropertyInfo property = field == null ? instance.GetType().GetProperty(name) : null;
+				if(field != null || property != null)
 				{
-					value = field.GetValue(instance);
+					value = field != null ? field.GetValue(instance) : property.GetValue(instance, null);
 					return index < 0 || GetFieldValue(out value, value, fieldName.Substring(index + 1));
 				}
 			}

@@ -57,8 +57,8 @@ namespace UnityEditor
 		/// <summary>A toggle; returns the value passed.</summary>
 		public static bool Toggle(string label, bool value, params GUILayoutOption[] options) { return value; }
 
-		/// <summary>A toggle; returns the value passed.</summary>
-		public static bool Toggle(GUIContent label, bool value, params GUILayoutOption[] options) { return value; }
+		/// <summary>A toggle; returns the value passed, turned over if the host clicks its label (Host.PressButton).</summary>
+		public static bool Toggle(GUIContent label, bool value, params GUILayoutOption[] options) { return GUI.Click(label.text) != value; }
 
 		/// <summary>A toggle with the label on the right; returns the value passed.</summary>
 		public static bool ToggleLeft(string label, bool value, params GUILayoutOption[] options) { return value; }
@@ -159,8 +159,8 @@ namespace UnityEditor
 		/// <summary>A foldout; returns the state passed.</summary>
 		public static bool Foldout(bool foldout, string content, GUIStyle style) { return foldout; }
 
-		/// <summary>A foldout; returns the state passed.</summary>
-		public static bool Foldout(bool foldout, GUIContent content, GUIStyle style) { return foldout; }
+		/// <summary>A foldout; returns the state passed, turned over if the host clicks its title (Host.PressButton).</summary>
+		public static bool Foldout(bool foldout, GUIContent content, GUIStyle style) { return GUI.Click(content.text) != foldout; }
 
 		/// <summary>A property field; true if it has children shown (never: nothing is drawn).</summary>
 		public static bool PropertyField(SerializedProperty property, bool includeChildren, params GUILayoutOption[] options) { return false; }
