@@ -25,7 +25,7 @@ namespace MivoDor
 			ORKEditorHelp("Equipable on", "Select the equipment parts this equipment can be equipped on.", ""),
 			ORKEditorInfo(labelText = "Equipable on",
 				setWidth = true, fieldWidth = 200),
-			ORKEditorArray(ORKDataType.EquipPart)
+			ORKEditorArray(ORKDataType.EquipmentParts)
 		]
 		public bool [] equipPart = new bool [ORK.EquipmentParts.Count];
 		[
@@ -34,7 +34,7 @@ namespace MivoDor
 			              "If an equipment is equipped on a blocked part, the equipment blocking the part is unequipped.", ""),
 			ORKEditorInfo(labelText = "Block Part",
 				setWidth = true, fieldWidth = 200),
-			ORKEditorArray(ORKDataType.EquipPart)
+			ORKEditorArray(ORKDataType.EquipmentParts)
 		]
 		public bool [] blockPart = new bool [ORK.EquipmentParts.Count];
 		[
@@ -44,7 +44,7 @@ namespace MivoDor
 			              "display their equipment.", ""),
 			ORKEditorInfo(labelText = "Block Equipment Viewer",
 				setWidth = true, fieldWidth = 200),
-			ORKEditorArray(ORKDataType.EquipPart)
+			ORKEditorArray(ORKDataType.EquipmentParts)
 		]
 		public bool [] blockViewer = new bool [ORK.EquipmentParts.Count];
 

@@ -13,12 +13,12 @@ namespace MivoDor
 	{
 		[
 			ORKEditorHelp("Equipment Part", "Select the 1st equipment part that will be used.", ""),
-			ORKEditorInfo(ORKDataType.EquipPart)
+			ORKEditorInfo(ORKDataType.EquipmentParts)
 		]
 		public int partID = 0;
 		[
 			ORKEditorHelp("Equipment Part 2", "Select the 2nd equipment part that will be used.", ""),
-			ORKEditorInfo(ORKDataType.EquipPart)
+			ORKEditorInfo(ORKDataType.EquipmentParts)
 		]
 		public int partID2 = 0;
 

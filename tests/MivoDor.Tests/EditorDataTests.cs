@@ -35,6 +35,9 @@ namespace MivoDor.Tests
 			window.EditSetting(ORKDataType.Weapon, 0);
 			EditorTests.Press(window, "Add");
 			Assert.Equal(ORK.Weapons.Count, ORK.Classes.Get(0).availableEquipment.weapon.Length);
+			window.EditSetting(ORKDataType.EquipmentParts, 0);
+			EditorTests.Press(window, "Add");
+			Assert.Equal(ORK.EquipmentParts.Count, ORK.Weapons.Get(0).partSet[0].blockPart.Length);
 
 			// learning a removed ability leaves the ability development, the others follow their ability
 			window.EditSetting(ORKDataType.Ability, 0);
