@@ -24,6 +24,8 @@ namespace MivoDor
 
 		private bool advance = false;
 
+		private List<KeyValuePair<Combatant, int>> removed = new List<KeyValuePair<Combatant, int>>();
+
 		/// <summary>
 		/// Called when the turn order or the combatant in turn changes (HUDs).
 		/// </summary>
@@ -61,6 +63,7 @@ namespace MivoDor
 		public override void StartBattle(List<Combatant> combatants)
 		{
 			base.StartBattle(combatants);
+			this.removed.Clear();
 			ORK.Battle.Turn = 1;
 			this.index = -1;
 			this.advance = true;
@@ -68,7 +71,8 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Removes a combatant from the turn order.
+		/// Removes a combatant from the turn order of this round, it's back at its place in the next
+		/// round while it's in the battle.
 		/// </summary>
 		/// <param name="combatant">The combatant.</param>
 		public override void RemoveFromOrder(Combatant combatant)
@@ -76,6 +80,7 @@ namespace MivoDor
 			int i = this.order.IndexOf(combatant);
 			if(i >= 0)
 			{
+				this.removed.Add(new KeyValuePair<Combatant, int>(combatant, i));
 				this.order.RemoveAt(i);
 				if(i < this.index)
 				{
@@ -186,6 +191,16 @@ namespace MivoDor
 				{
 					this.index = 0;
 					ORK.Battle.Turn++;
+					for(int i = 0; i < this.removed.Count; i++)
+					{
+						if(ORK.Battle.Combatants.Contains(this.removed[i].Key) &&
+							!this.order.Contains(this.removed[i].Key))
+						{
+							this.order.Insert(System.Math.Min(this.removed[i].Value, this.order.Count),
+								this.removed[i].Key);
+						}
+					}
+					this.removed.Clear();
 				}
 				checkedCount++;
 			}

@@ -24,7 +24,7 @@ namespace MivoDor.Tests
 		[InlineData(false, true)]
 		public void ImmuneTargetsKeepTheirTurnAndPlaceInTheOrder(bool remove, bool immune)
 		{
-			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant enemy = BattleTests.SetUp(10, 1);
 			Combatant player = ORK.Game.ActiveGroup.Leader;
 			TurnBasedOrderChanges changes = ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.turnBasedOrderChanges;
 			changes.removeTurnOrder = remove;
@@ -36,14 +36,24 @@ namespace MivoDor.Tests
 			BattleFlowTests.Keys();
 			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
 			Assert.True(BattleTests.WaitForMenu(player));
+			int hp = player.Status[BattleTests.HP].GetValue();
 			BattleFlowTests.Press(KeyCode.Return);
 			Combatant target = ORK.Battle.Combatants.Find(c => TargetHelper.IsHighlighted(c));
 			target.Status.Effects.Add(effect.RealID, null, null, true, false, null);
 			BattleFlowTests.Press(KeyCode.Return);
 			Assert.True(BattleTests.WaitForMenu(player));
 
-			List<Combatant> order = ((TurnBasedBattle)ORK.Battle.System).GetTurnOrder(true, -1, false);
-			Assert.Equal(immune, remove ? order.Contains(target) : order[(order.IndexOf(player) + 1) % order.Count] == target);
+			if(remove)
+			{
+				// a removed turn is skipped in this round only
+				Assert.Equal(hp - (immune ? 2 : 1), player.Status[BattleTests.HP].GetValue());
+				Assert.Contains(target, ((TurnBasedBattle)ORK.Battle.System).GetTurnOrder(true, -1, false));
+			}
+			else
+			{
+				List<Combatant> order = ((TurnBasedBattle)ORK.Battle.System).GetTurnOrder(true, -1, false);
+				Assert.Equal(immune, order[(order.IndexOf(player) + 1) % order.Count] == target);
+			}
 		}
 
 		/// <summary>
