@@ -19,7 +19,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// Starts the game with the menu keys: Return accepts, Escape cancels, the arrows move.
 		/// </summary>
-		private static void StartWithKeys()
+		internal static void StartWithKeys()
 		{
 			TestGame.Start();
 			KeyCode[] keys = new KeyCode[] { KeyCode.Return, KeyCode.Escape, KeyCode.UpArrow,

@@ -170,12 +170,12 @@ namespace MivoDor.Events.Steps
 						if (this.ownSelection)
 						{
 							ORK.CombatantSelections.Get(this.selectionID).ShowSelect(users[i],
-								new NotifyCombatant(this.CombatantSelected), true);
+								new NotifyCombatant(this.CombatantSelected), this.canCancelSelection);
 						}
 						else
 						{
 							ORK.CombatantSelections.Get(ORK.GUI.Settings.comUserID).ShowSelect(users[i],
-								new NotifyCombatant(this.CombatantSelected), true);
+								new NotifyCombatant(this.CombatantSelected), this.canCancelSelection);
 						}
 						break;
 					}
