@@ -102,6 +102,8 @@ namespace MivoDor
 
 		private ChoicePositionSetting customPosition;
 
+		private NewUIChoiceButtonEvents buttonEvents;
+
 		private MultiContent contentLabel;
 
 		private MultiContent infoLabel;
@@ -530,6 +532,7 @@ namespace MivoDor
 			this.gameObject = prefab != null ?
 				UIHelper.InstantiateObject(prefab, name, this.buttonBounds, parent) :
 				UIHelper.CreateBaseObject(name, this.buttonBounds, parent);
+			this.buttonEvents = events;
 			MultiContent[] labels = new MultiContent[] { this.titleLabel, this.contentLabel, this.infoLabel };
 			for(int i = 0; i < labels.Length; i++)
 			{
@@ -549,6 +552,42 @@ namespace MivoDor
 				}
 			}
 			return this.gameObject;
+		}
+
+		/// <summary>
+		/// Starts the select or deselect event of the choice's new UI button.
+		/// </summary>
+		/// <param name="box">The GUI box.</param>
+		/// <param name="selected">The choice starts (<c>true</c>) or stops being highlighted.</param>
+		public void ButtonSelected(GUIBox box, bool selected)
+		{
+			if(this.buttonEvents != null)
+			{
+				this.StartButtonEvent(box, selected ? this.buttonEvents.selectEvent : this.buttonEvents.deselectEvent);
+			}
+		}
+
+		/// <summary>
+		/// Starts the accept event of the choice's new UI button.
+		/// </summary>
+		/// <param name="box">The GUI box.</param>
+		public void ButtonAccepted(GUIBox box)
+		{
+			if(this.buttonEvents != null)
+			{
+				this.StartButtonEvent(box, this.buttonEvents.acceptEvent);
+			}
+		}
+
+		/// <summary>
+		/// Starts a game event with the button as starting object and the GUI box as event object.
+		/// </summary>
+		private void StartButtonEvent(GUIBox box, ORKGameEvent gameEvent)
+		{
+			if(gameEvent != null && this.gameObject != null)
+			{
+				ORK.GameEventTicker.StartEvent(gameEvent, box.gameObject, this.gameObject);
+			}
 		}
 
 		#endregion

@@ -169,12 +169,26 @@ namespace MivoDor
 				int index = this.CheckSelection(value);
 				if(this.selection != index)
 				{
+					this.ButtonSelected(this.selection, false);
 					this.selection = index;
+					this.ButtonSelected(this.selection, true);
 					if(this.ControlInterface != null && this.box != null)
 					{
 						this.ControlInterface.SelectionChanged(this.selection, this.box);
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// Starts the select or deselect event of a choice's new UI button.
+		/// </summary>
+		private void ButtonSelected(int index, bool selected)
+		{
+			if(this.box != null && this.choices != null && index >= 0 && index < this.choices.Length &&
+				this.choices[index] != null)
+			{
+				this.choices[index].ButtonSelected(this.box, selected);
 			}
 		}
 
@@ -432,6 +446,7 @@ namespace MivoDor
 				if(choice != null && choice.Active && choice.isButton)
 				{
 					this.box.Audio.PlayAccept();
+					choice.ButtonAccepted(this.box);
 					if(this.ControlInterface != null)
 					{
 						this.ControlInterface.ChoiceSelected(this.selection, this.box);
@@ -621,7 +636,8 @@ namespace MivoDor
 						{
 							this.choices[i].CreateObject("Choice " + i, this.box, i, i == this.selection,
 								this.box.Settings.buttonSettings.showButton ? this.box.Skins.button.prefab : null,
-								this.box.Skins.button, null, content, this.ChoiceClicked);
+								this.box.Skins.button, this.choices[i].CustomSkin != null ?
+									this.choices[i].CustomSkin.buttonEvents : null, content, this.ChoiceClicked);
 						}
 					}
 				}

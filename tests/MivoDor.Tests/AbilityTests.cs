@@ -55,7 +55,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// A game event source whose event sets a float game variable.
 		/// </summary>
-		private static ReferenceAssetSource<ORKGameEvent> SetVariable(string key, float value)
+		internal static ReferenceAssetSource<ORKGameEvent> SetVariable(string key, float value)
 		{
 			ChangeGameVariableStep change = new ChangeGameVariableStep();
 			VariableChange variable = new VariableChange();

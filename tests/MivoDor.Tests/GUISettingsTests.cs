@@ -1,6 +1,8 @@
 using MivoDor.Events;
 using MivoDor.Events.Steps;
 using MivoDor.Menu;
+using MivoDor.Menu.Parts;
+using MivoDor.UI;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +49,38 @@ namespace MivoDor.Tests
 			Assert.Same(selection, ORK.GUI.Focus);
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.True(ORK.Menu.AnyMenu);
+		}
+
+		[Fact]
+		public void NewUIChoiceButtonsOfACustomSkinStartTheirSelectDeselectAndAcceptEvents()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			CraftingListMenuPart crafting = new CraftingListMenuPart();
+			crafting.button = new CraftingListMenuItem[] { new CraftingListMenuItem(), new CraftingListMenuItem() };
+			crafting.button[0].type = CraftingListMenuItemType.Clear;
+			crafting.button[1].type = CraftingListMenuItemType.Cancel;
+			ChoiceSkin skin = new ChoiceSkin();
+			skin.buttonEvents.selectEvent.settings = AbilityTests.SetVariable("selected", 1);
+			skin.buttonEvents.deselectEvent.settings = AbilityTests.SetVariable("deselected", 1);
+			skin.buttonEvents.acceptEvent.settings = AbilityTests.SetVariable("accepted", 1);
+			for(int i = 0; i < crafting.button.Length; i++)
+			{
+				crafting.button[i].customSkin.useCustomSkin = true;
+				crafting.button[i].customSkin.customSkin = skin;
+			}
+			screen.part = new BaseMenuPart[] { crafting };
+			screen.Show();
+			TestGame.Frames(2);
+
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			Assert.Equal(1, ORK.Game.Variables.GetFloat("selected"));
+			Assert.Equal(1, ORK.Game.Variables.GetFloat("deselected"));
+			Assert.Equal(0, ORK.Game.Variables.GetFloat("accepted"));
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(1, ORK.Game.Variables.GetFloat("accepted"));
 		}
 	}
 }
