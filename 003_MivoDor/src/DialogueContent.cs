@@ -697,7 +697,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the drag of the dragable choice under a position.
+		/// Gets the drag of the dragable or click dragable choice under a position.
 		/// </summary>
 		/// <returns>The drag, or null.</returns>
 		/// <param name="position">The position.</param>
@@ -707,7 +707,8 @@ namespace MivoDor
 			if(index >= 0 && !this.box.disableChoice)
 			{
 				DragInfo drag = new DragInfo(this.choices[index], this.box, index);
-				if(drag.IsDragable() && (this.choices[index].Active || this.choices[index].dragInactive))
+				if((drag.IsDragable() || this.choices[index].clickCount > 0) &&
+					(this.choices[index].Active || this.choices[index].dragInactive))
 				{
 					return drag;
 				}

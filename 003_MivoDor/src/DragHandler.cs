@@ -4,7 +4,8 @@ namespace MivoDor
 {
 	/// <summary>
 	/// Drags with the mouse: a GUI box (window) follows the mouse while the left mouse button is
-	/// held, a dragged choice or HUD content is dropped where it is released.
+	/// held, a dragged choice or HUD content is dropped where it is released, a choice clicked as
+	/// often as its click count is dropped where the next click is.
 	/// </summary>
 	public class DragHandler
 	{
@@ -15,6 +16,12 @@ namespace MivoDor
 		private DragInfo drag;
 
 		private Vector2 dragStart;
+
+		private DragInfo clickDrag;
+
+		private int clickCount = 0;
+
+		private float lastClickTime = -1;
 
 		/// <summary>
 		/// Creates the drag handler.
@@ -61,17 +68,56 @@ namespace MivoDor
 				{
 					DragInfo drag = this.drag;
 					this.drag = null;
-					// released where it started, it was a click
-					if(ORK.Control.MousePosition != this.dragStart)
+					// released where it started, it was a click: enough clicks start a click drag
+					if(ORK.Control.MousePosition == this.dragStart)
+					{
+						bool clickUsed = false;
+						if(drag.CheckClick(ref clickUsed, ref this.clickCount, ref this.lastClickTime))
+						{
+							this.clickDrag = drag;
+							this.SetPreview(drag);
+						}
+					}
+					else if(drag.IsDragable())
 					{
 						this.Drop(drag);
 					}
 				}
+				else if(ORK.Control.MousePosition != this.dragStart && this.drag.IsDragable())
+				{
+					this.SetPreview(this.drag);
+				}
 			}
 			else if(Input.GetMouseButtonDown(0))
 			{
-				this.drag = ORK.GUI.GetDrag(ORK.Control.MousePosition);
-				this.dragStart = ORK.Control.MousePosition;
+				if(this.clickDrag != null)
+				{
+					// the next click drops a click drag
+					DragInfo drag = this.clickDrag;
+					this.clickDrag = null;
+					this.Drop(drag);
+				}
+				else
+				{
+					this.drag = ORK.GUI.GetDrag(ORK.Control.MousePosition);
+					this.dragStart = ORK.Control.MousePosition;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Shows the preview of a dragged shortcut for the combatants, if dragging previews (null ends it).
+		/// </summary>
+		/// <param name="drag">The drag, or null.</param>
+		private void SetPreview(DragInfo drag)
+		{
+			ShortcutHUDWrapper wrapper;
+			if(ORK.GUI.Settings.preview.dragPreview)
+			{
+				ORK.GUI.Tooltip.ForcedPreview = drag != null && drag.IsShortcut(out wrapper) &&
+					wrapper.Shortcut is IPreviewable ?
+					new PreviewSelection(wrapper.User, null, (IPreviewable)wrapper.Shortcut, false, drag.BoxOrigin) :
+					null;
 			}
 		}
 
@@ -82,6 +128,7 @@ namespace MivoDor
 		/// <param name="drag">The drag.</param>
 		private void Drop(DragInfo drag)
 		{
+			this.SetPreview(null);
 			GUIBox box;
 			GUIBoxAudioType audio = GUIBoxAudioType.None;
 			bool onBox = ORK.GUI.CheckDrop(drag, out box, ref audio);

@@ -297,7 +297,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// Moves the mouse to a point of the GUI.
 		/// </summary>
-		private static void MouseTo(Vector2 point)
+		internal static void MouseTo(Vector2 point)
 		{
 			Vector3 screen = ORK.Core.UIMatrix.Matrix.MultiplyPoint3x4(point);
 			Input.mousePosition = new Vector3(screen.x, Screen.height - screen.y, 0);
@@ -308,7 +308,7 @@ namespace MivoDor.Tests
 		/// Opens a chest with the accept key: its menu exchanges the player's items (box 0) with the
 		/// chest's (box 1), the player's can be dragged.
 		/// </summary>
-		internal static InventoryExchangeMenuPart OpenChest()
+		internal static InventoryExchangeMenuPart OpenChest(System.Action<InventoryExchangeMenuPart> setUp = null)
 		{
 			GUIFlowTests.StartWithKeys();
 			ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 0, 300, 200);
@@ -324,9 +324,21 @@ namespace MivoDor.Tests
 			collector.item = new ItemGainSimple[0];
 			collector.useInventoryExchangeMenu = true;
 			collector.menuScreenID = screen.RealID;
+			setUp?.Invoke(exchange);
 			TestGame.Frames(2);
 			GUIFlowTests.Press(KeyCode.Return);
 			return exchange;
+		}
+
+		/// <summary>
+		/// The point of the GUI at the center of a choice of the player's box (0 is the potion).
+		/// </summary>
+		internal static Vector2 ItemPoint(InventoryExchangeMenuPart exchange, int index)
+		{
+			GUIBox from = exchange.itemBox.Box;
+			ChoiceContent item = ((DialogueContent)from.Content).Choices[index];
+			return from.windowRect.position + new Vector2(from.boxPadding.x, from.boxPadding.y) +
+				item.buttonBounds.position + item.buttonBounds.size / 2;
 		}
 
 		/// <summary>
@@ -334,11 +346,8 @@ namespace MivoDor.Tests
 		/// </summary>
 		internal static void DragFirstItem(InventoryExchangeMenuPart exchange, Vector2 to)
 		{
-			GUIBox from = exchange.itemBox.Box;
-			ChoiceContent potion = ((DialogueContent)from.Content).Choices[0];
-			Assert.Equal("Potion", potion.Content.text);
-			GUIFlowTests.MouseTo(from.windowRect.position + new Vector2(from.boxPadding.x, from.boxPadding.y) +
-				potion.buttonBounds.position + potion.buttonBounds.size / 2);
+			Assert.Equal("Potion", ((DialogueContent)exchange.itemBox.Box.Content).Choices[0].Content.text);
+			GUIFlowTests.MouseTo(GUIFlowTests.ItemPoint(exchange, 0));
 			Host.SetKey(KeyCode.Mouse0, true);
 			TestGame.Frames(1);
 			GUIFlowTests.MouseTo(to);

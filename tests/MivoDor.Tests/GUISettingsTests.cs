@@ -82,5 +82,79 @@ namespace MivoDor.Tests
 			GUIFlowTests.Press(KeyCode.Return);
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("accepted"));
 		}
+
+		/// <summary>
+		/// Clicks the mouse at a point of the GUI.
+		/// </summary>
+		private static void ClickAt(Vector2 point)
+		{
+			GUIFlowTests.MouseTo(point);
+			Host.SetKey(KeyCode.Mouse0, true);
+			TestGame.Frames(1);
+			Host.SetKey(KeyCode.Mouse0, false);
+			TestGame.Frames(1);
+		}
+
+		[Fact]
+		public void AnItemDoubleClickedInOneBoxIsPutIntoTheChestClickedNext()
+		{
+			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
+			{
+				e.itemBox.enableDrag = false;
+				e.itemBox.enableClick = true;
+			});
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
+			Rect box = exchange.itemBox2.Box.windowRect;
+			Vector2 chest = box.position + box.size / 2;
+
+			// one click and a click elsewhere drop nothing
+			GUISettingsTests.ClickAt(GUIFlowTests.ItemPoint(exchange, 0));
+			GUISettingsTests.ClickAt(chest);
+			Assert.IsType<DialogueContent>(ORK.GUI.Focus.Content);
+			TestGame.Frames(1, 1);
+			GUISettingsTests.ClickAt(GUIFlowTests.ItemPoint(exchange, 0));
+			GUISettingsTests.ClickAt(GUIFlowTests.ItemPoint(exchange, 0));
+			GUISettingsTests.ClickAt(chest);
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
+		}
+
+		[Fact]
+		public void DraggingAnItemPreviewsItForThePlayer()
+		{
+			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
+			{
+				ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+				ORK.GUI.Init();
+				ORK.GUI.Settings.preview.dragPreview = true;
+				ValueChange strength = new ValueChange();
+				strength.simpleOperator = SimpleOperator.Add;
+				strength.value = new FloatValue(5);
+				ORK.Items.Get(1).userChange.consume = new ValueChange[] { strength };
+				CombatantHUDSetting hud = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+				hud.player = true;
+				hud.gameState.playerControlBlocked = Consider.Ignore;
+				HUDStatus preview = new HUDStatus();
+				preview.origin = HUDStatusOrigin.Preview;
+				preview.status = new HUDStatusList();
+				preview.status.text.text[0] = "Preview %";
+				hud.element = new HUDStatus[] { preview };
+				ORK.GUI.RecreateHUDs();
+			});
+			int value = ORK.Game.ActiveGroup.Leader.Status[0].GetValue();
+			Assert.Contains("Preview " + value, HUDTests.ShownTexts());
+
+			// the selected potion changes nothing, the dragged ether adds 5
+			GUIFlowTests.MouseTo(GUIFlowTests.ItemPoint(exchange, 1));
+			Host.SetKey(KeyCode.Mouse0, true);
+			TestGame.Frames(1);
+			GUIFlowTests.MouseTo(Vector2.zero);
+			TestGame.Frames(2, 1);
+			Assert.Contains("Preview " + (value + 5), HUDTests.ShownTexts());
+			Host.SetKey(KeyCode.Mouse0, false);
+			TestGame.Frames(6, 1);
+			Assert.Contains("Preview " + value, HUDTests.ShownTexts());
+		}
 	}
 }
