@@ -338,6 +338,7 @@ namespace MivoDor
 			this.isOpen = true;
 			this.targetHighlight.TooltipAction(shortcut);
 			this.targetHighlight.SelectTarget(this.targets[0], shortcut);
+			this.TargetPreview(this.targets[0]);
 			this.Open();
 			return true;
 		}
@@ -353,15 +354,7 @@ namespace MivoDor
 				this.targets.Contains(target))
 			{
 				IShortcut shortcut = this.targetShortcut;
-				List<Combatant> list = new List<Combatant>();
-				if(shortcut is ITargetRange && ((ITargetRange)shortcut).IsGroupTarget())
-				{
-					list.AddRange(this.targets);
-				}
-				else
-				{
-					list.Add(target);
-				}
+				List<Combatant> list = this.GetTargets(target);
 				this.EndTargetSelection();
 				this.Close();
 				this.mode = BattleMenuMode.List;
@@ -384,12 +377,48 @@ namespace MivoDor
 			return false;
 		}
 
+		/// <summary>
+		/// Gets the combatants the target shortcut is used on when a target is accepted: all
+		/// possible targets for group targets.
+		/// </summary>
+		/// <param name="target">The target.</param>
+		private List<Combatant> GetTargets(Combatant target)
+		{
+			List<Combatant> list = new List<Combatant>();
+			if(this.targetShortcut is ITargetRange && ((ITargetRange)this.targetShortcut).IsGroupTarget())
+			{
+				list.AddRange(this.targets);
+			}
+			else
+			{
+				list.Add(target);
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Previews the use of the target shortcut on a target for the combatants, if the target
+		/// selection previews; it takes the place of the action's preview.
+		/// </summary>
+		/// <param name="target">The target, <c>null</c> ends the preview.</param>
+		private void TargetPreview(Combatant target)
+		{
+			if(ORK.GUI.Settings.preview.targetSelectionPreview)
+			{
+				ORK.GUI.Tooltip.ForcedPreview = null;
+				List<Combatant> list = target != null ? this.GetTargets(target) : null;
+				ORK.GUI.Tooltip.SelectionPreview = target != null && this.targetShortcut is IPreviewable ?
+					new PreviewSelection(this.owner, list, list, (IPreviewable)this.targetShortcut, false, null) : null;
+			}
+		}
+
 		private void EndTargetSelection()
 		{
 			if(BattleMenuMode.Target == this.mode)
 			{
 				this.mode = this.storedMode;
 			}
+			this.TargetPreview(null);
 			this.targetHighlight.SelectTarget(null, null);
 			this.targetShortcut = null;
 			this.targets = new List<Combatant>();
@@ -659,6 +688,7 @@ namespace MivoDor
 				if(index >= 0 && index < this.targets.Count)
 				{
 					this.targetHighlight.SelectTarget(this.targets[index], this.targetShortcut);
+					this.TargetPreview(this.targets[index]);
 				}
 			}
 			else if(this.IsGridSelection)

@@ -17,7 +17,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// The menus' accept, cancel, up and down keys: Return, Escape, up and down arrow.
 		/// </summary>
-		private static void Keys()
+		internal static void Keys()
 		{
 			KeyCode[] codes = { KeyCode.Return, KeyCode.Escape, KeyCode.UpArrow, KeyCode.DownArrow };
 			int[] id = new int[codes.Length];
@@ -33,7 +33,7 @@ namespace MivoDor.Tests
 			ORK.MenuSettings.downKeyID = id[3];
 		}
 
-		private static void Press(KeyCode key)
+		internal static void Press(KeyCode key)
 		{
 			Host.SetKey(key, true);
 			TestGame.Frames(1);
@@ -44,7 +44,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// A battle component fighting combatants of the enemy set up by the battle tests.
 		/// </summary>
-		private static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
+		internal static BattleComponent Component(Combatant enemy, BattleSystemType type, int count)
 		{
 			BattleComponent component = new GameObject("Battle").AddComponent<BattleComponent>();
 			component.battleType = type;
@@ -93,7 +93,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// One piece of item 2 in the battle menu's second entry (shortcut slot 1).
 		/// </summary>
-		private static void ItemSlot(Combatant player)
+		internal static void ItemSlot(Combatant player)
 		{
 			BattleMenuItem itemSlot = new BattleMenuItem();
 			itemSlot.settings = new ShortcutSlotBattleMenuItem();

@@ -120,27 +120,37 @@ namespace MivoDor.Tests
 			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
 
+		/// <summary>
+		/// Switches to the new UI with a combatant HUD (also shown while the control is blocked)
+		/// showing the preview value of a status value.
+		/// </summary>
+		private static CombatantHUDSetting PreviewHUD(int statusID, string text)
+		{
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			CombatantHUDSetting hud = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			hud.gameState.playerControlBlocked = Consider.Ignore;
+			HUDStatus preview = new HUDStatus();
+			preview.origin = HUDStatusOrigin.Preview;
+			preview.status = new HUDStatusList();
+			preview.status.statusID = statusID;
+			preview.status.text.text[0] = text;
+			hud.element = new HUDStatus[] { preview };
+			ORK.GUI.RecreateHUDs();
+			return hud;
+		}
+
 		[Fact]
 		public void DraggingAnItemPreviewsItForThePlayer()
 		{
 			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
 			{
-				ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
-				ORK.GUI.Init();
-				ORK.GUI.Settings.preview.dragPreview = true;
 				ValueChange strength = new ValueChange();
 				strength.simpleOperator = SimpleOperator.Add;
 				strength.value = new FloatValue(5);
 				ORK.Items.Get(1).userChange.consume = new ValueChange[] { strength };
-				CombatantHUDSetting hud = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
-				hud.player = true;
-				hud.gameState.playerControlBlocked = Consider.Ignore;
-				HUDStatus preview = new HUDStatus();
-				preview.origin = HUDStatusOrigin.Preview;
-				preview.status = new HUDStatusList();
-				preview.status.text.text[0] = "Preview %";
-				hud.element = new HUDStatus[] { preview };
-				ORK.GUI.RecreateHUDs();
+				GUISettingsTests.PreviewHUD(0, "Preview %").player = true;
+				ORK.GUI.Settings.preview.dragPreview = true;
 			});
 			int value = ORK.Game.ActiveGroup.Leader.Status[0].GetValue();
 			Assert.Contains("Preview " + value, HUDTests.ShownTexts());
@@ -155,6 +165,49 @@ namespace MivoDor.Tests
 			Host.SetKey(KeyCode.Mouse0, false);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Preview " + value, HUDTests.ShownTexts());
+		}
+
+		/// <summary>
+		/// Starts a battle against one enemy (whose HP HUD shows the previewed HP) with the battle
+		/// menu's attack and item entries.
+		/// </summary>
+		private static Combatant PreviewBattle()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			BattleFlowTests.ItemSlot(player);
+			GUISettingsTests.PreviewHUD(BattleTests.HP, "Enemy %").enemy = true;
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Assert.True(BattleTests.WaitForMenu(player));
+			ORK.GUI.Settings.preview.onlyPlayerGroup = false;
+			return ORK.Battle.Combatants.Find(c => c.Group != ORK.Game.ActiveGroup);
+		}
+
+		[Fact]
+		public void SelectingAnActionInTheBattleMenuPreviewsIt()
+		{
+			Combatant enemy = GUISettingsTests.PreviewBattle();
+			ORK.GUI.Settings.preview.actionSelectionPreview = true;
+			int hp = enemy.Status[BattleTests.HP].GetValue();
+			BattleFlowTests.Press(KeyCode.DownArrow);
+			BattleFlowTests.Press(KeyCode.UpArrow);
+			TestGame.Frames(6, 1);
+			Assert.Contains("Enemy " + (hp - 30), HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void SelectingATargetPreviewsTheActionOnIt()
+		{
+			Combatant enemy = GUISettingsTests.PreviewBattle();
+			ORK.GUI.Settings.preview.targetSelectionPreview = true;
+			int hp = enemy.Status[BattleTests.HP].GetValue();
+			BattleFlowTests.Press(KeyCode.Return);
+			TestGame.Frames(6, 1);
+			Assert.Contains("Enemy " + (hp - 30), HUDTests.ShownTexts());
+			BattleFlowTests.Press(KeyCode.Escape);
+			TestGame.Frames(6, 1);
+			Assert.Contains("Enemy " + hp, HUDTests.ShownTexts());
 		}
 	}
 }

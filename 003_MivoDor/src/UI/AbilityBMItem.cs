@@ -31,12 +31,13 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Shows the ability's use as tooltip.
+		/// Shows the ability's use as tooltip and preview.
 		/// </summary>
 		/// <param name="owner">The combatant.</param>
 		public override void Selected(Combatant owner)
 		{
 			owner.Battle.BattleMenu.TargetHighlight.TooltipAction(this.ability);
+			this.ActionPreview(owner, this.ability);
 		}
 
 		/// <summary>

@@ -36,11 +36,27 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Called when the entry is selected (not yet accepted).
+		/// Called when the entry is selected (not yet accepted); an entry without an action ends the
+		/// preview of the entry selected before.
 		/// </summary>
 		/// <param name="owner">The combatant using the battle menu.</param>
 		public virtual void Selected(Combatant owner)
 		{
+			this.ActionPreview(owner, null);
+		}
+
+		/// <summary>
+		/// Previews the entry's action for the combatants, if the action selection previews.
+		/// </summary>
+		/// <param name="owner">The combatant using the battle menu.</param>
+		/// <param name="action">The action, <c>null</c> ends the preview.</param>
+		protected void ActionPreview(Combatant owner, IPreviewable action)
+		{
+			if(ORK.GUI.Settings.preview.actionSelectionPreview)
+			{
+				ORK.GUI.Tooltip.ForcedPreview = action != null ?
+					new PreviewSelection(owner, null, action, false, null) : null;
+			}
 		}
 
 		/// <summary>

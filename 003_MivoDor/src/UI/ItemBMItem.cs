@@ -31,12 +31,13 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Shows the item's use as tooltip.
+		/// Shows the item's use as tooltip and preview.
 		/// </summary>
 		/// <param name="owner">The combatant.</param>
 		public override void Selected(Combatant owner)
 		{
 			owner.Battle.BattleMenu.TargetHighlight.TooltipAction(this.item);
+			this.ActionPreview(owner, this.item);
 		}
 
 		/// <summary>
