@@ -58,7 +58,7 @@ namespace MivoDor
 		public ValueBar bar;
 
 		[ORKEditorInfo("Text", "The text of an entry.\n" +
-			"%cn = combatant name, %n = name, % = value, %m = maximum value", "", endFoldout = true)]
+			"%cn = combatant name, %n = name, % = value, %m = maximum value, %c = change value (preview)", "", endFoldout = true)]
 		public StatusTextHUD text = new StatusTextHUD("%n: %");
 
 		[ORKEditorArray(false, "Add Effect Label", "Adds a label to each status effect's cell ('Effect' elements).", "",

@@ -438,5 +438,19 @@ namespace MivoDor
 			+ "This will replace the '%c' text code in 'Defence Attribute' HUD elements.\n"
 			+ "Each defence attribute can optionally override this text.", "")]
 		public bool defAttrUseNoChangeChangeText = false;
+
+		/// <summary>
+		/// Gets the texts that replace a value a preview doesn't change: the value's own texts if
+		/// it overrides these settings, else these settings' texts; null if no text replaces it.
+		/// </summary>
+		/// <param name="own">The value overrides these settings.</param>
+		/// <param name="ownUse">The value uses its own text.</param>
+		/// <param name="ownText">The value's own text.</param>
+		/// <param name="use">These settings use a text.</param>
+		/// <param name="text">These settings' text.</param>
+		public static string[] GetNoChangeText(bool own, bool ownUse, string[] ownText, bool use, string[] text)
+		{
+			return (own ? ownUse : use) ? (own ? ownText : text) : null;
+		}
 	}
 }

@@ -121,6 +121,17 @@ namespace MivoDor.Tests
 		}
 
 		/// <summary>
+		/// Using the ether (item 1) adds 5 strength to the user.
+		/// </summary>
+		private static void EtherAddsStrength()
+		{
+			ValueChange strength = new ValueChange();
+			strength.simpleOperator = SimpleOperator.Add;
+			strength.value = new FloatValue(5);
+			ORK.Items.Get(1).userChange.consume = new ValueChange[] { strength };
+		}
+
+		/// <summary>
 		/// Switches to the new UI with a combatant HUD (also shown while the control is blocked)
 		/// showing the preview value of a status value.
 		/// </summary>
@@ -145,10 +156,7 @@ namespace MivoDor.Tests
 		{
 			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
 			{
-				ValueChange strength = new ValueChange();
-				strength.simpleOperator = SimpleOperator.Add;
-				strength.value = new FloatValue(5);
-				ORK.Items.Get(1).userChange.consume = new ValueChange[] { strength };
+				GUISettingsTests.EtherAddsStrength();
 				GUISettingsTests.PreviewHUD(0, "Preview %").player = true;
 				ORK.GUI.Settings.preview.dragPreview = true;
 			});
@@ -208,6 +216,29 @@ namespace MivoDor.Tests
 			BattleFlowTests.Press(KeyCode.Escape);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Enemy " + hp, HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void APreviewThatDoesntChangeAStatusValueShowsTheNoChangeTexts()
+		{
+			GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
+			{
+				GUISettingsTests.EtherAddsStrength();
+				GUISettingsTests.PreviewHUD(0, "Strength % %c").player = true;
+				PreviewSettings preview = ORK.GUI.Settings.preview;
+				preview.svUseNoChangeValueText = true;
+				preview.svNoChangeValueText = new string[] { "(%)" };
+				preview.svUseNoChangeChangeText = true;
+				preview.svNoChangeChangeText = new string[] { "none" };
+			});
+			int value = ORK.Game.ActiveGroup.Leader.Status[0].GetValue();
+
+			// the selected potion doesn't change strength, the ether adds 5
+			TestGame.Frames(6, 1);
+			Assert.Contains("Strength (" + value + ") none", HUDTests.ShownTexts());
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			TestGame.Frames(6, 1);
+			Assert.Contains("Strength " + (value + 5) + " 5", HUDTests.ShownTexts());
 		}
 	}
 }

@@ -272,6 +272,7 @@ namespace MivoDor.UI
 				return;
 			}
 			label = new List<BaseLabel>();
+			PreviewSettings preview = ORK.GUI.Settings.preview;
 			if(HUDStatusType.Portrait == this.type)
 			{
 				IPortrait image = combatant.UI.GetPortrait(this.portraitTypeID);
@@ -311,17 +312,25 @@ namespace MivoDor.UI
 			}
 			else if(HUDStatusType.Attribute == this.type && this.atkAttr.attributeID < ORK.AttackAttributes.Count)
 			{
+				AttackAttributeSetting setting = ORK.AttackAttributes.Get(this.atkAttr.attributeID);
 				this.AddAttribute(box, label, bounds, this.atkAttr, combatant,
 					combatant.Status.GetAttackAttribute(this.atkAttr.attributeID),
-					ORK.AttackAttributes.GetNames(this.atkAttr.attributeID),
-					ORK.AttackAttributes.Get(this.atkAttr.attributeID).FormatValue);
+					ORK.AttackAttributes.GetNames(this.atkAttr.attributeID), setting.FormatValue,
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.atkAttrUseNoChangeValueText, preview.atkAttrNoChangeValueText),
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.atkAttrUseNoChangeChangeText, preview.atkAttrNoChangeChangeText));
 			}
 			else if(HUDStatusType.Defend == this.type && this.defAttr.attributeID < ORK.DefenceAttributes.Count)
 			{
+				DefenceAttributeSetting setting = ORK.DefenceAttributes.Get(this.defAttr.attributeID);
 				this.AddAttribute(box, label, bounds, this.defAttr, combatant,
 					combatant.Status.GetDefenceAttribute(this.defAttr.attributeID),
-					ORK.DefenceAttributes.GetNames(this.defAttr.attributeID),
-					ORK.DefenceAttributes.Get(this.defAttr.attributeID).Format);
+					ORK.DefenceAttributes.GetNames(this.defAttr.attributeID), setting.Format,
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.defAttrUseNoChangeValueText, preview.defAttrNoChangeValueText),
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.defAttrUseNoChangeChangeText, preview.defAttrNoChangeChangeText));
 			}
 			else if(HUDStatusType.Resistance == this.type)
 			{
@@ -390,7 +399,8 @@ namespace MivoDor.UI
 		/// Adds the texts and bars of the sub-attributes of an attack or defence attribute.
 		/// </summary>
 		private void AddAttribute(GUIBox box, List<BaseLabel> label, Rect bounds, HUDStatusList values,
-			Combatant combatant, AttributeValues attribute, string[] names, System.Func<float, string> format)
+			Combatant combatant, AttributeValues attribute, string[] names, System.Func<float, string> format,
+			string[] noChangeValueText, string[] noChangeChangeText)
 		{
 			Rect entry = this.GetEntryBounds(values, bounds);
 			for(int i = 0; i < attribute.Count && i < names.Length; i++)
@@ -398,15 +408,39 @@ namespace MivoDor.UI
 				if(values.list || i == values.subID)
 				{
 					float value = HUDStatusOrigin.Current == this.origin ? attribute.GetValue(i) : attribute.GetPreviewValue(i);
+					bool noChange = this.IsNoChange(combatant, value == attribute.GetValue(i));
 					this.AddText(box, label, entry, values, combatant, this.GetText(values, combatant)
 							.Replace("%n", names[i])
 							.Replace("%m", format(attribute.GetMaxValue()))
-							.Replace("%", format(value)),
+							.Replace("%c", this.NoChangeText(noChange, noChangeChangeText, format(value - attribute.GetValue(i))))
+							.Replace("%", this.NoChangeText(noChange, noChangeValueText, format(value))),
 						value, attribute.GetMinValue(), attribute.GetMaxValue());
 					entry.x += values.off.x;
 					entry.y += values.off.y;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Whether the element shows a preview of the combatant that doesn't change the value.
+		/// </summary>
+		/// <param name="combatant">The combatant.</param>
+		/// <param name="unchanged">The preview value is the current value.</param>
+		private bool IsNoChange(Combatant combatant, bool unchanged)
+		{
+			return HUDStatusOrigin.Current != this.origin && combatant.Status.PreviewAvailable && unchanged;
+		}
+
+		/// <summary>
+		/// Gets the text of a value ('%' or '%c'), replaced by a no change text if the preview doesn't
+		/// change it ('%' in the no change text is the value).
+		/// </summary>
+		/// <param name="noChange">The preview doesn't change the value.</param>
+		/// <param name="text">The no change text, null if none replaces the value.</param>
+		/// <param name="value">The formatted value.</param>
+		private string NoChangeText(bool noChange, string[] text, string value)
+		{
+			return noChange && text != null ? text[ORK.Game.Language].Replace("%", value) : value;
 		}
 
 		/// <summary>
@@ -453,13 +487,22 @@ namespace MivoDor.UI
 		{
 			StatusValue value = combatant.Status[statusID];
 			StatusValueSetting setting = ORK.StatusValues.Get(statusID);
+			PreviewSettings preview = ORK.GUI.Settings.preview;
 			int current = HUDStatusOrigin.Current == this.origin ?
 				value.GetDisplayValue() : value.GetPreviewValue(true);
+			bool noChange = this.IsNoChange(combatant, current == value.GetDisplayValue());
 			this.AddText(box, label, bounds, this.status, combatant,
 				this.GetText(this.status, combatant)
 					.Replace("%n", setting.GetName())
 					.Replace("%m", setting.FormatValue(value.GetMaxValue()))
-					.Replace("%", setting.FormatValue(current)),
+					.Replace("%c", this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
+						setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.svUseNoChangeChangeText, preview.svNoChangeChangeText),
+						setting.FormatValue(current - value.GetDisplayValue())))
+					.Replace("%", this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
+						setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.svUseNoChangeValueText, preview.svNoChangeValueText),
+						setting.FormatValue(current))),
 				current, value.GetMinValue(), value.GetMaxValue());
 		}
 
