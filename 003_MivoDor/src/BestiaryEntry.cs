@@ -141,6 +141,7 @@ namespace MivoDor
 			{
 				this.combatant = ORK.Combatants.Create(this.id, new Group(), false, false);
 				this.combatant.Init();
+				this.combatant.FindBestiaryEntry();
 			}
 			return this.combatant;
 		}

@@ -240,5 +240,41 @@ namespace MivoDor.Tests
 			TestGame.Frames(6, 1);
 			Assert.Contains("Strength " + (value + 5) + " 5", HUDTests.ShownTexts());
 		}
+
+		[Fact]
+		public void ABestiaryEntryShowsUnknownStatusValuesWithoutValueBars()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			BattleFlowTests.Keys();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ORK.GameSettings.bestiary.useBestiary = true;
+			ORK.GameSettings.bestiary.statusValue.learnOn = BestiaryLearnType.Death;
+			ORK.GameSettings.bestiary.statusValue.noValueBars = true;
+			ORK.Areas.Add();
+			ORK.Game.Bestiary.Encounter(enemy);
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			BestiaryTypeMenuPart bestiary = new BestiaryTypeMenuPart();
+			HUDStatus hp = new HUDStatus();
+			hp.status = new HUDStatusList();
+			hp.status.statusID = BattleTests.HP;
+			hp.status.text.text[0] = "HP %/%m";
+			hp.status.useBar = true;
+			hp.status.bar = new ValueBar();
+			ReferenceAssetSource<Texture> image = new ReferenceAssetSource<Texture>();
+			image.asset = new Texture2D(8, 8);
+			hp.status.bar.barImage.settings = image;
+			bestiary.entryInfo.page[0].statusElement = new HUDStatus[] { hp };
+			screen.part = new BaseMenuPart[] { bestiary };
+			screen.Show();
+			TestGame.Frames(2);
+
+			BattleFlowTests.Press(KeyCode.Return);
+			BattleFlowTests.Press(KeyCode.Return);
+			TestGame.Frames(2);
+			Assert.Contains("HP ???/???", HUDTests.ShownTexts());
+			Assert.DoesNotContain(ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.RawImage>(false),
+				shown => shown.texture == image.asset);
+		}
 	}
 }

@@ -284,9 +284,11 @@ namespace MivoDor.UI
 			}
 			else if(HUDStatusType.Status == this.type)
 			{
+				bool unknown = isBestiary && combatant.Bestiary != null &&
+					!combatant.Bestiary.IsComplete && !combatant.Bestiary.status.statusValues;
 				if(StatusValueListType.No == this.status.listValues)
 				{
-					this.AddValue(box, label, bounds, combatant, this.status.statusID);
+					this.AddValue(box, label, bounds, combatant, this.status.statusID, unknown);
 				}
 				else
 				{
@@ -295,7 +297,7 @@ namespace MivoDor.UI
 					{
 						if(!ORK.StatusValues.Get(i).hidden)
 						{
-							this.AddValue(box, label, entry, combatant, i);
+							this.AddValue(box, label, entry, combatant, i, unknown);
 							entry.x += this.status.off.x;
 							entry.y += this.status.off.y;
 						}
@@ -481,9 +483,11 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Adds the text and bar of a status value.
+		/// Adds the text and bar of a status value; a value unknown to the bestiary shows the
+		/// bestiary's unknown text (and no bar if the bestiary shows none).
 		/// </summary>
-		private void AddValue(GUIBox box, List<BaseLabel> label, Rect bounds, Combatant combatant, int statusID)
+		private void AddValue(GUIBox box, List<BaseLabel> label, Rect bounds, Combatant combatant, int statusID,
+			bool unknown)
 		{
 			StatusValue value = combatant.Status[statusID];
 			StatusValueSetting setting = ORK.StatusValues.Get(statusID);
@@ -491,28 +495,30 @@ namespace MivoDor.UI
 			int current = HUDStatusOrigin.Current == this.origin ?
 				value.GetDisplayValue() : value.GetPreviewValue(true);
 			bool noChange = this.IsNoChange(combatant, current == value.GetDisplayValue());
+			string unknownText = unknown ? ORK.Game.Bestiary.Settings.statusValue.unknownText[ORK.Game.Language] : null;
 			this.AddText(box, label, bounds, this.status, combatant,
 				this.GetText(this.status, combatant)
 					.Replace("%n", setting.GetName())
-					.Replace("%m", setting.FormatValue(value.GetMaxValue()))
+					.Replace("%m", unknown ? unknownText : setting.FormatValue(value.GetMaxValue()))
 					.Replace("%c", this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
 						setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
 						setting.previewNoChangeChangeText, preview.svUseNoChangeChangeText, preview.svNoChangeChangeText),
 						setting.FormatValue(current - value.GetDisplayValue())))
-					.Replace("%", this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
+					.Replace("%", unknown ? unknownText : this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
 						setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
 						setting.previewNoChangeValueText, preview.svUseNoChangeValueText, preview.svNoChangeValueText),
 						setting.FormatValue(current))),
-				current, value.GetMinValue(), value.GetMaxValue());
+				current, value.GetMinValue(), value.GetMaxValue(),
+				unknown && ORK.Game.Bestiary.Settings.statusValue.noValueBars);
 		}
 
 		/// <summary>
 		/// Adds a text and, if the values use one, a bar.
 		/// </summary>
 		private void AddText(GUIBox box, List<BaseLabel> label, Rect bounds, HUDStatusList values,
-			Combatant combatant, string text, float value, float min, float max)
+			Combatant combatant, string text, float value, float min, float max, bool noBar = false)
 		{
-			if(values.useBar && values.bar != null)
+			if(values.useBar && values.bar != null && !noBar)
 			{
 				values.bar.Create(ref label, values.setSize ?
 					new Rect(bounds.x, bounds.y, values.size.x, values.size.y) : bounds,
