@@ -41,6 +41,10 @@ namespace MivoDor
 
 		private bool allowChoiceDragSort = false;
 
+		private ChoiceContent okButton;
+
+		private ChoiceContent cancelButton;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.DialogueContent"/> class.
 		/// </summary>
@@ -340,6 +344,8 @@ namespace MivoDor
 				this.contentBounds.height = this.box.bounds.height - (this.box.boxPadding.y + this.box.boxPadding.w);
 			}
 			this.scrollRect = new Rect(0, 0, this.contentBounds.width, y);
+			this.okButton = settings.okCancelButtons.useOk ? settings.okCancelButtons.ok.GetButton(this.box) : null;
+			this.cancelButton = settings.okCancelButtons.useCancel ? settings.okCancelButtons.cancel.GetButton(this.box) : null;
 			this.InitializePortrait(this.portrait);
 			if(this.portraitPosition == null && this.portrait != null)
 			{
@@ -587,11 +593,43 @@ namespace MivoDor
 				}
 			}
 			GUI.EndScrollView();
+			if(this.ControlInterface != null)
+			{
+				if(this.OkCancelButton(this.okButton, this.ControlInterface.ShowOKButton(this.box),
+					this.ControlInterface.IsOKButtonActive(this.box)))
+				{
+					this.Accept();
+				}
+				else if(this.OkCancelButton(this.cancelButton, this.ControlInterface.ShowCancelButton(this.box),
+					this.ControlInterface.IsCancelButtonActive(this.box)))
+				{
+					this.Cancel();
+				}
+			}
 			if(this.portrait != null && this.portraitPosition != null &&
 				PortraitBoxPosition.Within == this.portraitPosition.boxPosition)
 			{
 				this.portraitPosition.Show(this.portrait, this.box.windowRect);
 			}
+		}
+
+		/// <summary>
+		/// Draws the box's 'Ok' or 'Cancel' button if the choice interface shows it.
+		/// </summary>
+		/// <returns><c>true</c> if the button was clicked.</returns>
+		/// <param name="button">The button, null if the box doesn't use it.</param>
+		/// <param name="show">The choice interface shows the button.</param>
+		/// <param name="active">The button can be clicked.</param>
+		private bool OkCancelButton(ChoiceContent button, bool show, bool active)
+		{
+			bool clicked = false;
+			if(button != null && show)
+			{
+				GUI.enabled = active;
+				clicked = GUI.Button(button.buttonBounds, button.Content.text);
+				GUI.enabled = true;
+			}
+			return clicked;
 		}
 
 		/// <summary>

@@ -131,6 +131,10 @@ namespace MivoDor
 		[ORKEditorInfo("Choice Button Settings", "The settings of the choice buttons.", "", endFoldout = true)]
 		public ButtonSettings buttonSettings = new ButtonSettings();
 
+		[ORKEditorInfo("Ok/Cancel Buttons", "The 'Ok' and 'Cancel' buttons of the box, " +
+			"displayed when what the box shows asks for them.", "", endFoldout = true)]
+		public GUIBoxButtons okCancelButtons = new GUIBoxButtons();
+
 		[ORKEditorHelp("Tabs Padding", "The padding of the tabs (left, top, right, bottom).", "")]
 		public Vector4 tabsPadding = new Vector4(0, 0, 0, 0);
 

@@ -30,8 +30,10 @@ namespace MivoDor.Tests
 			TestGame.Frames(1);
 		}
 
-		[Fact]
-		public void AnEventsCombatantSelectionThatCantBeCanceledStaysOnCancel()
+		/// <summary>
+		/// Runs an event that selects a combatant before calling a menu screen.
+		/// </summary>
+		private static void SelectBeforeMenu(bool canCancel)
 		{
 			GUIFlowTests.StartWithKeys();
 			ORK.CombatantSelections.Add();
@@ -39,15 +41,36 @@ namespace MivoDor.Tests
 			call.screenID = ORK.MenuScreens.Add();
 			call.setUser = true;
 			call.selectCombatant = true;
-			call.canCancelSelection = false;
+			call.canCancelSelection = canCancel;
 			call.userObject = new EventObjectSetting();
 			GUISettingsTests.RunEvent(call);
+		}
+
+		[Fact]
+		public void AnEventsCombatantSelectionThatCantBeCanceledStaysOnCancel()
+		{
+			GUISettingsTests.SelectBeforeMenu(false);
 
 			GUIBox selection = ORK.GUI.Focus;
 			Assert.NotNull(selection);
 			GUIFlowTests.Press(KeyCode.Escape);
 			Assert.Same(selection, ORK.GUI.Focus);
 			GUIFlowTests.Press(KeyCode.Return);
+			Assert.True(ORK.Menu.AnyMenu);
+		}
+
+		[Fact]
+		public void AGUIBoxShowsTheOkAndCancelButtonsItsContentAsksFor()
+		{
+			GUISettingsTests.SelectBeforeMenu(true);
+			Host.PressButton("Cancel");
+			TestGame.Frames(2);
+			Assert.Null(ORK.GUI.Focus);
+			Assert.False(ORK.Menu.AnyMenu);
+
+			GUISettingsTests.SelectBeforeMenu(true);
+			Host.PressButton("Ok");
+			TestGame.Frames(2);
 			Assert.True(ORK.Menu.AnyMenu);
 		}
 
