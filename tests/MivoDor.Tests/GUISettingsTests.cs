@@ -14,28 +14,12 @@ namespace MivoDor.Tests
 	public class GUISettingsTests
 	{
 		/// <summary>
-		/// Starts a game event of steps with the player as actor 0.
-		/// </summary>
-		private static void RunEvent(params BaseEventStep[] steps)
-		{
-			SceneTests.SpawnPlayer(Vector3.zero);
-			GameEvent gameEvent = new GameEvent();
-			gameEvent.actor = new EventActor[] { new EventActor() };
-			gameEvent.actor[0].type = ActorType.Player;
-			gameEvent.step = steps;
-			gameEvent.next = 0;
-			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
-			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
-			ORK.GameEventTicker.StartEvent(asset, null, null, null, null, false, null);
-			TestGame.Frames(1);
-		}
-
-		/// <summary>
-		/// Runs an event that selects a combatant before calling a menu screen.
+		/// Runs an event (the player is actor 0) that selects a combatant before calling a menu screen.
 		/// </summary>
 		private static void SelectBeforeMenu(bool canCancel)
 		{
 			GUIFlowTests.StartWithKeys();
+			SceneTests.SpawnPlayer(Vector3.zero);
 			ORK.CombatantSelections.Add();
 			CallMenuScreenStep call = new CallMenuScreenStep();
 			call.screenID = ORK.MenuScreens.Add();
@@ -43,7 +27,15 @@ namespace MivoDor.Tests
 			call.selectCombatant = true;
 			call.canCancelSelection = canCancel;
 			call.userObject = new EventObjectSetting();
-			GUISettingsTests.RunEvent(call);
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.actor = new EventActor[] { new EventActor() };
+			gameEvent.actor[0].type = ActorType.Player;
+			gameEvent.step = new BaseEventStep[] { call };
+			gameEvent.next = 0;
+			ORKGameEvent asset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			asset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			ORK.GameEventTicker.StartEvent(asset, null, null, null, null, false, null);
+			TestGame.Frames(1);
 		}
 
 		[Fact]
