@@ -41,6 +41,10 @@ namespace MivoDor
 
 		private bool allowChoiceDragSort = false;
 
+		private ChoiceContent okButton;
+
+		private ChoiceContent cancelButton;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MivoDor.DialogueContent"/> class.
 		/// </summary>
@@ -169,12 +173,26 @@ namespace MivoDor
 				int index = this.CheckSelection(value);
 				if(this.selection != index)
 				{
+					this.ButtonSelected(this.selection, false);
 					this.selection = index;
+					this.ButtonSelected(this.selection, true);
 					if(this.ControlInterface != null && this.box != null)
 					{
 						this.ControlInterface.SelectionChanged(this.selection, this.box);
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// Starts the select or deselect event of a choice's new UI button.
+		/// </summary>
+		private void ButtonSelected(int index, bool selected)
+		{
+			if(this.box != null && this.choices != null && index >= 0 && index < this.choices.Length &&
+				this.choices[index] != null)
+			{
+				this.choices[index].ButtonSelected(this.box, selected);
 			}
 		}
 
@@ -326,6 +344,8 @@ namespace MivoDor
 				this.contentBounds.height = this.box.bounds.height - (this.box.boxPadding.y + this.box.boxPadding.w);
 			}
 			this.scrollRect = new Rect(0, 0, this.contentBounds.width, y);
+			this.okButton = settings.okCancelButtons.useOk ? settings.okCancelButtons.ok.GetButton(this.box) : null;
+			this.cancelButton = settings.okCancelButtons.useCancel ? settings.okCancelButtons.cancel.GetButton(this.box) : null;
 			this.InitializePortrait(this.portrait);
 			if(this.portraitPosition == null && this.portrait != null)
 			{
@@ -432,6 +452,7 @@ namespace MivoDor
 				if(choice != null && choice.Active && choice.isButton)
 				{
 					this.box.Audio.PlayAccept();
+					choice.ButtonAccepted(this.box);
 					if(this.ControlInterface != null)
 					{
 						this.ControlInterface.ChoiceSelected(this.selection, this.box);
@@ -572,11 +593,43 @@ namespace MivoDor
 				}
 			}
 			GUI.EndScrollView();
+			if(this.ControlInterface != null)
+			{
+				if(this.OkCancelButton(this.okButton, this.ControlInterface.ShowOKButton(this.box),
+					this.ControlInterface.IsOKButtonActive(this.box)))
+				{
+					this.Accept();
+				}
+				else if(this.OkCancelButton(this.cancelButton, this.ControlInterface.ShowCancelButton(this.box),
+					this.ControlInterface.IsCancelButtonActive(this.box)))
+				{
+					this.Cancel();
+				}
+			}
 			if(this.portrait != null && this.portraitPosition != null &&
 				PortraitBoxPosition.Within == this.portraitPosition.boxPosition)
 			{
 				this.portraitPosition.Show(this.portrait, this.box.windowRect);
 			}
+		}
+
+		/// <summary>
+		/// Draws the box's 'Ok' or 'Cancel' button if the choice interface shows it.
+		/// </summary>
+		/// <returns><c>true</c> if the button was clicked.</returns>
+		/// <param name="button">The button, null if the box doesn't use it.</param>
+		/// <param name="show">The choice interface shows the button.</param>
+		/// <param name="active">The button can be clicked.</param>
+		private bool OkCancelButton(ChoiceContent button, bool show, bool active)
+		{
+			bool clicked = false;
+			if(button != null && show)
+			{
+				GUI.enabled = active;
+				clicked = GUI.Button(button.buttonBounds, button.Content.text);
+				GUI.enabled = true;
+			}
+			return clicked;
 		}
 
 		/// <summary>
@@ -621,7 +674,8 @@ namespace MivoDor
 						{
 							this.choices[i].CreateObject("Choice " + i, this.box, i, i == this.selection,
 								this.box.Settings.buttonSettings.showButton ? this.box.Skins.button.prefab : null,
-								this.box.Skins.button, null, content, this.ChoiceClicked);
+								this.box.Skins.button, this.choices[i].CustomSkin != null ?
+									this.choices[i].CustomSkin.buttonEvents : null, content, this.ChoiceClicked);
 						}
 					}
 				}
@@ -681,7 +735,7 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Gets the drag of the dragable choice under a position.
+		/// Gets the drag of the dragable or click dragable choice under a position.
 		/// </summary>
 		/// <returns>The drag, or null.</returns>
 		/// <param name="position">The position.</param>
@@ -691,7 +745,8 @@ namespace MivoDor
 			if(index >= 0 && !this.box.disableChoice)
 			{
 				DragInfo drag = new DragInfo(this.choices[index], this.box, index);
-				if(drag.IsDragable() && (this.choices[index].Active || this.choices[index].dragInactive))
+				if((drag.IsDragable() || this.choices[index].clickCount > 0) &&
+					(this.choices[index].Active || this.choices[index].dragInactive))
 				{
 					return drag;
 				}

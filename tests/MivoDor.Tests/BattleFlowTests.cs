@@ -93,7 +93,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// One piece of item 2 in the battle menu's second entry (shortcut slot 1).
 		/// </summary>
-		private static void ItemSlot(Combatant player)
+		internal static void ItemSlot(Combatant player)
 		{
 			BattleMenuItem itemSlot = new BattleMenuItem();
 			itemSlot.settings = new ShortcutSlotBattleMenuItem();

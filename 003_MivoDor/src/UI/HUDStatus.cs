@@ -364,6 +364,7 @@ namespace MivoDor.UI
 				return;
 			}
 			label = new List<BaseLabel>();
+			PreviewSettings preview = ORK.GUI.Settings.preview;
 			if(HUDStatusType.Portrait == this.type)
 			{
 				IPortrait image = combatant.UI.GetPortrait(this.portraitTypeID);
@@ -375,9 +376,11 @@ namespace MivoDor.UI
 			}
 			else if(HUDStatusType.Status == this.type)
 			{
+				bool unknown = isBestiary && combatant.Bestiary != null &&
+					!combatant.Bestiary.IsComplete && !combatant.Bestiary.status.statusValues;
 				if(StatusValueListType.No == this.status.listValues)
 				{
-					this.AddValue(box, label, bounds, combatant, this.status.statusID);
+					this.AddValue(box, label, bounds, combatant, this.status.statusID, unknown);
 				}
 				else
 				{
@@ -386,7 +389,7 @@ namespace MivoDor.UI
 					{
 						if(!ORK.StatusValues.Get(i).hidden)
 						{
-							this.AddValue(box, label, entry, combatant, i);
+							this.AddValue(box, label, entry, combatant, i, unknown);
 							entry.x += this.status.off.x;
 							entry.y += this.status.off.y;
 						}
@@ -403,17 +406,25 @@ namespace MivoDor.UI
 			}
 			else if(HUDStatusType.Attribute == this.type && this.atkAttr.attributeID < ORK.AttackAttributes.Count)
 			{
+				AttackAttributeSetting setting = ORK.AttackAttributes.Get(this.atkAttr.attributeID);
 				this.AddAttribute(box, label, bounds, this.atkAttr, combatant,
 					combatant.Status.GetAttackAttribute(this.atkAttr.attributeID),
-					ORK.AttackAttributes.GetNames(this.atkAttr.attributeID),
-					ORK.AttackAttributes.Get(this.atkAttr.attributeID).FormatValue);
+					ORK.AttackAttributes.GetNames(this.atkAttr.attributeID), setting.FormatValue,
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.atkAttrUseNoChangeValueText, preview.atkAttrNoChangeValueText),
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.atkAttrUseNoChangeChangeText, preview.atkAttrNoChangeChangeText));
 			}
 			else if(HUDStatusType.Defend == this.type && this.defAttr.attributeID < ORK.DefenceAttributes.Count)
 			{
+				DefenceAttributeSetting setting = ORK.DefenceAttributes.Get(this.defAttr.attributeID);
 				this.AddAttribute(box, label, bounds, this.defAttr, combatant,
 					combatant.Status.GetDefenceAttribute(this.defAttr.attributeID),
-					ORK.DefenceAttributes.GetNames(this.defAttr.attributeID),
-					ORK.DefenceAttributes.Get(this.defAttr.attributeID).Format);
+					ORK.DefenceAttributes.GetNames(this.defAttr.attributeID), setting.Format,
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.defAttrUseNoChangeValueText, preview.defAttrNoChangeValueText),
+					PreviewSettings.GetNoChangeText(setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.defAttrUseNoChangeChangeText, preview.defAttrNoChangeChangeText));
 			}
 			else if(HUDStatusType.Resistance == this.type)
 			{
@@ -522,7 +533,8 @@ namespace MivoDor.UI
 		/// Adds the texts and bars of the sub-attributes of an attack or defence attribute.
 		/// </summary>
 		private void AddAttribute(GUIBox box, List<BaseLabel> label, Rect bounds, HUDStatusList values,
-			Combatant combatant, AttributeValues attribute, string[] names, System.Func<float, string> format)
+			Combatant combatant, AttributeValues attribute, string[] names, System.Func<float, string> format,
+			string[] noChangeValueText, string[] noChangeChangeText)
 		{
 			Rect entry = this.GetEntryBounds(values, bounds);
 			for(int i = 0; i < attribute.Count && i < names.Length; i++)
@@ -530,15 +542,39 @@ namespace MivoDor.UI
 				if(values.list || i == values.subID)
 				{
 					float value = HUDStatusOrigin.Current == this.origin ? attribute.GetValue(i) : attribute.GetPreviewValue(i);
+					bool noChange = this.IsNoChange(combatant, value == attribute.GetValue(i));
 					this.AddText(box, label, entry, values, combatant, this.GetText(values, combatant)
 							.Replace("%n", names[i])
 							.Replace("%m", format(attribute.GetMaxValue()))
-							.Replace("%", format(value)),
+							.Replace("%c", this.NoChangeText(noChange, noChangeChangeText, format(value - attribute.GetValue(i))))
+							.Replace("%", this.NoChangeText(noChange, noChangeValueText, format(value))),
 						value, attribute.GetMinValue(), attribute.GetMaxValue());
 					entry.x += values.off.x;
 					entry.y += values.off.y;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Whether the element shows a preview of the combatant that doesn't change the value.
+		/// </summary>
+		/// <param name="combatant">The combatant.</param>
+		/// <param name="unchanged">The preview value is the current value.</param>
+		private bool IsNoChange(Combatant combatant, bool unchanged)
+		{
+			return HUDStatusOrigin.Current != this.origin && combatant.Status.PreviewAvailable && unchanged;
+		}
+
+		/// <summary>
+		/// Gets the text of a value ('%' or '%c'), replaced by a no change text if the preview doesn't
+		/// change it ('%' in the no change text is the value).
+		/// </summary>
+		/// <param name="noChange">The preview doesn't change the value.</param>
+		/// <param name="text">The no change text, null if none replaces the value.</param>
+		/// <param name="value">The formatted value.</param>
+		private string NoChangeText(bool noChange, string[] text, string value)
+		{
+			return noChange && text != null ? text[ORK.Game.Language].Replace("%", value) : value;
 		}
 
 		/// <summary>
@@ -579,29 +615,42 @@ namespace MivoDor.UI
 		}
 
 		/// <summary>
-		/// Adds the text and bar of a status value.
+		/// Adds the text and bar of a status value; a value unknown to the bestiary shows the
+		/// bestiary's unknown text (and no bar if the bestiary shows none).
 		/// </summary>
-		private void AddValue(GUIBox box, List<BaseLabel> label, Rect bounds, Combatant combatant, int statusID)
+		private void AddValue(GUIBox box, List<BaseLabel> label, Rect bounds, Combatant combatant, int statusID,
+			bool unknown)
 		{
 			StatusValue value = combatant.Status[statusID];
 			StatusValueSetting setting = ORK.StatusValues.Get(statusID);
+			PreviewSettings preview = ORK.GUI.Settings.preview;
 			int current = HUDStatusOrigin.Current == this.origin ?
 				value.GetDisplayValue() : value.GetPreviewValue(true);
+			bool noChange = this.IsNoChange(combatant, current == value.GetDisplayValue());
+			string unknownText = unknown ? ORK.Game.Bestiary.Settings.statusValue.unknownText[ORK.Game.Language] : null;
 			this.AddText(box, label, bounds, this.status, combatant,
 				this.GetText(this.status, combatant)
 					.Replace("%n", setting.GetName())
-					.Replace("%m", setting.FormatValue(value.GetMaxValue()))
-					.Replace("%", setting.FormatValue(current)),
-				current, value.GetMinValue(), value.GetMaxValue());
+					.Replace("%m", unknown ? unknownText : setting.FormatValue(value.GetMaxValue()))
+					.Replace("%c", this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
+						setting.previewOwnNoChangeChangeText, setting.previewUseNoChangeChangeText,
+						setting.previewNoChangeChangeText, preview.svUseNoChangeChangeText, preview.svNoChangeChangeText),
+						setting.FormatValue(current - value.GetDisplayValue())))
+					.Replace("%", unknown ? unknownText : this.NoChangeText(noChange, PreviewSettings.GetNoChangeText(
+						setting.previewOwnNoChangeValueText, setting.previewUseNoChangeValueText,
+						setting.previewNoChangeValueText, preview.svUseNoChangeValueText, preview.svNoChangeValueText),
+						setting.FormatValue(current))),
+				current, value.GetMinValue(), value.GetMaxValue(),
+				unknown && ORK.Game.Bestiary.Settings.statusValue.noValueBars);
 		}
 
 		/// <summary>
 		/// Adds a text and, if the values use one, a bar.
 		/// </summary>
 		private void AddText(GUIBox box, List<BaseLabel> label, Rect bounds, HUDStatusList values,
-			Combatant combatant, string text, float value, float min, float max)
+			Combatant combatant, string text, float value, float min, float max, bool noBar = false)
 		{
-			if(values.useBar && values.bar != null)
+			if(values.useBar && values.bar != null && !noBar)
 			{
 				values.bar.Create(ref label, values.setSize ?
 					new Rect(bounds.x, bounds.y, values.size.x, values.size.y) : bounds,
