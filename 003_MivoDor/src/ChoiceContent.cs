@@ -533,6 +533,15 @@ namespace MivoDor
 				UIHelper.InstantiateObject(prefab, name, this.buttonBounds, parent) :
 				UIHelper.CreateBaseObject(name, this.buttonBounds, parent);
 			this.buttonEvents = events;
+			if(callback != null)
+			{
+				UnityEngine.UI.Button button = this.gameObject.GetComponent<UnityEngine.UI.Button>();
+				if(button == null)
+				{
+					button = this.gameObject.AddComponent<UnityEngine.UI.Button>();
+				}
+				button.onClick.AddListener(delegate() { callback(index); });
+			}
 			MultiContent[] labels = new MultiContent[] { this.titleLabel, this.contentLabel, this.infoLabel };
 			for(int i = 0; i < labels.Length; i++)
 			{

@@ -188,6 +188,16 @@ namespace UnityEngine
 			GUI.pressed = text;
 		}
 
+		/// <summary>Clicks the UI button of the game object, as the pointer does.</summary>
+		public static void Click(GameObject target)
+		{
+			UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+			if(button != null && button.isActiveAndEnabled)
+			{
+				button.onClick.Invoke();
+			}
+		}
+
 		/// <summary>Sets a named axis.</summary>
 		public static void SetAxis(string name, float value)
 		{

@@ -94,7 +94,10 @@ namespace MivoDor.Tests
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("selected"));
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("deselected"));
 			Assert.Equal(0, ORK.Game.Variables.GetFloat("accepted"));
-			GUIFlowTests.Press(KeyCode.Return);
+			// a click on a choice's button selects and accepts it
+			Host.Click(System.Array.Find(ORK.GUI.Canvas.GetComponentsInChildren<Transform>(false),
+				t => t.name == "Choice 0").gameObject);
+			TestGame.Frames(1);
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("accepted"));
 		}
 
