@@ -9,7 +9,7 @@ namespace MivoDor
 	public class AtkAttrStartValue : BaseData
 	{
 		[ORKEditorHelp ("Attack Attribute", "Select the attack attribute that will be overridden.", "")]
-		[ORKEditorInfo(ORKDataType.AttackAttributeID)]
+		[ORKEditorInfo(ORKDataType.AttackAttribute)]
 		public int attributeID = 0;
 		[ORKEditorHelp ("Start Value", "Set the start value of the sub-attribute.", "")]
 		public float[] startValue = new float[0];

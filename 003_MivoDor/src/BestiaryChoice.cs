@@ -92,7 +92,7 @@ namespace MivoDor
 		/// <summary>
 		/// The portrait type to be used.
 		/// </summary>
-		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be used.", ""), ORKEditorInfo(ORKDataType.CombatantIconType), ORKEditorLayout("showPortrait", true, endCheckGroup=true)]
+		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be used.", ""), ORKEditorInfo(ORKDataType.PortraitType), ORKEditorLayout("showPortrait", true, endCheckGroup=true)]
 		public int portraitType = 0;
 		
 		/// <summary>

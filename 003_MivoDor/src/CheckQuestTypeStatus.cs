@@ -13,7 +13,7 @@ namespace MivoDor
 		[ORKEditorInfo(separator = true)]
 		public bool isValid = true;
 		[ORKEditorHelp("Quest Type", "Select the quest type that will be checked.", "")]
-		[ORKEditorInfo(ORKDataType.QuestTypeList)]
+		[ORKEditorInfo(ORKDataType.QuestTypes)]
 		public int typeID = 0;
 		[ORKEditorHelp("Use Sub-Types", "The sub-types of the defined quest type will " +
 						"also be checked.", "")]

@@ -17,7 +17,7 @@ namespace MivoDor
 		/// Console type select
 		/// </summary>
 		[ORKEditorHelp("Console Type", "Select the console type that will be displayed in this HUD element.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.ConsoleTypeIndex, noAutoAdd = true)]
+		[ORKEditorInfo(dataType = ORKDataType.ConsoleType, noAutoAdd = true)]
 		[ORKEditorArray(false, "Add Console Type", "Adds a console type that will be displayed in this HUD element.", "",
 			"Remove", "Removes this console type.", "", noRemoveCount = 1, isHorizontal = true)]
 		[ORKEditorLayout("allConsoleTypes", false, endCheckGroup = true, autoInit = true, autoSize = 1)]

@@ -71,12 +71,12 @@ namespace MivoDor
 		public bool replaceSVChangeEvents = false;
 
 		/// <summary>
-		/// Removing an entry asks for confirmation, based on its statusID.
+		/// Removing a status value removes the events of its statusID.
 		/// </summary>
 		[ORKEditorInfo(endFoldout=true)]
 		[ORKEditorArray(false, "Add Game Event", "Adds a status value change game event.", "",
 		                "Remove", "Removes the game event.", "",
-		                isCopy=true, isMove=true, removeType=ORKDataType.Confirm, removeCheckField="statusID",
+		                isCopy=true, isMove=true, removeType=ORKDataType.StatusValue, removeCheckField="statusID",
 		                foldout=true, foldoutText=new string[]{"Game Event", "Define the game event and when it will be used.", ""})]
 		public CombatantStatusValueChangeEvent[] svChangeEvent = new CombatantStatusValueChangeEvent[0];
 

@@ -16,7 +16,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type of this portrait.\n" +
 			"This portrait will be displayed when the selected portrait type is used in a dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypeSelector)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		public int typeID = 0;
 		
 		/// <summary>

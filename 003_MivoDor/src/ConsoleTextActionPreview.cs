@@ -18,7 +18,7 @@ namespace MivoDor
 		/// </summary>
 		/// <value>The type of the console.</value>
 		[ORKEditorHelp("Console Type", "Select the console type this text will be displayed in.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.ConsoleTypeIndex)]
+		[ORKEditorInfo(dataType = ORKDataType.ConsoleType)]
 		[ORKEditorLayout("enabled", true)]
 		public int typeID = 0;
 		
@@ -40,7 +40,7 @@ namespace MivoDor
 			"Use per combatant:",
 			"%tn = target name, %tsn = target short name, %td = target description, %ti = target icon",
 			"%tsv = target status value changes"})]
-		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

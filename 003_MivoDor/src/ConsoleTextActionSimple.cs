@@ -16,7 +16,7 @@ namespace MivoDor
 		/// </summary>
 		/// <value>The type of the console.</value>
 		[ORKEditorHelp("Console Type", "Select the console type this text will be displayed in.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.ConsoleTypeIndex)]
+		[ORKEditorInfo(dataType = ORKDataType.ConsoleType)]
 		[ORKEditorLayout("enabled", true)]
 		public int typeID = 0;
 		
@@ -26,7 +26,7 @@ namespace MivoDor
 		[ORKEditorHelp("Text", "The text used to display the actions.", "")]
 		[ORKEditorInfo(isTextArea = true, separator = true, label = new string[] {
 			"%un = user name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		

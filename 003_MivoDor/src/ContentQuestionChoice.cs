@@ -8,7 +8,7 @@ namespace MivoDor
 	public class ContentQuestionChoice : BaseData, IChoice, IChoiceSimple
 	{
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the question.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.GUIBoxPopup)]
+		[ORKEditorInfo(dataType = ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 
 		[ORKEditorHelp("Show Title", "Display a title in the name box of the used GUI box.", "")]
@@ -19,7 +19,7 @@ namespace MivoDor
 		[ORKEditorInfo(expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %d = description, %i = icon",
 			"%un = user name, %usn = user short name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -27,7 +27,7 @@ namespace MivoDor
 		[ORKEditorInfo(separator = true, isTextArea = true, labelText = "Question Text", label = new string[] {
 			"%n = name, %sn = short name, %d = description, %i = icon",
 			"%un = user name, %usn = user short name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		[ORKEditorInfo(separator = true)]

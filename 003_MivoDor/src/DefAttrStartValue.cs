@@ -14,7 +14,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelpAttribute ("Defence Attribute",
 		                         "Select the defence attribute that will be overridden.", "")]
-		[ORKEditorInfo (ORKDataType.DefAttr)]
+		[ORKEditorInfo (ORKDataType.DefenceAttribute)]
 		public int attributeID = 0;
 		
 		/// <summary>

@@ -9,7 +9,7 @@ namespace MivoDor
 
 		// Name
 		[ORKEditorInfo(expandWidth = true, endFoldout = true)]
-		[ORKEditorArray(dataType = ORKDataType.Text)]
+		[ORKEditorArray(dataType = ORKDataType.Language)]
 		[ORKEditorLayout("ownName", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Name", "The name used for the upgrade.", "")]
 		public string[] name;
@@ -18,7 +18,7 @@ namespace MivoDor
 		public bool ownName = false;
 
 		[ORKEditorInfo(expandWidth = true, endFoldout = true)]
-		[ORKEditorArray(dataType = ORKDataType.Text)]
+		[ORKEditorArray(dataType = ORKDataType.Language)]
 		[ORKEditorLayout("ownShortName", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Short Name", "The short name used for the upgrade.", "")]
 		public string[] shortName;
@@ -28,7 +28,7 @@ namespace MivoDor
 
 		// Description
 		[ORKEditorInfo(isTextArea = true, endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Text)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
 		[ORKEditorLayout("ownDescription", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Description", "The description used for the upgrade.", "")]
 		public string[] description;
@@ -243,7 +243,7 @@ namespace MivoDor
 		[ORKEditorHelp("Status Value", "Select the status value that will be used.\n" +
 					"WHen using 'Normal' type status values, the cost will also reduce the base value.", "")]
 		[ORKEditorLayout("type", LearnCostType.StatusValue)]
-		[ORKEditorInfo(ORKDataType.StatusValueID)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		[ORKEditorInfo(separator = true, labelText = "Cost Value",

@@ -165,7 +165,7 @@ namespace MivoDor
 		[ORKEditorHelp("Title", "The title of the dialogue.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 			label = new string[] { "%n = speaker name, %sn = speaker short name (when using a speaker)" })]
-		[ORKEditorArray(ORKDataType.LanguageText)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, 
 			 endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] title;
@@ -190,7 +190,7 @@ namespace MivoDor
 		/// The console type identifier.
 		/// </summary>
 		[ORKEditorHelp("Console Type", "Select the console type the message will be displayed in.", "")]
-		[ORKEditorInfo(ORKDataType.Console)]
+		[ORKEditorInfo(ORKDataType.ConsoleType)]
 		[ORKEditorLayout("outputToConsole", true, 
 			endCheckGroup = true)]
 		public int consoleTypeID;
@@ -201,7 +201,7 @@ namespace MivoDor
 		[ORKEditorHelp("Message", "The text displayed in the dialogue.", "")]
 		[ORKEditorInfo(isTextArea = true, textAreaType = 1)]
 		[ORKEditorArray(foldout = true, languageFoldout = true, 
-			dataType = ORKDataType.LanguageText)]
+			dataType = ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		/// <summary>

@@ -138,11 +138,9 @@ namespace MivoDor
 		/// <param name="selection">Selection.</param>
 		public static ORKDataType Convert(ActionType selection)
 		{
-			// An ability maps to AbilityData rather than a category named Ability, so it matches
-			// the other ability data lookups.
 			if(ActionType.Ability == selection)
 			{
-				return ORKDataType.AbilityData;
+				return ORKDataType.Ability;
 			}
 			else if(ActionType.Item == selection)
 			{

@@ -22,7 +22,7 @@ namespace MivoDor
 				"%mcn = marked combatant name, %mcsn = marked combatant short name, %mcd = marked combatant description, %mci = marked combatant icon",
 				"The marked combatant of a cell is e.g. set when the cell is the target of a combatant's move command."}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>
@@ -43,7 +43,7 @@ namespace MivoDor
 		/// GUI box ID.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the information.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.GUIBoxPopup)]
+		[ORKEditorInfo(dataType = ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		/// <summary>
 		/// UI hides box.
@@ -120,7 +120,7 @@ namespace MivoDor
 				"%mcn = marked combatant name, %mcsn = marked combatant short name, %mcd = marked combatant description, %mci = marked combatant icon",
 				"The marked combatant of a cell is e.g. set when the cell is the target of a combatant's move command."}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage,
+		[ORKEditorArray(ORKDataType.Language,
 			foldout = true, languageFoldout = true)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 

@@ -46,7 +46,7 @@ namespace MivoDor
 		/// The call key.
 		/// </summary>
 		[ORKEditorHelp("Call Key", "Select the input key that'll be used to open the combatant information dialogue.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.InputKeyIndex)]
+		[ORKEditorInfo(dataType = ORKDataType.InputKey)]
 		[ORKEditorLayout("useCallKey", true)]
 		public int callKey = 0;
 

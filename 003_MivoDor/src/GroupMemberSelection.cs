@@ -15,7 +15,7 @@ namespace MivoDor
 		public GroupMemberSelectionType type = GroupMemberSelectionType.Combatant;
 
 		[ORKEditorHelp("Combatant", "Select the combatant that will be used.\nIf the combatant isn't a member of the group, no combatant is used.", "")]
-		[ORKEditorInfo(ORKDataType.CombatantID)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		[ORKEditorLayout("type", GroupMemberSelectionType.Combatant, endCheckGroup=true)]
 		public int combatantID = 0;
 

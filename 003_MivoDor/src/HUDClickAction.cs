@@ -21,14 +21,14 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Global Event", "Select the global event that will be called.", "")]
 		[ORKEditorLayout("clickType", HUDInfoClickType.GlobalEvent, endCheckGroup=true), 
-			ORKEditorInfo(dataType=ORKDataType.GlobalEventData)]
+			ORKEditorInfo(dataType=ORKDataType.GlobalEvents)]
 		public int globalEventID = 0;
         /// <summary>
         /// Called menu screen ID.
         /// </summary>
         [ORKEditorHelp("Menu Screen", "Select the menu screen that will be called.", "")]
         [ORKEditorLayout("clickType", HUDInfoClickType.MenuScreen),
-            ORKEditorInfo(dataType = ORKDataType.MenuScreenData)]
+            ORKEditorInfo(dataType = ORKDataType.MenuScreens)]
         public int callScreenID = 0;
         /// <summary>
         /// If a called screen is closed if it is already open.
@@ -45,7 +45,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Requirement", "Select the requirement that must be valid.", "")]
         [ORKEditorLayout("screenUseReq", true, endCheckGroup = true, endGroups = 2),
-         ORKEditorInfo(dataType = ORKDataType.VariableData)]
+         ORKEditorInfo(dataType = ORKDataType.Requirements)]
         public int screenReqID = 0;
         /// <summary>
         /// The time the player must wait before the click is released.

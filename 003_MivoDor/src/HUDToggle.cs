@@ -15,7 +15,7 @@ namespace MivoDor
 		/// The HUD ID.
 		/// </summary>
 		[ORKEditorHelp("HUD", "Select the HUD that will be toggled.", "")]
-		[ORKEditorInfo(dataType=ORKDataType.HUDData)]
+		[ORKEditorInfo(dataType=ORKDataType.HUDs)]
 		public int hudID = 0;
 		/// <summary>
 		/// The toggle type.

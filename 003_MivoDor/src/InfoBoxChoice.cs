@@ -13,7 +13,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -39,7 +39,7 @@ namespace MivoDor
 		/// GUI box ID.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the information.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.GUIBoxPopup)]
+		[ORKEditorInfo(dataType = ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		/// <summary>
 		/// UI hides box.
@@ -60,7 +60,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Info Text", "The information text that will be displayed.", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.TextLanguage,
+		[ORKEditorArray(ORKDataType.Language,
 			foldout = true, languageFoldout = true)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		

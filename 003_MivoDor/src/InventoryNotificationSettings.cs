@@ -534,7 +534,7 @@ namespace MivoDor
 		/// simply the first part, not "none".
 		/// </summary>
 		[ORKEditorHelp("Equipment Part", "Select the equipment part that will be used.", "")]
-		[ORKEditorInfo(DataType=ORKDataType.SelectEquipmentPart)]
+		[ORKEditorInfo(DataType=ORKDataType.EquipmentParts)]
 		/// <summary>
 		/// The data id of the equipment part.
 		/// </summary>

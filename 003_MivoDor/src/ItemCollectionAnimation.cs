@@ -19,7 +19,7 @@ namespace MivoDor
 		/// The animation type for this animation.
 		/// </summary>
 		[ORKEditorHelp("Animation Type", "Select the animation type that will be used.", "")]
-		[ORKEditorInfo(ORKDataType.AnimationTypeSelector)]
+		[ORKEditorInfo(ORKDataType.AnimationTypes)]
 		[ORKEditorLayout("useAnimation", true, endCheckGroup=true)]
 		public int animationTypeID = 0;
 		

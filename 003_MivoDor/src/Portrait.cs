@@ -44,7 +44,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp("Portrait Type", "Select the portrait type of this portrait.\n" +
 			"This portrait will be displayed when the selected portrait type is used in a dialogue.", "")]
-		[ORKEditorInfo(ORKDataType.IntPopup)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		public int typeID = 0;
 		[ORKEditorHelp("Use Prefab View", "View a spawned prefab as the portrait.", "")]
 		public bool usePrefabView = false;

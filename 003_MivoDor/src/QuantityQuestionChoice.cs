@@ -23,7 +23,7 @@ namespace MivoDor
 				"%q = quantity, %qm = maximum quantity",
 				"%p = price, %t = total price (quantity * price)"}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -50,7 +50,7 @@ namespace MivoDor
 		/// GUI box ID.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the question.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.GUIBoxPopup)]
+		[ORKEditorInfo(dataType = ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		
 
@@ -75,7 +75,7 @@ namespace MivoDor
 				"%q = quantity, %qm = maximum quantity",
 				"%p = price, %t = total price (quantity * price)"}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		/// <summary>

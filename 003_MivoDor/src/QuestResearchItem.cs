@@ -11,7 +11,7 @@ namespace MivoDor
 	{
 		[ORKEditorHelp ("Quest", "Select the quest that will be added", "")]
 		[ORKEditorInfo ("Quest Settings", "Define the quest that will be added.", "",
-			ORKDataType.IntPopup)]
+			ORKDataType.Quest)]
 		public int questID = 0;
 		[ORKEditorHelp ("Ignore Requirements", "The quest's requirements will be ignored.", "")]
 		public bool ignoreRequirements = false;

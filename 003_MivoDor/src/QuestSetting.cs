@@ -354,7 +354,7 @@ namespace MivoDor
 			endFoldout = true,
 			isTextArea = true)]
 		[ORKEditorArrayAttribute(
-			ORKDataType.String,
+			ORKDataType.Language,
 			foldout = true,
 			languageFoldout = true)]
 		public string[] text;

@@ -21,7 +21,7 @@ namespace MivoDor
 				"%c = research count, %cm = max research count (limit)",
 				"% = costs"}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -52,7 +52,7 @@ namespace MivoDor
 		/// GUI box ID.
 		/// </summary>
 		[ORKEditorHelp("GUI Box", "The GUI box used to display the question.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.GUIBoxPopup)]
+		[ORKEditorInfo(dataType = ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		
 
@@ -76,7 +76,7 @@ namespace MivoDor
 				"%c = research count, %cm = max research count (limit)",
 				"% = costs"}
 		)]
-		[ORKEditorArray(ORKDataType.TextLanguage)]
+		[ORKEditorArray(ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace MivoDor
 		[ORKEditorHelp("Title", "The title of the dialogue.", "")]
 		[ORKEditorInfo(expandWidth=true,
 			label=new string[]{"%n = speaker name, %sn = speaker short name (when using a speaker)"})]
-		[ORKEditorArray(ORKDataType.String)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		
@@ -96,13 +96,13 @@ namespace MivoDor
 		public bool outputToConsole = false;
 
 		[ORKEditorHelp("Console Type", "Select the console type the message will be displayed in.", "")]
-		[ORKEditorInfo(ORKDataType.ConsoleTypeID)]
+		[ORKEditorInfo(ORKDataType.ConsoleType)]
 		[ORKEditorLayout("outputToConsole", true, endCheckGroup = true)]
 		public int consoleTypeID = 0;
 		
 		[ORKEditorHelp("Message", "The text displayed in the dialogue.", "")]
 		[ORKEditorInfo(isTextArea=true, textAreaType=1)]
-		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.String)]
+		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.Language)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		
 		[ORKEditorHelp("Play Audio", "Play an audio clip when displaying the dialogue.", "")]

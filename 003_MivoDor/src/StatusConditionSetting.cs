@@ -39,7 +39,7 @@ namespace MivoDor
 		/// Status value to change.
 		/// </summary>
 		[ORKEditorHelp("Status Value", "Select the status value that will be changed by the status effect.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValueType)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID;
 		/// <summary>
 		/// Change block.

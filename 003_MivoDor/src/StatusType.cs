@@ -21,7 +21,7 @@ namespace MivoDor
 		/// The parent type if this is a sub type.
 		/// </summary>
 		[ORKEditorHelp("Parent Status Type", "Select the status type that is the parent type of this status type.\nSelecting the this status type as parent type will result in this type not being a sub type.", "")]
-		[ORKEditorInfo(ORKDataType.StatusTypeField, endFoldout=true)]
+		[ORKEditorInfo(ORKDataType.StatusTypes, endFoldout=true)]
 		[ORKEditorLayout("isSubType", true, endCheckGroup=true)]
 		public int parentTypeID = 0;
 		

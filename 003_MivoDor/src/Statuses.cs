@@ -19,7 +19,7 @@ namespace MivoDor
         [ORKEditorHelp("To Other Status Value", "Absorb the damage into a different status value.", "")]
         public bool toOther = false;
         [ORKEditorHelp("Other Status Value", "Select the status value that will absorb the damage.", ""),
-            ORKEditorInfo(ORKDataType.StatusValueSelection, indent = true),
+            ORKEditorInfo(ORKDataType.StatusValue, indent = true),
             ORKEditorLayout("toOther", true, endCheckGroup = true)]
         public int otherStatusID = 0;
 

@@ -20,7 +20,7 @@ namespace MivoDor
 		[ORKEditorHelp("Show User Changes", "Display changes that will happen to the user of an ability/item.", "")]
 		public bool showUserChanges = false;
 		[ORKEditorHelp("GUI Box", "Select the GUI box that will be used to display the user changes.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxID)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("showUserChanges", true)]
 		public int userBoxID = 0;
 		[ORKEditorHelp("Cursor Over", "The user changes are only displayed when hovering the cursor over the user's game object.", "")]
@@ -43,7 +43,7 @@ namespace MivoDor
 		public bool useUserHUD = false;
 		[ORKEditorHelp("HUD", "Select the HUD that will be used.\n"+
 			"Only 'Combatant' type HUDs are allowed.", "")]
-		[ORKEditorInfo(ORKDataType.HUDSelect, "type", HUDType.Combatant, true)]
+		[ORKEditorInfo(ORKDataType.HUDs, "type", HUDType.Combatant, true)]
 		[ORKEditorLayout("useUserHUD", true)]
 		public int userHUDID = 0;
 		[ORKEditorHelp("HUD Placement", "Select how the HUD elements are placed in relation to the dialogue's content:\n"+
@@ -62,7 +62,7 @@ namespace MivoDor
 		[ORKEditorHelp("Show Target Changes", "Display changes that will happen to the targets of an ability/item.", "")]
 		public bool showTargetChanges = false;
 		[ORKEditorHelp("GUI Box", "Select the GUI box that will be used to display the target changes.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxID)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("showTargetChanges", true)]
 		public int targetBoxID = 0;
 		[ORKEditorHelp("Use Bestiary Information", "Display the target's status information based on the bestiary.\n"+
@@ -100,7 +100,7 @@ namespace MivoDor
 		public bool useTargetHUD = false;
 		[ORKEditorHelp("HUD", "Select the HUD that will be used.\n"+
 			"Only 'Combatant' type HUDs are allowed.", "")]
-		[ORKEditorInfo(ORKDataType.HUDSelect, "type", HUDType.Combatant, true)]
+		[ORKEditorInfo(ORKDataType.HUDs, "type", HUDType.Combatant, true)]
 		[ORKEditorLayout("useTargetHUD", true)]
 		public int targetHUDID = 0;
 		[ORKEditorHelp("HUD Placement", "Select how the HUD elements are placed in relation to the dialogue's content:\n"+
@@ -111,7 +111,7 @@ namespace MivoDor
 		public HUDWrapperPlacement targetHUDPlacement = HUDWrapperPlacement.IgnoreContent;
 		[ORKEditorInfo("Separation Text", "The text displayed between 2 targets.", "", endFoldout = true, isTextArea = true)]
 		[ORKEditorHelp("Separation Text", "The text displayed between 2 targets.", "")]
-		[ORKEditorArray(ORKDataType.TextField)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public string[] targetSeparation = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		[ORKEditorHelp("Own Target Information", "Override the default target information display ('Menus > Text Display Settings') and use a custom information text for the targets of the ability/item.", "")]

@@ -102,14 +102,27 @@ namespace UnityEditor
 		/// <summary>A slider; returns the value passed, clamped.</summary>
 		public static float Slider(string label, float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return Mathf.Clamp(value, leftValue, rightValue); }
 
-		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(int selectedIndex, string[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
+		/// <summary>A popup; returns the index passed, or of the option the host clicks (Host.PressButton).</summary>
+		public static int Popup(int selectedIndex, string[] displayedOptions, params GUILayoutOption[] options)
+		{
+			for(int i = 0; i < displayedOptions.Length; i++)
+			{
+				if(GUI.Click(displayedOptions[i]))
+				{
+					return i;
+				}
+			}
+			return selectedIndex;
+		}
 
 		/// <summary>A popup; returns the index passed.</summary>
 		public static int Popup(string label, int selectedIndex, string[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
 
-		/// <summary>A popup; returns the index passed.</summary>
-		public static int Popup(GUIContent label, int selectedIndex, GUIContent[] displayedOptions, params GUILayoutOption[] options) { return selectedIndex; }
+		/// <summary>A popup; returns the index passed, or of the option the host clicks (Host.PressButton).</summary>
+		public static int Popup(GUIContent label, int selectedIndex, GUIContent[] displayedOptions, params GUILayoutOption[] options)
+		{
+			return EditorGUILayout.Popup(selectedIndex, Array.ConvertAll(displayedOptions, option => option.text), options);
+		}
 
 		/// <summary>An enum popup; returns the value passed.</summary>
 		public static Enum EnumPopup(Enum selected, params GUILayoutOption[] options) { return selected; }

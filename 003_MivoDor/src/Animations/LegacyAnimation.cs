@@ -10,7 +10,7 @@ namespace MivoDor.Animations
 		/// <summary>
 		/// The animation type.
 		/// </summary>
-		[ORKEditorInfo(ORKDataType.AnimationTypeName)]
+		[ORKEditorInfo(ORKDataType.AnimationTypes)]
 		[ORKEditorHelp("Animation Type", 
 			"Select the animation type of this animation.", "")]
 		public int typeID = 0;

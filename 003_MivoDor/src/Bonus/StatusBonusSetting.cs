@@ -356,7 +356,7 @@ namespace MivoDor.Bonus
 			"Select the status value that will receive a change modifier.\n" +
 			"The default change modifier is 100 (i.e. 100 %), adding a bonus to the " +
 			"modifier can increase or decrease the changes made to the status value.", "")]
-		[ORKEditorInfo(ORKDataType.StatusValueName)]
+		[ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 
 		/// <summary>

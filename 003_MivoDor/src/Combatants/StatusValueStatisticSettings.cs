@@ -15,7 +15,7 @@ namespace MivoDor.Combatants
 		public string statisticKey = "";
 		[ORKEditorHelp("Status Value", 
 				"Select the status value that will contribute to the statistic.", ""),
-		 ORKEditorInfo(ORKDataType.StatusValueDropdown)]
+		 ORKEditorInfo(ORKDataType.StatusValue)]
 		public int statusID = 0;
 		[ORKEditorHelp("Decrease Received", 
 				"The status value contributes to receiving decreases (e.g. receiving damage).", ""),

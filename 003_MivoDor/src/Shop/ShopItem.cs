@@ -13,7 +13,7 @@ namespace MivoDor.Shop
 		/// The item ID.
 		/// </summary>
 		[ORKEditorHelp("Item", "Select the item that will be sold.", "")]
-		[ORKEditorInfo(ORKDataType.Reference)]
+		[ORKEditorInfo(ORKDataType.Item)]
 		public int itemID = 0;
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the item list.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 				label = new string[] { "%n = type name (only if type box is used)" }),
-			ORKEditorArray(ORKDataType.Text), 
+			ORKEditorArray(ORKDataType.Language), 
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>
@@ -41,13 +41,13 @@ namespace MivoDor.Shop
 		public CombatantChoiceLayout combatantChoice;
 
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the item list.", ""), 
-		 ORKEditorInfo(ORKDataType.GUIBoxReference)]
+		 ORKEditorInfo(ORKDataType.GUIBox)]
 		public int guiBoxID = 0;
 		[ORKEditorHelp("Show Portraits", 
 				"Display the portrait of a selected item, weapon or armor (if available).", "")]
 		public bool showPortraits = false;
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed.", ""), 
-		 ORKEditorInfo(ORKDataType.Dropdown),
+		 ORKEditorInfo(ORKDataType.PortraitType),
 		 ORKEditorLayout("showPortraits", true, endCheckGroup = true)]
 		public int portraitTypeID = 0;
 		[ORKEditorHelp("Show Title", "Display a title in the name box of the used GUI box.", ""),

@@ -15,10 +15,10 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the shop name box.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 				label = new string[] { "%n = shop name, %d = shop description, %i = shop icon" }),
-			ORKEditorArray(ORKDataType.Text), 
+			ORKEditorArray(ORKDataType.Language), 
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
-		[ORKEditorInfo(ORKDataType.GUIBoxReference)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the shop name.", "")]
 		public int guiBoxID = 0;
 		[ORKEditorHelp("In Buy/Sell", "Show the name box during the buy/sell selection.", "")]
@@ -30,7 +30,7 @@ namespace MivoDor.Shop
 				endFoldout = true, isTextArea = true, 
 				label = new string[] { "%n = shop name, %d = shop description, %i = shop icon" }), 
 		 ORKEditorHelp("Message Text", "The message text displayed in the name box.", "")]
-		[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
+		[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "%n");
 		
 		

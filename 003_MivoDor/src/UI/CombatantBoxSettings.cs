@@ -22,7 +22,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth=true, label=new string[]{"%cn = combatant name, %cd = combatant description, %ci = combatant icon",
 																"%lvl = level, %clvl = class level"})]
-		[ORKEditorArray(ORKDataType.String)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 		/// <summary>
@@ -69,7 +69,7 @@ namespace MivoDor.UI
 				+ "\nOnly 'Combatant' type HUDs are allowed. Using any other HUD or a 'Combatant' type HUD without status elements"
 					+ " results in an empty box.",
 			"")]
-		[ORKEditorInfo(ORKDataType.HUDSetting, "type", HUDType.Combatant, true)]
+		[ORKEditorInfo(ORKDataType.HUDs, "type", HUDType.Combatant, true)]
 		[ORKEditorLayout("useHUD", true)]
 		public int hudID=0;
 		/// <summary>

@@ -42,7 +42,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo(separator = true, labelText = "Portrait Settings")]
 		public bool showPortrait = false;
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be dispalyed.\nThe combatant needs to have a portrait with this type.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitID)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showPortrait", true)]
 		public int portraitTypeID = 0;
 		[ORKEditorHelp("Own Position", "Overrides the default, GUI box and combatant portrait position settings.", "")]
@@ -52,7 +52,7 @@ namespace MivoDor.UI
 		public PortraitPosition portraitPosition;
 
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
-		[ORKEditorArray(ORKDataType.String)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorInfo(endFoldout = true, expandWidth = true, label = new string[] { "%n = name, %sn = short name, %d == description, %i = icon", "%ft0% = faction text 0, %ft1% = faction text 1, ..." })]
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		public string[] title;

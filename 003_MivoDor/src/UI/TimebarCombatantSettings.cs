@@ -23,7 +23,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("HUD", "Select the HUD that will be used to display the combatant on the timebar.\n" + 
 		                "Only 'Combatant' type HUDs are allowed. " +
 		                "Using any other HUD or a 'Combatant' type HUD without status elements results in an empty box.", "")]
-		[ORKEditorInfo(ORKDataType.HudId, "type", HUDType.Combatant, true)]
+		[ORKEditorInfo(ORKDataType.HUDs, "type", HUDType.Combatant, true)]
 		[ORKEditorLayout("enabled", true)]
 		public int hudID = 0;
 		/// <summary>

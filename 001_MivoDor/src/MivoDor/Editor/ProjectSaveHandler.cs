@@ -370,14 +370,14 @@ namespace MivoDor.Editor
                 || this.typeChanges.Contains(ORKDataType.Combatant)
                 || this.typeChanges.Contains(ORKDataType.CombatSpriteSet)
                 || this.typeChanges.Contains(ORKDataType.Areas)
-                || this.typeChanges.Contains(ORKDataType.CameraSet)
+                || this.typeChanges.Contains(ORKDataType.CameraPositions)
                 || this.typeChanges.Contains(ORKDataType.SceneObject)
                 || this.typeChanges.Contains(ORKDataType.Ability)
                 || this.typeChanges.Contains(ORKDataType.Item)
                 || this.typeChanges.Contains(ORKDataType.Weapon)
                 || this.typeChanges.Contains(ORKDataType.Armor)
-                || this.typeChanges.Contains(ORKDataType.Music)
-                || this.typeChanges.Contains(ORKDataType.ItemShop)
+                || this.typeChanges.Contains(ORKDataType.MusicClips)
+                || this.typeChanges.Contains(ORKDataType.Shops)
                 || this.typeChanges.Contains(ORKDataType.EquipmentParts)
                 || this.typeChanges.Contains(ORKDataType.Battle)
                 || this.typeChanges.Contains(ORKDataType.AbilityType)
@@ -429,7 +429,7 @@ namespace MivoDor.Editor
                             }
 
                             // camera event
-                            if (this.typeChanges.Contains(ORKDataType.CameraSet))
+                            if (this.typeChanges.Contains(ORKDataType.CameraPositions))
                             {
                                 components = allPrefabs[i].GetComponentsInChildren<CameraEvent>(true);
                                 this.UpdateComponents(components);
@@ -463,7 +463,7 @@ namespace MivoDor.Editor
                             }
 
                             // music player
-                            if (this.typeChanges.Contains(ORKDataType.Music)
+                            if (this.typeChanges.Contains(ORKDataType.MusicClips)
                                 || this.typeChanges.Contains(ORKDataType.StatusValue)
                                 || this.typeChanges.Contains(ORKDataType.Ability)
                                 || this.typeChanges.Contains(ORKDataType.Item)
@@ -479,7 +479,7 @@ namespace MivoDor.Editor
                             }
 
                             // shop interaction
-                            if (this.typeChanges.Contains(ORKDataType.ItemShop)
+                            if (this.typeChanges.Contains(ORKDataType.Shops)
                                 || this.typeChanges.Contains(ORKDataType.Combatant)
                                 || this.typeChanges.Contains(ORKDataType.Ability)
                                 || this.typeChanges.Contains(ORKDataType.Item)
@@ -705,7 +705,7 @@ namespace MivoDor.Editor
                 }
 
                 // camera event
-                if (this.typeChanges.Contains(ORKDataType.CameraSet))
+                if (this.typeChanges.Contains(ORKDataType.CameraPositions))
                 {
                     this.UpdateComponents(typeof(CameraEvent));
                     save = true;
@@ -736,7 +736,7 @@ namespace MivoDor.Editor
                 }
 
                 // music player
-                if (this.typeChanges.Contains(ORKDataType.Music)
+                if (this.typeChanges.Contains(ORKDataType.MusicClips)
                     || this.typeChanges.Contains(ORKDataType.StatusValue)
                     || this.typeChanges.Contains(ORKDataType.Ability)
                     || this.typeChanges.Contains(ORKDataType.Item)
@@ -751,7 +751,7 @@ namespace MivoDor.Editor
                 }
 
                 // shop interaction
-                if (this.typeChanges.Contains(ORKDataType.ItemShop)
+                if (this.typeChanges.Contains(ORKDataType.Shops)
                     || this.typeChanges.Contains(ORKDataType.Combatant)
                     || this.typeChanges.Contains(ORKDataType.Ability)
                     || this.typeChanges.Contains(ORKDataType.Item)

@@ -16,7 +16,7 @@ namespace MivoDor.Events.Steps
         public bool any = true;
 
         [ORKEditorHelp("Grid Formation", "Select the grid formation that will be used.", "")]
-        [ORKEditorInfo(ORKDataType.GridFormationSetting)]
+        [ORKEditorInfo(ORKDataType.BattleGridFormations)]
         [ORKEditorLayout("any", false, endCheckGroup=true)]
         public int formationID = 0;
 

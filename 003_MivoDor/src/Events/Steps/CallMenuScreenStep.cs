@@ -20,7 +20,7 @@ namespace MivoDor.Events.Steps
 		/// The id of the called menu screen.
 		/// </summary>
 		[ORKEditorHelp("Menu Screen", "Select the menu screen that will be called.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.MenuScreenID)]
+		[ORKEditorInfo(dataType = ORKDataType.MenuScreens)]
 		public int screenID = 0;
 		
 		/// <summary>
@@ -69,7 +69,7 @@ namespace MivoDor.Events.Steps
 		/// The id of the combatant selection.
 		/// </summary>
 		[ORKEditorHelp("Combatant Selection", "Select the combatant selection that will be used.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.SelectionID)]
+		[ORKEditorInfo(dataType = ORKDataType.CombatantSelections)]
 		[ORKEditorLayout("ownSelection", true, endCheckGroup=true, endGroups=2)]
 		public int selectionID = 0;
 		
@@ -86,7 +86,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorLayout("inventorySource", CallMenuExchangeSource.ItemBox, autoInit=true)]
 		public EventString boxID;
 		[ORKEditorHelp("Content Information", "Select a scene object that's used as content information (e.g. name) of the item box.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.SceneObjectID)]
+		[ORKEditorInfo(dataType = ORKDataType.SceneObject)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public int sceneObjectID = 0;
 
@@ -102,7 +102,7 @@ namespace MivoDor.Events.Steps
 		[ORKEditorLayout("inventorySource2", CallMenuExchangeSource.ItemBox, autoInit=true)]
 		public EventString boxID2;
 		[ORKEditorHelp("Content Information", "Select a scene object that's used as content information (e.g. name) of the item box.", "")]
-		[ORKEditorInfo(dataType = ORKDataType.SceneObjectID)]
+		[ORKEditorInfo(dataType = ORKDataType.SceneObject)]
 		[ORKEditorLayout(endCheckGroup=true, endGroups=2)]
 		public int sceneObjectID2 = 0;
 

@@ -20,7 +20,7 @@ namespace MivoDor.Events.Steps
 		public bool checkObject = false;
 		
 		[ORKEditorHelp("Combatant", "Select the combatant that will be checked.")]
-		[ORKEditorInfo(ORKDataType.CombatantArgument)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int combatant = 0;
 

@@ -28,7 +28,7 @@ namespace MivoDor.Events.Steps
         public bool anyFormation = true;
 
         [ORKEditorHelp("Grid Formation", "Select the grid formation that will be used.", "")]
-        [ORKEditorInfo(ORKDataType.GridFormationSetting)]
+        [ORKEditorInfo(ORKDataType.BattleGridFormations)]
         [ORKEditorLayout("anyFormation", false, endCheckGroup=true, endGroups=2)]
         public int formationID = 0;
 

@@ -86,7 +86,7 @@ namespace MivoDor.Events.Steps
 		/// The quest type ID.
 		/// </summary>
 		[ORKEditorHelp("Quest Type", "Select the quest type that will be used to limit the quests.", "")]
-		[ORKEditorInfo(ORKDataType.QuestTypeSwitch)]
+		[ORKEditorInfo(ORKDataType.QuestTypes)]
 		[ORKEditorLayout("limitQuestType", true)]
 		public int questTypeID = 0;
 		

@@ -24,7 +24,7 @@ namespace MivoDor.Events.Steps
 		public EventObjectSetting usedObject = new EventObjectSetting();
 		
 		[ORKEditorHelp("Combatant", "Select the combatant that will be checked.")]
-		[ORKEditorInfo(ORKDataType.CombatantArgument)]
+		[ORKEditorInfo(ORKDataType.Combatant)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public int combatantID = 0;
 

@@ -13,7 +13,7 @@ namespace MivoDor.Events.Steps
     public class UseGridFormationStep : BaseEventStep
     {
         [ORKEditorHelp("Grid Formation", "Select the grid formation that will be used.", "")]
-        [ORKEditorInfo(ORKDataType.GridFormationSetting)]
+        [ORKEditorInfo(ORKDataType.BattleGridFormations)]
         public int formationID = 0;
 
         [ORKEditorInfo(separator=true, labelText="Combatant")]

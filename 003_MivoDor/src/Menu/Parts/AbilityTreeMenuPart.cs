@@ -112,14 +112,14 @@ namespace MivoDor.Menu.Parts
 		/// The key used to change to the next ability tree.
 		/// </summary>
 		[ORKEditorHelp("Next Type", "Select the key used to select the next ability tree.", "")]
-		[ORKEditorInfo(ORKDataType.ORKInputName)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey = 0;
 		/// <summary>
 		/// The key used to change to the previous ability tree.
 		/// </summary>
 		[ORKEditorHelp("Previous Type", "Select the key used to select the previous ability tree.", "")]
-		[ORKEditorInfo(ORKDataType.ORKInputName)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int prevTypeKey = 0;
 		/// <summary>
 		/// The audio clip of the GUI box of the menu part played
@@ -176,7 +176,7 @@ namespace MivoDor.Menu.Parts
 		/// Defines the ID of the GUI box displaying the ability trees.
 		/// </summary>
 		[ORKEditorHelp("Ability Tree Box", "Select the GUI box used to display the ability trees.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxName)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("display", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int guiBoxID = 0;
 		/// <summary>
@@ -253,7 +253,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be " +
 			"displayed for abilities.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypeID)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showAbilityPortraits", true, endCheckGroup = true)]
 		public int abilityPortraitTypeID = 0;
 		/// <summary>
@@ -578,7 +578,7 @@ namespace MivoDor.Menu.Parts
 		{
 			get
 			{
-				return ORKDataType.MenuPartAbilityTree;
+				return ORKDataType.AbilityTrees;
 			}
 		}
 
@@ -877,7 +877,7 @@ namespace MivoDor.Menu.Parts
 				}
 			}
 			//sort
-			this.typeSorter.Sort(ref this.abilityTrees, ORKDataType.MenuPartAbilityTree);
+			this.typeSorter.Sort(ref this.abilityTrees, ORKDataType.AbilityTrees);
 			// The 'All' entry (-2) is only offered at the start level, never inside sub trees.
 			if (this.allTypes && this.addAllTypeChoice &&
 				this.currentParentType == (this.setStartParentType ? this.startParentTypeID : -1))

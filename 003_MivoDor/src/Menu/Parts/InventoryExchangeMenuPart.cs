@@ -164,7 +164,7 @@ namespace MivoDor.Menu.Parts
 		/// The GUI box of the type menu.
 		/// </summary>
 		[ORKEditorHelp("Type Box", "Select the GUI box used to display the item types.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxChoice)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("display", MenuBoxDisplay.Same, elseCheckGroup=true, endCheckGroup=true)]
 		public int guiBoxID = 0;
 		

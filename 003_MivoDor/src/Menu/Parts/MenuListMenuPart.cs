@@ -19,7 +19,7 @@ namespace MivoDor.Menu.Parts
 		public string[] title;
 		
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the button list.", "")]
-		[ORKEditorInfo(ORKDataType.GuiBoxID, separator=true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator=true)]
 		public int guiBoxID = 0;
 		
 		protected GUIBox box = null;
@@ -56,7 +56,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorHelp("Next Key", "Select the key to change to the next menu screen.\n" +
 			"The change keys can also be used while this menu part is not focused.\n" +
 			"Only changes between available menu screens (requirements).", "")]
-		[ORKEditorInfo(ORKDataType.KeyID)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int nextKeyID = 0;
 		
 		[ORKEditorHelp("Change Play Audio", "Select which audio clip of the default GUI box clips will be played when using the change keys.", "")]

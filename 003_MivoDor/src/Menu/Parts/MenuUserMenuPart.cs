@@ -60,7 +60,7 @@ namespace MivoDor.Menu.Parts
 		public bool unfocusedControl = false;
 
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the combatant information.", "")]
-		[ORKEditorInfo(ORKDataType.GuiBoxID, separator=true)]
+		[ORKEditorInfo(ORKDataType.GUIBox, separator=true)]
 		public int guiBoxID = 0;
 		
 		public CombatantListInformationDisplay infoDisplay = new CombatantListInformationDisplay();

@@ -74,7 +74,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Text)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] typeTitle;
 		
@@ -126,14 +126,14 @@ namespace MivoDor.Menu.Parts
 		/// Select the key used to select the next research type.
 		/// </summary>
 		[ORKEditorHelp("Next Type", "Select the key used to select the next research type.", "")]
-		[ORKEditorInfo(ORKDataType.InputButtonChoice)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		[ORKEditorLayout("useTypeKeys", true)]
 		public int nextTypeKey = 0;
 		/// <summary>
 		/// Select the key used to select the previous research type.
 		/// </summary>
 		[ORKEditorHelp("Previous Type", "Select the key used to select the previous research type.", "")]
-		[ORKEditorInfo(ORKDataType.InputButtonChoice)]
+		[ORKEditorInfo(ORKDataType.InputKey)]
 		public int prevTypeKey = 0;
 		/// <summary>
 		/// Select which audio clip of the GUI box will be played when changing the type.
@@ -194,7 +194,7 @@ namespace MivoDor.Menu.Parts
 		/// The GUI box used to display the research types.
 		/// </summary>
 		[ORKEditorHelp("Type Box", "Select the GUI box used to display the research types.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxChoice)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("displayTree", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int guiBoxID = 0;
 		
@@ -262,7 +262,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Research Tree Box", "Select the GUI box used to display the research trees.\n" +
 		               "If 'Same' box display is selected, this box will also display the resarch types.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxChoice)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("displayItems", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int guiBoxID2 = 0;
 		
@@ -280,7 +280,7 @@ namespace MivoDor.Menu.Parts
 		/// The type of portrait that will be displayed when showing research tree portraits.
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed for research trees.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypeChoice)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showTreePortraits", true, endCheckGroup = true)]
 		public int treePortraitTypeID = 0;
 		/// <summary>
@@ -306,7 +306,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the research tree box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = type name (only if 'Merged' isn't selected)"})]
-		[ORKEditorArray(ORKDataType.Text)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitleTree", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleTree;
 		
@@ -359,7 +359,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Research Item Box", "Select the GUI box used to display the research item list.\n" +
 		               "If 'Same' box display is selected, this box will also display the details.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxChoice)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("displayDetails", MenuBoxDisplay.Same, elseCheckGroup = true, endCheckGroup = true)]
 		public int guiBoxID3 = 0;
 		/// <summary>
@@ -381,7 +381,7 @@ namespace MivoDor.Menu.Parts
 		/// The type of portrait that will be displayed when showing research item portraits.
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed for research items.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypeChoice)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showItemPortrait", true, endCheckGroup = true)]
 		public int itemPortraitTypeID = 0;
 		/// <summary>
@@ -439,7 +439,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the research item box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = research tree name"})]
-		[ORKEditorArray(ORKDataType.Text)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitleItem", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleItem;
 		
@@ -667,7 +667,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the details box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = research item name"})]
-		[ORKEditorArray(ORKDataType.Text)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout("useTitleDetails", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleDetails;
 		/// <summary>
@@ -681,7 +681,7 @@ namespace MivoDor.Menu.Parts
 		      		"%pm = max progress (0), %pm1 = max progress (0.0), %pm2 = max progress (0.00)",
 		      		"%c = research count, %cm = max research count (limit)",
 		      		"%q = research item quantity, % = costs"})]
-		[ORKEditorArray(ORKDataType.Text)]
+		[ORKEditorArray(ORKDataType.Language)]
 		[ORKEditorLayout(autoInit = true, autoLangSize = true)]
 		public string[] detailsText;
 		
@@ -704,7 +704,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Details Box", "Select the GUI box used to display details of the a selected research item.\n" +
 		               "If 'Same' box display is selected, this box will also display the research item list.", "")]
-		[ORKEditorInfo(ORKDataType.GUIBoxChoice)]
+		[ORKEditorInfo(ORKDataType.GUIBox)]
 		[ORKEditorLayout("detailsBoxMode", MenuDetailsBoxMode.None, elseCheckGroup = true)]
 		public int guiBoxID4 = 0;
 		/// <summary>
@@ -745,7 +745,7 @@ namespace MivoDor.Menu.Parts
 		/// The type of portrait that will be displayed for the research item.
 		/// </summary>
 		[ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed for the research item.", "")]
-		[ORKEditorInfo(ORKDataType.PortraitTypeChoice)]
+		[ORKEditorInfo(ORKDataType.PortraitType)]
 		[ORKEditorLayout("showDetailsPortrait", true, endCheckGroup = true)]
 		public int detailsPortraitTypeID = 0;
 		/// <summary>

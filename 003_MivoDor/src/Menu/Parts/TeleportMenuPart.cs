@@ -163,7 +163,7 @@ namespace MivoDor.Menu.Parts
         public bool showTeleportPortraits = false;
         [ORKEditorHelp("Portrait Type", "Select the portrait type that will be displayed" +
                                         " for teleports.")]
-        [ORKEditorInfo(ORKDataType.PortraitSelect)]
+        [ORKEditorInfo(ORKDataType.PortraitType)]
         [ORKEditorLayout("showTeleportPortraits", true, endCheckGroup = true)]
         public int teleportPortraitTypeID = 0;
         [ORKEditorHelp("Show Unavailable", "Show teleports that are currently unavailable due" +
@@ -225,7 +225,7 @@ namespace MivoDor.Menu.Parts
         {
             get
             {
-                return ORKDataType.TeleportMenuPart;
+                return ORKDataType.AreaTypes;
             }
         }
 
