@@ -60,7 +60,7 @@ namespace MivoDor
         /// The empty slot text.
         /// </summary>
         [ORKEditorHelp("Empty Slot", "Define the name that is used when an empty slot is displayed (i.e. nothing is equipped on the slot).", "")]
-        [ORKEditorInfo(expandWidth=true), ORKEditorArray(dataType=ORKDataType.Language),
+        [ORKEditorInfo(expandWidth=true), ORKEditorArray(dataType=ORKDataType.LanguageText),
          ORKEditorLayout("hideEmptySlots", false, endCheckGroup=true)]
         public string[] emptySlot = ArrayHelper.CreateArray(ORK.Languages.Count, "Empty");
         /// <summary>

@@ -12,7 +12,7 @@ namespace MivoDor
 		[ORKEditorHelpAttribute("Description", "Define the description.", ""), 
 		ORKEditorInfo(isTextArea = true, endFoldout = true, endFolds = 2, 
 			callbackBefore = "textcodes:description"), 
-		ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language), 
+		ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.String), 
 		ORKEditorLayout("ownDescription", true, 
 			endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] description;

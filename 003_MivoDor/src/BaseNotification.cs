@@ -131,7 +131,7 @@ namespace MivoDor
 		[
 			ORKEditorHelp("Text", "The text that will be displayed.", ""),
 			ORKEditorInfo(isTextArea = true, separator = true, labelText = "Text"),
-			ORKEditorArray(ORKDataType.Language),
+			ORKEditorArray(ORKDataType.String),
 			ORKEditorLayout(endCheckGroup = true)
 		]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
@@ -139,7 +139,7 @@ namespace MivoDor
 		[
 			ORKEditorHelp("Title", "The title of the information box.", ""),
 			ORKEditorInfo(expandWidth = true),
-			ORKEditorArray(ORKDataType.Language),
+			ORKEditorArray(ORKDataType.String),
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)
 		]
 		public string[] title;

@@ -10,7 +10,7 @@ namespace MivoDor
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(endFoldout=true, expandWidth=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] title;
 		[ORKEditorHelp("GUI Box", "Select the GUI box used to display the victory gains.", "")]
 		public int guiBoxID;
@@ -21,7 +21,7 @@ namespace MivoDor
 		[ORKEditorHelp("Total Gains Text", "The text used to display all victory gains.\n" +
 			"This text uses the other gain texts to display money, item, " +
 			"experience and status values gained from a battle/enemy.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Total Gains Text", "The text used to display all victory gains.\n" +
 			"This text uses the other gain texts to display money, item, " +
 			" experience and status values gained from a battle/enemy.",
@@ -34,7 +34,7 @@ namespace MivoDor
 		public string[] gainText;
 		[ORKEditorHelp("Money Text", "The text used to display the money dropped by the " +
 			"enemies.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Money Text", "The text used to display the money dropped by the enemies.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
 				"%n = currency name, %sn = currency short name, %d = description, %i = icon, % = money amount",
@@ -44,7 +44,7 @@ namespace MivoDor
 		[ORKEditorHelp("Item Text", "The text used to display the items dropped by the " +
 			"enemies.\nMultiple items of the same kind are displayed in one " +
 			"line, every item kind in its own line.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Item Text", "The text used to display the items dropped by the enemies.\n" +
 			"Multiple items of the same kind are displayed in one line, every item kind in its own line.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
@@ -53,7 +53,7 @@ namespace MivoDor
 			})]
 		public string[] itemText;
 		[ORKEditorHelp("Experience Text", "The text used to display the experience gained.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Experience Text", "The text used to display the experience gained.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
 				"%n = status value name, %sn = status value short name, %d = description, %i = icon",
@@ -63,7 +63,7 @@ namespace MivoDor
 		public string[] experienceText;
 		[ORKEditorHelp("Normal Status Value Text", "The text used to display the 'Normal' " +
 			"status values gained.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Normal Status Value Text", "The text used to display the 'Normal' status values gained.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
 				"%n = status value name, %sn = status value short name, %d = description, %i = icon",

@@ -26,7 +26,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Unknown Attribute ID", "The text used to display the unknown defence attribute ID of a combatant.\nNote that this text will only replace the name of the defence attribute, other information (e.g. icons) will be ignored when displayed.", "")]
 		[ORKEditorInfo(expandWidth=true, separator=true, labelText="Unknown Attribute ID Text")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] unknownText = ArrayHelper.CreateArray(ORK.Languages.Count, "???");
 
 

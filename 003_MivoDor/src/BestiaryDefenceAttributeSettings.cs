@@ -26,7 +26,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Unknown Value", "The text used to display the value of an unknown defence attribute.\nNote that this text will only replace the value, not any other information of the defence attribute.", "")]
 		[ORKEditorInfo(expandWidth=true, separator=true, labelText="Unknown Value Text")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] unknownText = ArrayHelper.CreateArray(ORK.Languages.Count, "???");
 
 

@@ -27,7 +27,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Unknown Equipment", "The text used to display the unknown equipment of a combatant.\nNote that this text will only replace the name of the equipment, other information (e.g. icons) will be ignored when displayed.", "")]
 		[ORKEditorInfo(expandWidth=true, separator=true, labelText="Unknown Equipment Text")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] unknownText = ArrayHelper.CreateArray(ORK.Languages.Count, "???");
 
 

@@ -32,7 +32,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Unknown Value Text", "The text used to display the value of an unknown status value.\nNote that this text will only replace the value, not any other information of the status value.", "")]
 		[ORKEditorInfo(expandWidth=true, separator=true, labelText="Unknown Value Text")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] unknownText = ArrayHelper.CreateArray(ORK.Languages.Count, "???");
 
 

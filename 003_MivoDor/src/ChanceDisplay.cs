@@ -32,7 +32,7 @@ namespace MivoDor
 		[ORKEditorHelp("Info Text", "The text displayed for the chance.", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true,
 			label = new string[]{"% = chance (0), %1 = chance (0.0), %2 = chance (0.00)"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextField)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		
 		/// <summary>

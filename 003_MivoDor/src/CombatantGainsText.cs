@@ -26,7 +26,7 @@ namespace MivoDor
 		[ORKEditorHelp("Total Gains Text", "The text used to display all victory gains of a combatant.\n" +
 			"This text uses the other gain texts to display experience and " +
 			"status values gained from a battle/enemy.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Total Gains Text", "The text used to display all victory gains of a combatant.\n" +
 			"This text uses the other gain texts to display experience and status values gained from a battle/enemy.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
@@ -39,7 +39,7 @@ namespace MivoDor
 		[ORKEditorHelp("Total Level Up Gains Text", "The text used to display all victory gains of a combatant.\n" +
 			"This text uses the other gain texts to display experience and " +
 			"status values gained from a battle/enemy.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout("combineLevelUps", true, endCheckGroup=true)]
 		[ORKEditorInfo("Total Level Up Gains Text",
 			"The text used to display all victory gains of a combatant.\n" +
@@ -52,7 +52,7 @@ namespace MivoDor
 			})]
 		public string[] gainLevelUpText = ArrayHelper.CreateArray(ORK.Languages.Count, "%cn:\n%e\n%n\n\n%lvl");
 		[ORKEditorHelp("Experience Text", "The text used to display the experience gained.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Experience Text", "The text used to display the experience gained.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
 				"%n = status value name, %d = description, %i = icon",
@@ -62,7 +62,7 @@ namespace MivoDor
 		public string[] experienceText = ArrayHelper.CreateArray(ORK.Languages.Count, "Received % %n!");
 		[ORKEditorHelp("Normal Status Value Text", "The text used to display the 'Normal' " +
 			"status values gained.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorInfo("Normal Status Value Text", "The text used to display the 'Normal' status values gained.", 
 			"", endFoldout=true, isTextArea=true, label=new [] {
 				"%n = status value name, %d = description, %i = icon",

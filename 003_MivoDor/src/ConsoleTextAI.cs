@@ -22,7 +22,7 @@ namespace MivoDor
 				[ORKEditorHelp("Text", "The text used to display an inventory change.", "")]
 				[ORKEditorInfo(isTextArea = true, separator = true, label = new string[]{ "%n = AI name, %sn = AI short name, %d = AI description, %i = AI icon, % = quantity",
 						"%tn = AI type name, %tsn = AI type short name, %td = AI type description, %ti = AI type icon" })]
-				[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+				[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
 				[ORKEditorLayout(endCheckGroup = true)]
 				public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

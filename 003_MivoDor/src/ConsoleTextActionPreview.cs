@@ -40,7 +40,7 @@ namespace MivoDor
 			"Use per combatant:",
 			"%tn = target name, %tsn = target short name, %td = target description, %ti = target icon",
 			"%tsv = target status value changes"})]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

@@ -26,7 +26,7 @@ namespace MivoDor
 		[ORKEditorHelp("Text", "The text used to display the actions.", "")]
 		[ORKEditorInfo(isTextArea = true, separator = true, label = new string[] {
 			"%un = user name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		

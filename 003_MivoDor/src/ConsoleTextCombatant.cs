@@ -25,7 +25,7 @@ namespace MivoDor
 						"%tn = type name, %tsn = type short name, %td = type description, %ti = type icon",
 						"%cn = class name, %csn = class short name, %cd = class description, %ci = class icon",
 						"%lvl = level, %clvl = class level" })]
-				[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+				[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
 				[ORKEditorLayout(endCheckGroup = true)]
 				public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

@@ -25,7 +25,7 @@ namespace MivoDor
 				[ORKEditorInfo(isTextArea = true, separator = true, label = new string[]{ "%n = name, %sn = short name, %d = description, %i = icon, % = quantity",
 						"%tn = type name, %tsn = type short name, %td = type description, %ti = type icon",
 						"%un = user name, %usn = user short name, %ud = user description, %ui = user icon"})]
-				[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+				[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
 				[ORKEditorLayout(endCheckGroup = true)]
 				public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

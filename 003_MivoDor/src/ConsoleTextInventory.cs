@@ -17,7 +17,7 @@ namespace MivoDor
 
 		[ORKEditorHelp("Text", "The text used to display an inventory change.", "")]
 		[ORKEditorInfo(isTextArea = true, separator = true, label = new string[] {"%un = user name, %usn = user short name, %ud = user description, %ui = user icon", "%n = name, %sn = short name, %d = description, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+		[ORKEditorArray(ORKDataType.TextAreaField, foldout = true, languageFoldout = true)]
 		[ORKEditorLayout(endCheckGroup = true)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

@@ -21,7 +21,7 @@ namespace MivoDor
 		               label=new string[]{"%un = user name, %usn = user short name, %ud = user description, %ui = user icon",
 		               "%n = name, %sn = short name, %d = description, %i = icon, % = new level"},
 		               separator=true)]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.TextAreaField, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 		

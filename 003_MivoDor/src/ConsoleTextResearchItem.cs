@@ -30,7 +30,7 @@ namespace MivoDor
 						"%p = progress (0), %p1 = progress (0.0), %p2 = progress (0.00)",
 						"%pm = max progress (0), %pm1 = max progress (0.0), %pm2 = max progress (0.00)",
 						"%c = research count, %cm = max research count (limit)"})]
-				[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+				[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
 				[ORKEditorLayout(endCheckGroup = true)]
 				public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

@@ -20,7 +20,7 @@ namespace MivoDor
 		               label=new string[]{"%un = user name, %usn = user short name, %ud = user description, %ui = user icon",
 				"%n = status value name, %sn = status value short name, %d = status value description, %i = status value icon, % = value (positive number)"},
 		               separator=true)]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.TextAreaField, foldout=true, languageFoldout=true)]
 		[ORKEditorLayout(endCheckGroup=true)]
 		public string[] text = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 

@@ -15,7 +15,7 @@ namespace MivoDor
 		[ORKEditorInfo("Before Line Text", "Text added before each console line.\n" +
 			"This text will be added before the 'Before Line Text' of the console settings.", "",
 		               endFoldout=true, isTextArea=true)]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.TextAreaField, foldout=true, languageFoldout=true)]
 		public string[] beforeLineText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 
 		/// <summary>
@@ -26,7 +26,7 @@ namespace MivoDor
 		[ORKEditorInfo("After Line Text", "Text added after each console line.\n" +
 			"This text will be added after the 'After Line Text' of the console settings.", "",
 		               endFoldout=true, isTextArea=true)]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.TextAreaField, foldout=true, languageFoldout=true)]
 		public string[] afterLineText = ArrayHelper.CreateArray<string> (ORK.Languages.Count, "");
 
 		public ConsoleType()

@@ -19,7 +19,7 @@ namespace MivoDor
 		[ORKEditorInfo(expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %d = description, %i = icon",
 			"%un = user name, %usn = user short name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -27,7 +27,7 @@ namespace MivoDor
 		[ORKEditorInfo(separator = true, isTextArea = true, labelText = "Question Text", label = new string[] {
 			"%n = name, %sn = short name, %d = description, %i = icon",
 			"%un = user name, %usn = user short name, %ud = user description, %ui = user icon"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		[ORKEditorInfo(separator = true)]

@@ -21,7 +21,7 @@ namespace MivoDor
 		[ORKEditorInfo(expandWidth = true,
 						label = new string[]{"%n = recipe name, %d = recipe description, %i = recipe icon",
 									"%tn = type name, %td = type description, %ti = type icon"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		
@@ -33,7 +33,7 @@ namespace MivoDor
 							label = new string[]{"%n = recipe name, %d = recipe description, %i = recipe icon",
 												"%tn = type name, %td = type description, %ti = type icon",
 												"%in = ingredients, %out = outcome"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n\n%d\n\nIngredient\n%in\n\nOutcome\n%out");
 		
 		[ORKEditorHelp("Skip 0 Quantity", "Ingredients with a quantity of 0 will not be shown.", "")]
@@ -56,7 +56,7 @@ namespace MivoDor
 						labelText = "Ingredient Text",
 						label = new string[]{"%n = ingredient name, %d = ingredient description, %i = ingredient icon",
 											"%a = available quantity, % = needed quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		public string[] ingredientText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n (%)");
 		
 		[ORKEditorHelp("Not Available Text", "The text that will be used to display an ingredient that isn't available " +
@@ -64,7 +64,7 @@ namespace MivoDor
 		[ORKEditorInfo(endFoldout = true, isTextArea = true,
 						label = new string[]{"%n = ingredient name, %d = ingredient description, %i = ingredient icon",
 											"%a = available quantity, % = needed quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		[ORKEditorLayout("useIngNotAvail", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] ingNotAvailText;
 
@@ -95,7 +95,7 @@ namespace MivoDor
 						labelText = "Outcome Text",
 						label = new string[]{"%n = outcome name, %d = outcome description, %i = outcome icon",
 											"%a = available quantity, % = outcome quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		public string[] outcomeText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n (%)");
 		
 		[ORKEditorHelp("Not Available Text", "The text that will be used to display an outcome that isn't available " +
@@ -103,7 +103,7 @@ namespace MivoDor
 		[ORKEditorInfo(endFoldout = true, isTextArea = true,
 						label = new string[]{"%n = outcome name, %d = outcome description, %i = outcome icon",
 											"%a = available quantity, % = outcome quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LocalizedText)]
 		[ORKEditorLayout("useOutNotAvail", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] outNotAvailText;
 

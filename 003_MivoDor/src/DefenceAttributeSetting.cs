@@ -10,14 +10,14 @@ namespace MivoDor
 		#region Variables
 
 		[ORKEditorInfo(endFoldout = true, isTextArea = true, label = new string[] { "% = current value" })]
-		[ORKEditorArray(dataType = ORKDataType.Language)]
+		[ORKEditorArray(dataType = ORKDataType.Text)]
 		[ORKEditorHelp("No Change Value Text", "This text replaces the current value of this defence attribute when displaying a preview that doesn't change this defence attribute.\n" +
 					   "This will replace the '%' text code in 'Defence Attribute' HUD elements.", "")]
 		[ORKEditorLayout("previewUseNoChangeValueText", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] previewNoChangeValueText;
 
 		[ORKEditorInfo(endFoldout = true, endFolds = 2, isTextArea = true, label = new string[] { "% = change value" })]
-		[ORKEditorArray(dataType = ORKDataType.Language)]
+		[ORKEditorArray(dataType = ORKDataType.Text)]
 		[ORKEditorHelp("No Change Change Text", "This text replaces the change value of this defence attribute when displaying a preview that doesn't change this defence attribute.\n" +
 					   "This will replace the '%c' text code in 'Defence Attribute' HUD elements.", "")]
 		[ORKEditorLayout("previewUseNoChangeChangeText", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
@@ -314,7 +314,7 @@ namespace MivoDor
 		public bool ownImmunityFlyingText = false;
 
 		// languages
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Text)]
 		public LanguageContent[] languageInfo = ArrayHelper.CreateArray<LanguageContent>(ORK.Languages.Count);
 		
 		// IDs

@@ -9,7 +9,7 @@ namespace MivoDor
 
 		// Name
 		[ORKEditorInfo(expandWidth = true, endFoldout = true)]
-		[ORKEditorArray(dataType = ORKDataType.Language)]
+		[ORKEditorArray(dataType = ORKDataType.Text)]
 		[ORKEditorLayout("ownName", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Name", "The name used for the upgrade.", "")]
 		public string[] name;
@@ -18,7 +18,7 @@ namespace MivoDor
 		public bool ownName = false;
 
 		[ORKEditorInfo(expandWidth = true, endFoldout = true)]
-		[ORKEditorArray(dataType = ORKDataType.Language)]
+		[ORKEditorArray(dataType = ORKDataType.Text)]
 		[ORKEditorLayout("ownShortName", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Short Name", "The short name used for the upgrade.", "")]
 		public string[] shortName;
@@ -28,7 +28,7 @@ namespace MivoDor
 
 		// Description
 		[ORKEditorInfo(isTextArea = true, endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Text)]
 		[ORKEditorLayout("ownDescription", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		[ORKEditorHelp("Description", "The description used for the upgrade.", "")]
 		public string[] description;

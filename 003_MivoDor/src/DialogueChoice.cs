@@ -165,7 +165,7 @@ namespace MivoDor
 		[ORKEditorHelp("Title", "The title of the dialogue.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 			label = new string[] { "%n = speaker name, %sn = speaker short name (when using a speaker)" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.LanguageText)]
 		[ORKEditorLayout("useTitle", true, 
 			 endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] title;
@@ -201,7 +201,7 @@ namespace MivoDor
 		[ORKEditorHelp("Message", "The text displayed in the dialogue.", "")]
 		[ORKEditorInfo(isTextArea = true, textAreaType = 1)]
 		[ORKEditorArray(foldout = true, languageFoldout = true, 
-			dataType = ORKDataType.Language)]
+			dataType = ORKDataType.LanguageText)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 		/// <summary>

@@ -18,7 +18,7 @@ namespace MivoDor
 
 		[ORKEditorHelp("Unavailable Part", "Define the name that is used when an unavailable equipment part is displayed.", "")]
 		[ORKEditorInfo(expandWidth=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useUnavailablePart", true, endGroups=2, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] unavailablePart;
 
@@ -76,7 +76,7 @@ namespace MivoDor
 		[ORKEditorHelp("Empty Part", "Define the name that is used when an empty equipment part is displayed "
 			+ "(i.e. nothing is equipped on the equipment part).", "")]
 		[ORKEditorInfo(expandWidth=true, separator=true, labelText="Empty Equipment Part")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout(elseCheckGroup=true)]
 		public string[] emptyPart = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "Empty");
 

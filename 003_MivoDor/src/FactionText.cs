@@ -13,7 +13,7 @@ namespace MivoDor
         /// </summary>
         [ORKEditorHelp("Text", "Define this faction text.", "")]
 		[ORKEditorInfo(isTextArea=true)]
-		[ORKEditorArray(ORKDataType.Language, foldout=true, languageFoldout=true)]
+		[ORKEditorArray(ORKDataType.String, foldout=true, languageFoldout=true)]
 		public string[] text = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		

@@ -102,7 +102,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Info Text", "The text displayed above the status value bonus list.", "")]
 		[ORKEditorInfo("Info Text", "The text displayed above the status value bonus list.", "", endFoldout=true, isTextArea=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		public string[] infoText = ArrayHelper.CreateArray (ORK.Languages.Count, "");
 		
 		
@@ -130,13 +130,13 @@ namespace MivoDor
 		[ORKEditorHelp("Negative Change", "The text used to display negative value changes.", "")]
 		[ORKEditorInfo("Negative Change Text", "The text used to display negative value changes.", "", endFoldout=true, isTextArea=true,
 		               label = new string[]{"%n = name, %sn = short name, %d = description, %i = icon, %v = value change"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		public string[] negativeChange = ArrayHelper.CreateArray (ORK.Languages.Count, "%n %v");
 
 		[ORKEditorHelp("Positive Change", "The text used to display positive value changes.", "")]
 		[ORKEditorInfo("Positive Change Text", "The text used to display positive value changes.", "", endFoldout=true, isTextArea=true,
 		               label = new string[]{"%n = name, %sn = short name, %d = description, %i = icon, %v = value change"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		public string[] positiveChange = ArrayHelper.CreateArray (ORK.Languages.Count, "%n +%v");
 		
 		/// <summary>
@@ -145,7 +145,7 @@ namespace MivoDor
 		[ORKEditorHelp("No Value Change", "The text used to display no value changes.", "")]
 		[ORKEditorInfo("No Value Change", "The text used to display no value changes.", "", endFoldout=true, isTextArea=true,
 		               label = new string[]{"%n = name, %sn = short name, %d = description, %i = icon, %v = value change"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("showNoValueChange", true, endCheckGroup=true)]
 		public string[] noChange = ArrayHelper.CreateArray (ORK.Languages.Count, "%n 0");
 		

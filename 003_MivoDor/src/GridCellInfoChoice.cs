@@ -22,7 +22,7 @@ namespace MivoDor
 				"%mcn = marked combatant name, %mcsn = marked combatant short name, %mcd = marked combatant description, %mci = marked combatant icon",
 				"The marked combatant of a cell is e.g. set when the cell is the target of a combatant's move command."}
 		)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>
@@ -120,7 +120,7 @@ namespace MivoDor
 				"%mcn = marked combatant name, %mcsn = marked combatant short name, %mcd = marked combatant description, %mci = marked combatant icon",
 				"The marked combatant of a cell is e.g. set when the cell is the target of a combatant's move command."}
 		)]
-		[ORKEditorArray(ORKDataType.Language,
+		[ORKEditorArray(ORKDataType.TextLanguage,
 			foldout = true, languageFoldout = true)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 

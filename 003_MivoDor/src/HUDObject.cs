@@ -20,7 +20,7 @@ namespace MivoDor
 		[ORKEditorInfo(separator=true, isTextArea=true, label=new string[]{"You can use scene object or combatant component information:"
 			, "%n = name, %short name, %d = description, %i = icon"
 			, "%tn = name, %tsn = type short name, %td = description, %ti = icon"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 		
 		[ORKEditorHelp("Line Spacing", "The space between text lines.", "")]

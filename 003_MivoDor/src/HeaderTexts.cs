@@ -13,7 +13,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Content Text", "The header text displayed above the content of the choices.", "")]
 		[ORKEditorInfo("Content Text", "The header text displayed above the content of the choices.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useHeaders", true, autoInit = true, autoLangSize = true)]
 		public string[] content;
 		/// <summary>
@@ -21,7 +21,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Info Text", "The header text displayed above the info of the choices.", "")]
 		[ORKEditorInfo("Info Text", "The header text displayed above the info of the choices.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout(endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] info;
 	
@@ -74,7 +74,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Title Text", "The header text displayed above the title of the choices.", "")]
 		[ORKEditorInfo("Title Text", "The header text displayed above the title of the choices.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useHeaders", true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>
@@ -82,7 +82,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Content Text", "The header text displayed above the content of the choices.", "")]
 		[ORKEditorInfo("Content Text", "The header text displayed above the content of the choices.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout(autoInit = true, autoLangSize = true)]
 		public string[] content;
 		/// <summary>
@@ -90,7 +90,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Info Text", "The header text displayed above the info of the choices.", "")]
 		[ORKEditorInfo("Info Text", "The header text displayed above the info of the choices.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout(endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] info;
 		

@@ -13,7 +13,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -60,7 +60,7 @@ namespace MivoDor
 		/// </summary>
 		[ORKEditorHelp("Info Text", "The information text that will be displayed.", "")]
 		[ORKEditorInfo(separator = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language,
+		[ORKEditorArray(ORKDataType.TextLanguage,
 			foldout = true, languageFoldout = true)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		

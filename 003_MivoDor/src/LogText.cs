@@ -43,7 +43,7 @@ namespace MivoDor
 			"Title",
 			"The new title of the log.",
 			"")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		
@@ -71,7 +71,7 @@ namespace MivoDor
 		[ORKEditorHelp(
 			"Text", "Define the text of this log text.", "")]
 		[ORKEditorArray(
-			ORKDataType.Language,
+			ORKDataType.String,
 			foldout = true, languageFoldout = true)]
 		[ORKEditorInfo("Text", "Define the text of this log text.", "",
 		               endFoldout = true, isTextArea = true)]

@@ -21,7 +21,7 @@ namespace MivoDor
 			+ "This will replace the '%' text code in 'Status Value' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, isTextArea=true,
 			label=new string[]{"% = current value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("svUseNoChangeValueText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] svNoChangeValueText;
@@ -34,7 +34,7 @@ namespace MivoDor
 			+ "This will replace the '%c' text code in 'Status Value' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, endFolds=2, isTextArea=true,
 			label=new string[]{"% = change value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("svUseNoChangeChangeText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] svNoChangeChangeText;
@@ -47,7 +47,7 @@ namespace MivoDor
 			+ "This will replace the '%' text code in 'Attack Attribute' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, isTextArea=true,
 			label=new string[]{"% = current value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("atkAttrUseNoChangeValueText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] atkAttrNoChangeValueText;
@@ -60,7 +60,7 @@ namespace MivoDor
 			+ "This will replace the '%c' text code in 'Attack Attribute' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, endFolds=2, isTextArea=true,
 			label=new string[]{"% = change value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("atkAttrUseNoChangeChangeText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] atkAttrNoChangeChangeText;
@@ -73,7 +73,7 @@ namespace MivoDor
 			+ "This will replace the '%' text code in 'Defence Attribute' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, isTextArea=true,
 			label=new string[]{"% = current value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("defAttrUseNoChangeValueText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] defAttrNoChangeValueText;
@@ -86,7 +86,7 @@ namespace MivoDor
 			+ "This will replace the '%c' text code in 'Defence Attribute' HUD elements.", "")]
 		[ORKEditorInfo(endFoldout=true, endFolds=2, isTextArea=true,
 			label=new string[]{"% = change value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("defAttrUseNoChangeChangeText", true, endCheckGroup=true,
 			autoInit=true, autoLangSize=true)]
 		public string[] defAttrNoChangeChangeText;
@@ -346,7 +346,7 @@ namespace MivoDor
 			+ "with a minimum and maximum value.\n"
 			+ "This is e.g. used for previewing abilities with random changes or using min/max formula display.", "",
 			endFoldout=true, isTextArea=true, label=new string[]{"%min = minimum value, %max = maximum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] minMaxRangeText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%min ~ %max");
 		
 		/// <summary>

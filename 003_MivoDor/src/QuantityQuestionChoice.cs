@@ -23,7 +23,7 @@ namespace MivoDor
 				"%q = quantity, %qm = maximum quantity",
 				"%p = price, %t = total price (quantity * price)"}
 		)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -75,7 +75,7 @@ namespace MivoDor
 				"%q = quantity, %qm = maximum quantity",
 				"%p = price, %t = total price (quantity * price)"}
 		)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		/// <summary>

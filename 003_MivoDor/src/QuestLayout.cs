@@ -20,7 +20,7 @@ namespace MivoDor
         [ORKEditorHelp("Title", "The title of the information box.", "")]
         [ORKEditorInfo(expandWidth = true, label = new string[] { "%n = quest name, %sn = quest short name, %d = quest description, %i = quest icon",
 			"%tn = type name, %tsn = type short name, %td = type description, %ti = type icon" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
         [ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] title;
         
@@ -34,7 +34,7 @@ namespace MivoDor
 			"%tal = all tasks, %tac = active tasks, %tin = inactive tasks",
 			"%tfi = finished tasks, %tfa = failed tasks",
 			"%ral = all rewards, %rex = experience rewards, %rit = item rewards"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
         public string[] text = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n\n%d\n\nTasks\n%tac\n\nRewards\n%ral");
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace MivoDor
         [ORKEditorHelp("Reward Text", "The text that will be used to display a reward.\nThis text will be added for each reward of a quest - rewards from quest tasks are not included.", "")]
         [ORKEditorInfo(labelText = "Reward Text", isTextArea=true, separator=true,
 			label = new string[] { "%n = reward name, %sn = reward short name, %d = reward description, %i = reward icon", "% = quantity" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
         public string[] rewardText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n (%)");
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace MivoDor
         [ORKEditorHelp("Item Reward Text", "The text that will be used to display an item reward.\nThis text will be added for each item reward of a quest.", "")]
         [ORKEditorInfo(isTextArea=true, endFoldout=true,
 			label = new string[] { "%n = reward name, %sn = reward short name, %d = reward description, %i = reward icon", "% = quantity" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
         [ORKEditorLayout("useItemReward", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] itemRewardText;
 
@@ -97,7 +97,7 @@ namespace MivoDor
         [ORKEditorHelp("Task Text", "The text that will be used to display a task.\nThis text will be added for each task of a quest.", "")]
         [ORKEditorInfo(labelText = "Task Text", isTextArea=true, separator=true,
             label = new string[] { "%n = task name, %sn = task short name, %d = task description, %i = task icon", "%rfi = finish requirements" })]
-        [ORKEditorArray(ORKDataType.Language)]
+        [ORKEditorArray(ORKDataType.String)]
         public string[] taskText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace MivoDor
         [ORKEditorHelp("Inactive Task Text", "The text that will be used to display an inactive task.\nThis text will be added for each inactive task of a quest.", "")]
         [ORKEditorInfo(isTextArea=true,
             label = new string[] { "%n = task name, %sn = task short name, %d = task description, %i = task icon", "%rfi = finish requirements" })]
-        [ORKEditorArray(ORKDataType.Language)]
+        [ORKEditorArray(ORKDataType.String)]
         [ORKEditorLayout("useInactive", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] inactiveText;
 
@@ -130,7 +130,7 @@ namespace MivoDor
         [ORKEditorHelp("Finished Task Text", "The text that will be used to display a finished task.\nThis text will be added for each finished task of a quest.", "")]
         [ORKEditorInfo(isTextArea=true,
             label = new string[] { "%n = task name, %sn = task short name, %d = task description, %i = task icon", "%rfi = finish requirements" })]
-        [ORKEditorArray(ORKDataType.Language)]
+        [ORKEditorArray(ORKDataType.String)]
         [ORKEditorLayout("useFinished", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] finishedText;
 
@@ -147,7 +147,7 @@ namespace MivoDor
         [ORKEditorHelp("Failed Task Text", "The text that will be used to display a failed task.\nThis text will be added for each failed task of a quest.", "")]
         [ORKEditorInfo(isTextArea=true, endFoldout=true,
             label = new string[] { "%n = task name, %sn = task short name, %d = task description, %i = task icon", "%rfi = finish requirements" })]
-        [ORKEditorArray(ORKDataType.Language)]
+        [ORKEditorArray(ORKDataType.String)]
         [ORKEditorLayout("useFailed", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
         public string[] failedText;
 
@@ -172,7 +172,7 @@ namespace MivoDor
         [ORKEditorInfo(labelText = "Requirement Text", isTextArea=true, separator=true, endFoldout=true,
             label = new string[] { "%n = name, %sn = short name, %d = description, %i = icon", 
 				"% = quantity, %m = needed quantity" })]
-        [ORKEditorArray(ORKDataType.Language)]
+        [ORKEditorArray(ORKDataType.String)]
         public string[] reqText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n %/%m");
 
 		/// <summary>

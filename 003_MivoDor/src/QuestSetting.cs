@@ -354,7 +354,7 @@ namespace MivoDor
 			endFoldout = true,
 			isTextArea = true)]
 		[ORKEditorArrayAttribute(
-			ORKDataType.Language,
+			ORKDataType.String,
 			foldout = true,
 			languageFoldout = true)]
 		public string[] text;

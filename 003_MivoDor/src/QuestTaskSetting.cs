@@ -244,7 +244,7 @@ namespace MivoDor
 		[ORKEditorInfoAttribute(endFoldout=true,
 			isTextArea = true)]
 		[ORKEditorArrayAttribute(
-			ORKDataType.Language,
+			ORKDataType.String,
 			foldout=true,
 			languageFoldout=true)]
 		[ORKEditorLayoutAttribute(endCheckGroup=true, autoInit=true, autoLangSize=true)]

@@ -21,7 +21,7 @@ namespace MivoDor
 				"%c = research count, %cm = max research count (limit)",
 				"% = costs"}
 		)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 
@@ -76,7 +76,7 @@ namespace MivoDor
 				"%c = research count, %cm = max research count (limit)",
 				"% = costs"}
 		)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextLanguage)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		/// <summary>

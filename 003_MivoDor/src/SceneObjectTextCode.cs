@@ -9,7 +9,7 @@ namespace MivoDor
 	{
         [ORKEditorHelp("Text Code", "Define the custom text code that will be used.\nIt's recommended to start a text code with a '%'-sign, e.g. %customCode.", ""), ORKEditorInfo(expandWidth = true)]
         public string textCode = "";
-        [ORKEditorHelp("Text", "The text used to replace the defined text code.", ""), ORKEditorInfo(isTextArea = true), ORKEditorArray(dataType = ORKDataType.Language, foldout = true, languageFoldout = true)]
+        [ORKEditorHelp("Text", "The text used to replace the defined text code.", ""), ORKEditorInfo(isTextArea = true), ORKEditorArray(dataType = ORKDataType.Text, foldout = true, languageFoldout = true)]
         public string[] value = new string[0];
 
         public SceneObjectTextCode()

@@ -18,7 +18,7 @@ namespace MivoDor
 		public bool showNoChange = false;
 		[ORKEditorHelp("Info Text", "The text displayed above the status effect change list.", "")]
 		[ORKEditorInfo("Info Text", "The text displayed above the status effect change list.", "", endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextField)]
 		public string[] infoText = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		[ORKEditorHelp("Line Separation", "Each status effect change will be in its own line.\n" +
 			"If disabled, a separation text will be used.", "")]
@@ -30,7 +30,7 @@ namespace MivoDor
 		[ORKEditorHelp("Status Effect Change", "The text used to display status effect changes.", "")]
 		[ORKEditorInfo("Status Effect Change Text", "The text used to display status effect changes.", "", endFoldout = true,
 			isTextArea = true, label = new string[] { "%n = status effect name, %d = status effect description, %i = status effect icon" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextField)]
 		public string[] effectText = ArrayHelper.CreateArray(ORK.Languages.Count, "%n");
 
 		public StatusEffectChangeDisplay()

@@ -21,7 +21,7 @@ namespace MivoDor
 		                "The text displayed above the status value change list.", "",
 		                endFoldout=true,
 		                isTextArea=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorHelp("Info Text", "The text displayed above the status value change list.", "")]
 		public string[] infoText = ArrayHelper.CreateArray<string>(
 		                                                 ORK.Languages.Count, 
@@ -75,7 +75,7 @@ namespace MivoDor
 					"%n = status value name, %d = status value description, %i = status value icon",
 					"% = current value, %v = value change, %new = new value",
 					"%max = maximum value, %min = minimum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		
 		[ORKEditorHelp("Negative Change", "The text used to display negative value changes.", "")]
 		public string[] negativeChange = ArrayHelper.CreateArray<string>(
@@ -110,7 +110,7 @@ namespace MivoDor
 					"% = current value, %vmin = minimum value change, %newmin = new minimum value",
 					"%vmax = maximum value change, %newmax = new maximum value",
 					"%max = maximum value, %min = minimum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		
 		[ORKEditorHelp("Negative Change Range", "The text used to display negative value change ranges with a minimum and maximum value instead of a single value.", "")]
 		public string[] negativeChangeRange = ArrayHelper.CreateArray<string>(
@@ -136,7 +136,7 @@ namespace MivoDor
 					"%n = status value name, %d = status value description, %i = status value icon",
 					"% = current value, %v = value change, %new = new value",
 					"%max = maximum value, %min = minimum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		
 		[ORKEditorHelp("Positive Change", "The text used to display positive value changes.", "")]
 		public string[] positiveChange = ArrayHelper.CreateArray<string>(
@@ -165,7 +165,7 @@ namespace MivoDor
 					"% = current value, %vmin = minimum value change, %newmin = new minimum value",
 					"%vmax = maximum value change, %newmax = new maximum value",
 					"%max = maximum value, %min = minimum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		
 		[ORKEditorHelp("Positive Change Range", "The text used to display positive value change ranges with a minimum and maximum value instead of a single value.", "")]
 		public string[] positiveChangeRange = ArrayHelper.CreateArray<string>(
@@ -191,7 +191,7 @@ namespace MivoDor
 					"%n = status value name, %d = status value description, %i = status value icon",
 					"% = current value, %v = value change, %new = new value",
 					"%max = maximum value, %min = minimum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		
 		[ORKEditorHelp("No Value Change", "The text used to display no value changes.", "")]
 		[ORKEditorLayout("showNoValueChange", true, 

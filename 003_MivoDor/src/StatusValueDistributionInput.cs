@@ -18,14 +18,14 @@ namespace MivoDor
 		
 		[ORKEditorHelp("Field Name", "The name of the input field displayed in the GUI box.\n" +
 			"Status value text codes are only used by 'Status Value' option types.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorInfo(separator = true, expandWidth = true,
 			labelText = "Field Name", label = new string[] { "%n = name, %d = description, %i = icon"})]
 		public string[] name = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n");
 		
 		[ORKEditorHelp("Description", "The description of the input field.\n" +
 		               "Can be displayed by 'Description' menu parts when used in menus.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorInfo(separator = true, isTextArea = true, textAreaType = 1,
 			labelText = "Description", label = new string[] { "%n = name, %d = description, %i = icon"})]
 		public string[] description = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");

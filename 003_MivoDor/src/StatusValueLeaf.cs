@@ -40,7 +40,7 @@ namespace MivoDor
 		public bool ownCostDescription;
 		[ORKEditorHelp("Description", "The description used for the upgrade when it can't be used due to the upgrade costs.", "")]
 		[ORKEditorInfo(endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Context)]
 		[ORKEditorLayout("ownCostDescription", true, autoInit = true, autoLangSize = true,
 		                 endCheckGroup = true)]
 		public string[] costDescription;
@@ -50,7 +50,7 @@ namespace MivoDor
 		public bool ownReqDescription;
 		[ORKEditorHelp("Description", "The description used for the upgrade when it can't be used due to the requirements.", "")]
 		[ORKEditorInfo(endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Context)]
 		[ORKEditorLayout("ownReqDescription", true, autoInit = true, autoLangSize = true,
 		                 endCheckGroup = true)]
 		public string[] reqDescription;

@@ -16,7 +16,7 @@ namespace MivoDor
 
 				[ORKEditorHelp("Title", "The title of the box.", "")]
 				[ORKEditorInfo(expandWidth = true, label = new string[]{ "%n = action name, %sn = action short name, %d = action description, %i = action icon" })]
-				[ORKEditorArray(ORKDataType.Language)]
+				[ORKEditorArray(ORKDataType.Text)]
 				[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 				public string[] title;
 
@@ -56,7 +56,7 @@ namespace MivoDor
 				[ORKEditorHelp("Confirmation Text", "The text displayed in the confirmation dialogue.", "")]
 				[ORKEditorInfo(separator = true, isTextArea = true, labelText = "Question Text", 
 						label = new string[] { "%user = user information text, %target = target information text" })]
-				[ORKEditorArray(ORKDataType.Language)]
+				[ORKEditorArray(ORKDataType.Text)]
 				public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%user\n\n%target");
 
 				[ORKEditorInfo(separator = true)]
@@ -78,7 +78,7 @@ namespace MivoDor
 				[ORKEditorHelp("Separation Text", "The text displayed between 2 targets.", "")]
 				[ORKEditorInfo("Separation Text", "The text displayed between 2 targets.", "", 
 						endFoldout = true, isTextArea = true)]
-				[ORKEditorArray(ORKDataType.Language)]
+				[ORKEditorArray(ORKDataType.Text)]
 				public string[] targetSeparation = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 
 				[ORKEditorHelp("Own Target Information", "Override the default target information display" 

@@ -111,7 +111,7 @@ namespace MivoDor
 		public HUDWrapperPlacement targetHUDPlacement = HUDWrapperPlacement.IgnoreContent;
 		[ORKEditorInfo("Separation Text", "The text displayed between 2 targets.", "", endFoldout = true, isTextArea = true)]
 		[ORKEditorHelp("Separation Text", "The text displayed between 2 targets.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextField)]
 		[ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
 		public string[] targetSeparation = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 		[ORKEditorHelp("Own Target Information", "Override the default target information display ('Menus > Text Display Settings') and use a custom information text for the targets of the ability/item.", "")]

@@ -12,7 +12,7 @@ namespace MivoDor
         /// The text content.
         /// </summary>
         [ORKEditorHelp("Text", "The text that will be displayed.", "")]
-        [ORKEditorInfo(isTextArea = true), ORKEditorArray(dataType = ORKDataType.Language)]
+        [ORKEditorInfo(isTextArea = true), ORKEditorArray(dataType = ORKDataType.LanguageText)]
         public string[] text = ArrayHelper.CreateArray(ORK.Languages.Count, "");
         /// <summary>
         /// Line spacing.

@@ -43,7 +43,7 @@ namespace MivoDor
 			+ "This is e.g. used for abilities with random values or using min/max formula display.", "")]
 		[ORKEditorInfo(endFoldout = true, expandWidth = true, label = new string[] {
 			"%min = minimum value, %max = maximum value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("useMinMaxRangeText", true, endCheckGroup = true)]
 		public string[] minMaxRangeText = ArrayHelper.CreateArray(ORK.Languages.Count, "%min ~ %max");
 
@@ -55,7 +55,7 @@ namespace MivoDor
 					   expandWidth = true, label = new string[] {
 			"%n = status value name, %sn = status value short name, %i = status value icon",
 			"% = value change, %c = current value, %m = max value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] negativeChange = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 		/// <summary>
 		/// The positive change text.
@@ -65,7 +65,7 @@ namespace MivoDor
 					   expandWidth = true, label = new string[] {
 			"%n = status value name, %sn = status value short name, %i = status value icon",
 			"% = value change, %c = current value, %m = max value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] positiveChange = ArrayHelper.CreateArray(ORK.Languages.Count, "%n +%");
 		/// <summary>
 		/// The set change text.
@@ -75,7 +75,7 @@ namespace MivoDor
 					   expandWidth = true, label = new string[] {
 			"%n = status value name, %sn = status value short name, %i = status value icon",
 			"% = value change, %c = current value, %m = max value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] setChange = ArrayHelper.CreateArray(ORK.Languages.Count, "%n =%");
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace MivoDor
 			+ "will not display a use count.", "")]
 		[ORKEditorInfo(separator = true, endFoldout = true, expandWidth = true, label = new string[] {
 			"% = use count, %m = maximum use count"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] useCount = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 
@@ -140,7 +140,7 @@ namespace MivoDor
 					   + "and the timebar cost in 'Active Time' battles.", "")]
 		[ORKEditorInfo(separator = true, endFoldout = true, expandWidth = true, label = new string[] {
 			"% = value"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] actionCost = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 
@@ -151,7 +151,7 @@ namespace MivoDor
 		[ORKEditorInfo("Item Cost Text", "The text used to display item costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] itemCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 		/// <summary>
 		/// The weapon cost text.
@@ -160,7 +160,7 @@ namespace MivoDor
 		[ORKEditorInfo("Weapon Cost Text", "The text used to display weapon costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] weaponCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 		/// <summary>
 		/// The armor cost text.
@@ -169,7 +169,7 @@ namespace MivoDor
 		[ORKEditorInfo("Armor Cost Text", "The text used to display armor costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] armorCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 		/// <summary>
 		/// The currency cost text.
@@ -178,7 +178,7 @@ namespace MivoDor
 		[ORKEditorInfo("Currency Cost Text", "The text used to display currency costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] currencyCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 
 		/// <summary>
@@ -188,7 +188,7 @@ namespace MivoDor
 		[ORKEditorInfo("AI Behaviour Cost Text", "The text used to display AI behaviour costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] aiBehaviourCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 		/// <summary>
 		/// The AI ruleset cost text.
@@ -197,7 +197,7 @@ namespace MivoDor
 		[ORKEditorInfo("AI Ruleset Cost Text", "The text used to display AI ruleset costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] aiRulesetCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 
 		/// <summary>
@@ -207,7 +207,7 @@ namespace MivoDor
 		[ORKEditorInfo("Crafting Recipe Cost Text", "The text used to display crafting recipe costs.", "", endFoldout = true,
 					   expandWidth = true, label = new string[] {
 			"%n = name, %sn = short name, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] craftingRecipeCost = ArrayHelper.CreateArray(ORK.Languages.Count, "%n %");
 
 

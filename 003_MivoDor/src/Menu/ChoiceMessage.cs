@@ -6,7 +6,7 @@ namespace MivoDor.Menu
 	public class ChoiceMessage : BaseData
 	{
 		[ORKEditorHelp("Title", "The title of the description box.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorInfo(expandWidth=true, label=new string[] {"%n = name, %sn = short name, %d = description, %i = icon"})]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
@@ -15,7 +15,7 @@ namespace MivoDor.Menu
 		public bool useTitle = false;
 
 		[ORKEditorHelp("Message Text", "The text displayed in the GUI box.", "")]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorInfo(separator=true, isTextArea=true, labelText="Message", label=new string[] {"%n = name, %sn = short name, %d = description, %i = icon"})]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "");
 

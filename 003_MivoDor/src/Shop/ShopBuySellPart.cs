@@ -17,7 +17,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the buy/sell box.", "")]
 		[ORKEditorInfo(expandWidth=true,
 			label=new string[] { "%n = shop name, %d = shop description, %i = shop icon" })]
-		[ORKEditorArray(type:ORKDataType.Language)]
+		[ORKEditorArray(type:ORKDataType.Text)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 		/// <summary>

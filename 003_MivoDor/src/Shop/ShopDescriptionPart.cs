@@ -16,7 +16,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the description box.", "")]
 		[ORKEditorInfo(expandWidth=true,
 			label=new string[] { "%n = name of the selected choice (e.g. name of an item)" })]
-		[ORKEditorArray(type:ORKDataType.Language)]
+		[ORKEditorArray(type:ORKDataType.Text)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 		/// <summary>

@@ -21,7 +21,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the item list.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 				label = new string[] { "%n = type name (only if type box is used)" }),
-			ORKEditorArray(ORKDataType.Language), 
+			ORKEditorArray(ORKDataType.Text), 
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>

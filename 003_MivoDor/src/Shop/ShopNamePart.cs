@@ -15,7 +15,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the shop name box.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 				label = new string[] { "%n = shop name, %d = shop description, %i = shop icon" }),
-			ORKEditorArray(ORKDataType.Language), 
+			ORKEditorArray(ORKDataType.Text), 
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		[ORKEditorInfo(ORKDataType.GUIBox)]
@@ -30,7 +30,7 @@ namespace MivoDor.Shop
 				endFoldout = true, isTextArea = true, 
 				label = new string[] { "%n = shop name, %d = shop description, %i = shop icon" }), 
 		 ORKEditorHelp("Message Text", "The message text displayed in the name box.", "")]
-		[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+		[ORKEditorArray(ORKDataType.Text, foldout = true, languageFoldout = true)]
 		public string[] message = ArrayHelper.CreateArray(ORK.Languages.Count, "%n");
 		
 		

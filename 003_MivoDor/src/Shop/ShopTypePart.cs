@@ -16,7 +16,7 @@ namespace MivoDor.Shop
 		[ORKEditorHelp("Title", "The title of the type box.", "")]
 		[ORKEditorInfo(expandWidth = true, 
 				label = new string[] { "%n = buy/sell choice name" }),
-			ORKEditorArray(ORKDataType.Language), 
+			ORKEditorArray(ORKDataType.Text), 
 			ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		[ORKEditorHelp("Enable Tooltip", 

@@ -73,13 +73,13 @@ namespace MivoDor.UI
 		
 		/// <summary>Displayed name of the slots, can dertermine the layout of the displayed name.</summary>
 		[ORKEditorInfo(endFoldout = true, label = new string[]{"% = slot index"})]
-		[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+		[ORKEditorArray(ORKDataType.Complex, foldout = true, languageFoldout = true)]
 		public TextImageContent[] slotContent;
 		
 		/// <summary>Content of the button for an empty AI part.</summary>
 		[ORKEditorInfo("Empty Button", "The empty button is displayed when an AI behaviour slot has nothing equipped.", "",
 					 endFoldout = true)]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Complex)]
 		public TextImageDescriptionContent[] emptyPartButton;
 		
 		/// <summary>

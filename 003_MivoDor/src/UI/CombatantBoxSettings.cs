@@ -22,7 +22,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth=true, label=new string[]{"%cn = combatant name, %cd = combatant description, %ci = combatant icon",
 																"%lvl = level, %clvl = class level"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 		/// <summary>

@@ -148,7 +148,7 @@ namespace MivoDor.UI
 			"%n = name, %short name, %d == description, %i = icon",
 			"%ft0% = faction text 0, %ft1% = faction text 1, ..."})]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] title;
 		
 		[ORKEditorInfo(new string[] {"Display Conditions", "Set when this HUD will be displayed.", "",

@@ -82,7 +82,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		[ORKEditorInfo(endFoldout=true, expandWidth=true)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		public string[] title;
 		
 		[ORKEditorInfo(new string[] {"Display Conditions", "Set when this HUD will be displayed.", "",

@@ -37,7 +37,7 @@ namespace MivoDor.UI
 		public bool useLayout = false;
 
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorInfo(endFoldout = true, expandWidth = true)]
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		public string[] title;

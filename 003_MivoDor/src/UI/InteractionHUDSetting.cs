@@ -39,7 +39,7 @@ namespace MivoDor.UI
 		public InteractionCheck interaction;
 
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorInfo(endFoldout = true, expandWidth = true, label = new string[] { "%n = name, %short name, %d == description, %i = icon" })]
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		public string[] title;

@@ -52,7 +52,7 @@ namespace MivoDor.UI
 		public PortraitPosition portraitPosition;
 
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorInfo(endFoldout = true, expandWidth = true, label = new string[] { "%n = name, %sn = short name, %d == description, %i = icon", "%ft0% = faction text 0, %ft1% = faction text 1, ..." })]
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		public string[] title;

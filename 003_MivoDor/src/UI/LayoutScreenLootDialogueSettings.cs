@@ -1232,7 +1232,7 @@ namespace MivoDor.UI
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public String[] title;
 
@@ -1263,7 +1263,7 @@ namespace MivoDor.UI
 		[ORKEditorHelp("Victory Text", "The text that will be displayed.", "")]
 		[ORKEditorInfo("Victory Text", "The text that will be displayed.", "",
 			endFoldout = true, isTextArea = true)]
-		[ORKEditorArray(ORKDataType.Language, foldout = true, languageFoldout = true)]
+		[ORKEditorArray(ORKDataType.String, foldout = true, languageFoldout = true)]
 		public String[] text = ArrayHelper.CreateArray(ORK.Languages.Count, "");
 
 		[ORKEditorInfo(separator = true)]

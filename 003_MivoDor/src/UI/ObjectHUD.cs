@@ -96,7 +96,7 @@ namespace MivoDor.UI
         [ORKEditorInfo(label = new string[]{"You can use scene object or combatant component information:",
 			"%n = name, %sn = short name, %d = description, %i = icon", "%tn = name, %tsn = type short name, %td = description, %ti = icon"}, 
 			endFoldout = true, expandWidth = true),
-         ORKEditorArray(MivoDor.ORKDataType.Language), 
+         ORKEditorArray(MivoDor.ORKDataType.ResourcesSingle), 
          ORKEditorHelp("Title", "The title of the HUD.", ""), 
 		 ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true,
                 autoLangSize = true)]

@@ -17,7 +17,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo("Quantity Text (0)", "The quantity text used to display quantities of 0 in info texts.", "",
 		                endFoldout = true, isTextArea = true,
 		                label = new string[] {"%n = name, %sn = short name, %d = description, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Localization)]
 		[ORKEditorLayout("useQuantityZeroText", true, autoInit = true, endCheckGroup = true, autoLangSize = true)]
 		public string[] quantityTextZero;
 		/// <summary>
@@ -27,7 +27,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo("Quantity Text (1)", "The quantity text used to display quantities of 1 in info texts.", "",
 		                endFoldout = true, isTextArea = true,
 		                label = new string[] {"%n = name, %sn = short name, %d = description, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Localization)]
 		[ORKEditorLayout("useQuantityOneText", true, autoInit = true, endCheckGroup = true, autoLangSize = true)]
 		public string[] quantityTextOne;
 
@@ -48,7 +48,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo("Quantity Text", "The quantity text used to display quantities in info texts.", "",
 		                endFoldout = true, isTextArea = true,
 		                label = new string[] {"%n = name, %sn = short name, %d = description, %i = icon, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Localization)]
 		public string[] quantityText = ArrayHelper.CreateArray(ORK.Languages.Count, "%");
 
 

@@ -48,7 +48,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo(isTextArea=true, separator=true, labelText="Requirement Text",
 			label=new string[]{"%n = name, %sn = short name, %d = description, %i = icon",
 				"%m = needed quantity, % = quantity"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("type", Type.Text)]
 		public string[] taskReqText = ArrayHelper.CreateArray<string>(ORK.Languages.Count, "%n %/%m");
 		

@@ -20,7 +20,7 @@ namespace MivoDor.UI
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the HUD.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Localization)]
 		[ORKEditorLayout("useTitle", true, autoInit = true, endCheckGroup = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>

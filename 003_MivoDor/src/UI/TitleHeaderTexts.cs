@@ -18,7 +18,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo(labelText = "Title Text",
 			 text =	"The header text displayed above the title of the" +
 			 " choices.", isTextArea = true,endFoldout=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout("useHeaders", true,autoInit = true,
 			 autoLangSize = true)]
 		public string[] title;
@@ -32,7 +32,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo(labelText = "Content Text",
 			 text = "The header text displayed above the content of the" +
 			 " choices.", isTextArea = true,endFoldout=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout(autoInit = true, autoLangSize = true)]
 		public string[] content;
 
@@ -45,7 +45,7 @@ namespace MivoDor.UI
 		[ORKEditorInfo(labelText = "Info Text",
 			 text = "The header text displayed above the info of the" +
 			 " choices.", isTextArea = true,endFoldout=true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.String)]
 		[ORKEditorLayout(autoInit = true, autoLangSize = true)]
 		public string[] info;
 

@@ -170,7 +170,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useSlotTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] slotTitle;
 		/// <summary>
@@ -201,7 +201,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorInfo(endFoldout = true, label = new string[] {
 			"% = slot index"})]
-		[ORKEditorArray(ORKDataType.Language,
+		[ORKEditorArray(ORKDataType.Text,
 			foldout = true, languageFoldout = true)]
 		public TextImageContent[] slotContent = ArrayHelper.CreateArray<TextImageContent>(
 			ORK.Languages.Count, new Type[] { typeof(string) }, new object[] { "Slot %" });
@@ -314,7 +314,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2,
 			autoInit = true, autoLangSize = true)]
 		public string[] typeTitle;
@@ -409,7 +409,7 @@ namespace MivoDor.Menu.Parts
 		[ORKEditorHelp("Title", "The title of the AI ruleset box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {
 			"%n = type name (only if 'Merged' isn't selected)"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 		/// <summary>

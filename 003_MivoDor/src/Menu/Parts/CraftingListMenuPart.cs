@@ -64,7 +64,7 @@ namespace MivoDor.Menu.Parts
 
 		[ORKEditorHelpAttribute("Title", "The title of the crafting list.", "")]
 		[ORKEditorInfoAttribute(expandWidth = true)]
-		[ORKEditorArrayAttribute(ORKDataType.Language)]
+		[ORKEditorArrayAttribute(ORKDataType.Text)]
 		[ORKEditorLayoutAttribute("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title;
 

@@ -63,7 +63,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the button list.", "")]
 		[ORKEditorInfo(expandWidth=true)]
-		[ORKEditorArray(ORKDataType.Language), ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
+		[ORKEditorArray(ORKDataType.Text), ORKEditorLayout("useTitle", true, endCheckGroup=true, autoInit=true, autoLangSize=true)]
 		public string[] title;
 
 		/// <summary>
@@ -115,7 +115,7 @@ namespace MivoDor.Menu.Parts
 		/// <value>The slot info content.</value>
 		[ORKEditorInfo(separator=true, endFoldout=true, 
 			label=new string[]{"%n = button text, %d = button description"})]
-		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.Language)]
+		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.Text)]
 		[ORKEditorLayout("slotInfoShowEmptySlot", true, endCheckGroup=true, 
 			autoInit=true, autoLangSize=true)]
 		public TextImageDescriptionContent[] slotInfoEmptySlotContent;
@@ -133,7 +133,7 @@ namespace MivoDor.Menu.Parts
 		/// <value>The slot info content.</value>
 		[ORKEditorInfo(separator=true, endFoldout=true, endFolds=2, 
 			label=new string[]{"%n = button text, %d = button description"})]
-		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.Language)]
+		[ORKEditorArray(foldout=true, languageFoldout=true, dataType=ORKDataType.Text)]
 		[ORKEditorLayout("slotInfoShowOtherButtons", true, endCheckGroup=true, endGroups=2, 
 			autoInit=true, autoLangSize=true)]
 		public TextImageDescriptionContent[] slotInfoOtherButtonContent;

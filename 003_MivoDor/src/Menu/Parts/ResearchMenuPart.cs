@@ -74,7 +74,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true)]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTypeTitle", true, endCheckGroup = true, endGroups = 2, autoInit = true, autoLangSize = true)]
 		public string[] typeTitle;
 		
@@ -306,7 +306,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the research tree box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = type name (only if 'Merged' isn't selected)"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTitleTree", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleTree;
 		
@@ -439,7 +439,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the research item box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = research tree name"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTitleItem", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleItem;
 		
@@ -667,7 +667,7 @@ namespace MivoDor.Menu.Parts
 		/// </summary>
 		[ORKEditorHelp("Title", "The title of the details box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] {"%n = research item name"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout("useTitleDetails", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] titleDetails;
 		/// <summary>
@@ -681,7 +681,7 @@ namespace MivoDor.Menu.Parts
 		      		"%pm = max progress (0), %pm1 = max progress (0.0), %pm2 = max progress (0.00)",
 		      		"%c = research count, %cm = max research count (limit)",
 		      		"%q = research item quantity, % = costs"})]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.Text)]
 		[ORKEditorLayout(autoInit = true, autoLangSize = true)]
 		public string[] detailsText;
 		

@@ -21,14 +21,14 @@ namespace MivoDor.Menu.Parts
 		public bool useTitle = false;
 		[ORKEditorHelp("Title", "The title of the box.", "")]
 		[ORKEditorInfo(expandWidth = true, label = new string[] { "%n = combatante name" })]
-		[ORKEditorArray(ORKDataType.Language)]
+		[ORKEditorArray(ORKDataType.TextField)]
 		[ORKEditorLayout("useTitle", true, endCheckGroup = true, autoInit = true, autoLangSize = true)]
 		public string[] title = null;
 		
 		[ORKEditorHelp("Message", "The text displayed in the dialogue.", "")]
 		[ORKEditorInfo(separator = true, labelText = "Message Settings", 
 			isTextArea = true, textAreaType = (int)ORKTextAreaType.Text, label = new string[] { "% = remaining points, %m = max/start points, %s = spent points" })]
-		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.Language)]
+		[ORKEditorArray(foldout = true, languageFoldout = true, dataType = ORKDataType.TextField)]
 		public string[] message = ArrayHelper.CreateArray<string>(ORK.Languages.Count,"");
 		[ORKEditorInfo("Distribution Points", "Define the points that are available for distribution.", "", endFoldout = true)]
 		public StatusValueDistributionPoints distributionPoints = new StatusValueDistributionPoints();
