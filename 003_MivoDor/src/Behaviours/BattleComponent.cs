@@ -346,7 +346,7 @@ namespace MivoDor.Behaviours
 		/// allies, enemies), else at the default battle spots around the component, of the
 		/// advantage rolled by the advantage chances; the created combatants look at the player.
 		/// </summary>
-		private void PlaceCombatants(List<Combatant> created)
+		public void PlaceCombatants(List<Combatant> created)
 		{
 			GameObject player = ORK.Game.GetPlayer();
 			bool playerAdvantage = this.enablePA && this.overridePAChance && ORK.GameSettings.CheckRandom(this.paChance);

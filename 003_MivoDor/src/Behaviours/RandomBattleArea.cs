@@ -169,6 +169,11 @@ namespace MivoDor.Behaviours
 			if(enemies.Count > 0)
 			{
 				ORK.Battle.StartBattle(this.battleType, enemies);
+				BattleComponent battle = arena != null ? arena.GetComponent<BattleComponent>() : null;
+				if(battle != null)
+				{
+					battle.PlaceCombatants(enemies);
+				}
 				return true;
 			}
 			return false;

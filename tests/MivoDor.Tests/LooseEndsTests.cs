@@ -1,0 +1,37 @@
+using MivoDor.Behaviours;
+using UnityEngine;
+using Xunit;
+
+namespace MivoDor.Tests
+{
+	/// <summary>
+	/// Parts that nothing joined: random battle spots, combatant sounds by status changes, quest task
+	/// counters and the turn order preview.
+	/// </summary>
+	public class LooseEndsTests
+	{
+		[Fact]
+		public void ARandomBattlePlacesTheCombatantsAtItsArenasSpots()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			GameObject player = SceneTests.SpawnPlayer(Vector3.zero);
+			BattleComponent arena = new GameObject("Arena").AddComponent<BattleComponent>();
+			arena.ownSpots = true;
+			arena.enemySpot = new GameObject[] { new GameObject("Enemy Spot") };
+			arena.enemySpot[0].transform.position = new Vector3(20, 0, 0);
+			RandomBattleArea area = new GameObject("Random").AddComponent<RandomBattleArea>();
+			area.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			area.checkInterval = 0;
+			area.minMoveCheckDistance = 0;
+			area.battleChance = 100;
+			area.combatant[0].combatantID = enemy.Setting.RealID;
+			area.combatant[0].factionID = 1;
+			area.battleComponentObject = arena.gameObject;
+			TestGame.Frames(3);
+
+			Assert.True(ORK.Battle.IsBattleRunning());
+			Combatant target = ORK.Battle.Combatants.Find(c => c.Group != ORK.Game.ActiveGroup);
+			Assert.Equal(new Vector3(20, 0, 0), target.GameObject.transform.position);
+		}
+	}
+}
