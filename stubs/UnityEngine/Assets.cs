@@ -125,6 +125,8 @@ namespace UnityEngine
 	{
 		private float startTime = -1;
 
+		private float oneShotEnd = -1;
+
 		/// <summary>The clip.</summary>
 		public AudioClip clip { get; set; }
 
@@ -137,10 +139,11 @@ namespace UnityEngine
 		/// <summary>Plays when the object wakes.</summary>
 		public bool playOnAwake { get; set; } = true;
 
-		/// <summary>True while the clip plays.</summary>
+		/// <summary>True while the clip or a one-shot plays.</summary>
 		public bool isPlaying
 		{
-			get { return this.startTime >= 0 && this.clip != null && (this.loop || Time.time - this.startTime < this.clip.length); }
+			get { return (this.startTime >= 0 && this.clip != null && (this.loop || Time.time - this.startTime < this.clip.length)) ||
+				Time.time < this.oneShotEnd; }
 		}
 
 		/// <summary>The position in the clip in seconds.</summary>
@@ -168,11 +171,13 @@ namespace UnityEngine
 		public void Stop()
 		{
 			this.startTime = -1;
+			this.oneShotEnd = -1;
 		}
 
 		/// <summary>Plays a clip once beside the own clip.</summary>
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
+			this.oneShotEnd = Math.Max(this.oneShotEnd, Time.time + clip.length);
 		}
 	}
 

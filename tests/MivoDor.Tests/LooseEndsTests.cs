@@ -33,5 +33,26 @@ namespace MivoDor.Tests
 			Combatant target = ORK.Battle.Combatants.Find(c => c.Group != ORK.Game.ActiveGroup);
 			Assert.Equal(new Vector3(20, 0, 0), target.GameObject.transform.position);
 		}
+
+		[Fact]
+		public void AHitPlaysTheTargetsSoundOfTheStatusChangesSoundType()
+		{
+			Combatant enemy = BattleTests.SetUp(0, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			BattleFlowTests.Keys();
+			AnimationSetting animations = ORK.Animations.Get(ORK.Animations.Add());
+			animations.sound = new MivoDor.Animations.Sound[] { new MivoDor.Animations.Sound() };
+			animations.sound[0].audioClip = AudioClip.Create("Ouch", 100, 1, 100, false);
+			enemy.Setting.animationID = new int[] { ORK.Animations.Count - 1 };
+			StatusChange hit = ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.targetChange[0];
+			hit.audioSetting.useSoundType = true;
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			Assert.False(target.Object.GetAudioSource().isPlaying);
+
+			BattleFlowTests.Attack(player);
+			TestGame.Frames(3);
+			Assert.True(target.Object.GetAudioSource().isPlaying);
+		}
 	}
 }
