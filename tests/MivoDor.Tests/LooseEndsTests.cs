@@ -1,4 +1,6 @@
 using MivoDor.Behaviours;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +55,34 @@ namespace MivoDor.Tests
 			BattleFlowTests.Attack(player);
 			TestGame.Frames(3);
 			Assert.True(target.Object.GetAudioSource().isPlaying);
+		}
+
+		[Fact]
+		public void AnEventStepCountsTheQuestTasksCountRequirement()
+		{
+			TestGame.Start();
+			ORK.Quests.Add();
+			QuestTaskSetting task = ORK.QuestTasks.Get(ORK.QuestTasks.Add());
+			task.autoActivate = true;
+			task.autoFinish = true;
+			QuestCountRequirement wolves = new QuestCountRequirement();
+			wolves.tag = "wolf";
+			wolves.targetCount = 2;
+			task.finishRequirements.count = new QuestCountRequirement[] { wolves };
+			Assert.True(ORK.Game.Quests.AddQuest(0, false, false, false));
+			ChangeQuestTaskCountStep step = new ChangeQuestTaskCountStep();
+			step.tag = "wolf";
+			step.changeValue.value = 2;
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.step = new BaseEventStep[] { step };
+			gameEvent.next = 0;
+			EventInteraction interaction = new GameObject("Hunt").AddComponent<EventInteraction>();
+			interaction.startType = EventStartType.Auto;
+			interaction.eventAsset = ScriptableObject.CreateInstance<ORKGameEvent>();
+			interaction.eventAsset.SetData(gameEvent.GetData().GetDataFile("gameEvent", false));
+			TestGame.Frames(3);
+
+			Assert.True(ORK.Game.Quests.GetTask(0).IsFinished());
 		}
 	}
 }
