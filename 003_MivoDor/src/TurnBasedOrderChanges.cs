@@ -88,9 +88,12 @@ namespace MivoDor
 		{
 			if (this.removeTurnOrder)
 			{
-				preview.removeTurn = true;
+				if (!target.Status.Effects.NoTurnRemove)
+				{
+					preview.removeTurn = true;
+				}
 			}
-			else if (this.changeOrder)
+			else if (this.changeOrder && !target.Status.Effects.NoTurnOrderChange)
 			{
 				preview.turnValueChange = ValueHelper.GetRounded(this.changeValue.GetValue(user, target, localVariables, selectedData), this.changeRounding);
 			}

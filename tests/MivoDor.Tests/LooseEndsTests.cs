@@ -84,5 +84,33 @@ namespace MivoDor.Tests
 
 			Assert.True(ORK.Game.Quests.GetTask(0).IsFinished());
 		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void TheTurnOrderPreviewLeavesAnImmuneTargetsTurnAlone(bool remove)
+		{
+			Combatant enemy = BattleTests.SetUp(10, 1);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			TurnBasedOrderChanges changes = ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.turnBasedOrderChanges;
+			changes.removeTurnOrder = remove;
+			changes.changeOrder = !remove;
+			changes.changeValue = new FloatValue(1);
+			StatusEffectSetting effect = ORK.StatusEffects.Get(ORK.StatusEffects.Add());
+			effect.noTurnRemove = remove;
+			effect.noTurnOrderChange = !remove;
+			BattleFlowTests.Keys();
+			ORK.GUI.Settings.preview.targetSelectionPreview = true;
+			ORK.GUI.Settings.preview.onlyPlayerGroup = false;
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Assert.True(BattleTests.WaitForMenu(player));
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+			target.Status.Effects.Add(effect.RealID, null, null, true, false, null);
+			BattleFlowTests.Press(KeyCode.Return);
+
+			Assert.True(target.Status.PreviewAvailable);
+			Assert.False(target.Status.Preview.removeTurn);
+			Assert.Equal(0, target.Status.Preview.turnValueChange);
+		}
 	}
 }
