@@ -12,8 +12,10 @@ namespace MivoDor.Tests
 	/// </summary>
 	public class LooseEndsTests
 	{
-		[Fact]
-		public void ARandomBattlePlacesTheCombatantsAtItsArenasSpots()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ARandomBattlePlacesTheCombatantsAtItsArenasSpots(bool ownArena)
 		{
 			Combatant enemy = BattleTests.SetUp(30, 5);
 			GameObject player = SceneTests.SpawnPlayer(Vector3.zero);
@@ -21,6 +23,9 @@ namespace MivoDor.Tests
 			arena.ownSpots = true;
 			arena.enemySpot = new GameObject[] { new GameObject("Enemy Spot") };
 			arena.enemySpot[0].transform.position = new Vector3(20, 0, 0);
+			// without an arena, a battle component is made at the player for the default spots
+			ORK.BattleSpots.enemySpot = new GroupSpots[] { new GroupSpots() };
+			ORK.BattleSpots.enemySpot[0].spot = new Vector3[] { new Vector3(0, 0, 3) };
 			RandomBattleArea area = new GameObject("Random").AddComponent<RandomBattleArea>();
 			area.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 			area.checkInterval = 0;
@@ -28,12 +33,12 @@ namespace MivoDor.Tests
 			area.battleChance = 100;
 			area.combatant[0].combatantID = enemy.Setting.RealID;
 			area.combatant[0].factionID = 1;
-			area.battleComponentObject = arena.gameObject;
+			area.battleComponentObject = ownArena ? arena.gameObject : null;
 			TestGame.Frames(3);
 
 			Assert.True(ORK.Battle.IsBattleRunning());
 			Combatant target = ORK.Battle.Combatants.Find(c => c.Group != ORK.Game.ActiveGroup);
-			Assert.Equal(new Vector3(20, 0, 0), target.GameObject.transform.position);
+			Assert.Equal(ownArena ? new Vector3(20, 0, 0) : new Vector3(0, 0, 3), target.GameObject.transform.position);
 		}
 
 		[Fact]

@@ -88,6 +88,8 @@ namespace MivoDor.Behaviours
 
 		private float timeout = 0;
 
+		private BattleComponent defaultBattle;
+
 
 		/// <summary>
 		/// Checks for a random battle while the player is within the area.
@@ -148,7 +150,17 @@ namespace MivoDor.Behaviours
 			}
 
 			GameObject arena = this.GetBattleObject(player);
-			if(arena != null)
+			if(arena == null)
+			{
+				if(this.defaultBattle == null)
+				{
+					this.defaultBattle = new GameObject("Battle").AddComponent<BattleComponent>();
+				}
+				this.defaultBattle.transform.position = player.transform.position;
+				this.defaultBattle.transform.rotation = player.transform.rotation;
+				arena = this.defaultBattle.gameObject;
+			}
+			else
 			{
 				if(this.setBCPos)
 				{
@@ -169,7 +181,7 @@ namespace MivoDor.Behaviours
 			if(enemies.Count > 0)
 			{
 				ORK.Battle.StartBattle(this.battleType, enemies);
-				BattleComponent battle = arena != null ? arena.GetComponent<BattleComponent>() : null;
+				BattleComponent battle = arena.GetComponent<BattleComponent>();
 				if(battle != null)
 				{
 					battle.PlaceCombatants(enemies);
