@@ -198,15 +198,41 @@ namespace MivoDor
 		/// </summary>
 		public bool hideName = false;
 
-		/// <summary>
-		/// The data type the field's data belongs to.
-		/// </summary>
-		public ORKDataType dataType = ORKDataType.None;
+		private ORKDataType fieldDataType = ORKDataType.None;
+
+		private ORKDataType fieldTypeOverwrite = ORKDataType.None;
 
 		/// <summary>
-		/// The data type used instead of the field's own.
+		/// The data type the field's data belongs to: an ID field without a popup type shows a
+		/// popup of it.
 		/// </summary>
-		public ORKDataType typeOverwrite = ORKDataType.None;
+		public ORKDataType dataType
+		{
+			get { return this.fieldDataType; }
+			set
+			{
+				this.fieldDataType = value;
+				if(ORKDataType.None == this.popupType && ORKDataType.None != value)
+				{
+					this.popupType = value;
+					this.isPopup = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The data type used instead of the field's own: the popup shows it.
+		/// </summary>
+		public ORKDataType typeOverwrite
+		{
+			get { return this.fieldTypeOverwrite; }
+			set
+			{
+				this.fieldTypeOverwrite = value;
+				this.popupType = value;
+				this.isPopup = ORKDataType.None != value;
+			}
+		}
 
 		/// <summary>
 		/// The variable type of the field.

@@ -16,6 +16,13 @@ namespace MivoDor.Tests
 			EditorTests.Press(window, "Is Sub Type");
 			EditorTests.Press(window, ORK.StatusTypes.GetNames(true)[1]);
 			Assert.Equal(1, ORK.StatusTypes.Get(0).parentTypeID);
+
+			// a combatant's type, an ID field of its data type, lists the combatant types
+			window.EditSetting(ORKDataType.CombatantTypes, 0);
+			EditorTests.Press(window, "Add");
+			window.EditSetting(ORKDataType.Combatant, 0);
+			EditorTests.Press(window, ORK.CombatantTypes.GetNames(true)[1]);
+			Assert.Equal(1, ORK.Combatants.Get(0).typeID);
 		}
 	}
 }
