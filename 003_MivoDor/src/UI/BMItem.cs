@@ -55,7 +55,7 @@ namespace MivoDor.UI
 			if(ORK.GUI.Settings.preview.actionSelectionPreview)
 			{
 				ORK.GUI.Tooltip.ForcedPreview = action != null ?
-					new PreviewSelection(owner, null, action, false, null) : null;
+					new PreviewSelection(owner, null, action, false, owner.Battle.BattleMenu.Box) : null;
 			}
 		}
 
