@@ -84,9 +84,16 @@ namespace MivoDor
 		public bool canLevelUpClass = true;
 
 		/// <summary>
+		/// The combatant overrides the level formats of the text display settings.
+		/// </summary>
+		[ORKEditorHelp("Own Number Format", "This combatant overrides the default level formats defined in the text display settings.", "")]
+		public bool ownNumberFormat = false;
+
+		/// <summary>
 		/// The text format of the level.
 		/// </summary>
 		[ORKEditorHelp("Level Format", "The number format of the level, e.g. '0' or '00'.", "")]
+		[ORKEditorLayout("ownNumberFormat", true, endCheckGroup = true)]
 		public string levelFormat = "0";
 
 		/// <summary>
@@ -463,21 +470,23 @@ namespace MivoDor
 		}
 
 		/// <summary>
-		/// Formats a level with the level format.
+		/// Formats a level with the own level format or the text display settings' base level format.
 		/// </summary>
 		/// <param name="level">The level.</param>
 		public string FormatLevel(int level)
 		{
-			return level.ToString(this.levelFormat);
+			return level.ToString(this.ownNumberFormat ? this.levelFormat :
+				ORK.TextDisplaySettings.numberFormatting.baseLevelFormat);
 		}
 
 		/// <summary>
-		/// Formats a class level with the level format.
+		/// Formats a class level with the own level format or the text display settings' class level format.
 		/// </summary>
 		/// <param name="level">The class level.</param>
 		public string FormatClassLevel(int level)
 		{
-			return level.ToString(this.levelFormat);
+			return level.ToString(this.ownNumberFormat ? this.levelFormat :
+				ORK.TextDisplaySettings.numberFormatting.classLevelFormat);
 		}
 
 		/// <summary>

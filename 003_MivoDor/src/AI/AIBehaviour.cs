@@ -145,7 +145,7 @@ namespace MivoDor.AI
 		public string FormatQuantity(int value)
 		{
 			return value.ToString(this.ownNumberFormat ? this.quantityFormat :
-				ORK.TextDisplaySettings.numberFormatting.itemQuantityFormat);
+				ORK.TextDisplaySettings.numberFormatting.aiBehaviourQuantityFormat);
 		}
 
 		/// <summary>

@@ -156,7 +156,7 @@ namespace MivoDor.AI
 		public string FormatQuantity(int value)
 		{
 			return value.ToString(this.ownNumberFormat ? this.quantityFormat :
-				ORK.TextDisplaySettings.numberFormatting.itemQuantityFormat);
+				ORK.TextDisplaySettings.numberFormatting.aiRulesetQuantityFormat);
 		}
 
 		/// <summary>

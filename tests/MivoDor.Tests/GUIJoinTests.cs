@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using MivoDor.Behaviours;
+using MivoDor.Menu;
+using MivoDor.Menu.Parts;
+using MivoDor.UI;
+using UnityEngine;
+using Xunit;
+
+namespace MivoDor.Tests
+{
+	/// <summary>
+	/// Number formats, custom choice skins, previews and the combatant under the cursor, reached by
+	/// the player's keys and mouse.
+	/// </summary>
+	public class GUIJoinTests
+	{
+		[Fact]
+		public void LevelsAndAIQuantitiesShowInTheTextDisplaySettingsFormats()
+		{
+			GUIFlowTests.StartWithKeys();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			NumberFormatSettings formats = ORK.TextDisplaySettings.numberFormatting;
+			formats.baseLevelFormat = "00";
+			formats.aiBehaviourQuantityFormat = "00";
+			formats.aiRulesetQuantityFormat = "000";
+			ORK.AITypes.Add();
+			ORK.AIBehaviours.Get(ORK.AIBehaviours.Add()).languageInfo[0].name = "Careful";
+			ORK.AIRulesets.Get(ORK.AIRulesets.Add()).languageInfo[0].name = "Healer";
+			ORK.GameControls.interaction.interactKey = ORK.MenuSettings.acceptKeyID;
+			SceneTests.SpawnPlayer(Vector3.zero);
+			ItemCollector chest = new GameObject("Chest").AddComponent<ItemCollector>();
+			chest.transform.position = new Vector3(0, 0, 1.5f);
+			chest.gameObject.AddComponent<SphereCollider>();
+			chest.item = new ItemGainSimple[] { new ItemGainSimple(), new ItemGainSimple() };
+			chest.item[0].type = ItemDropType.AIBehaviour;
+			chest.item[0].quantity = 2;
+			chest.item[1].type = ItemDropType.AIRuleset;
+			chest.item[1].quantity = 3;
+			TestGame.Frames(2);
+			GUIFlowTests.Press(KeyCode.Return);
+			string console = ORK.Game.Console.GetLines(false);
+			Assert.Contains("Obtained 02 Careful.", console);
+			Assert.Contains("Obtained 003 Healer.", console);
+
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			MenuUserMenuPart members = new MenuUserMenuPart();
+			members.infoDisplay.page[0].text[0] = "%n level %l";
+			screen.part = new BaseMenuPart[] { members };
+			screen.Show();
+			TestGame.Frames(2);
+			Assert.Contains(ORK.Game.ActiveGroup.Leader.GetName() + " level 01", HUDTests.ShownTexts());
+		}
+	}
+}
