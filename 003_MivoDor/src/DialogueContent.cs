@@ -672,9 +672,13 @@ namespace MivoDor
 					{
 						if(this.choices[i] != null)
 						{
+							// a custom skin's button template takes the place of the box's
+							NewUIButtonSettings button = this.choices[i].CustomSkin != null &&
+								this.choices[i].CustomSkin.button.prefab.StoredAsset != null ?
+								this.choices[i].CustomSkin.button : this.box.Skins.button;
 							this.choices[i].CreateObject("Choice " + i, this.box, i, i == this.selection,
-								this.box.Settings.buttonSettings.showButton ? this.box.Skins.button.prefab : null,
-								this.box.Skins.button, this.choices[i].CustomSkin != null ?
+								this.box.Settings.buttonSettings.showButton ? button.prefab : null,
+								button, this.choices[i].CustomSkin != null ?
 									this.choices[i].CustomSkin.buttonEvents : null, content, this.ChoiceClicked);
 						}
 					}

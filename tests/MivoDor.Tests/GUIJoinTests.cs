@@ -51,5 +51,31 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			Assert.Contains(ORK.Game.ActiveGroup.Leader.GetName() + " level 01", HUDTests.ShownTexts());
 		}
+			[Fact]
+		public void ANewUIChoiceOfACustomSkinIsMadeFromItsButtonPrefab()
+		{
+			TestGame.Start();
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			GameObject prefab = new GameObject("Gold Button");
+			new GameObject("Gold Frame").transform.SetParent(prefab.transform, false);
+			ReferenceAssetSource<GameObject> source = new ReferenceAssetSource<GameObject>();
+			source.asset = prefab;
+			CraftingListMenuPart crafting = new CraftingListMenuPart();
+			crafting.button = new CraftingListMenuItem[] { new CraftingListMenuItem(), new CraftingListMenuItem() };
+			crafting.button[0].type = CraftingListMenuItemType.Clear;
+			crafting.button[1].type = CraftingListMenuItemType.Cancel;
+			crafting.button[1].customSkin.useCustomSkin = true;
+			crafting.button[1].customSkin.customSkin = new ChoiceSkin();
+			crafting.button[1].customSkin.customSkin.button.prefab.settings = source;
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			screen.part = new BaseMenuPart[] { crafting };
+			screen.Show();
+			TestGame.Frames(2);
+
+			Transform[] shown = ORK.GUI.Canvas.GetComponentsInChildren<Transform>(false);
+			Assert.Null(System.Array.Find(shown, t => t.name == "Choice 0").Find("Gold Frame"));
+			Assert.NotNull(System.Array.Find(shown, t => t.name == "Choice 1").Find("Gold Frame"));
+		}
 	}
 }
