@@ -447,6 +447,27 @@ namespace MivoDor
 			this.StartGridSelection(BattleMenuMode.GridMove, wasOpen, reachable, null);
 			this.pathFinder = finder;
 			this.gridMoveShortcut = shortcut;
+			this.GridMovePreview(this.selectedCell);
+		}
+
+		/// <summary>
+		/// Previews the move range a grid move to a cell uses for the combatants, if the grid move
+		/// previews its move cost; it takes the place of the action's preview.
+		/// </summary>
+		/// <param name="cell">The cell, <c>null</c> ends the preview.</param>
+		private void GridMovePreview(BattleGridCellComponent cell)
+		{
+			if(ORK.GUI.Settings.preview.gridMoveMoveCost)
+			{
+				PreviewValues values = null;
+				if(cell != null && this.pathFinder != null)
+				{
+					values = new PreviewValues();
+					values.gridMoveRangeChange = -this.pathFinder.GetCost(cell);
+				}
+				ORK.GUI.Tooltip.ForcedPreview = null;
+				ORK.GUI.Tooltip.SelectionPreview = values != null ? new PreviewSelection(this.owner, values) : null;
+			}
 		}
 
 		/// <summary>
@@ -542,6 +563,10 @@ namespace MivoDor
 					ORK.BattleSystem.gridSettings.examine.ShowCombatantInfo(this.owner, cell);
 				}
 			}
+			else if(BattleMenuMode.GridMove == this.mode)
+			{
+				this.GridMovePreview(cell);
+			}
 		}
 
 		private bool AcceptCell(BattleGridCellComponent cell)
@@ -631,6 +656,7 @@ namespace MivoDor
 			if(BattleMenuMode.GridMove == this.mode)
 			{
 				BattleGridHelper.StopHighlight(this.cells, GridHighlightType.MoveRange);
+				this.GridMovePreview(null);
 			}
 			else if(BattleMenuMode.GridExamine == this.mode)
 			{

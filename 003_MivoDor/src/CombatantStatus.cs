@@ -610,6 +610,13 @@ namespace MivoDor
 		{
 			this.preview = shortcut != null && shortcut.Content != null ?
 				shortcut.Content.GetPreview(this.owner, shortcut) : null;
+			// a preview of the user's own values only (e.g. action costs) has no content
+			if(shortcut != null && shortcut.Content == null && shortcut.User == this.owner && shortcut.UserValues != null)
+			{
+				this.preview = new StatusPreview(this.owner, shortcut);
+				this.PreviewCombinedStatusValues(this.preview);
+				this.preview.statusValue.CheckValues();
+			}
 			this.owner.FireChanged(false);
 		}
 		#endregion

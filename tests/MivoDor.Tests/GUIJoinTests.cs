@@ -77,5 +77,31 @@ namespace MivoDor.Tests
 			Assert.Null(System.Array.Find(shown, t => t.name == "Choice 0").Find("Gold Frame"));
 			Assert.NotNull(System.Array.Find(shown, t => t.name == "Choice 1").Find("Gold Frame"));
 		}
+			[Fact]
+		public void SelectingAGridMoveCellPreviewsTheMoveRangeLeft()
+		{
+			Combatant player;
+			BattleFlowTests.GridBattle(out player, 4, 2);
+			ORK.GUI.Settings.preview.gridMoveMoveCost = true;
+			CombatantHUDSetting hud = (CombatantHUDSetting)HUDTests.AddHUD(HUDType.Combatant).settings;
+			hud.player = true;
+			HUDStatus move = new HUDStatus();
+			move.type = HUDStatusType.GridMoveRange;
+			move.gridMoveRange = new GridMoveRangeHUD();
+			move.gridMoveRange.origin = HUDStatusOrigin.Preview;
+			move.gridMoveRange.text = new StatusTextHUD();
+			move.gridMoveRange.text.text[0] = "Move %";
+			hud.element = new HUDStatus[] { move };
+			ORK.GUI.RecreateHUDs();
+			TestGame.Frames(2);
+			Assert.Contains("Move 3", HUDTests.ShownTexts());
+
+			BattleFlowTests.Choose(1);
+			TestGame.Frames(2);
+			Assert.Contains("Move 2", HUDTests.ShownTexts());
+			BattleFlowTests.Press(KeyCode.Escape);
+			TestGame.Frames(2);
+			Assert.Contains("Move 3", HUDTests.ShownTexts());
+		}
 	}
 }
