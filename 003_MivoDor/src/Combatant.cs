@@ -188,6 +188,8 @@ namespace MivoDor
 			{
 				this.FireChanged(true);
 			}
+			// the changes marked for the HUDs are handed on once a tick
+			this.ui.FireChanged();
 		}
 
 		#region IDs

@@ -790,6 +790,11 @@ namespace MivoDor
 			if(this.content != null && this.added)
 			{
 				this.content.Tick();
+				// a content its own tick marked as new (e.g. a HUD's marked update) is laid out in the same tick
+				if(this.content != null)
+				{
+					this.content.InitNewContent();
+				}
 			}
 		}
 

@@ -203,6 +203,14 @@ namespace MivoDor
 		/// </summary>
 		public virtual void Tick()
 		{
+			this.InitNewContent();
+		}
+
+		/// <summary>
+		/// Lays the content out again when marked as new content.
+		/// </summary>
+		public void InitNewContent()
+		{
 			if(this.newContent && this.box != null)
 			{
 				this.Init(this.box);

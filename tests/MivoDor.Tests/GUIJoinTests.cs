@@ -103,5 +103,20 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
 		}
+			[Fact]
+		public void APreviewHUDShowsTheSelectedItemsPreviewAsTheKeyIsReleased()
+		{
+			GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
+			{
+				GUISettingsTests.EtherAddsStrength();
+				GUISettingsTests.PreviewHUD(0, "Strength %").player = true;
+			});
+			int value = ORK.Game.ActiveGroup.Leader.Status[0].GetValue();
+			Assert.Contains("Strength " + value, HUDTests.ShownTexts());
+
+			// the ether's preview shows in the tick after the selection changed
+			GUIFlowTests.Press(KeyCode.DownArrow);
+			Assert.Contains("Strength " + (value + 5), HUDTests.ShownTexts());
+		}
 	}
 }

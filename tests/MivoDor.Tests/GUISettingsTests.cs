@@ -141,7 +141,7 @@ namespace MivoDor.Tests
 		/// <summary>
 		/// Using the ether (item 1) adds 5 strength to the user.
 		/// </summary>
-		private static void EtherAddsStrength()
+		internal static void EtherAddsStrength()
 		{
 			ValueChange strength = new ValueChange();
 			strength.simpleOperator = SimpleOperator.Add;
@@ -153,7 +153,7 @@ namespace MivoDor.Tests
 		/// Switches to the new UI with a combatant HUD (also shown while the control is blocked)
 		/// showing the preview value of a status value.
 		/// </summary>
-		private static CombatantHUDSetting PreviewHUD(int statusID, string text)
+		internal static CombatantHUDSetting PreviewHUD(int statusID, string text)
 		{
 			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
 			ORK.GUI.Init();
