@@ -181,6 +181,8 @@ namespace MivoDor
 		{
 			this.settings = ORK.MenuSettings;
 			this.screenFader = new ScreenFader();
+			// the previews and tooltips of the boxes dropped below go with them
+			this.tooltipHandler = new TooltipHandler();
 			
 			// All per-layer arrays are sized by the GUI layer count. Every layerID used below must
 			// be within that range.

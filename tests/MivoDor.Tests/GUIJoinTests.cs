@@ -77,8 +77,11 @@ namespace MivoDor.Tests
 			Assert.Null(System.Array.Find(shown, t => t.name == "Choice 0").Find("Gold Frame"));
 			Assert.NotNull(System.Array.Find(shown, t => t.name == "Choice 1").Find("Gold Frame"));
 		}
-			[Fact]
-		public void SelectingAGridMoveCellPreviewsTheMoveRangeLeft()
+			/// <summary>
+		/// A grid battle (the player's move range 3) with a HUD that shows the previewed move range
+		/// of the player; grid moves preview their move cost.
+		/// </summary>
+		private static Combatant MoveRangeBattle()
 		{
 			Combatant player;
 			BattleFlowTests.GridBattle(out player, 4, 2);
@@ -95,6 +98,13 @@ namespace MivoDor.Tests
 			ORK.GUI.RecreateHUDs();
 			TestGame.Frames(2);
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
+			return player;
+		}
+
+		[Fact]
+		public void SelectingAGridMoveCellPreviewsTheMoveRangeLeft()
+		{
+			GUIJoinTests.MoveRangeBattle();
 
 			BattleFlowTests.Choose(1);
 			TestGame.Frames(2);
@@ -104,8 +114,14 @@ namespace MivoDor.Tests
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
 		}
 			[Fact]
-		public void APreviewHUDShowsTheSelectedItemsPreviewAsTheKeyIsReleased()
+		public void APreviewHUDShowsTheSelectedItemsPreviewAsTheKeyIsReleasedAfterAProjectReload()
 		{
+			// the battle menu's action preview of a game before the project was loaded again
+			GUISettingsTests.PreviewBattle();
+			ORK.GUI.Settings.preview.actionSelectionPreview = true;
+			BattleFlowTests.Press(KeyCode.DownArrow);
+			Assert.NotNull(ORK.GUI.Tooltip.ForcedPreview);
+
 			GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
 			{
 				GUISettingsTests.EtherAddsStrength();

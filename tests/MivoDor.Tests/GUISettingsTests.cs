@@ -197,7 +197,7 @@ namespace MivoDor.Tests
 		/// Starts a battle against one enemy (whose HP HUD shows the previewed HP) with the battle
 		/// menu's attack and item entries.
 		/// </summary>
-		private static Combatant PreviewBattle()
+		internal static Combatant PreviewBattle()
 		{
 			Combatant enemy = BattleTests.SetUp(30, 5);
 			Combatant player = ORK.Game.ActiveGroup.Leader;
