@@ -58,10 +58,28 @@ namespace MivoDor
 
 		private GameObject cameraLook;
 
+		private Combatant cursorOverCombatant;
+
 		/// <summary>
-		/// The combatant the cursor is over (target selection).
+		/// The combatant the cursor is over (target selection). Hovering a combatant in battle
+		/// resets the preview blinking to start with the current values, if the preview settings say so.
 		/// </summary>
-		public Combatant CursorOverCombatant;
+		public Combatant CursorOverCombatant
+		{
+			get { return this.cursorOverCombatant; }
+			set
+			{
+				if(this.cursorOverCombatant != value)
+				{
+					this.cursorOverCombatant = value;
+					if(value != null && value.Battle.InBattle && ORK.GUI.Settings.preview.blinkPreview &&
+						ORK.GUI.Settings.preview.blinkTargetCursorOverReset)
+					{
+						ORK.GUI.Tooltip.PreviewBlinkVisible = false;
+					}
+				}
+			}
+		}
 
 		/// <summary>
 		/// Called when a battle starts.

@@ -45,6 +45,7 @@ namespace MivoDor
 				}
 			}
 			this.lastHit = null;
+			ORK.Battle.CursorOverCombatant = null;
 			this.cursorInteractions.Clear();
 		}
 
@@ -69,6 +70,7 @@ namespace MivoDor
 					if (output.transform != this.lastHit)
 					{
 						this.lastHit = output.transform;
+						ORK.Battle.CursorOverCombatant = ComponentHelper.GetCombatant(this.lastHit.gameObject);
 						this.cursorInteractions.Clear();
 						GameObject target = ORK.GameControls.interaction.clickFromRoot
 							? this.lastHit.root.gameObject : this.lastHit.gameObject;
@@ -94,6 +96,7 @@ namespace MivoDor
 				else if (this.lastHit != null)
 				{
 					this.lastHit = null;
+					ORK.Battle.CursorOverCombatant = null;
 					this.cursorInteractions.Clear();
 				}
 			}

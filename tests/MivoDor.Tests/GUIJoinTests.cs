@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using MivoDor.Behaviours;
 using MivoDor.Menu;
 using MivoDor.Menu.Parts;
@@ -51,7 +50,8 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 			Assert.Contains(ORK.Game.ActiveGroup.Leader.GetName() + " level 01", HUDTests.ShownTexts());
 		}
-			[Fact]
+
+		[Fact]
 		public void ANewUIChoiceOfACustomSkinIsMadeFromItsButtonPrefab()
 		{
 			TestGame.Start();
@@ -77,7 +77,8 @@ namespace MivoDor.Tests
 			Assert.Null(System.Array.Find(shown, t => t.name == "Choice 0").Find("Gold Frame"));
 			Assert.NotNull(System.Array.Find(shown, t => t.name == "Choice 1").Find("Gold Frame"));
 		}
-			/// <summary>
+
+		/// <summary>
 		/// A grid battle (the player's move range 3) with a HUD that shows the previewed move range
 		/// of the player; grid moves preview their move cost.
 		/// </summary>
@@ -105,15 +106,13 @@ namespace MivoDor.Tests
 		public void SelectingAGridMoveCellPreviewsTheMoveRangeLeft()
 		{
 			GUIJoinTests.MoveRangeBattle();
-
 			BattleFlowTests.Choose(1);
-			TestGame.Frames(2);
 			Assert.Contains("Move 2", HUDTests.ShownTexts());
 			BattleFlowTests.Press(KeyCode.Escape);
-			TestGame.Frames(2);
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
 		}
-			[Fact]
+
+		[Fact]
 		public void APreviewHUDShowsTheSelectedItemsPreviewAsTheKeyIsReleasedAfterAProjectReload()
 		{
 			// the battle menu's action preview of a game before the project was loaded again
@@ -133,6 +132,44 @@ namespace MivoDor.Tests
 			// the ether's preview shows in the tick after the selection changed
 			GUIFlowTests.Press(KeyCode.DownArrow);
 			Assert.Contains("Strength " + (value + 5), HUDTests.ShownTexts());
+		}
+
+		[Fact]
+		public void TheCombatantUnderTheMouseResetsThePreviewBlinkAndIsExaminedByTheCallKey()
+		{
+			Combatant player = GUIJoinTests.MoveRangeBattle();
+			Combatant enemy = ORK.Battle.Combatants.Find(c => c != player);
+			enemy.GameObject.AddComponent<SphereCollider>();
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.transform.position = enemy.GameObject.transform.position + new Vector3(0, 0, -5);
+			ORK.GUI.Settings.preview.blinkPreview = true;
+			ORK.GUI.Settings.preview.blinkTime = 100;
+			ORK.GUI.Settings.preview.blinkTargetCursorOverReset = true;
+			GridExamineBestiaryChoice info = ORK.BattleSystem.gridSettings.examine.combatantInfo;
+			info.showForPlayer = false;
+			info.useCallKey = true;
+			info.callCursorOver = true;
+			InputKey rightClick = ORK.InputKeys.Get(ORK.InputKeys.Add());
+			rightClick.keyCode = KeyCode.Mouse1;
+			info.callKey = rightClick.RealID;
+
+			// the move preview blinks back to the current range when the mouse is over the enemy
+			BattleFlowTests.Choose(1);
+			Assert.Contains("Move 2", HUDTests.ShownTexts());
+			Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+			TestGame.Frames(2);
+			Assert.Contains("Move 3", HUDTests.ShownTexts());
+
+			// examining the grid, a right click on the enemy shows its info
+			BattleFlowTests.Press(KeyCode.Escape);
+			BattleFlowTests.Choose(2);
+			Assert.False(info.IsOpen);
+			BattleFlowTests.Press(KeyCode.Mouse1);
+			Assert.True(info.IsOpen);
+			Assert.Same(enemy, info.Combatant);
+			Assert.Equal(GridHighlightType.ExamineSelection, enemy.Grid.Cell.CurrentHighlight);
 		}
 	}
 }
