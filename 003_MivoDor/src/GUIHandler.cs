@@ -205,8 +205,6 @@ namespace MivoDor
 			}
 			this.focusedBox = null;
 			this.focusBlocked = false;
-			// the boxes are dropped, and the previews and tooltips they showed with them
-			this.tooltipHandler = new TooltipHandler();
 			
 			this.notifications = new Dictionary<string,List<GUIBox>>();
 			
