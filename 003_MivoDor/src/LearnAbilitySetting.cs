@@ -29,7 +29,7 @@ namespace MivoDor
         [ORKEditorInfo(endFoldout = true, separator=true, instanceCallback="button:AbilityLearnToAbilityDevelopment"),
         ORKEditorArray(false, "Add Ability", "Add an ability to the learn list.\nThe ability will be learned automatically when reaching the defined base or class level.", "",
             "Remove", "Remove this ability from the list.", "", isMove=true,
-            isCopy = true, removeType=ORKDataType.Ability, removeCheckField="abilityID",
+            isCopy = true, removeType=ORKDataType.Ability, removeCheckField="ability.abilityID",
             foldout = true, foldoutText = new string[] { "Learn Ability", "Define the ability and when to learn it.\nThe ability will be learned automatically when reaching the defined base or class level.", "" })]
         public LearnAbility[] atLevel = new LearnAbility[0];
 

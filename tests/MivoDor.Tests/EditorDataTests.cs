@@ -48,9 +48,13 @@ namespace MivoDor.Tests
 			EditorTests.Press(window, "Add Ability");
 			EditorTests.Press(window, "Add Ability");
 			abilities.atLevel[1].ability.abilityID = 1;
+			LearnAbilitySetting learn = ORK.Classes.Get(0).abilityDevelopment;
+			learn.atLevel = new LearnAbility[] { new LearnAbility(), new LearnAbility() };
+			learn.atLevel[1].ability.abilityID = 1;
 			window.EditSetting(ORKDataType.Ability, 0);
 			EditorTests.Press(window, "Remove");
 			Assert.Equal(0, Assert.Single(abilities.atLevel).ability.abilityID);
+			Assert.Equal(0, Assert.Single(learn.atLevel).ability.abilityID);
 		}
 
 		[Fact]
