@@ -355,6 +355,27 @@ namespace MivoDor.Tests
 			TestGame.Frames(2);
 		}
 
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void AnItemDroppedOnTheCraftingListIsAddedOnlyWhenItReceivesDrops(bool receiveDrops)
+		{
+			CraftingListMenuPart crafting = new CraftingListMenuPart();
+			InventoryExchangeMenuPart exchange = GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart part)
+			{
+				ORK.GUIBoxes.Get(ORK.GUIBoxes.Add()).boxBounds = new Rect(400, 300, 300, 200);
+				crafting.guiBoxID = 2;
+				crafting.receiveDrops = receiveDrops;
+				crafting.addQuantity = receiveDrops ? new QuantityCall() : null;
+				ORK.MenuScreens.Get(0).part = new BaseMenuPart[] { part, crafting };
+			});
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+
+			GUIFlowTests.DragFirstItem(exchange, new Vector2(550, 400));
+			GUIFlowTests.Press(KeyCode.Return);
+			Assert.Equal(receiveDrops ? 1 : 0, leader.Inventory.Crafting.GetCraftingItemList().Count);
+		}
+
 		[Fact]
 		public void AnItemDraggedFromOneBoxToTheOtherIsPutIntoTheChest()
 		{

@@ -684,8 +684,8 @@ namespace MivoDor.Menu.Parts
 			ShortcutHUDWrapper wrapper;
 
 			// Only inventory shortcuts (items, equipment, currency) dropped on this box are
-			// accepted.
-			if (this.box == origin && this.screen.Combatant != null && drag != null &&
+			// accepted, if it receives drops.
+			if (this.receiveDrops && this.box == origin && this.screen.Combatant != null && drag != null &&
 				drag.IsShortcut(out wrapper) && ShortcutHelper.IsInventoryShortcut(wrapper.Shortcut))
 			{
 				// add item
