@@ -33,14 +33,6 @@ namespace MivoDor.Tests
 			ORK.MenuSettings.downKeyID = id[3];
 		}
 
-		internal static void Press(KeyCode key)
-		{
-			Host.SetKey(key, true);
-			TestGame.Frames(1);
-			Host.SetKey(key, false);
-			TestGame.Frames(1);
-		}
-
 		/// <summary>
 		/// A battle component fighting combatants of the enemy set up by the battle tests.
 		/// </summary>
@@ -67,8 +59,8 @@ namespace MivoDor.Tests
 		internal static void Attack(Combatant player)
 		{
 			Assert.True(BattleTests.WaitForMenu(player));
-			BattleFlowTests.Press(KeyCode.Return);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 		}
 
 		[Fact]
@@ -115,9 +107,9 @@ namespace MivoDor.Tests
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Equal(2, player.Battle.BattleMenu.Items.Count);
 
-			BattleFlowTests.Press(KeyCode.DownArrow);
-			BattleFlowTests.Press(KeyCode.Return);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.False(player.Inventory.Has(new ItemShortcut(2, 1)));
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Single(player.Battle.BattleMenu.Items);
@@ -132,15 +124,15 @@ namespace MivoDor.Tests
 			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
 			List<Combatant> enemies = ORK.Battle.Combatants.FindAll(c => c != player);
 			Assert.True(BattleTests.WaitForMenu(player));
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Combatant first = enemies.Find(c => TargetHelper.IsHighlighted(c));
 			Assert.NotNull(first);
 
-			BattleFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			Combatant second = enemies.Find(c => TargetHelper.IsHighlighted(c));
 			Assert.NotSame(first, second);
 			Assert.Single(enemies.FindAll(c => TargetHelper.IsHighlighted(c)));
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			TestGame.Frames(2);
 			Assert.Equal(50, first.Status[BattleTests.HP].GetValue());
 			Assert.Equal(20, second.Status[BattleTests.HP].GetValue());
@@ -194,9 +186,9 @@ namespace MivoDor.Tests
 		{
 			for(int i = 0; i < index; i++)
 			{
-				BattleFlowTests.Press(KeyCode.DownArrow);
+				SceneTests.Press(KeyCode.DownArrow);
 			}
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 		}
 
 		[Fact]
@@ -210,17 +202,17 @@ namespace MivoDor.Tests
 			BattleFlowTests.Choose(1);
 			Assert.Equal(BattleMenuMode.GridMove, menu.Mode);
 			Assert.Contains(grid.Cells, c => c.CurrentHighlight == GridHighlightType.MoveSelection);
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.Equal(BattleMenuMode.List, menu.Mode);
 			Assert.Equal(4, ((DialogueContent)menu.Box.Content).Choices.Length);
 			Assert.DoesNotContain(grid.Cells, c => GridHighlightType.MoveRange == c.CurrentHighlight ||
 				GridHighlightType.MoveSelection == c.CurrentHighlight);
 
 			BattleFlowTests.Choose(1);
-			BattleFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			BattleGridCellComponent chosen = grid.Cells.Find(c => c.CurrentHighlight == GridHighlightType.MoveSelection);
 			Assert.NotSame(start, chosen);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(BattleTests.WaitForMenu(player));
 			Assert.Same(chosen, player.Grid.Cell);
 			Assert.Same(player, chosen.Combatant);
@@ -244,8 +236,8 @@ namespace MivoDor.Tests
 			Assert.Equal(GridHighlightType.ExamineSelection, enemy.Grid.Cell.CurrentHighlight);
 			Assert.True(BattleFlowTests.Shows("Cell of " + enemy.GetName()));
 			// the first cancel closes the accepted enemy's info box
-			BattleFlowTests.Press(KeyCode.Escape);
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.Equal(BattleMenuMode.List, menu.Mode);
 			Assert.DoesNotContain(grid.Cells, c => GridHighlightType.ExamineSelection == c.CurrentHighlight);
 			Assert.False(BattleFlowTests.Shows("Cell of " + enemy.GetName()));

@@ -37,10 +37,10 @@ namespace MivoDor.Tests
 			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 2).Interact());
 			Assert.True(BattleTests.WaitForMenu(player));
 			int hp = player.Status[BattleTests.HP].GetValue();
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Combatant target = ORK.Battle.Combatants.Find(c => TargetHelper.IsHighlighted(c));
 			target.Status.Effects.Add(effect.RealID, null, null, true, false, null);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(BattleTests.WaitForMenu(player));
 
 			if(remove)
@@ -92,8 +92,8 @@ namespace MivoDor.Tests
 
 			Assert.True(BattleTests.WaitForMenu(player));
 			BattleFlowTests.Choose(1);
-			BattleFlowTests.Press(KeyCode.Return);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(!blocked, player.Equipment[0].Equipped);
 		}
 
@@ -206,16 +206,16 @@ namespace MivoDor.Tests
 
 			for(int i = 0; i < 3; i++)
 			{
-				BattleFlowTests.Press(KeyCode.DownArrow);
+				SceneTests.Press(KeyCode.DownArrow);
 			}
 			Assert.Equal(autoShow, info.IsOpen);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(info.IsOpen);
 			Assert.Same(enemy, info.Combatant);
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.False(info.IsOpen);
 			Assert.Equal(BattleMenuMode.GridExamine, player.Battle.BattleMenu.Mode);
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.Equal(BattleMenuMode.List, player.Battle.BattleMenu.Mode);
 		}
 

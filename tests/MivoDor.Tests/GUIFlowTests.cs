@@ -22,28 +22,16 @@ namespace MivoDor.Tests
 		internal static void StartWithKeys()
 		{
 			TestGame.Start();
-			KeyCode[] keys = new KeyCode[] { KeyCode.Return, KeyCode.Escape, KeyCode.UpArrow,
-				KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow };
+			BattleFlowTests.Keys();
+			KeyCode[] keys = new KeyCode[] { KeyCode.LeftArrow, KeyCode.RightArrow };
 			int[] id = new int[keys.Length];
 			for(int i = 0; i < keys.Length; i++)
 			{
 				id[i] = ORK.InputKeys.Add();
 				ORK.InputKeys.Get(id[i]).keyCode = keys[i];
 			}
-			ORK.MenuSettings.acceptKeyID = id[0];
-			ORK.MenuSettings.cancelKeyID = id[1];
-			ORK.MenuSettings.upKeyID = id[2];
-			ORK.MenuSettings.downKeyID = id[3];
-			ORK.MenuSettings.leftKeyID = id[4];
-			ORK.MenuSettings.rightKeyID = id[5];
-		}
-
-		internal static void Press(KeyCode key)
-		{
-			Host.SetKey(key, true);
-			TestGame.Frames(1);
-			Host.SetKey(key, false);
-			TestGame.Frames(1);
+			ORK.MenuSettings.leftKeyID = id[0];
+			ORK.MenuSettings.rightKeyID = id[1];
 		}
 
 		private static GUIBoxContent Focused()
@@ -81,15 +69,15 @@ namespace MivoDor.Tests
 
 			new ShopScreen(null, shopID, "", -1);
 			TestGame.Frames(2);
-			GUIFlowTests.Press(KeyCode.Return);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			ValueInputContent quantity = Assert.IsType<ValueInputContent>(GUIFlowTests.Focused());
-			GUIFlowTests.Press(KeyCode.RightArrow);
+			SceneTests.Press(KeyCode.RightArrow);
 			Assert.Equal(2, ((IntValueInput)quantity.Inputs[0]).value);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.IsType<DialogueContent>(GUIFlowTests.Focused());
 			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(count + 2, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
 
@@ -101,10 +89,10 @@ namespace MivoDor.Tests
 			GUIFlowTests.SpawnAt<ShopInteraction>("Shop").shopID = ORK.Shops.Add();
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(3, ((DialogueContent)GUIFlowTests.Focused()).Choices.Length);
-			GUIFlowTests.Press(KeyCode.UpArrow);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.UpArrow);
+			SceneTests.Press(KeyCode.Return);
 			Assert.False(ORK.Menu.AnyShop);
 			Assert.Null(ORK.GUI.Focus);
 		}
@@ -238,12 +226,12 @@ namespace MivoDor.Tests
 			DialogueContent content = (DialogueContent)GUIFlowTests.Focused();
 			Assert.Equal("Take one?", content.Text);
 			Assert.Equal("Yes", content.Choices[1].Content.text);
-			GUIFlowTests.Press(KeyCode.DownArrow);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.Return);
 			content = (DialogueContent)GUIFlowTests.Focused();
 			Assert.Equal("Ether", content.Choices[1].Content.text);
-			GUIFlowTests.Press(KeyCode.DownArrow);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(ended);
 			Assert.Equal("Ether", ((ItemShortcut)data.Get("taken")[0]).GetName());
 
@@ -270,7 +258,7 @@ namespace MivoDor.Tests
 			collector.item[0].quantity = 2;
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Contains("Antidote (2) added", HUDTests.ShownTexts());
 		}
 
@@ -287,10 +275,10 @@ namespace MivoDor.Tests
 
 			new ShopScreen(null, shopID, "", -1);
 			TestGame.Frames(2);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(price, ((DialogueContent)GUIFlowTests.Focused()).Choices[0].Info);
-			GUIFlowTests.Press(KeyCode.Return);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Contains(leader.GetName() + " obtained 1 Potion.", ORK.Game.Console.GetLines(false));
 		}
 
@@ -326,7 +314,7 @@ namespace MivoDor.Tests
 			collector.menuScreenID = screen.RealID;
 			setUp?.Invoke(exchange);
 			TestGame.Frames(2);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			return exchange;
 		}
 
@@ -372,7 +360,7 @@ namespace MivoDor.Tests
 			Combatant leader = ORK.Game.ActiveGroup.Leader;
 
 			GUIFlowTests.DragFirstItem(exchange, new Vector2(550, 400));
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(receiveDrops ? 1 : 0, leader.Inventory.Crafting.GetCraftingItemList().Count);
 		}
 
@@ -384,7 +372,7 @@ namespace MivoDor.Tests
 			int potions = leader.Inventory.GetCount(new ItemShortcut(0, 1));
 
 			GUIFlowTests.DragFirstItem(exchange, exchange.itemBox2.Box.windowRect.position + exchange.itemBox2.Box.windowRect.size / 2);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 			Assert.Equal("Potion", ((DialogueContent)exchange.itemBox2.Box.Content).Choices[0].Content.text);
 		}
@@ -403,7 +391,7 @@ namespace MivoDor.Tests
 			GUIFlowTests.SpawnAt<ItemCollector>("Chest").item[0].id = 2;
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(portrait.PrefabView.PrefabInstance);
 			TestGame.Frames(5, 1);
 			Assert.False(portrait.PrefabView.PrefabInstance);

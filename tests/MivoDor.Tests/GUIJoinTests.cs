@@ -37,7 +37,7 @@ namespace MivoDor.Tests
 			chest.item[1].type = ItemDropType.AIRuleset;
 			chest.item[1].quantity = 3;
 			TestGame.Frames(2);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			string console = ORK.Game.Console.GetLines(false);
 			Assert.Contains("Obtained 02 Careful.", console);
 			Assert.Contains("Obtained 003 Healer.", console);
@@ -108,7 +108,7 @@ namespace MivoDor.Tests
 			GUIJoinTests.MoveRangeBattle();
 			BattleFlowTests.Choose(1);
 			Assert.Contains("Move 2", HUDTests.ShownTexts());
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
 		}
 
@@ -118,7 +118,7 @@ namespace MivoDor.Tests
 			// the battle menu's action preview of a game before the project was loaded again
 			GUISettingsTests.PreviewBattle();
 			ORK.GUI.Settings.preview.actionSelectionPreview = true;
-			BattleFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			Assert.NotNull(ORK.GUI.Tooltip.ForcedPreview);
 
 			GUIFlowTests.OpenChest(delegate(InventoryExchangeMenuPart e)
@@ -130,7 +130,7 @@ namespace MivoDor.Tests
 			Assert.Contains("Strength " + value, HUDTests.ShownTexts());
 
 			// the ether's preview shows in the tick after the selection changed
-			GUIFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			Assert.Contains("Strength " + (value + 5), HUDTests.ShownTexts());
 		}
 
@@ -163,10 +163,10 @@ namespace MivoDor.Tests
 			Assert.Contains("Move 3", HUDTests.ShownTexts());
 
 			// examining the grid, a right click on the enemy shows its info
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			BattleFlowTests.Choose(2);
 			Assert.False(info.IsOpen);
-			BattleFlowTests.Press(KeyCode.Mouse1);
+			SceneTests.Press(KeyCode.Mouse1);
 			Assert.True(info.IsOpen);
 			Assert.Same(enemy, info.Combatant);
 			Assert.Equal(GridHighlightType.ExamineSelection, enemy.Grid.Cell.CurrentHighlight);

@@ -45,9 +45,9 @@ namespace MivoDor.Tests
 
 			GUIBox selection = ORK.GUI.Focus;
 			Assert.NotNull(selection);
-			GUIFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			Assert.Same(selection, ORK.GUI.Focus);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.True(ORK.Menu.AnyMenu);
 		}
 
@@ -90,7 +90,7 @@ namespace MivoDor.Tests
 			screen.Show();
 			TestGame.Frames(2);
 
-			GUIFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("selected"));
 			Assert.Equal(1, ORK.Game.Variables.GetFloat("deselected"));
 			Assert.Equal(0, ORK.Game.Variables.GetFloat("accepted"));
@@ -134,7 +134,7 @@ namespace MivoDor.Tests
 			GUISettingsTests.ClickAt(GUIFlowTests.ItemPoint(exchange, 0));
 			GUISettingsTests.ClickAt(GUIFlowTests.ItemPoint(exchange, 0));
 			GUISettingsTests.ClickAt(chest);
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(potions - 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
 
@@ -216,8 +216,8 @@ namespace MivoDor.Tests
 			Combatant enemy = GUISettingsTests.PreviewBattle();
 			ORK.GUI.Settings.preview.actionSelectionPreview = true;
 			int hp = enemy.Status[BattleTests.HP].GetValue();
-			BattleFlowTests.Press(KeyCode.DownArrow);
-			BattleFlowTests.Press(KeyCode.UpArrow);
+			SceneTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.UpArrow);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Enemy " + (hp - 30), HUDTests.ShownTexts());
 		}
@@ -228,10 +228,10 @@ namespace MivoDor.Tests
 			Combatant enemy = GUISettingsTests.PreviewBattle();
 			ORK.GUI.Settings.preview.targetSelectionPreview = true;
 			int hp = enemy.Status[BattleTests.HP].GetValue();
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Enemy " + (hp - 30), HUDTests.ShownTexts());
-			BattleFlowTests.Press(KeyCode.Escape);
+			SceneTests.Press(KeyCode.Escape);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Enemy " + hp, HUDTests.ShownTexts());
 		}
@@ -254,7 +254,7 @@ namespace MivoDor.Tests
 			// the selected potion doesn't change strength, the ether adds 5
 			TestGame.Frames(6, 1);
 			Assert.Contains("Strength (" + value + ") none", HUDTests.ShownTexts());
-			GUIFlowTests.Press(KeyCode.DownArrow);
+			SceneTests.Press(KeyCode.DownArrow);
 			TestGame.Frames(6, 1);
 			Assert.Contains("Strength " + (value + 5) + " 5", HUDTests.ShownTexts());
 		}
@@ -287,8 +287,8 @@ namespace MivoDor.Tests
 			screen.Show();
 			TestGame.Frames(2);
 
-			BattleFlowTests.Press(KeyCode.Return);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			TestGame.Frames(2);
 			Assert.Contains("HP ???/???", HUDTests.ShownTexts());
 			Assert.DoesNotContain(ORK.GUI.Canvas.GetComponentsInChildren<UnityEngine.UI.RawImage>(false),

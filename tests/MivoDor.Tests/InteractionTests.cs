@@ -300,7 +300,7 @@ namespace MivoDor.Tests
 			exchange.dropQuantity = new Menu.QuantityCall();
 			ORK.Items.Get(0).dropable = true;
 			GUIFlowTests.DragFirstItem(exchange, new Vector2(100, 650));
-			GUIFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 			Assert.Equal(potions - 2, player.Inventory.GetCount(new ItemShortcut(0, 1)));
 			Assert.Single(Object.FindObjectsOfType<ItemCollector>(), c => c.gameObject.name != "Chest");
 		}

@@ -111,7 +111,7 @@ namespace MivoDor.Tests
 			Assert.True(BattleTests.WaitForMenu(player));
 			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
 			target.Status.Effects.Add(effect.RealID, null, null, true, false, null);
-			BattleFlowTests.Press(KeyCode.Return);
+			SceneTests.Press(KeyCode.Return);
 
 			Assert.True(target.Status.PreviewAvailable);
 			Assert.False(target.Status.Preview.removeTurn);
