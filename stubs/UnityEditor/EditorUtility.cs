@@ -130,16 +130,7 @@ namespace UnityEditor
 					{
 						continue;
 					}
-					Type[] types;
-					try
-					{
-						types = assembly.GetTypes();
-					}
-					catch(ReflectionTypeLoadException ex)
-					{
-						types = Array.FindAll(ex.Types, t => t != null);
-					}
-					foreach(Type type in types)
+					foreach(Type type in Editor.LoadableTypes(assembly))
 					{
 						if(!type.IsAbstract && !type.IsGenericTypeDefinition &&
 							(typeof(MonoBehaviour).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type)) &&
