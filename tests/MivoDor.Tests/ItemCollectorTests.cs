@@ -62,6 +62,26 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void ACollectorOfTwoItemsWithRoomForOneLosesNothing()
+		{
+			ItemCollector collector = Collector();
+			collector.item[0].quantity = 1;
+			collector.item = new ItemGainSimple[] { collector.item[0], new ItemGainSimple() };
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			ORK.InventorySettings.limit = true;
+			ORK.InventorySettings.blockAdd = true;
+			leader.Setting.inventorySpace = leader.Inventory.Space + 1;
+			int count = leader.Inventory.GetCount(new ItemShortcut(Potion, 1));
+			TestGame.Frames(2);
+
+			Assert.True(collector.Interact());
+			TestGame.Frames(2);
+			Assert.True(collector);
+			Assert.Equal(count, leader.Inventory.GetCount(new ItemShortcut(Potion, 1)));
+			Assert.False(ORK.Game.Scene.IsItemCollected(SceneManager.GetActiveScene().name, 3));
+		}
+
+		[Fact]
 		public void PrefabIsMountedWhileTheConditionsHoldAndItsDespawnCountsAsCollected()
 		{
 			ItemCollector collector = Collector();

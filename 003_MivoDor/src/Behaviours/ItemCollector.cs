@@ -563,11 +563,13 @@ namespace MivoDor.Behaviours
 			else
 			{
 				List<IShortcut> list = this.dropInfo != null ? this.ItemList : this.CreateItems(true);
-				// what doesn't fit stays lying
+				// what doesn't fit (alone or together with the items before it) stays lying
 				this.refused = false;
+				float space = 0;
 				for(int i = 0; i < list.Count && !this.refused; i++)
 				{
-					if(!player.Inventory.CanCollect(list[i], -1))
+					space += ((IInventoryShortcut)list[i]).GetOccupiedSpace(list[i].Quantity);
+					if(!player.Inventory.CanCollect(list[i], -1) || !player.Inventory.CheckSpace(space, false))
 					{
 						ORK.InventorySettings.notifications.full.Show(player, list[i], list[i].Quantity);
 						this.refused = true;
