@@ -333,20 +333,26 @@ namespace MivoDor.Tests
 			ORK.GameControls.interaction.interactKey = ORK.InputKeys.Add();
 			ORK.InputKeys.Get(ORK.GameControls.interaction.interactKey).keyCode = KeyCode.E;
 			ORK.GameControls.interaction.keyStartClick = true;
-			// the camera follows the player from above, the sign lies under the cursor
-			EventInteraction sign = InteractionTests.AddInteraction("sign", EventStartType.OnClick, new Vector3(0, 5, -5));
+			// the camera follows the player from above, the sign lies diagonally ahead under the cursor
+			player.transform.position = new Vector3(54, 0, 20);
+			EventInteraction sign = InteractionTests.AddInteraction("sign", EventStartType.OnClick, new Vector3(57, 0, 24));
 			sign.useMoveToInteraction = true;
 			sign.overrideMoveToSpeed = true;
 			sign.moveToSpeed = new MoveSpeed(MoveSpeedType.Value, 10);
 			TestGame.Frames(2);
+			Input.mousePosition = Camera.main.WorldToScreenPoint(sign.transform.position);
+			TestGame.Frames(2);
 
 			SceneTests.Press(KeyCode.E);
 			Assert.False(ORK.Game.Variables.GetBool("sign"));
-			Assert.True(player.transform.position.z < 0);
+			Assert.True(player.transform.position.z > 20);
 			TestGame.Frames(10, 0.1f);
 			Assert.True(ORK.Game.Variables.GetBool("sign"));
-			// into the interaction radius (1) up to the stop distance (0.1)
-			Assert.Equal(-3.9f, player.transform.position.z, 3);
+			// into the interaction radius (1), then he walks on freely
+			Assert.True(Vector3.Distance(player.transform.position, sign.transform.position) <= 1);
+			player.transform.position = new Vector3(50, 0, 20);
+			TestGame.Frames(2);
+			Assert.Equal(new Vector3(50, 0, 20), player.transform.position);
 		}
 
 		/// <summary>

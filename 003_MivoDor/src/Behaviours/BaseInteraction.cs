@@ -449,7 +449,7 @@ namespace MivoDor.Behaviours
 				{
 					Vector3 direction = destination - player.transform.position;
 					player.transform.position += direction.normalized *
-						Mathf.Min(speed * Time.deltaTime, direction.magnitude - stop);
+						Mathf.Min(speed * Time.deltaTime, direction.magnitude);
 				}
 				yield return null;
 			}
