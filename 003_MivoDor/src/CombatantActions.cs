@@ -277,6 +277,7 @@ namespace MivoDor
 			if(this.casting != null)
 			{
 				this.castTime += t;
+				this.owner.UI.MarkChange();
 				if(this.castTime >= this.castTimeMax)
 				{
 					BaseAction action = this.casting;
@@ -302,6 +303,7 @@ namespace MivoDor
 				this.casting = null;
 				this.castTime = 0;
 				this.castTimeMax = 0;
+				this.owner.UI.MarkChange();
 				action.EndAction();
 			}
 		}

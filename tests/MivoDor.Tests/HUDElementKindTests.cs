@@ -167,6 +167,41 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void TimeBarAndCastTimeElementsFollowAnActiveTimeBattle()
+		{
+			Combatant enemy = BattleTests.SetUp(30, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			HUDElementKindTests.NewUI();
+			ORK.BattleSystem.activeTime.timebarSpeed = 1000;
+			ActiveAbility attack = ORK.Abilities.Get(player.Abilities.GetCurrentBaseAttack().ID).level[0].active;
+			attack.ownCastTime = true;
+			attack.castTime = new CastTimeSettings();
+			attack.castTime.useCastTime = true;
+			attack.castTime.castTimeValue = new FloatValue(2);
+			HUDStatus bar = HUDElementKindTests.Element(HUDStatusType.TimeBar);
+			bar.timebar = new HUDStatusList();
+			bar.timebar.text = HUDElementKindTests.Text("ATB %/%m");
+			HUDStatus cast = HUDElementKindTests.Element(HUDStatusType.CastTime);
+			cast.castTime = new HUDStatusList();
+			cast.castTime.text = HUDElementKindTests.Text("Cast %/%m");
+			HUDElementKindTests.ShowHUD(bar, cast);
+
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.ActiveTime, 1).Interact());
+			// the HUD shows a frame's values in the next frame
+			TestGame.Frames(20);
+			string shown = "ATB " + player.Battle.ActionBar.ToString("0.0") + "/1000.0";
+			TestGame.Frames(1);
+			Assert.Contains(shown, HUDTests.ShownTexts());
+			Assert.True(BattleTests.WaitForMenu(player));
+			BattleTests.ChooseAttack(player);
+			TestGame.Frames(30);
+			shown = "Cast " + player.Actions.CastTime.ToString("0.0") + "/2.0";
+			TestGame.Frames(1);
+			Assert.Contains(shown, HUDTests.ShownTexts());
+			Assert.DoesNotContain("Cast 0.0/2.0", HUDTests.ShownTexts());
+		}
+
+		[Fact]
 		public void QuestHUDShowsEachTaskRequirementAndItsProgress()
 		{
 			TestGame.Start();

@@ -229,6 +229,10 @@ namespace MivoDor.UI
 					{
 						element[i].gridMoveRange.RegisterChanges(combatant, notify);
 					}
+					else if(HUDStatusType.TimeBar == element[i].type)
+					{
+						combatant.Battle.SimpleActionBarChanged += notify;
+					}
 				}
 			}
 		}
@@ -287,6 +291,10 @@ namespace MivoDor.UI
 					else if(HUDStatusType.GridMoveRange == element[i].type)
 					{
 						element[i].gridMoveRange.UnregisterChanges(combatant, notify);
+					}
+					else if(HUDStatusType.TimeBar == element[i].type)
+					{
+						combatant.Battle.SimpleActionBarChanged -= notify;
 					}
 				}
 			}
