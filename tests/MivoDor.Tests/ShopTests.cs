@@ -45,7 +45,6 @@ namespace MivoDor.Tests
 		private static int AddShop(params ShopItem[] items)
 		{
 			ORK.ShopLayouts.Add();
-			ORK.QuantitySelections.Add();
 			int shopID = ORK.Shops.Add();
 			ORK.Shops.Get(shopID).item = items;
 			return shopID;
