@@ -118,11 +118,13 @@ public class AddCombatantInspector : BaseInspector
 					EditorGUILayout.BeginHorizontal();
 					if(ORKEditor.Button(new GUIContent("Remove", EditorContent.Instance.RemoveIcon), ORKEditor.W_SMALL_BUTTON))
 					{
-						// Returns right after removal because the array was just shortened and the
-						// loop index and the open horizontal layout are no longer valid for this
-						// pass; drawing resumes on the next repaint.
+						// Stops drawing the list right after removal because the array was just shortened
+						// and the loop index is no longer valid for this pass; drawing resumes on the
+						// next repaint.
 						ArrayHelper.RemoveAt(ref target.waypoints, i);
-						return;
+						EditorGUILayout.EndHorizontal();
+						GUI.changed = true;
+						break;
 					}
 					target.waypoints[i] = (GameObject)EditorGUILayout.ObjectField(target.waypoints[i], typeof(GameObject), true);
 					EditorGUILayout.EndHorizontal();
