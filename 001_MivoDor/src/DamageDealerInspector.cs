@@ -187,6 +187,9 @@ public class DamageDealerInspector : BaseInspector
 					if (ORKEditor.Button(new GUIContent("Remove", EditorContent.Instance.RemoveIcon), ORKEditor.W_SMALL_BUTTON))
 					{
 						ArrayHelper.RemoveAt(ref target.abilityID, i);
+						EditorGUILayout.EndVertical();
+						ORKEditor.EndFoldout ();
+						EditorUtility.SetDirty (target);
 						// Drawing stops for this pass because the array has just shrunk and index
 						// i no longer lines up with its entries; the rest of the inspector is
 						// drawn again on the next repaint.
@@ -209,6 +212,9 @@ public class DamageDealerInspector : BaseInspector
 					if (ORKEditor.Button(new GUIContent("Remove", EditorContent.Instance.RemoveIcon), ORKEditor.W_SMALL_BUTTON))
 					{
 						ArrayHelper.RemoveAt(ref target.itemID, i);
+						EditorGUILayout.EndVertical();
+						ORKEditor.EndFoldout ();
+						EditorUtility.SetDirty (target);
 						// Same as the ability list: stop this pass once the array has shrunk.
 						return;
 					}
@@ -241,6 +247,9 @@ public class DamageDealerInspector : BaseInspector
 					if (ORKEditor.Button(new GUIContent("Remove", EditorContent.Instance.RemoveIcon), ORKEditor.W_SMALL_BUTTON))
 					{
 						ArrayHelper.RemoveAt(ref target.activationTag, i);
+						EditorGUILayout.EndHorizontal();
+						ORKEditor.EndFoldout ();
+						EditorUtility.SetDirty (target);
 						// Same as the ability list: stop this pass once the array has shrunk.
 						return;
 					}
