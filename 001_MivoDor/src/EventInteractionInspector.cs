@@ -128,6 +128,7 @@ public class EventInteractionInspector : BaseInspector
                     this.fileMode = true;
                     this.lastFile = target.eventAsset;
                     ORKWindow.Init(target.eventAsset);
+                    EditorGUILayout.EndHorizontal();
                     // Leaves before the rest of the view and the dirty check run for this pass.
                     return;
                 }
