@@ -26,6 +26,7 @@ public class GameObjectManagerInspector : BaseInspector
 		Undo.RecordObject (target, "Change to 'Game Object Manager' on "+target.name);
 		
 		BaseInit();
+		serializedObject.Update ();
 			
 		EditorGUILayout.HelpBox ("Enables or disables added game objects based on the defined conditions.\n" +
 			"The game objects need to already be placed in your scenes.\n" +
