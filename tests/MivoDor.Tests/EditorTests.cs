@@ -106,6 +106,23 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void LoadingAProjectWithNoAssetPickedKeepsTheLoadedProject()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			window.section = 0;
+			window.Sections[0].SetIndex(0);
+			window.OnGUI();
+			ORKProjectAsset loaded = ORK.Data.ProjectAsset;
+
+			Host.PressButton("Load Other Project");
+			window.OnGUI();
+			Host.PressButton("Load Project");
+			window.OnGUI();
+			window.OnGUI();
+			Assert.Same(loaded, ORK.Data.ProjectAsset);
+		}
+
+		[Fact]
 		public void AddAndCopyStopAtTheEditionLimitAndTheLastEntryCantBeRemoved()
 		{
 			ORKEditorWindow window = EditorTests.OpenWindow();

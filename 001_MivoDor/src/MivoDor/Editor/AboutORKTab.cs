@@ -92,7 +92,7 @@ namespace MivoDor.Editor
 					this.projectAsset = (ORKProjectAsset)EditorGUILayout.ObjectField("Project Asset",this.projectAsset,
 					                                          typeof(ORKProjectAsset),false,ORKEditor.WIDTH);	
 					EditorGUILayout.BeginHorizontal();		
-					if(ORKEditor.MediumButton("Load Project","Loads the selected project asset file.",""))
+					if(ORKEditor.MediumButton("Load Project","Loads the selected project asset file.","") && this.projectAsset != null)
 					{
 						// Cancelling the dialog keeps change mode and the current pick, so the
 						// user can choose again.
