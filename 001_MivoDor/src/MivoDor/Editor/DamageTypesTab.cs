@@ -32,7 +32,10 @@ namespace MivoDor.Editor
 		}
 
 		public override void ShowSettings () {
-			EditorAutomation.Automate(ORK.DamageTypes.Get(this.index), this);
+			if(this.index >= 0 && this.index < ORK.DamageTypes.Count)
+			{
+				EditorAutomation.Automate(ORK.DamageTypes.Get(this.index), this);
+			}
 		}
 	}
 }
