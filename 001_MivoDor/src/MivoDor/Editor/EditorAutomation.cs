@@ -530,12 +530,13 @@ namespace MivoDor.Editor
 						EditorGUI.BeginDisabledGroup( ORK.Count(attributes.info.popupType) >= lim );
 						if (ORKEditor.Button(EditorContent.Instance.PlusIcon))
 						{
-							list[intValue] = DataHelper.Add(attributes.info.popupType);
+							list.Add(DataHelper.Add(attributes.info.popupType));
+							intValue = list.Count - 1;
 						}
 						EditorGUI.EndDisabledGroup();
 
 						// edit button
-						if (ORKEditor.Button(EditorContent.Instance.EditIcon))
+						if (ORKEditor.Button(EditorContent.Instance.EditIcon) && intValue >= 0 && intValue < list.Count)
 						{
 							global::ORKWindow.Instance().EditSetting(attributes.info.popupType, list[intValue]);
 						}
@@ -1126,6 +1127,8 @@ namespace MivoDor.Editor
 												{
 													baseEditor.AutomationRemoveCallback(n, attributes.array.callbackRemove);
 												}
+												// The foldout was already ended by RemoveCurrentFoldout.
+												CloseArrayElement(attributes.array, editLanguage, baseEditor, false);
 												n--;
 												continue;
 											}
@@ -1150,12 +1153,13 @@ namespace MivoDor.Editor
 											if (n > 0 && ORKEditor.SmallButton(new GUIContent("Move Up", EditorContent.Instance.MoveUpIcon), 
 											                                 "Move this element up by one position.", ""))
 											{
-												// After a swap n is stepped back so the loop draws
-												// the slot again; moving up redraws the previous
-												// slot, which now holds the moved element.
+												// After moving down n is stepped back so the loop
+												// draws the slot again, which now holds the next
+												// element; after moving up the loop goes on, since
+												// the element now in this slot was already drawn.
 												list[n] = list[n - 1];
 												list[n - 1] = item;
-												n--;
+												CloseArrayElement(attributes.array, editLanguage, baseEditor, true);
 												continue;
 											}
 											if (n < list.Count - 1 && ORKEditor.SmallButton(new GUIContent("Move Down", EditorContent.Instance.MoveDownIcon), 
@@ -1163,6 +1167,7 @@ namespace MivoDor.Editor
 											{
 												list[n] = list[n + 1];
 												list[n + 1] = item;
+												CloseArrayElement(attributes.array, editLanguage, baseEditor, true);
 												n--;
 												continue;
 											}
@@ -1277,6 +1282,26 @@ namespace MivoDor.Editor
 						value = Convert.ChangeType(list.ToArray(type.GetElementType()), type);
 					}
 				}
+			}
+		}
+		
+		private static void CloseArrayElement (ORKEditorArrayAttribute array, int editLanguage, BaseEditor baseEditor, bool endFoldout)
+		{
+			if ((array.isCopy || array.isMove) && !array.isHorizontal)
+			{
+				EditorGUILayout.EndHorizontal();
+			}
+			if (array.isHorizontal)
+			{
+				EditorGUILayout.EndHorizontal();
+			}
+			if (array.enbox)
+			{
+				EditorGUILayout.EndVertical();
+			}
+			if (endFoldout && array.foldout && editLanguage < 0)
+			{
+				baseEditor.EndFoldout();
 			}
 		}
 		
