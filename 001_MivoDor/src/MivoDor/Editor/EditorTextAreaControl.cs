@@ -354,10 +354,14 @@ namespace MivoDor.Editor
 		/// </summary>
 		private void SubDataSettings(ref string text, string header, SubOption options)
 		{
+			// subMode is shared with other modes and can be out of range for this option list when
+			// it comes from a longer list, so it is reset to the first entry in that case.
+			if(subMode < 0 || subMode >= options.option.Length)
+			{
+				subMode = 0;
+			}
 			ORKEditor.NoTitlePopup("Data Type", ref subMode, options.option,
 				"Select the type of the data that should be added.");
-			// subMode is shared with other modes and can be out of range for this option list when
-			// it comes from a longer list, which makes the isIcon index throw.
 			if (options.isIcon[subMode])
 			{
 				IconSizeControls();
@@ -1044,6 +1048,10 @@ namespace MivoDor.Editor
 						// textCodes[subData] is never indexed on an empty array.
 						if(textCodes.Length > 0)
 						{
+							if(subData < 0 || subData >= textCodes.Length)
+							{
+								subData = 0;
+							}
 							ORKEditor.NoTitlePopup("Custom Text Code", ref subData, textCodes,
 								"Select the custom text code that should be added.");
 							if(ORKEditor.MicroButton2("Add", "Add the text code."))
