@@ -43,7 +43,10 @@ namespace MivoDor.Editor
 		
 		public override void ShowSettings()
 		{
-			EditorAutomation.Automate(ORK.FormulaTypes.Get(this.index), this);
+			if(this.index >= 0 && this.index < ORK.FormulaTypes.Count)
+			{
+				EditorAutomation.Automate(ORK.FormulaTypes.Get(this.index), this);
+			}
 		}
 	}
 }
