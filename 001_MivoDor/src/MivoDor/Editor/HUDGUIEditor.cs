@@ -883,8 +883,8 @@ namespace MivoDor.Editor
 								
 								element[i].Value.setting.bounds = r1;
 
-								// Snapping is restored only when the drag returns true; if no
-								// interaction happens, snapToGrid stays false after this call.
+								// Snapping is restored here when the drag returns true, and after
+								// the interaction check otherwise.
 								if(snap)
 								{
 									this.parentEditor.snapToGrid = true;
@@ -896,6 +896,7 @@ namespace MivoDor.Editor
 									element[i].Value.setting.bounds.ToString());
 								return true;
 							}
+							this.parentEditor.snapToGrid = snap;
 						}
 						else if(HUDElementEditing.ElementBGImages == this.elementEditing)
 						{
@@ -932,6 +933,7 @@ namespace MivoDor.Editor
 										element[i].Value.setting.bg.bounds.ToString());
 									return true;
 								}
+								this.parentEditor.snapToGrid = snap;
 							}
 						}
 						else if(HUDElementEditing.ElementContents == this.elementEditing)
@@ -987,6 +989,7 @@ namespace MivoDor.Editor
 										element[i].Value.setting.content[this.labelIndex].bounds.ToString());
 									return true;
 								}
+								this.parentEditor.snapToGrid = snap;
 							}
 						}
 					}
