@@ -90,9 +90,7 @@ namespace MivoDor.Editor
 		/// <returns><c>true</c> when close is clicked.</returns>
 		public bool Show()
 		{
-			// The UI matrix is applied before any drawing so the preview is scaled the same way as
-			// in the game.
-			GUI.matrix = ORK.Core.UIMatrix.Matrix;
+			Matrix4x4 tmpMatrix = GUI.matrix;
 			bool close = false;
 			
 			EditorGUILayout.BeginVertical();
@@ -208,6 +206,9 @@ namespace MivoDor.Editor
 				GUI.changed = true;
 			}
 				
+			// The UI matrix is applied only to the preview so it is scaled the same way as
+			// in the game.
+			GUI.matrix = ORK.Core.UIMatrix.Matrix;
 			this.ShowBounds(new Rect(0, 0, ORK.GameSettings.defaultScreen.x, ORK.GameSettings.defaultScreen.y),
 				"Screen Width: "+ORK.GameSettings.defaultScreen.x+
 				"\nScreen Height: "+ORK.GameSettings.defaultScreen.y, Color.red);
@@ -218,6 +219,7 @@ namespace MivoDor.Editor
 			}
 			
 			this.settings.ShowWYSIWYG(this.forceSize, this.allWires);
+			GUI.matrix = tmpMatrix;
 			
 			// An empty label sized to the default screen gives the scroll view its content size,
 			// so the whole screen area can be scrolled to even though the boxes are drawn with
