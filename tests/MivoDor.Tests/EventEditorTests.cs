@@ -59,5 +59,33 @@ namespace MivoDor.Tests
 			window.OnGUI();
 			Assert.Null(box.boxID.fromObject);
 		}
+
+		[Fact]
+		public void RemovingTheStepTheGraphIsViewedFromLinksTheEventStartToTheStepAfterIt()
+		{
+			ORKEditorWindow window = EditorTests.OpenWindow();
+			window.section = Array.IndexOf(ORKEditorWindow.SECTIONS, "Events");
+			Host.PressButton("New Game Event");
+			window.OnGUI();
+			EventsTab tab = Assert.IsType<EventsTab>(window.CurrentTab);
+			BaseEvent gameEvent = (BaseEvent)typeof(EventsTab).GetField("editorEvent",
+				BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+
+			// the event starts with step 1, which leads to step 0
+			CommentStep last = new CommentStep { nodePosition = new Vector2(300, 0) };
+			tab.AddNode(last);
+			tab.AddNode(new CommentStep { nodePosition = new Vector2(300, 400), next = 0 });
+			gameEvent.next = 1;
+
+			// step 1 is viewed from (double click), selected and removed
+			Event.current = new Event(EventType.MouseDown) { mousePosition = new Vector2(310, 405), button = 0, clickCount = 2 };
+			window.OnGUI();
+			EditorTests.Click(window, new Vector2(310, 405));
+			Host.PressButton("Remove Node");
+			window.OnGUI();
+
+			Assert.Same(last, Assert.Single(gameEvent.step));
+			Assert.Equal(0, gameEvent.next);
+		}
 	}
 }

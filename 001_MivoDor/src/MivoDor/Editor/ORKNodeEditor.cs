@@ -1592,7 +1592,7 @@ public class ORKNodeEditor
 		if (index >= 0 && index < nodes.Length)
 		{
 			//check the others connections
-			this.CheckRemovedNode(index, node.GetNext(0), startNode, 0, reset);
+			this.CheckRemovedNode(index, node.GetNext(0), realStartNode, 0, reset);
 			
 			for (int i = 0; i < nodes.Length; i++)
 			{
@@ -1631,7 +1631,7 @@ public class ORKNodeEditor
 		else
 		{
 			//check
-			if (node.GetNext(j) == index && (check == index || check == j))
+			if (node.GetNext(j) == index && check == index)
 			{
 				node.SetNext(j, -1);
 			}
