@@ -295,6 +295,8 @@ namespace MivoDor.Editor
             // Batches asset imports until StopAssetEditing below, so the many prefab and event
             // writes do not each trigger a reimport.
             AssetDatabase.StartAssetEditing();
+            try
+            {
 
             window.UpdateEditorEvent();
 
@@ -349,10 +351,13 @@ namespace MivoDor.Editor
             asset.UpdateScenes = this.updateScenes;
             asset.SceneUpdate = this.sceneUpdate;
             EditorUtility.SetDirty(asset);
-
-            // Ends the batch before SaveAssets and Refresh, so the written assets are imported
-            // together.
-            AssetDatabase.StopAssetEditing();
+            }
+            finally
+            {
+                // Ends the batch before SaveAssets and Refresh, so the written assets are imported
+                // together.
+                AssetDatabase.StopAssetEditing();
+            }
             AssetDatabase.SaveAssets();
             AssetDatabase.Refresh();
 
@@ -811,7 +816,9 @@ namespace MivoDor.Editor
 
                 //damage dealer
                 if (this.typeChanges.Contains(ORKDataType.AbilityType)
-                    || this.typeChanges.Contains(ORKDataType.Ability))
+                    || this.typeChanges.Contains(ORKDataType.Ability)
+                    || this.typeChanges.Contains(ORKDataType.Combatant)
+                    || this.typeChanges.Contains(ORKDataType.CombatSpriteSet))
                 {
                     this.UpdateComponents(typeof(DamageDealer));
                     save = true;
