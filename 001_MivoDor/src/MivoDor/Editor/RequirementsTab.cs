@@ -45,7 +45,10 @@ namespace MivoDor.Editor
 		
 		public override void ShowSettings()
 		{
-			EditorAutomation.Automate(ORK.Requirements.Get(this.index), this);
+			if(this.index >= 0 && this.index < ORK.Requirements.Count)
+			{
+				EditorAutomation.Automate(ORK.Requirements.Get(this.index), this);
+			}
 		}
 	}
 }
