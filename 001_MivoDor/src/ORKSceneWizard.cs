@@ -670,9 +670,13 @@ public class ORKSceneWizard : EditorWindow
 					int id = ORK.CameraPositions.Add();
 					CameraPosition cp = ORK.CameraPositions.Get(id);
 					cp.name = "New (From Scene)";
-					// The same world-space offset as the one displayed. The Local Space flag is
-					// stored separately and does not change this value.
+					// The same world-space offset as the one displayed. With Local Space on, it is
+					// stored in the target's local space instead, as the camera position reads it.
 					cp.position = camera.transform.position - target.transform.position;
+					if (this.cpLocal)
+					{
+						cp.position = target.transform.InverseTransformPoint(camera.transform.position);
+					}
 					cp.rotation = camera.transform.eulerAngles;
 					cp.fieldOfView = camera.fieldOfView;
 					// The field of view is taken from the selected camera, so it is marked to be
