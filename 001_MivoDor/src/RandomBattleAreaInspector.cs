@@ -114,6 +114,8 @@ public class RandomBattleAreaInspector : BaseInspector
 				{
 					ArrayHelper.RemoveAt(ref target.combatant, i);
 					ArrayHelper.RemoveAt(ref target.chance, i);
+					EditorGUILayout.EndHorizontal();
+					EditorGUILayout.EndVertical();
 					// Leaves the loop because the arrays just shrank; drawing continues with the
 					// updated arrays on the next GUI pass.
 					break;
