@@ -185,6 +185,26 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void GameEventNodeWithoutWaitBetweenLetsTheMachineEndAndTheCallingEventGoOn()
+		{
+			LinkTests.Start(false, false);
+			ORK.Game.Variables.Set("k", "done");
+
+			// the node starts an event that ends at once and hands on without waiting
+			ORKGameEventNode eventNode = new ORKGameEventNode();
+			eventNode.eventAsset = LinkTests.EventAsset(LinkTests.ToMakinom("k", "inner", -1));
+			eventNode.waitBetween = false;
+			MakinomMachineStep machine = new MakinomMachineStep();
+			machine.schematicAsset = LinkTests.Schematic(eventNode);
+			machine.next = 1;
+			LinkTests.StartEvent(LinkTests.EventAsset(machine, LinkTests.ToMakinom("k", "after", 2)));
+			TestGame.Frames(5);
+
+			Assert.Equal("done", Maki.Game.Variables.GetString("inner"));
+			Assert.Equal("done", Maki.Game.Variables.GetString("after"));
+		}
+
+		[Fact]
 		public void SchematicNodesMoveObjectVariablesOfTheMachineObject()
 		{
 			LinkTests.Start(false, false);

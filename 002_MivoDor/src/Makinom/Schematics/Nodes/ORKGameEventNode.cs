@@ -131,6 +131,10 @@ namespace Makinom.Schematics.Nodes
 				if(this.eventList.Count > 0 && this.startList.Count > 0)
 				{
 					this.schematic = schematic;
+					if(this.waitBetween == false)
+					{
+						this.schematic.AddLockNode(this);
+					}
 					Continue(schematic);
 					// With Wait Between off, the node locks itself in the schematic and passes
 					// control on at once. CheckEnd releases the lock later instead of calling
@@ -138,7 +142,6 @@ namespace Makinom.Schematics.Nodes
 					if(this.waitBetween == false)
 					{
 						// do not wait, continue with the next node
-						this.schematic.AddLockNode(this);
 						schematic.NodeFinished(this.next);
 					}
 				}
