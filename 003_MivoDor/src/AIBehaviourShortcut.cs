@@ -133,9 +133,9 @@ namespace MivoDor
 		public bool IsEqual(IShortcut shortcut)
 		{
 			AIBehaviourShortcut equip = shortcut as AIBehaviourShortcut;
-			// Despite the summary, quantity is compared too. Equality also needs the same id,
+			// Quantity is not compared. Equality needs the same id,
 			// custom name and description.
-			return equip != null && this.id == equip.id && this.quantity == equip.quantity &&
+			return equip != null && this.id == equip.id &&
 			this.name == equip.name && this.description == equip.description;
 		}
 		
