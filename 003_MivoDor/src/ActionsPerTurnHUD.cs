@@ -213,12 +213,16 @@ namespace MivoDor
 
 			if (this.useBar)
 			{
-				// The first value is the current used value only while a preview change is
+				// The first value is the current value only while a preview change is
 				// highlighted. Otherwise all three values are the same. The bar range is 0 to
 				// ActionBar.
 				this.bar.Create(
 					ref label, bounds,
-					hlc ? combatant.Battle.UsedActionBar : apt,
+					hlc
+						? (this.invertUsedActions
+							? combatant.Battle.ActionBar - combatant.Battle.UsedActionBar
+							: combatant.Battle.UsedActionBar)
+						: apt,
 					apt,
 					apt,
 					0f,
