@@ -40,10 +40,10 @@ namespace MivoDor
 				{
 					if (animator.runtimeAnimatorController.animationClips[i].name == name)
 					{
-						// The clip length is multiplied by the animator speed here, unlike the
+						// The clip length is divided by the animator speed here, like the
 						// division used for legacy animations; the first clip with a matching name
 						// wins.
-						return animator.runtimeAnimatorController.animationClips[i].length * animator.speed;
+						return animator.runtimeAnimatorController.animationClips[i].length / animator.speed;
 					}
 				}
 			}
