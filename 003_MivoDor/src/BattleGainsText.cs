@@ -141,7 +141,7 @@ namespace MivoDor
 				.Replace("%sn", item.GetShortName())
 				.Replace("%d", item.GetDescription())
 				.Replace("%i", item.GetIconTextCode())
-				.Replace("%", item.QuantityFormatted);
+				.Replace("%", item.FormatQuantity(quantity));
 		}
 		
 		/// <summary>

@@ -140,6 +140,31 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void TheGainsDialogueShowsTheWholeLootWhenItFillsUpAStack()
+		{
+			Combatant enemy = SetUp(60, 5);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			ORK.MenuSettings.guiSystemType = GUISystemType.NewUI;
+			ORK.GUI.Init();
+			ItemGain potions = new ItemGain();
+			potions.quantityValue = new FloatValue(4);
+			int lootID = ORK.Loot.Add();
+			ORK.Loot.Get(lootID).item = new ItemGain[] { potions };
+			enemy.Setting.lootID = new int[] { lootID };
+			ORK.InventorySettings.limitStackQuantity = true;
+			ORK.InventorySettings.stackQuantityLimit = player.Inventory.GetCount(new ItemShortcut(0, 1)) + 2;
+			((SimpleLootDialogueSettings)ORK.BattleEnd.lootDialogue[0].settings).showBattleGains = true;
+
+			ORK.Battle.StartBattle(BattleSystemType.TurnBased, new List<Combatant> { enemy });
+			Assert.True(WaitForMenu(player));
+			ChooseAttack(player);
+			TestGame.Frames(5);
+
+			Assert.Equal(BattleOutcome.Victory, ORK.Battle.Outcome);
+			Assert.Contains(HUDTests.ShownTexts(), t => t.Contains("You found 4 " + ORK.Items.GetName(0) + "!"));
+		}
+
+		[Fact]
 		public void ExperienceForTheKillerGoesOnlyToTheKiller()
 		{
 			Combatant enemy = SetUp(60, 5);
