@@ -125,7 +125,7 @@ namespace MivoDor
 			{
 				if (this.CanTarget(user, available[n]))
 				{
-					targets.Add(user);
+					targets.Add(available[n]);
 				}
 			}
 			return(targets);
