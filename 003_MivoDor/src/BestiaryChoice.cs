@@ -401,11 +401,15 @@ namespace MivoDor
 		public void ChoiceSelected(int index, GUIBox origin)
 		{
 			// Repeats the last-page rule from CheckTick because the OK button calls this directly.
-			// On an earlier page with accept-next on, nothing happens here and the box stays open.
+			// Otherwise, with more than one page, the OK button turns to the next page and the box stays open.
 			if (this.isAcceptDialogue && (!this.entryInfo.pageKeys.acceptNext || this.current == this.entryInfo.page.Length - 1))
 			{
 				this.canceled = false;
 				this.box.InitOut();
+			}
+			else if (this.entryInfo.page.Length > 1)
+			{
+				this.ChangeEntryPage(1);
 			}
 		}
 		
