@@ -674,7 +674,10 @@ namespace MivoDor
 		/// <param name="areaID">Area ID.</param>
 		public bool HasNewArea(int areaID)
 		{
-			// Reads newAreas as it was built by the last UpdateLists call.
+			if (this.dataChanged)
+			{
+				this.UpdateLists();
+			}
 			for (int i = 0; i < this.newAreas.Count; i++)
 			{
 				if (this.newAreas[i] == areaID)
