@@ -67,6 +67,12 @@ namespace MivoDor
 		{
 			// Everything is dropped first, then locked combatants are registered again so they
 			// survive the clear with their group counts and battle state rebuilt.
+			List<Combatant> combs = this.combatants.Values;
+			for(int i = 0; i < combs.Count; i++)
+			{
+				if(combs[i] != null && (clearLocked || !this.locked.Contains(combs[i])))
+					ORK.Game.Variables.Changed -= combs[i].VariablesHaveChanged;
+			}
 			this.combatants.Clear();
 			this.inBattle.Clear();
 			this.groups.Clear();
