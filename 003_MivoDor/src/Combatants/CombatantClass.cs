@@ -432,7 +432,8 @@ namespace MivoDor.Combatants
             if (owner.Setting.canLevelUpClass)
             {
                 StatusDevelopment dev = this.Current.Development;
-                if (dev != null)
+                if (dev != null
+                    && this.Level < dev.maxLevel)
                 {
                     for (int i = 0; i < ORK.StatusValues.Count; i++)
                     {
