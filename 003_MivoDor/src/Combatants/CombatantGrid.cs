@@ -90,6 +90,7 @@ namespace MivoDor.Combatants
 							// Another combatant holds the old cell, so this owner was only a guest
 							// there; its own highlight is restored over the one just stopped.
 							BattleGridHelper.Highlight(this.gridCell, ORK.Battle.SystemSettings.gridHighlights.GetCombatantCellHighlight(this.gridCell.Combatant));
+							this.gridCell.RemoveGuest(this.owner);
 						}
 					}
 					
