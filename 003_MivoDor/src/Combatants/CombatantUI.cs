@@ -377,6 +377,7 @@ namespace MivoDor.Combatants
 		{
 			this.fade = f;
 			this.isBlinking = blink;
+			this.colorState = 0;
 			
 			this.color = new Color(1, 1, 1, 1);
 			
