@@ -152,9 +152,9 @@ namespace MivoDor
 				{
 					if (list[i] != null)
 					{
-						// This overload appends into the shared list, so results from all objects
+						// Results are appended to the shared list, so results from all objects
 						// accumulate in list order.
-						list[i].GetComponentsInChildren<T>(returnList);
+						returnList.AddRange(list[i].GetComponentsInChildren<T>());
 					}
 				}
 			}
