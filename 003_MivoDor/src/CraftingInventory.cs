@@ -645,6 +645,10 @@ namespace MivoDor
 							// consumeUnused keeps leftover ingredients from being returned to the
 							// inventory.
 							this.ClearCraftingList(!consumeUnused);
+							if(null != finished)
+							{
+								finished.Invoke();
+							}
 						}
 					};
 					
@@ -680,6 +684,10 @@ namespace MivoDor
 						else
 						{
 							this.ClearCraftingList(!consumeUnused);
+							if(null != finished)
+							{
+								finished.Invoke();
+							}
 						}
 					};
 
@@ -693,6 +701,10 @@ namespace MivoDor
 			if(null == call)
 			{
 				this.ClearCraftingList(!consumeUnused);
+				if(null != finished)
+				{
+					finished.Invoke();
+				}
 			}
 		}
 
