@@ -465,7 +465,7 @@ namespace MivoDor
             // base.SetData.
             if (data.Contains<AudioClip>("successClip"))
             {
-                this.successClip.Upgrade(data, "");
+                this.successClip.Upgrade(data, "successClip");
                 if (this.useChance)
                 {
                     // A fresh source is created before the upgrade so that no previous clip
@@ -950,11 +950,10 @@ namespace MivoDor
                         });
                     }
 
-                    // Unlike the pre-crafting and ingredient events, this per-item branch has no
-                    // count check. With one item it behaves like the single-event case. With no
-                    // items, no event starts and afterNotify never runs, so the items are not
-                    // added and a waiting caller gets no notify.
-                    if (perItem)
+                    // The per-item split is used only when at least one item was created. With one
+                    // item it behaves like the single-event case. With no items, the single event
+                    // runs with the empty list, so afterNotify still runs.
+                    if (perItem && items.Count > 0)
                     {
                         for (int i = 0; i < items.Count; i++)
                         {
