@@ -43,7 +43,7 @@ namespace MivoDor.Display
 			
 			if (this.label != null && this.label.Count > 0)
 			{
-				Vector2 position = new Vector2(this.bounds.x, this.bounds.y);
+				Vector2 position = Vector2.zero;
 				for (int n = 0; n < this.label.Count; n++)
 				{
 					this.label[n].SetPosition(position);
