@@ -54,6 +54,8 @@ namespace MivoDor.Display
 			{
 				// The first task is placed directly below the header whatever the filling.
 				var pos = new Vector2(this.bounds.x, this.bounds.y+this.bounds.height);
+				this.bounds.width += this.bounds.x;
+				this.bounds.height += this.bounds.y;
 				
 				for(int n = 0; n < this.tasks.Count; n++)
 				{
