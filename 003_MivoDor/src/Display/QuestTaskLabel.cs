@@ -33,6 +33,8 @@ namespace MivoDor.Display
 			if(this.label.Count > 0)
 			{
 				this.bounds = this.label[0].bounds;
+				this.bounds.width += this.bounds.x;
+				this.bounds.height += this.bounds.y;
 				
 				for(int n = 1; n < this.label.Count; n++)
 				{
