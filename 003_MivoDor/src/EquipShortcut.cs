@@ -2767,8 +2767,8 @@ namespace MivoDor
 				// defence attributes
 				if (data.ContainsArray<DataObject>("defAttr"))
 				{
-					// Defence attributes are built with the attack-attribute factory.
-					this.defAttr = AttributeChange.CreateAttackAttribute();
+					// Defence attributes are built with the defence-attribute factory.
+					this.defAttr = AttributeChange.CreateDefenceAttribute();
 					DataObject[] defAttrs = data.GetFileArray("defAttr");
 					if (defAttrs != null)
 					{
