@@ -242,6 +242,7 @@ namespace MivoDor
 			}
 
 			// upgrade game event system
+			initGameEvent.Upgrade(data, "initGameEvent");
 			equipGameEvent.Upgrade(data, "equipGameEvent");
 			// Converts old game event references to asset sources; it runs after the base load so
 			// an existing asset reference isn't replaced by an unset one.
