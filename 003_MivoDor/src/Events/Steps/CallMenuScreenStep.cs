@@ -262,7 +262,10 @@ namespace MivoDor.Events.Steps
 				{
 					//dont wait
 					screen.ShowInventoryExchange(null, inventory, inventory2);
-					baseEvent.StepFinished(this.next);
+					if (!this.setUser || !this.selectCombatant)
+					{
+						baseEvent.StepFinished(this.next);
+					}
 				}
 			}
 			else if (this.wait)
@@ -274,7 +277,10 @@ namespace MivoDor.Events.Steps
 			{
 				//dont wait
 				screen.Show((IEventStarter)null);
-				baseEvent.StepFinished(this.next);
+				if (!this.setUser || !this.selectCombatant)
+				{
+					baseEvent.StepFinished(this.next);
+				}
 			}
 		}
 
