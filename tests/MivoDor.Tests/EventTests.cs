@@ -109,6 +109,31 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void BattleStatisticChangeFromAnotherCombatantGoesOnToTheNextStep()
+		{
+			TestGame.Start();
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			ORK.Battle.Settings.battleStatistics.useStatictics = true;
+			ORK.Battle.Settings.battleStatistics.usePerCombatant = true;
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			GameEvent gameEvent = new GameEvent();
+			EventActor player = new EventActor();
+			player.type = ActorType.Player;
+			gameEvent.actor = new EventActor[] { player };
+			gameEvent.next = 0;
+			ChangeBattleStatisticStep change = new ChangeBattleStatisticStep();
+			change.statisticKey = "hits";
+			change.value = new EventFloat(5);
+			change.useTotalChange = false;
+			change.next = 1;
+			gameEvent.step = new BaseEventStep[] { change, EventTests.SetResult("changed") };
+
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.Equal("changed", ORK.Game.Variables.GetString("result"));
+			Assert.Equal(5, leader.Battle.Statistic["hits"].PerCombatant(leader).GetValue(MivoDor.Combatants.ValueStatistic.Source.DecreaseReceived));
+		}
+
+		[Fact]
 		public void WaitingEventGoesOnAfterItsTimeButNotWhileTheGameIsPaused()
 		{
 			TestGame.Start();

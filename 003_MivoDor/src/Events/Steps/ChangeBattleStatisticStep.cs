@@ -12,7 +12,7 @@ namespace MivoDor.Events.Steps
 		/// Only shown while useTotalChange is off, which is the only case where it is read.
 		/// </summary>
 		[ORKEditorLayout("useTotalChange", false, endCheckGroup = true)]
-		public EventObjectSetting otherObject;
+		public EventObjectSetting otherObject = new EventObjectSetting();
 		
 		[ORKEditorHelp("Statistic Key", "The key used to identify the statistic value.", ""),
 		 ORKEditorInfo(expandWidth = true)]
@@ -55,8 +55,8 @@ namespace MivoDor.Events.Steps
 			                                                           ORK.Battle.Settings.battleStatistics.usePerCombatant))
 			{
 				var list = this.usedObject.GetCombatant(baseEvent);
-				// The other combatants are only read in per-combatant mode, so otherObject may
-				// stay unset while useTotalChange is true.
+				// The other combatants are only read in per-combatant mode, so otherObject is
+				// not read while useTotalChange is true.
 				var other = this.useTotalChange ? null : this.otherObject.GetCombatant(baseEvent);
 				
 				for (int i = 0; i < list.Count; i++)
