@@ -126,9 +126,11 @@ namespace MivoDor.Events.Steps
                         }
                     }
                 }
-                // Selected data is only changed when something matched. With no matches, even Set
-                // or Clear leave the stored data as it was.
-                if (matching.Count > 0)
+                // Selected data is changed when something matched. With no matches, Set and Clear
+                // still replace or clear the stored data.
+                if (matching.Count > 0 || 
+                    ListChangeType.Set == this.changeType || 
+                    ListChangeType.Clear == this.changeType)
                 {
                     this.storeSelectedData.Change(baseEvent, matching, this.changeType);
                 }
