@@ -145,7 +145,7 @@ namespace MivoDor.Events.Steps
 							}
 						}
 						// Stored results can be non-empty only when the check is valid.
-						if (!this.foundObject.IsClear(baseEvent))
+						if (!this.foundObject.IsClearAdd(objList, baseEvent))
 						{
 							this.foundObject.Store(objList, baseEvent);
 						}
