@@ -108,6 +108,39 @@ namespace MivoDor.Tests
 			Assert.Equal(potions, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
 
+		/// <summary>
+		/// A step that sets the game variable "result" to the text.
+		/// </summary>
+		private static ChangeGameVariableStep SetResult(string text)
+		{
+			ChangeGameVariableStep change = new ChangeGameVariableStep();
+			VariableChange variable = new VariableChange();
+			variable.key = "result";
+			variable.stringValue = text;
+			change.change.change = new VariableChange[] { variable };
+			return change;
+		}
+
+		[Fact]
+		public void InventoryForkGoesOnWithTheItemThePlayerHolds()
+		{
+			TestGame.Start();
+			ORK.Game.PlayerHandler.SpawnPlayer(Vector3.zero, false, 0, false, Vector3.one);
+			Assert.True(ORK.Game.ActiveGroup.Leader.Inventory.GetCount(new ItemShortcut(0, 1)) > 0);
+			GameEvent gameEvent = new GameEvent();
+			EventActor player = new EventActor();
+			player.type = ActorType.Player;
+			gameEvent.actor = new EventActor[] { player };
+			gameEvent.next = 0;
+			HasInInventoryForkStep fork = new HasInInventoryForkStep();
+			fork.next = 1;
+			fork.item[0].next = 2;
+			gameEvent.step = new BaseEventStep[] { fork, EventTests.SetResult("failed"), EventTests.SetResult("potion") };
+
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.Equal("potion", ORK.Game.Variables.GetString("result"));
+		}
+
 		[Fact]
 		public void BattleStatisticChangeFromAnotherCombatantGoesOnToTheNextStep()
 		{

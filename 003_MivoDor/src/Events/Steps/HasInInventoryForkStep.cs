@@ -53,7 +53,7 @@ namespace MivoDor.Events.Steps
 					for(int j=0; j<this.item.Length; j++)
 					{
 						if(this.item[j].CheckChance(baseEvent) &&
-						   !this.item[j].Has(baseEvent, objectsList[i].Inventory))
+						   this.item[j].Has(baseEvent, objectsList[i].Inventory))
 						{
 							next = this.item[j].next;
 							// Setting i to the count ends the outer combatant loop as well as the
