@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using MivoDor.Behaviours;
 using MivoDor.Bonus;
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.UI;
 using UnityEngine;
 using Xunit;
@@ -135,6 +137,33 @@ namespace MivoDor.Tests
 			Assert.Equal(BattleMenuMode.GridExamine, player.Battle.BattleMenu.Mode);
 			Assert.Equal(GridHighlightType.ExamineSelection, Cell(grid, 0, 0).CurrentHighlight);
 			Assert.False(new GridExamineShortcut().CanUse(player, true, true));
+		}
+
+		[Fact]
+		public void EventSetsTheCombatantOnTheNearestFreeCell()
+		{
+			BattleGridComponent grid;
+			Combatant enemy = SetUp(4, 1, out grid);
+			ORK.Battle.Grid = grid;
+			enemy.Grid.Cell = Cell(grid, 0, 0);
+			ORK.Game.PlayerHandler.SpawnPlayer(Cell(grid, 0, 0).transform.position, false, 0, false, Vector3.one);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			GameEvent gameEvent = new GameEvent();
+			EventActor actor = new EventActor();
+			actor.type = ActorType.Player;
+			gameEvent.actor = new EventActor[] { actor };
+			gameEvent.next = 0;
+			SetGridCellCombatantStep set = new SetGridCellCombatantStep();
+			set.useNearestCell = true;
+			set.placeAtCell = true;
+			gameEvent.step = new BaseEventStep[] { set };
+
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.Same(Cell(grid, 1, 0), player.Grid.Cell);
+			Assert.Same(enemy, Cell(grid, 0, 0).Combatant);
+			// standing on its cell, the combatant stays there
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.Same(Cell(grid, 1, 0), player.Grid.Cell);
 		}
 
 		[Fact]

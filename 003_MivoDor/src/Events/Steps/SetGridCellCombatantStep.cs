@@ -48,10 +48,12 @@ namespace MivoDor.Events.Steps
 					if (useNearestCell)
 					{
 						// The search radius is unlimited, so any unblocked cell on the grid can be
-						// found.
+						// found; Combatant passes over cells another combatant occupies.
 						Set(ORK.Battle.Grid.GetNearestCell(
 							combatant.GameObject.transform.position,
-							Mathf.Infinity, BattleGridHelper.IsUnblockedCell), combatant);
+							Mathf.Infinity, c => BattleGridHelper.IsUnblockedCell(c)
+								&& (setType != SetCellCombatantType.Combatant
+								|| c.IsEmpty || c.Combatant == combatant)), combatant);
 					}
 					else
 					{
