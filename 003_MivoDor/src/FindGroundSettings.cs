@@ -114,7 +114,7 @@ namespace MivoDor
 			// The ray origin is the position of the transform GetChild returns for rayChildName,
 			// plus the origin offset.
 			Vector3 start = TransformHelper.GetChild(this.rayChildName, transform).position +
-				(this.rayOffsetLocalSpace == true ? transform.TransformPoint(this.rayOffset) : this.rayOffset);
+				(this.rayOffsetLocalSpace == true ? transform.TransformDirection(this.rayOffset) : this.rayOffset);
 			// TransformDirection applies only the rotation, so a local (0, -1, 0) on a combatant
 			// tilted 90 degrees points sideways in world space, and scale does not shorten it.
 			Vector3 direction = this.rayDirectionLocalSpace == true ? transform.TransformDirection(this.rayDirection) : this.rayDirection;
