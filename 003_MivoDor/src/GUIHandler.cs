@@ -544,10 +544,10 @@ namespace MivoDor
 						{
 							notifications[0].InitOut();
 						}
-						// For non-Queue types the new box always becomes the only entry, since the
-						// head is removed before the box is added.
+						// For non-Queue types the new box always becomes the new head, since the
+						// old head is removed before the box is inserted at the front.
 						notifications.RemoveAt(0);
-						notifications.Add(box);
+						notifications.Insert(0, box);
 						box.InitIn();
 					}
 				}
