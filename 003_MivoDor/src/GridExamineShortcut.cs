@@ -101,9 +101,8 @@ namespace MivoDor
 			{
 				if (this.CanTarget(user, available[i]))
 				{
-					// Adds the user, not the checked combatant, so the list holds the user once
-					// for every valid combatant.
-					targets.Add(user);
+					// Adds each combatant that can be targeted.
+					targets.Add(available[i]);
 				}
 			}
 			return targets;
