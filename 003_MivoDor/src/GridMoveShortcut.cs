@@ -194,9 +194,8 @@ namespace MivoDor
 			{
 				if (this.CanTarget(user, available[i]))
 				{
-					// Adds the user, not the checked combatant, so the list holds the user once
-					// for every valid combatant.
-					targets.Add(user);
+					// Adds the checked combatant, so the list holds each valid combatant.
+					targets.Add(available[i]);
 				}
 			}
 			return targets;
