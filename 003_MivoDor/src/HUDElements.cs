@@ -391,7 +391,7 @@ namespace MivoDor
 		/// Handlers registered in the constructor are removed here. Without this, a closed instance
 		/// would keep receiving player and group changes.
 		/// </summary>
-		public virtual void CloseAndUnregister()
+		public override void CloseAndUnregister()
 		{
 			ORK.Game.PlayerHandler.Changed -= PlayerChanged;
 			ORK.Game.PlayerHandler.GroupChanged -= CombatantsChanged;
