@@ -313,9 +313,8 @@ namespace MivoDor
 						return true;
 					}
 				}
-				// Any built content reports the click as handled, even when no element accepted
-				// it.
-				return true;
+				// Only an element that took the click counts as a hit.
+				return false;
 			}
 			return false;
 		}
@@ -342,15 +341,19 @@ namespace MivoDor
 		{
 			if(this.isCheckTickUpdate == true && this.hudElement != null)
 			{
+				bool changed = false;
 				for(int i = 0; i < this.hudElement.Length; i++)
 				{
 					// require display for update
-					if(this.elementDisplayed[i] != ((HUDStatus)this.hudElement[i]).
-					   CheckRequirementsOrigin(this.combatant))
+					bool display = ((HUDStatus)this.hudElement[i]).
+					   CheckRequirementsOrigin(this.combatant);
+					if(this.elementDisplayed[i] != display)
 					{
-						return true;
+						this.elementDisplayed[i] = display;
+						changed = true;
 					}
 				}
+				return changed;
 			}
 			return false;
 		}
@@ -359,13 +362,14 @@ namespace MivoDor
 		{
 			if(this.hudContent != null)
 			{
-				// Only the last non-null content is asked about the drop; its result is returned
-				// directly.
+				// Each non-null content is asked about the drop, back to front, until one accepts
+				// it.
 				for(int i = this.hudContent.Count - 1; 0 <= i; i--)
 				{
-					if(this.hudContent[i] != null)
+					if(this.hudContent[i] != null
+					   && this.hudContent[i].CheckDrop(this.combatant, drag, position))
 					{
-						return this.hudContent[i].CheckDrop(this.combatant, drag, position);
+						return true;
 					}
 				}
 				return true;
@@ -631,7 +635,7 @@ namespace MivoDor
 						return true;
 					}
 				}
-				return true;
+				return false;
 			}
 			return false;
 		}
