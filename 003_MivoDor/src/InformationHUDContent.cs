@@ -193,10 +193,11 @@ namespace MivoDor
 					ORK.Game.Variables.Changed += this.Recalculate;
 				}
 			}
-			// The tooltip subscription has no registered flag, so each RegisterChanges call adds
-			// the handler again.
+			// The tooltip subscription has no registered flag, so the handler is removed before
+			// it is added to keep a single subscription.
 			if(this.updateTooltip)
 			{
+				ORK.GUI.Tooltip.Changed -= this.Recalculate;
 				ORK.GUI.Tooltip.Changed += this.Recalculate;
 			}
 			if(this.updateByGroup)
@@ -295,8 +296,8 @@ namespace MivoDor
 				
 				this.lastUpdateTimestamp = Time.realtimeSinceStartup + this.minUpdateTimeout;
 				
-				// Called on every rebuild; the registered flags stop duplicate subscriptions,
-				// except for the tooltip.
+				// Called on every rebuild; the registered flags, and removing the tooltip handler
+				// before adding it, stop duplicate subscriptions.
 				this.RegisterChanges();
 				
 				if(this.setting != null)
