@@ -237,7 +237,7 @@ namespace MivoDor
 			}
 			else if(BoxHeightAdjustment.Scroll == this.box.Settings.heightAdjustment)
 			{
-				this.scrollRect = new Rect(this.box.boxPadding.x, this.box.boxPadding.y,
+				this.scrollRect = new Rect(0, 0,
 					baseWidth, elementHeight);
 			}
 			
@@ -358,7 +358,7 @@ namespace MivoDor
 			if(BoxHeightAdjustment.Scroll == this.box.Settings.heightAdjustment)
 			{
 				this.scroll = GUI.BeginScrollView(this.contentBounds, this.scroll, this.scrollRect);
-				// The group uses scrollRect, which already carries the padding offset, inside the
+				// The group uses scrollRect, which starts at the origin of the scroll view, inside the
 				// scroll view.
 				GUI.BeginGroup(this.scrollRect);
 			}
