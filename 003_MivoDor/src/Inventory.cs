@@ -1453,10 +1453,12 @@ namespace MivoDor
 					// An owner's inventory removes the items first and only drops a copy if the
 					// owner has a GameObject. Without one, the items are removed and nothing is
 					// dropped in the scene.
+					int heldBefore = this.GetCount(item);
 					this.RemoveAccess(item, quantity, showNotification, showConsole);
-					if(this.owner.GameObject != null)
+					int removed = heldBefore - this.GetCount(item);
+					if(removed > 0 && this.owner.GameObject != null)
 					{
-						ORK.Game.Scene.Drop(item.GetCopy(quantity), this.owner.GameObject.transform.position, 
+						ORK.Game.Scene.Drop(item.GetCopy(removed), this.owner.GameObject.transform.position, 
 							(ORK.InventorySettings.dropUseRotation?this.owner.GameObject.transform.eulerAngles:Vector3.zero), 
 							(ORK.InventorySettings.dropDespawnInventory ? 
 								ORK.InventorySettings.dropDespawnInventoryTime.GetValue(this.owner, this.owner) : 
@@ -2292,9 +2294,9 @@ namespace MivoDor
 				{
 					if(currency.ownNotifications)
 					{
-						// Falls back to the group leader for the notification target. This needs
-						// an owner or a group to exist.
-						currency.addedNotification.Show(this.owner != null ? this.owner : this.group.Leader, 
+						// Falls back to the group leader for the notification target, if there
+						// is one.
+						currency.addedNotification.Show(owner, 
 							new MoneyShortcut(id, oldValue), oldValue);
 					}
 					else

@@ -92,5 +92,23 @@ namespace MivoDor.Tests
 			Assert.Equal(count, inventory.GetCount(new ItemShortcut(1, 1)));
 			Assert.Null(Object.FindObjectOfType<ItemCollector>());
 		}
+
+		[Fact]
+		public void DroppingMoreThanIsHeldDropsOnlyWhatWasHeld()
+		{
+			TestGame.Start();
+			ORK.InventorySettings.groupInventory = false;
+			Combatant guard = ORK.Combatants.Create(0, new Group(), false, false);
+			guard.Object.Spawn(new Vector3(2, 0, 5), false, 0, false, Vector3.one);
+			Inventory inventory = guard.Inventory;
+			inventory.Remove(new ItemShortcut(1, 1), inventory.GetCount(new ItemShortcut(1, 1)), false, false);
+			inventory.Add(new ItemShortcut(1, 2), false, false, false);
+
+			inventory.Drop(new ItemShortcut(1, 1), 5, false, false);
+			TestGame.Frames(2);
+
+			Assert.Equal(0, inventory.GetCount(new ItemShortcut(1, 1)));
+			Assert.Equal(2, Object.FindObjectOfType<ItemCollector>().ItemList[0].Quantity);
+		}
 	}
 }
