@@ -494,6 +494,7 @@ namespace MivoDor.Menu
 											// RemoveAt(i--) steps the index back, so the element
 											// that moves into slot i is checked on the next pass.
 											choice.RemoveAt(i--);
+											break;
 										}
 									}
 								}
@@ -883,7 +884,7 @@ namespace MivoDor.Menu
 					.Replace("%ts", this.inventory.TotalSpace.ToString(this.spaceFormat))
 					.Replace("%ps", percent.ToString(this.percentFormat));
 
-			string message = (this.useEmptyMessage && this.items.Count == 0 ? this.emptyMessage : this.message)[ORK.Game.Language]
+			string message = (this.useEmptyMessage && !this.items.Exists(x => x != null) ? this.emptyMessage : this.message)[ORK.Game.Language]
 				.Replace("%itn", itemTypeName)
 				.Replace("%n", c != null ? c.GetName() : "")
 				.Replace("%sn", c != null ? c.GetShortName() : "")
