@@ -512,7 +512,7 @@ namespace MivoDor.Menu.Parts
                             find = 0;
                         }
                         // An empty type list leaves no type selected (-1).
-                        this.tmpTypeID = (find < this.aiTypes.Count ? this.aiTypes[find] : -1);
+                        this.tmpTypeID = (find >= 0 && find < this.aiTypes.Count ? this.aiTypes[find] : -1);
                     }
                     this.ShowBehaviours(false);
                 }
@@ -635,8 +635,8 @@ namespace MivoDor.Menu.Parts
                 {
                     for (int i = 0; i < this.aiTypes.Count; i++)
                     {
-                        // Type IDs below 1 are kept as they are and never filtered.
-                        if (this.aiTypes[i] < 1)
+                        // Type IDs below 0 are kept as they are and never filtered.
+                        if (this.aiTypes[i] < 0)
                         {
                             continue;
                         }
@@ -692,7 +692,7 @@ namespace MivoDor.Menu.Parts
             }
             // check tmptypeid
             bool tmpTypeExists = false;
-            if(this.tmpTypeID >= 0)
+            if(this.tmpTypeID != -1)
             {
                 for (int i = 0; i < this.aiTypes.Count; i++)
                 {
