@@ -771,7 +771,7 @@ namespace MivoDor.Menu.Parts
 						index = 0;
 					}
 					// -1 marks "no type" and only happens when the type list is empty.
-					this.tmpTypeID = index < this.aiTypes.Count
+					this.tmpTypeID = index >= 0 && index < this.aiTypes.Count
 						? this.aiTypes[index] : -1;
 				}
 				this.ShowRulesets(false);
@@ -910,8 +910,8 @@ namespace MivoDor.Menu.Parts
 				{
 					for (int i = 0; i < this.aiTypes.Count; i++)
 					{
-						// Index 0 is skipped here, so that type is never removed by this filter.
-						if (this.aiTypes[i] >= 1)
+						// Type IDs below 0 are never removed by this filter.
+						if (this.aiTypes[i] >= 0)
 						{
 							AIType type = ORK.AITypes.Get(this.aiTypes[i]);
 							if (mergeSubTypesMenu)
@@ -922,6 +922,7 @@ namespace MivoDor.Menu.Parts
 										&& type.IsSubTypeOf(this.availableTypeID[j]))
 									{
 										this.aiTypes.RemoveAt(i--);
+										break;
 									}
 								}
 							}
@@ -974,7 +975,7 @@ namespace MivoDor.Menu.Parts
 			// tmpTypeID keeps its value while it is still listed; otherwise it falls back to the
 			// first entry, or -1 for an empty list.
 			bool usedType = false;
-			if (this.tmpTypeID >= 0)
+			if (this.tmpTypeID != -1)
 			{
 				for (int i = 0; i < this.aiTypes.Count; i++)
 				{
