@@ -891,9 +891,9 @@ namespace MivoDor.Menu.Parts
 						cmp = 0;
 					}
 					
-					// The count check guards against an empty list, where cmp is 0 and -1 is
-					// stored instead.
-					this.tmpTypeID = (cmp < this.combatantTypes.Count ? 
+					// The range check guards against an empty list, where cmp is 0 or -1 and
+					// -1 is stored instead.
+					this.tmpTypeID = (cmp >= 0 && cmp < this.combatantTypes.Count ? 
 						this.combatantTypes[cmp] : -1);
 				}
 				this.ShowBestiary(false);
@@ -1042,10 +1042,10 @@ namespace MivoDor.Menu.Parts
 									compare.IsSubTypeOf(this.availableTypeID[a]))
 								{
 									// The post-decrement keeps i on the same slot after removal,
-									// so the next element is not skipped. The inner loop continues
-									// after a removal, so later matches for the same i test and
-									// may remove the element that shifted into that slot.
+									// so the next element is not skipped. The inner loop stops
+									// after a removal.
 									this.combatantTypes.RemoveAt(i--);
+									break;
 								}
 							}
 							// With forced types, only the subtype check against availableTypeID
@@ -1102,7 +1102,7 @@ namespace MivoDor.Menu.Parts
 				}
 			}
 			bool contains = false;
-			if(this.tmpTypeID >= 0)
+			if(this.tmpTypeID != -1)
 			{
 				for(int i = 0; i < this.combatantTypes.Count; ++i)
 				{
