@@ -744,7 +744,7 @@ namespace MivoDor.Menu.Parts
 					}
 					// The bounds check only matters for an empty list, where the fallback becomes
 					// -1.
-					this.fallbackTypeID = (i < this.itemTypes.Count ? this.itemTypes[i] : -1);
+					this.fallbackTypeID = (i >= 0 && i < this.itemTypes.Count ? this.itemTypes[i] : -1);
 				}
 				this.ShowItems(false);
 			}
@@ -790,7 +790,7 @@ namespace MivoDor.Menu.Parts
 			
 			//check fallback
 			bool ftexists = false;
-			if (this.fallbackTypeID >= 0)
+			if (this.fallbackTypeID != -1)
 			{
 				for (int i = 0; i < this.itemTypes.Count; i++)
 				{
@@ -1116,10 +1116,10 @@ namespace MivoDor.Menu.Parts
 			{
 				this.itemBox2.Init(this, this.screen.Combatant.Inventory);
 			}
-			this.CreateTypeList();
-			// The type list is built before the parent type is reset, so the first list uses the
-			// previous parent. Refresh and ShowTypes rebuild it later.
 			this.currentParentType = this.setStartParentType ? this.startParentTypeID : -1;
+			// The type list is built after the parent type is reset, so the first list uses the
+			// start parent. Refresh and ShowTypes rebuild it later.
+			this.CreateTypeList();
 			if (MenuTypeDisplay.GUIBox == this.typeDisplay && this.display == MenuBoxDisplay.Same)
 			{
 				// In 'Same' mode the type box and item box 1 share one GUI box, so the type box
@@ -1914,7 +1914,7 @@ namespace MivoDor.Menu.Parts
 						if (items[i].Sellable)
 						{
 							qd = new QuantityData(from.Combatant, this.screen.pauseGame, null, items[i],
-							                 items[i].Quantity,
+							                 to.Inventory.GetAllowedQuantity(items[i], items[i].Quantity),
 							                    from.Inventory.GetCount(items[i]),
 							                    this.usedCurrencyID,
 							                    from.Inventory.GetMoney(this.usedCurrencyID), items[i].SellPrice(from.Combatant),
