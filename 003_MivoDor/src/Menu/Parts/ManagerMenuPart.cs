@@ -495,6 +495,10 @@ namespace MivoDor.Menu.Parts
 			
 			this.choice = choiceList.ToArray();
 			this.choiceAction = choiceActionList.ToArray();
+			if (this.current >= this.choice.Length && this.choice.Length > 0)
+			{
+				this.current = this.choice.Length - 1;
+			}
 			
 			//setting timers etc.
 			this.checkTimestamp = Time.realtimeSinceStartup + this.checkTimeout;
@@ -591,7 +595,10 @@ namespace MivoDor.Menu.Parts
 		/// <param name="origin">Source GUIBox.</param>
 		public void Closed(GUIBox origin)
 		{
-			this.box = null;
+			if (this.box == origin)
+			{
+				this.box = null;
+			}
 		}
 		
 		#endregion
@@ -720,7 +727,7 @@ namespace MivoDor.Menu.Parts
 						iSimple = simple;
 					}
 				}
-				else if (this.slotInfoShowOtherButtons)
+				else if (iSimple == null && this.slotInfoShowOtherButtons)
 				{
 					DummyContentSimple simple = new DummyContentSimple(this.slotInfoOtherButtonContent
 						[ORK.Game.Language]);
