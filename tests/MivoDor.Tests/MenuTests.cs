@@ -66,6 +66,33 @@ namespace MivoDor.Tests
 			Assert.False(ORK.Control.InMenu);
 		}
 
+		[Fact]
+		public void AMenuListPreselectsItsOwnScreenBehindAHiddenItem()
+		{
+			TestGame.Start();
+			MenuScreen main = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			MenuListMenuPart list = new MenuListMenuPart();
+			list.isMenu = true;
+			MenuListMenuItem hidden = new MenuListMenuItem();
+			hidden.button = new ContentButton("Hidden");
+			hidden.reqHide = true;
+			StatusRequirement never = new StatusRequirement();
+			never.check.value = new FloatValue(99999);
+			hidden.requirement.req = new StatusRequirement[] { never };
+			MenuListMenuItem own = new MenuListMenuItem();
+			own.screenID = main.RealID;
+			own.button = new ContentButton("Main");
+			MenuListMenuItem other = new MenuListMenuItem();
+			other.button = new ContentButton("Other");
+			list.item = new MenuListMenuItem[] { hidden, own, other };
+			main.part = new BaseMenuPart[] { list };
+
+			main.Show();
+			TestGame.Frames(2);
+			DialogueContent content = MenuTests.Focused();
+			Assert.Equal("Main", content.Choices[content.Selection].Content.text);
+		}
+
 		private static void Press(KeyCode key)
 		{
 			Host.SetKey(key, true);

@@ -532,11 +532,11 @@ namespace MivoDor.Menu.Parts
 					list.Add(content);
 					actionlist.Add(i);
 					// Preselects the first shown item that is this screen itself or is already
-					// open. first is still an item index here, not a choice index.
+					// open. first is a choice index here, not yet counting a leading back button.
 					if(first == -1 && (this.item[i].screenID == this.screen.RealID
 						|| this.item[i].IsOpen()))
 					{
-						first = i;
+						first = list.Count - 1;
 					}
 				}
 			}
@@ -547,8 +547,7 @@ namespace MivoDor.Menu.Parts
 			//get first selection
 			if(this.backButton.First && first >= 0)
 			{
-				// Moves the index past a leading back button. This only matches the choice index
-				// if no earlier item was hidden.
+				// Moves the index past a leading back button.
 				++first;
 			}
 			if(first >= 0)
@@ -628,6 +627,10 @@ namespace MivoDor.Menu.Parts
 		/// <param name="origin">Origin.</param>
 		public virtual void Closed(GUIBox origin)
 		{
+			if(origin != this.box)
+			{
+				return;
+			}
 			if(this.currentScreen != null)
 			{
 				this.currentScreen.CloseNoFocus();
