@@ -495,7 +495,7 @@ namespace MivoDor.Menu.Parts
 			{
 				origin.Audio.PlayCancel();
 				// While picking, cancel ends only the picking; otherwise it closes the whole
-				// screen. The references are not cleared here.
+				// screen. The references are cleared after notifying the origin.
 				if(this.menuOrigin != null)
 				{
 					this.box.controlable = !(!this.showOkButton && !this.showCancelButton)
@@ -503,6 +503,8 @@ namespace MivoDor.Menu.Parts
 					this.box.focusable = this.box.controlable;
 					this.box.disableChoice = true;
 					this.menuOrigin.CombatantChoiceClosed(true);
+					this.menuItem = null;
+					this.menuOrigin = null;
 				}
 				else
 				{
