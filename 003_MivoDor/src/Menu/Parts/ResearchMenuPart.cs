@@ -1137,9 +1137,9 @@ namespace MivoDor.Menu.Parts
 						{
 							currentIndex = 0;
 						}
-						// If the list is empty, index 0 fails the Count check and tmpTypeID
+						// If the list is empty, the index fails the range check and tmpTypeID
 						// becomes -1, meaning no type.
-						this.tmpTypeID = (currentIndex < this.researchTypes.Count) 
+						this.tmpTypeID = (currentIndex >= 0 && currentIndex < this.researchTypes.Count) 
 							? this.researchTypes[currentIndex] : -1;
 					}
 					this.ShowTrees(false);
@@ -1237,14 +1237,15 @@ namespace MivoDor.Menu.Parts
 							if(merged)
 							{
 								// A type listed under a configured type would show twice, so it is
-								// removed. The i-- keeps the loop index right after RemoveAt. No
-								// break follows, so a type under two configured types is removed
-								// twice, and the next entry is dropped as well.
+								// removed. The i-- keeps the loop index right after RemoveAt. The
+								// loop stops after the first removal, so a type under two
+								// configured types is removed only once.
 								for(int j = 0; j < availableTypeID.Length; j++)
 								{
 									if(availableTypeID[j] >= 0 && type.IsSubTypeOf(availableTypeID[j]))
 									{
 										this.researchTypes.RemoveAt(i--);
+										break;
 									}
 								}
 							}
@@ -1310,7 +1311,7 @@ namespace MivoDor.Menu.Parts
 			// Keeps the type that was selected if it is still in the list; otherwise falls back to
 			// the first entry, or to -1 when the list is empty.
 			bool contained = false;
-			if(tmpTypeID >= 0)
+			if(tmpTypeID >= 0 || tmpTypeID == -2)
 			{
 				for(int i = 0; i < this.researchTypes.Count; i++)
 				{
@@ -1353,10 +1354,10 @@ namespace MivoDor.Menu.Parts
 						content = this.typeContentLayout.GetChoiceContent(this.allTypeButton);
 					}
 					// With empty types shown as inactive, the 'All' button is active only when the
-					// combatant has no research.
+					// combatant has research.
 					if(showEmptyTypes && !this.activeEmptyTypes)
 					{
-						content.Active = !this.screen.Combatant.Research.HasResearch;
+						content.Active = this.screen.Combatant.Research.HasResearch;
 					}
 				}
 				else
@@ -2067,7 +2068,7 @@ namespace MivoDor.Menu.Parts
 					}
 					else if(MenuBoxDisplay.Sequence == this.displayItems)
 					{
-						this.box3.InitOut();
+						this.box3.InitOut(GUIBoxClosingBehaviour.None);
 						if(GUIBox.IsActive(this.box4))
 						{
 							this.box4.InitOut(GUIBoxClosingBehaviour.None);
@@ -2169,7 +2170,7 @@ namespace MivoDor.Menu.Parts
 					this.box = this.box2;
 					this.box2 = null;
 				}
-				else if (MenuBoxDisplay.Sequence == this.displayItems || 
+				else if (MenuBoxDisplay.Sequence == this.displayTree || 
 				         MenuBoxDisplay.One == this.displayTree)
 				{
 					this.box2.InitOut(GUIBoxClosingBehaviour.None);
