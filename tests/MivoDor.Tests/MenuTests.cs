@@ -133,5 +133,25 @@ namespace MivoDor.Tests
 			MenuTests.Press(KeyCode.M);
 			Assert.Equal(MenuStatus.Opened, screen.Status);
 		}
+
+		[Fact]
+		public void ThePreviousTypeKeyOnAnEmptyTeleportListKeepsTheMenuOpen()
+		{
+			TestGame.Start();
+			ORK.InputKeys.Get(ORK.InputKeys.Add()).keyCode = KeyCode.Return;
+			InputKey previous = ORK.InputKeys.Get(ORK.InputKeys.Add());
+			previous.keyCode = KeyCode.Q;
+			MenuScreen screen = ORK.MenuScreens.Get(ORK.MenuScreens.Add());
+			TeleportMenuPart teleports = new TeleportMenuPart();
+			teleports.typeDisplay = MenuTypeDisplay.None;
+			teleports.useTypeKeys = true;
+			teleports.prevTypeKey = previous.RealID;
+			screen.part = new BaseMenuPart[] { teleports };
+			screen.Show();
+			TestGame.Frames(2);
+
+			MenuTests.Press(KeyCode.Q);
+			Assert.Equal(MenuStatus.Opened, screen.Status);
+		}
 	}
 }

@@ -419,9 +419,9 @@ namespace MivoDor.Menu.Parts
                         sel = 0;
                     }
 
-                    // An empty list leaves sel at 0 after the wraparound, so this guard yields -1
-                    // (no type) instead of indexing past the end.
-                    this.tmpTypeID = (sel < this.areaTypes.Count ? this.areaTypes[sel] : -1);
+                    // An empty list leaves sel at -1 after the wraparound, so this guard yields -1
+                    // (no type) instead of indexing outside the list.
+                    this.tmpTypeID = (sel >= 0 && sel < this.areaTypes.Count ? this.areaTypes[sel] : -1);
                 }
 
                 this.ShowTeleports(false);
@@ -576,7 +576,7 @@ namespace MivoDor.Menu.Parts
 
             bool avail = false;
 
-            if (this.tmpTypeID >= 0)
+            if (this.tmpTypeID != -1)
             {
                 for (int i = 0; i < this.areaTypes.Count; i++)
                 {
