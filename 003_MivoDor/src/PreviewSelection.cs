@@ -309,7 +309,7 @@ namespace MivoDor
 			// or box still hash alike, which is allowed because Equals is stricter.
 			int hash = 17;
 			hash = hash * 23 + this.user.GetHashCode();
-			hash = hash * 23 + this.content.GetHashCode();
+			hash = hash * 23 + (this.content != null ? this.content.GetHashCode() : 0);
 			return hash;
 		}
 
