@@ -23,7 +23,7 @@ namespace MivoDor
 				"%n added",
 				"Quest Added",
 				"This notification will be displayed when a new quest is added to the player's quest list.",
-				"%n failed"},
+				"%n added"},
 			endFoldout=true,
 			label=new string[]{
 				"%n = quest name, %d = quest description, %i = quest icon, %t = quest text",
@@ -100,7 +100,7 @@ namespace MivoDor
 				"%n added",
 				"Task Inactivated",
 				"This notification will be displayed when a task is inactivated.",
-				"%n failed"},
+				"%n inactivated"},
 			endFoldout=true,
 			label=new string[]{
 				"%n = task name, %d = task description, %i = task icon",
