@@ -31,13 +31,14 @@ namespace MivoDor
         }
 
         /// <summary>
-        /// The copy is built through a save/load round trip, so it only carries the fields SaveGame
-        /// writes.
+        /// The copy is built through a save/load round trip, so the requirement flag, which SaveGame
+        /// does not write, is copied over.
         /// </summary>
         public IShortcut GetCopy(int quantity)
         {
             QuestShortcut copy = new QuestShortcut();
             copy.LoadGame(this.SaveGame());
+            copy.ignoreRequirements = this.ignoreRequirements;
             // A negative quantity keeps the source's quantity. Zero or more replaces it.
             if (quantity >= 0)
             {
