@@ -112,9 +112,8 @@ namespace MivoDor
 			// An empty name applies to every scene entry.
 			if(name == "")
 			{
-				// Dropping all four kinds replaces the whole dictionary, including spawner data,
-				// even if spawner is false.
-				if(drops && collects && battles && pos)
+				// Dropping all five kinds replaces the whole dictionary, including spawner data.
+				if(drops && collects && battles && pos && spawner)
 				{
 					this.scenes	= new Dictionary<string, SceneData>();
 				}
@@ -128,9 +127,8 @@ namespace MivoDor
 			}
 			else if(this.scenes.ContainsKey(name))
 			{
-				// For a single scene, drops, collects and battles are enough to remove the entry,
-				// so stored position and spawner data go too regardless of pos and spawner.
-				if(drops && collects && battles)
+				// For a single scene, the entry is removed only when all five kinds are cleared.
+				if(drops && collects && battles && pos && spawner)
 				{
 					this.scenes.Remove(name);
 				}
