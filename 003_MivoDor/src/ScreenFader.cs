@@ -156,9 +156,10 @@ namespace MivoDor
 		/// <param name="newColor">New color.</param>
 		public void SetColor (Color newColor)
 		{
-			// Cancels any running fade or flash. this.color is not changed, so ShowGUI and later
-			// fromCurrent fades still use the previous colour.
+			// Cancels any running fade or flash. this.color is updated, so ShowGUI and later
+			// fromCurrent fades use the new colour.
 			this.Clear();
+			this.color = newColor;
 
 			if (this.image != null)
 			{
