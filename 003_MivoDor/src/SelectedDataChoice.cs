@@ -534,10 +534,14 @@ namespace MivoDor
 		/// </summary>
 		public void EventStopped()
 		{
-			// Continues the event with the current index as the next step when the event stops
+			// Continues the event with the next step when the event stops
 			// while the box is still open.
 			if(GUIBox.IsActive(this.box))
 			{
+				if(this.lockFocus)
+				{
+					ORK.GUI.FocusBlocked = false;
+				}
 				this.baseEvent.RemoveGUIBox(this.box);
 				// cleared first, so the Closed callback of the box doesn't finish the step again
 				GUIBox box = this.box;
@@ -549,7 +553,7 @@ namespace MivoDor
 					// finish the step twice.
 					MivoDor.Events.BaseEvent be = this.baseEvent;
 					this.baseEvent = null;
-					be.StepFinished(this.current);
+					be.StepFinished(this.next);
 				}
 			}
 		}

@@ -247,6 +247,34 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void EventStoppedAtItsSelectedDataChoiceGoesOnWithTheChoicesNextStep()
+		{
+			GUIFlowTests.StartWithKeys();
+			SceneTests.SpawnPlayer(Vector3.zero);
+			ORK.BattleSettings.battleStatistics.useStatictics = true;
+			ClearBattleStatisticStep clear = new ClearBattleStatisticStep();
+			clear.clearAll = true;
+			clear.next = 1;
+			SelectedDataChoiceStep take = new SelectedDataChoiceStep();
+			take.dialogue.originSelectedData.key = new EventString("offer");
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.actor = new EventActor[] { new EventActor() };
+			gameEvent.actor[0].type = ActorType.Player;
+			gameEvent.step = new BaseEventStep[] { clear, take };
+			gameEvent.next = 0;
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+
+			gameEvent.StartEvent(null, null, null, new SelectedDataHandler("offer", new ItemShortcut(0, 1)), null, false, null);
+			TestGame.Frames(1);
+			Assert.IsType<DialogueContent>(GUIFlowTests.Focused());
+			leader.Battle.Statistic["damage"].Total.SetValue(MivoDor.Combatants.ValueStatistic.Source.DecreaseGiven, 60);
+			// the stop ends the event, it does not go back to the first step, which also runs on stop
+			gameEvent.StopEvent();
+			Assert.False(gameEvent.Executing);
+			Assert.Equal(60, leader.Battle.Statistic["damage"].Total.DecreaseGiven);
+		}
+
+		[Fact]
 		public void CollectedItemsNotifyThePlayer()
 		{
 			GUIFlowTests.StartWithKeys();
