@@ -3200,7 +3200,8 @@ namespace MivoDor.Shop
 		public virtual bool CanCollect(IShortcut item, int quantity)
 		{
 			if(item != null && (this.sellItemTypes == null
-				|| this.sellItemTypes.Contains(((ShopWrapperShortcut)item).ItemTypeID)))
+				|| (item is IInventoryShortcut
+					&& this.sellItemTypes.Contains(((IInventoryShortcut)item).ItemTypeID))))
 			{
 				// no quantity defined
 				if(quantity == -1)
