@@ -341,8 +341,8 @@ namespace MivoDor
 						return true;
 					}
 				}
-				// Any built content counts as a hit, even when no label took the click.
-				return true;
+				// Only a label that took the click counts as a hit.
+				return false;
 			}
 			return false;
 		}
