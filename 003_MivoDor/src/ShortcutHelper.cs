@@ -200,12 +200,14 @@ namespace MivoDor
 					Type type = Type.GetType("MivoDor." + typeName);
 					
 					IShortcut shortcut = ReflectionTypeHandler.Instance.CreateInstance(type) as IShortcut;
-					// The ID check runs before LoadGame, on a freshly created instance whose ID
-					// comes from its constructor, not from the saved data.
-					if (shortcut != null && CheckValidID(shortcut))
+					// The ID check runs after LoadGame, so it sees the ID from the saved data.
+					if (shortcut != null)
 					{
 						shortcut.LoadGame(data);
-						return shortcut;
+						if (CheckValidID(shortcut))
+						{
+							return shortcut;
+						}
 					}
 				}
 			}
