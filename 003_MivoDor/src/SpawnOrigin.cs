@@ -14,6 +14,7 @@ namespace MivoDor
 		protected int spawnerIndex = -1;
 		protected bool spawnerRespawn = false;
 		protected float despawnTime = -1;
+		private bool despawnTimeReached = false;
 
 		// group spawned via item/skill
 		public SpawnOrigin (Group group, float despawnTime)
@@ -82,22 +83,26 @@ namespace MivoDor
 				this.despawnTime -= delta;
 				if (this.despawnTime <= 0)
 				{
+					this.despawnTimeReached = true;
 					this.CheckDespawn (false);
 				}
 			}
 		}
 		public virtual void CheckDespawn (bool force)
 		{
-			// spawner despawn
-			if (this.spawner != null)
+			// spawner or timed despawn
+			if (this.spawner != null || this.despawnTimeReached)
 			{
-				// Any member still in battle keeps the group from despawning.
-				var l = this.group.GetBattle ();
-				for (int i = 0; i < l.Count; i++)
+				// Without force, any member still in battle keeps the group from despawning.
+				if (!force)
 				{
-					if (l [i].Battle.InBattle)
+					var l = this.group.GetBattle ();
+					for (int i = 0; i < l.Count; i++)
 					{
-						return;
+						if (l [i].Battle.InBattle)
+						{
+							return;
+						}
 					}
 				}
 				this.Despawn ();
