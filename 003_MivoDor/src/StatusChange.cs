@@ -374,9 +374,9 @@ namespace MivoDor
 						// minimum, so each bound moves on its own.
 						changeValue2 -= info.maxValue[consume[i].statusID];
 					}
-					// A redraw is only needed when both the minimum and maximum change are
+					// A redraw is needed when either the minimum or maximum change is
 					// nonzero.
-					if (!redraw && changeValue != 0 && changeValue2 != 0)
+					if (!redraw && (changeValue != 0 || changeValue2 != 0))
 					{
 						redraw = true;
 					}
