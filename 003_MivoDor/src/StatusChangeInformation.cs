@@ -215,8 +215,8 @@ namespace MivoDor
 					for (int i = 0; i < info.minValue.Length; ++i)
 					{
 						int value = target.Status[i].GetValue();
-						info.minValue[i] = value;
-						info.maxValue[i] = value;
+						info.minValue[i] += value;
+						info.maxValue[i] += value;
 					}
 					statusChange.GetChangeInfo(info, user, target, null, selectedData);
 					for (int i = 0; i < info.minValue.Length; ++i)
