@@ -404,18 +404,17 @@ namespace MivoDor
 		public bool ApplyEffect(Combatant user, Combatant target, StatusEffectCast cast, bool force, object source, VariableHandler castLocalVariables,
 		                        SelectedDataHandler castSelectedData)
 		{	
-			// Without a cast, the effect must be allowed (or forced), not auto-removed and pass
-			// its own hit chance; with a cast, only the hit check applies and the allow and
-			// auto-remove checks are skipped.
-			if (((force || target.Status.Effects.CanApplyEffect(this.realID))
+			// The effect must be allowed (or forced) and not auto-removed; without a cast it must
+			// pass its own hit chance, with a cast the cast's hit check applies.
+			if ((force || target.Status.Effects.CanApplyEffect(this.realID))
 				&& !this.setting.AutoRemove(target) &&
-				 cast == null &&
+				((cast == null &&
 				 (!this.setting.useHitChance || ORK.GameSettings.CheckRandom(this.setting.hitChance.GetValue(user, target, castLocalVariables, castSelectedData)))) ||
 				(cast != null &&
 				 ((cast.ownHitChance && cast.CheckHit(user, target)) ||
 				  (!cast.ownHitChance && (!this.setting.useHitChance || ORK.GameSettings.CheckRandom(this.setting.hitChance.GetValue(user, target, castLocalVariables, castSelectedData))))
 				  )
-				 )
+				 ))
 				)
 			{
 				this.user = user;

@@ -124,6 +124,31 @@ namespace MivoDor.Tests
 			Assert.Equal(2, ORK.Game.Console.GetLines(false).Split(" is affected by").Length);
 		}
 
+		[Fact]
+		public void AnEffectCastWithItsOwnHitChanceSparesATargetImmuneToTheEffect()
+		{
+			Combatant enemy = BattleTests.SetUp(10, 0);
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			StatusEffectSetting effect = BattlePartTests.AddEffect();
+			StatusEffectCast immunity = new StatusEffectCast();
+			immunity.effectCast = EffectCast.Remove;
+			immunity.effectID = effect.RealID;
+			enemy.Setting.autoEffects.effect = new StatusEffectCast[] { immunity };
+			StatusEffectCast cast = new StatusEffectCast();
+			cast.effectCast = EffectCast.Add;
+			cast.effectID = effect.RealID;
+			cast.ownHitChance = true;
+			ORK.Abilities.Get(player.Setting.baseAttack[0].abilityID).level[0].active.targetChange[0].effect =
+				new StatusEffectCast[] { cast };
+			BattleFlowTests.Keys();
+			Assert.True(BattleFlowTests.Component(enemy, BattleSystemType.TurnBased, 1).Interact());
+			Combatant target = ORK.Battle.Combatants.Find(c => c != player);
+
+			BattleFlowTests.Attack(player);
+			Assert.Equal(40, target.Status[BattleTests.HP].GetValue());
+			Assert.False(target.Status.Effects.IsApplied(effect.RealID));
+		}
+
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
