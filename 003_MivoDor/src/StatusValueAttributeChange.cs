@@ -391,12 +391,14 @@ namespace MivoDor
 						destSet = factor;
 						source.attackAttribute = set.attribute[atk[n]];
 					}
-					if (showImmunityNotification
-						&& factor == 0)
+					if (factor == 0)
 					{
-						set.ShowImmunityFlyingText(target, 
-							source != null ? source.flyingTextTargetObject : null, atk[n]);
-						// The reset to 0 happens only when immunity notifications are on.
+						if (showImmunityNotification)
+						{
+							set.ShowImmunityFlyingText(target, 
+								source != null ? source.flyingTextTargetObject : null, atk[n]);
+						}
+						// A zero factor resets change to 0; the text shows only when immunity notifications are on.
 						change = 0;
 					}
 
@@ -413,13 +415,14 @@ namespace MivoDor
 						ORK.Game.Bestiary.SetDefenceAttribute(user, n, def[n]);
 					}
 					float				factor = user.Status.GetDefenceAttribute(n).GetValue(def[n]);
-					if (showImmunityNotification
-						&& factor == 0)
+					if (factor == 0)
 					{
-						ORK.DefenceAttributes.Get(n).ShowImmunityFlyingText(target, 
-							source != null ? source.flyingTextTargetObject : null, def[n]);
-						// The defence step follows the same rule: zero factor with notifications
-						// on resets change to 0.
+						if (showImmunityNotification)
+						{
+							ORK.DefenceAttributes.Get(n).ShowImmunityFlyingText(target, 
+								source != null ? source.flyingTextTargetObject : null, def[n]);
+						}
+						// The defence step follows the same rule.
 						change = 0;
 					}
 				}
