@@ -152,13 +152,14 @@ namespace MivoDor
             else if (this.isExp && this.minMaxValues.Count > 0)
             {
                 // When the value passes the first range's max, that range is removed. With
-                // expFromMin the start shifts down by that max, so the next range counts from its
+                // expFromMin the start shifts down by that range's span, so the next range counts from its
                 // own base.
-                if (value > this.minMaxValues[0].Value)
+                int limit = this.minMaxValues[0].Value - (this.expFromMin ? this.minMaxValues[0].Key : 0);
+                if (value > limit)
                 {
                     if (this.expFromMin)
                     {
-                        this.start -= this.minMaxValues[0].Value;
+                        this.start -= limit;
                     }
                     this.minMaxValues.RemoveAt(0);
                 }
