@@ -250,7 +250,8 @@ namespace MivoDor
 		{
 			get
 			{
-				return (this.userBoxID == this.targetBoxID &&
+				return (this.showUserChanges &&
+					this.userBoxID == this.targetBoxID &&
 					!this.atUserObject &&
 					!this.atTargetObject &&
 					this.showTargetChanges &&
