@@ -1276,11 +1276,10 @@ namespace MivoDor
             int ret = -2;
             try
             {
-                // Matching ignores case, while the callers' string.Replace is case-sensitive. A
-                // code written in different case is found here but never removed, so the caller's
-                // loop would find it again on every pass.
+                // Matching is case-sensitive, like the callers' string.Replace, so a code found
+                // here is the same text the caller removes.
                 int position = text.IndexOf(special, startPosition,
-                    System.StringComparison.OrdinalIgnoreCase);
+                    System.StringComparison.Ordinal);
                 // Needs at least two characters after the match position; a code at the very end
                 // of the text is treated as absent.
                 if (position != -1 && position + 1 < text.Length - 1)
@@ -1346,7 +1345,7 @@ namespace MivoDor
             try
             {
                 int position = text.IndexOf(special, startPosition,
-                    System.StringComparison.OrdinalIgnoreCase);
+                    System.StringComparison.Ordinal);
                 if (position != -1 && position + 1 < text.Length - 1)
                 {
                     int nNext = text.IndexOf("#", position + special.Length,

@@ -118,6 +118,21 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void AConsoleLineKeepsACodeWrittenInAnotherCaseAndReplacesTheCodeItself()
+		{
+			TestGame.Start();
+			// shown off the test thread, so a replace loop that never ends fails instead of hanging
+			System.Threading.Thread show = new System.Threading.Thread(delegate()
+			{
+				DialogueTests.Notification("Found #item.name1# and #Item.Name1#").Show(new GameEvent(), -1);
+			});
+			show.IsBackground = true;
+			show.Start();
+			Assert.True(show.Join(5000));
+			Assert.Contains("Found " + ORK.Items.GetName(1) + " and #Item.Name1#", ORK.Game.Console.GetLines(false));
+		}
+
+		[Fact]
 		public void QuestionAboutAContentAnswersYesOnlyWhenAccepted()
 		{
 			TestGame.Start();
