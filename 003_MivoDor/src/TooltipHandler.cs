@@ -424,7 +424,7 @@ namespace MivoDor
 					if (ORK.GUI.Settings.preview.tooltipPreview == true
 						&& this.TooltipContent is PreviewSelection)
 					{
-						return (PreviewSelection)this.tooltipContent;
+						return (PreviewSelection)this.TooltipContent;
 					}
 					if (this.currentPreview != null)
 					{
@@ -454,7 +454,7 @@ namespace MivoDor
 					if (ORK.GUI.Settings.preview.tooltipPreview == true
 						&& this.TooltipContent is PreviewSelection)
 					{
-						return (PreviewSelection)this.tooltipContent;
+						return (PreviewSelection)this.TooltipContent;
 					}
 					return this.currentPreview;
 				}
