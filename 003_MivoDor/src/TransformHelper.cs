@@ -419,12 +419,16 @@ namespace MivoDor
 			GameObject obj = null;
 			if(origin != null)
 			{
-				// The search starts at infinity so the first entry always wins. The result stays
+				// The search starts at infinity so the first valid entry always wins. The result stays
 				// null when origin is null or the list is empty.
 				float minD = float.PositiveInfinity;
 				for(int i = 0; i < list.Count; ++i)
 				{
-					// Entries are not checked for null here, unlike the other list helpers.
+					// Null entries are skipped, like in the other list helpers.
+					if(list[i] == null)
+					{
+						continue;
+					}
 					float distance = Vector3.Distance(origin.transform.position, 
 						list[i].transform.position);
 					if(distance < minD)
