@@ -114,14 +114,13 @@ namespace MivoDor.UI
 				this.image.SetData(data);
 			}
 			// Older saves may still hold the All Tab button. It is only upgraded when the All Tab
-			// is enabled, and it is read from "consoleAllButton" even though the key checked is
-			// "allTypeButton".
+			// is enabled, and it is read from the same "allTypeButton" key that is checked.
 			if(this.consoleAllTab
 					&& data.ContainsArray<DataObject>("allTypeButton"))
 			{
 				this.consoleAllButton = new ContentButton();
 				this.consoleAllButton.DataUpgrade(
-					data.GetFileArray("consoleAllButton"));
+					data.GetFileArray("allTypeButton"));
 			}
 		}
 		
