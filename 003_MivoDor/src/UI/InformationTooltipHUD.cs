@@ -68,13 +68,13 @@ namespace MivoDor.UI
 		/// <param name="reuseTime">Time update for icon reuse time.</param>
 		public void CheckTimeUpdate(ref bool statusEffect, ref bool reuseTime)
 		{
-			// "%rt" is tested before "%r" because "%r" is a prefix of "%rt"; a text with only
-			// "%rt" requests only the status effect update, never the reuse time update.
+			// "%rt" codes are removed before testing for "%r" because "%r" is a prefix of "%rt"; a
+			// text with only "%rt" requests only the status effect update, never the reuse time update.
 			if(this.infoText.text[ORK.Game.Language].Contains("%rt"))
 			{
 				statusEffect = true;
 			}
-			else if(this.infoText.text[ORK.Game.Language].Contains("%r"))
+			if(this.infoText.text[ORK.Game.Language].Replace("%rt", "").Contains("%r"))
 			{
 				reuseTime = true;
 			}
