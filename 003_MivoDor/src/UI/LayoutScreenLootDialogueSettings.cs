@@ -684,6 +684,10 @@ namespace MivoDor.UI
 				this.collectedLoot.Clear();
 				this.collectedCurrency.Clear();
 				this.combatantTexts.Clear();
+				if (this.customLoot != null)
+				{
+					this.customLoot.Clear();
+				}
 			}
 			// The outcome box stays open while content for a later pass remains, so it spans all
 			// passes.
