@@ -22,6 +22,8 @@ namespace MivoDor.UI
 		/// </summary>
 		public Rect bounds;
 		
+		private Rect baseBounds;
+		
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MultiQuestHUDContent"/> class.
 		/// </summary>
@@ -40,6 +42,7 @@ namespace MivoDor.UI
 			// Label rects are built with a zero origin; they are moved to these bounds afterwards
 			// in UpdateSize.
 			this.bounds = this.setting.bounds.GetBounds(contentBounds, previousBounds);
+			this.baseBounds = this.bounds;
 			
 			// Outside play mode the editor variant builds the labels for preview.
 			if(Application.isPlaying)
@@ -77,9 +80,7 @@ namespace MivoDor.UI
 		{
 			if(this.label != null && this.label.Count > 0)
 			{
-				Vector2 position = new Vector2(
-					this.bounds.x,
-					this.bounds.y);
+				Vector2 position = new Vector2(0, 0);
 				if(this.setting.bounds.adjustWidth)
 				{
 					// With adjusting, width and height are grown from zero to the right and bottom
@@ -185,6 +186,7 @@ namespace MivoDor.UI
 			}
 			
 			this.bounds = this.setting.bounds.GetBounds(contentBounds, previousBounds);
+			this.baseBounds = this.bounds;
 			
 			this.UpdateSize();
 		}
@@ -242,6 +244,15 @@ namespace MivoDor.UI
 					{
 						// A click may have folded a quest, so all quests are laid out again before
 						// returning.
+						if(this.setting.outsideBounds || ORK.GUI.IsNewUI)
+						{
+							for(int i = 0; i < this.label.Count; i++)
+							{
+								this.label[i].ChangeX(-this.bounds.x);
+								this.label[i].ChangeY(-this.bounds.y);
+							}
+						}
+						this.bounds = this.baseBounds;
 						this.UpdateSize();
 						return dragInfo;
 					}
