@@ -49,6 +49,7 @@ namespace MivoDor.UI
             {
                 GameObject prefabInstance = UnityWrapper.Instantiate(backgroundPrefab);
                 prefabInstance.transform.position = this.localSpace.GetOffsetPosition(target, this.offset);
+                prefabInstance.transform.rotation = Quaternion.Euler(this.rotation);
 
                 prefabInstance.transform.SetParent(ORK.GUI.Settings.prefabView.Parent);
 
