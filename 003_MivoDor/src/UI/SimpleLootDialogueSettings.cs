@@ -151,14 +151,14 @@ namespace MivoDor.UI
 						// box.
 						this.combatantGains.box.guiBoxID = this.battleGains.guiBoxID;
 					}
-					data.Get("useTitle", ref this.battleGains.useTitle);
+					subdata.Get("useTitle", ref this.battleGains.useTitle);
 					if(this.battleGains.useTitle == true)
 					{
-						data.Get<string[]>("title", ref this.battleGains.title);
+						subdata.Get<string[]>("title", ref this.battleGains.title);
 						this.combatantGains.box.useTitle = true;
 						// Combatant gains take the same title key as the battle gains, so both
 						// dialogues show the same title.
-						data.Get("title", out this.combatantGains.box.title);
+						subdata.Get("title", out this.combatantGains.box.title);
 					}
 				}
 			}
