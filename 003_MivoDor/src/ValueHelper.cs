@@ -363,7 +363,10 @@ namespace MivoDor
 			}
 			else if(FormulaOperator.Modulo == formulaOperator)
 			{
-				result %= value;
+				if(value != 0)
+				{
+					result %= value;
+				}
 			}
 			else if(FormulaOperator.PowerOf == formulaOperator)
 			{

@@ -1,3 +1,5 @@
+using MivoDor.Events;
+using MivoDor.Events.Steps;
 using MivoDor.UI;
 using Xunit;
 
@@ -120,6 +122,37 @@ namespace MivoDor.Tests
 			Assert.True(ORK.Game.Quests.GetQuest(1).IsFailed());
 			wolfTask.ChangeCount("wolf", 1, FormulaOperator.Add);
 			Assert.True(wolfTask.IsFailed());
+		}
+
+		private static ChangeQuestTaskCountStep CountStep(FormulaOperator op, int value, int next)
+		{
+			ChangeQuestTaskCountStep step = new ChangeQuestTaskCountStep();
+			step.tag = "wolf";
+			step.countOperator = op;
+			step.changeValue = new EventInteger(value);
+			step.next = next;
+			return step;
+		}
+
+		[Fact]
+		public void AnEventTakingTheCountModuloZeroKeepsTheCountAndGoesOn()
+		{
+			TestGame.Start();
+			ORK.QuestTypes.Add();
+			QuestTests.AddQuest("Wolves");
+			QuestCountRequirement wolves = new QuestCountRequirement();
+			wolves.tag = "wolf";
+			wolves.targetCount = 2;
+			QuestTests.AddTask(0).finishRequirements.count = new QuestCountRequirement[] { wolves };
+			ORK.Game.Quests.AddQuest(0, false, false, false);
+
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.step = new BaseEventStep[] { QuestTests.CountStep(FormulaOperator.Add, 1, 1),
+				QuestTests.CountStep(FormulaOperator.Modulo, 0, 2), QuestTests.CountStep(FormulaOperator.Add, 1, -1) };
+			gameEvent.next = 0;
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.False(gameEvent.Executing);
+			Assert.True(ORK.Game.Quests.GetTask(0).IsFinished());
 		}
 
 		[Fact]
