@@ -170,6 +170,8 @@ public class BattleComponentInspector : BaseInspector
                     // past the new end, and the rest of the list draws on the next repaint.
                     ArrayHelper.RemoveAt(ref target.combatant, i);
                     ArrayHelper.RemoveAt(ref target.combatantChance, i);
+                    EditorGUILayout.EndHorizontal();
+                    EditorGUILayout.EndVertical();
                     break;
                 }
                 if (ORKEditor.Button(EditorContent.Instance.CopyContent, ORKEditor.W_SMALL_BUTTON))
@@ -225,6 +227,7 @@ public class BattleComponentInspector : BaseInspector
                         ArrayHelper.RemoveAt(ref target.playerSpot, i);
                         ArrayHelper.RemoveAt(ref target.playerSpotPA, i);
                         ArrayHelper.RemoveAt(ref target.playerSpotEA, i);
+                        EditorGUILayout.EndVertical();
                         break;
                     }
                     ORKEditor.BoldLabel("Player " + i);
@@ -254,6 +257,7 @@ public class BattleComponentInspector : BaseInspector
                         ArrayHelper.RemoveAt(ref target.allySpot, i);
                         ArrayHelper.RemoveAt(ref target.allySpotPA, i);
                         ArrayHelper.RemoveAt(ref target.allySpotEA, i);
+                        EditorGUILayout.EndVertical();
                         break;
                     }
                     ORKEditor.BoldLabel("Ally " + i);
@@ -283,6 +287,7 @@ public class BattleComponentInspector : BaseInspector
                         ArrayHelper.RemoveAt(ref target.enemySpot, i);
                         ArrayHelper.RemoveAt(ref target.enemySpotPA, i);
                         ArrayHelper.RemoveAt(ref target.enemySpotEA, i);
+                        EditorGUILayout.EndVertical();
                         break;
                     }
                     ORKEditor.BoldLabel("Enemy " + i);
@@ -397,6 +402,7 @@ public class BattleComponentInspector : BaseInspector
                 {
                     // Break after removal for the same reason as the other lists.
                     ArrayHelper.RemoveAt(ref target.itemGains, i);
+                    EditorGUILayout.EndVertical();
                     break;
                 }
                 EditorAutomation.Automate(target.itemGains[i], this.baseEditor);
