@@ -254,8 +254,12 @@ public class ItemCollectorInspector : BaseInspector
 						{
 						    ArrayHelper.RemoveAt(ref target.item, i);
 						    // The array changed size mid-loop, so the pass ends at once to avoid
-						    // indexing past the new bounds. The vertical and horizontal groups
-						    // stay open, and the next repaint draws everything again.
+						    // indexing past the new bounds. The open groups are closed first, and
+						    // the next repaint draws everything again.
+						    EditorGUILayout.EndHorizontal();
+						    EditorGUILayout.EndVertical();
+						    ORKEditor.EndFoldout();
+						    EditorUtility.SetDirty(target);
 						    return;
 						}
 						if (ORKEditor.Button(new GUIContent("Copy", EditorContent.Instance.CopyIcon), 
@@ -266,6 +270,10 @@ public class ItemCollectorInspector : BaseInspector
 						    // share a reference with the original.
 						    gain.SetData(target.item[i].GetData());
 						    ArrayHelper.Insert(ref target.item, i + 1, gain);
+						    EditorGUILayout.EndHorizontal();
+						    EditorGUILayout.EndVertical();
+						    ORKEditor.EndFoldout();
+						    EditorUtility.SetDirty(target);
 						    return;
 						}
 						EditorGUILayout.EndHorizontal();
