@@ -43,7 +43,10 @@ public class SceneChangerInspector : BaseInspector
 				{
 					MivoDor.ArrayHelper.RemoveAt(ref target.target, funcIndex);
 					// The array just shrank, so the loop stops here instead of reading past the
-					// end; the Begin/EndVertical pair is left open for this pass.
+					// end; the open groups are closed for this pass.
+					EditorGUILayout.EndVertical();
+					ORKEditor.EndFoldout();
+					EditorUtility.SetDirty(target);
 					return;
 				}
 				EditorAutomation.Automate(target.target[funcIndex], baseEditor);
