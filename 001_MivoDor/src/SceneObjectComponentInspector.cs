@@ -43,6 +43,9 @@ public class SceneObjectComponentInspector : MivoDor.Editor.BaseInspector
 				if (MivoDor.Editor.ORKEditor.Button(new GUIContent("Remove", MivoDor.Editor.EditorContent.Instance.RemoveIcon), new GUILayoutOption[] { MivoDor.Editor.ORKEditor.W_SMALL_BUTTON }))
 				{
 					ArrayHelper.RemoveAt<SceneObjectTextCode>(ref target.customTextCode, i);
+					EditorGUILayout.EndVertical();
+					MivoDor.Editor.ORKEditor.EndFoldout();
+					EditorUtility.SetDirty(target);
 					return;
 				}
 				// Languages can be added or removed after a code exists, so resize to the language
