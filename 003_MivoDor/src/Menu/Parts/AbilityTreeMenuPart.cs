@@ -808,7 +808,7 @@ namespace MivoDor.Menu.Parts
 						{
 							tmpIndex = 0;
 						}
-						this.tmpTypeID = tmpIndex < this.abilityTrees.Count ? this.abilityTrees[tmpIndex] : -1;
+						this.tmpTypeID = tmpIndex >= 0 && tmpIndex < this.abilityTrees.Count ? this.abilityTrees[tmpIndex] : -1;
 					}
 					this.ShowAbilities(false);
 				}
@@ -893,7 +893,7 @@ namespace MivoDor.Menu.Parts
 			}
 			//check tmpTypeID
 			bool showTmpID = false;
-			if (this.tmpTypeID >= 0)
+			if (this.tmpTypeID != -1)
 			{
 				for (int i = 0; i < this.abilityTrees.Count; i++)
 				{
