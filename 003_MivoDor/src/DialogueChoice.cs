@@ -935,6 +935,10 @@ namespace MivoDor
 		{
 			if (GUIBox.IsActive(this.box))
 			{
+				if (this.lockFocus)
+				{
+					ORK.GUI.FocusBlocked = false;
+				}
 				this.baseEvent.RemoveGUIBox(this.box);
 				// With box cleared first, the Closed callback for this box (at once or later) no
 				// longer matches it and does not repeat this cleanup.
