@@ -52,7 +52,7 @@ public class AddCombatantInspector : BaseInspector
 			EditorGUILayout.Separator();
 			// The popup index is stored as the faction ID, so reordering factions changes which
 			// one this refers to.
-			target.factionID = EditorGUILayout.Popup("Faction", target.factionID, (ORK.Factions as CoreSettings).GetNames(true));
+			target.factionID = EditorGUILayout.Popup("Faction", target.factionID, ORK.Factions.GetNames(true));
 			EditorAutomation.Automate(target.combatantSetting, baseEditor);
 			EditorGUILayout.Separator();
 		}
@@ -95,7 +95,7 @@ public class AddCombatantInspector : BaseInspector
 				target.ownMoveAI = EditorGUILayout.Toggle("Own Move AI", target.ownMoveAI);
 				if(target.ownMoveAI)
 				{
-					target.moveAIID = EditorGUILayout.Popup("Move AI", target.moveAIID, (ORK.MoveAIs as CoreSettings).GetNames(true));
+					target.moveAIID = EditorGUILayout.Popup("Move AI", target.moveAIID, ORK.MoveAIs.GetNames(true));
 				}
 			}
 			else

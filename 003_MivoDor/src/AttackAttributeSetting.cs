@@ -138,7 +138,7 @@ namespace MivoDor
 		[ORKEditorHelpAttribute("No Change Value Text", 
 		                        "Use a text to replace the current value of this attack attribute when displaying a preview that doesn't change this attack attribute."
 		                        + "\nThis will replace the '%' text code in 'Attack Attribute' HUD elements.", "")]
-		[ORKEditorLayout("previewOwnNoChangeValueText", (object)true)]
+		[ORKEditorLayout("previewOwnNoChangeValueText", true)]
 		public bool previewUseNoChangeValueText = false;
 		
 		/// <summary>

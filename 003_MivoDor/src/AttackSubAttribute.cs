@@ -45,7 +45,7 @@ namespace MivoDor
 
 		[ORKEditorHelpAttribute("Text Color",  
 		                        "The color used for the text.", "")]
-		[ORKEditorLayout("ownRefreshColors", (object)true)]
+		[ORKEditorLayout("ownRefreshColors", true)]
 		public int refreshColorID = 0;
 		
 		[ORKEditorHelpAttribute("Shadow Color", 
@@ -63,7 +63,7 @@ namespace MivoDor
 
 		[ORKEditorHelpAttribute ("Text Color",
 		                         "The color used for the text.", "")]
-		[ORKEditorLayout("ownDamageColors", (object)true)]
+		[ORKEditorLayout("ownDamageColors", true)]
 		public int damageColorID = 0;
 		
 		[ORKEditorHelpAttribute ("Shadow Color",

@@ -408,7 +408,7 @@ namespace MivoDor
 				ORK.GUI.Tooltip.ForcedPreview = null;
 				List<Combatant> list = target != null ? this.GetTargets(target) : null;
 				ORK.GUI.Tooltip.SelectionPreview = target != null && this.targetShortcut is IPreviewable ?
-					new PreviewSelection(this.owner, list, list, (IPreviewable)this.targetShortcut, false, this.box) : null;
+					new PreviewSelection(this.owner, list, list, this.targetShortcut, false, this.box) : null;
 			}
 		}
 

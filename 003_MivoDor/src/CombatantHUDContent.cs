@@ -637,7 +637,7 @@ namespace MivoDor
 					// With the new UI the scrollbar width comes from the prefab's RectTransform;
 					// with the old GUI it comes from the skin. If neither is available the width
 					// stays 0.
-					GameObject bgObject = (GameObject)this.box.Skins.scrollbarPrefab;
+					GameObject bgObject = this.box.Skins.scrollbarPrefab;
 					if(bgObject != null)
 					{
 						RectTransform rectTransform = bgObject.GetComponent<RectTransform>();

@@ -9,11 +9,11 @@ namespace MivoDor
 	public class CombatantNotification : BaseNotification
 	{
 		[ORKEditorHelp("Display At Combatant", "The notification will be displayed at the position of the combatant.\nIf disabled, the GUI box position is used.", "")]
-		[ORKEditorLayout("show", (object)true)]
+		[ORKEditorLayout("show", true)]
 		[ORKEditorInfo(separator=true)]
 		public bool atCombatant = false;
 		[ORKEditorHelp("Path to Child", "The notification is positioned at a child object of the combatant.\nLeave empty if no child object should be used.", "")]
-		[ORKEditorLayout("atCombatant", (object)true)]
+		[ORKEditorLayout("atCombatant", true)]
 		[ORKEditorInfo(expandWidth=true)]
 		public string childName = "";
 		[ORKEditorHelp("Offset", "Offset added to the combatant's position.", "")]

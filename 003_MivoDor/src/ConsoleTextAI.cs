@@ -55,7 +55,7 @@ namespace MivoDor
 						{
 								if (ORK.Game.Console.Enabled)
 								{
-										IContentSimple type = ((IContent)shortcut).GetTypeContent();
+										IContentSimple type = shortcut.GetTypeContent();
 
 										// Longer tokens go first, so "%tn" is not taken by "%n",
 										// and the bare "%" comes last because it would otherwise

@@ -97,7 +97,7 @@ namespace MivoDor
 		/// <param name="user">The combatant.</param>
 		public ChoiceContent GetChoiceContent(IContent content, Combatant user)
 		{
-			ChoiceContent choice = this.GetChoiceContent((IContentSimple)content);
+			ChoiceContent choice = this.GetChoiceContent(content);
 			choice.Info = this.GetInfo(content, user);
 			return choice;
 		}

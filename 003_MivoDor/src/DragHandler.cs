@@ -116,7 +116,7 @@ namespace MivoDor
 			{
 				ORK.GUI.Tooltip.ForcedPreview = drag != null && drag.IsShortcut(out wrapper) &&
 					wrapper.Shortcut is IPreviewable ?
-					new PreviewSelection(wrapper.User, null, (IPreviewable)wrapper.Shortcut, false, drag.BoxOrigin) :
+					new PreviewSelection(wrapper.User, null, wrapper.Shortcut, false, drag.BoxOrigin) :
 					null;
 			}
 		}

@@ -31,7 +31,7 @@ namespace MivoDor
 
 		[ORKEditorHelp("Use Bar", "The grid move range will be displayed as a bar instead of text.\nThe bar's maximum is the initial move range at the start of a turn, the displayed value the remaining move range.", "")]
 		public bool useBar = false;
-		[ORKEditorLayout("useBar", (object)true, autoInit=true)]
+		[ORKEditorLayout("useBar", true, autoInit=true)]
 		public ValueBar bar;
 		[ORKEditorHelp("Format", "Define the format that will be used for the move range (float value).\nE.g.: 0.0 will display one decimal.", "")]
 		public string format = "0";

@@ -404,7 +404,7 @@ namespace MivoDor
 				float scrollWidth = 0;
 				if(ORK.GUI.IsNewUI == true)
 				{
-					GameObject bgObject = (GameObject)this.box.Skins.scrollbarPrefab;
+					GameObject bgObject = this.box.Skins.scrollbarPrefab;
 					if(bgObject != null)
 					{
 						RectTransform rectTransform = bgObject.GetComponent<RectTransform>();

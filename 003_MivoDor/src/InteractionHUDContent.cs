@@ -256,7 +256,7 @@ namespace MivoDor
 				float barSize = 0;
 				if(ORK.GUI.IsNewUI)
 				{
-					GameObject scrollbarPrefab = (GameObject)this.box.Skins.scrollbarPrefab;
+					GameObject scrollbarPrefab = this.box.Skins.scrollbarPrefab;
 					if(scrollbarPrefab != null)
 					{
 						RectTransform rect = scrollbarPrefab.GetComponent<RectTransform>();

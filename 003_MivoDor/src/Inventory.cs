@@ -1250,7 +1250,7 @@ namespace MivoDor
 			}
 			if(item is MoneyShortcut)
 			{
-				this.AddMoney(((IContentSimple)item).ID, item.Quantity, showNotification, showConsole);
+				this.AddMoney(item.ID, item.Quantity, showNotification, showConsole);
 				return true;
 			}
 			else if(item is ItemShortcut)
@@ -1355,7 +1355,7 @@ namespace MivoDor
 			
 			if(item is MoneyShortcut)
 			{
-				this.SubMoney(((IContentSimple)item).ID, quantity, showNotification, showConsole);
+				this.SubMoney(item.ID, quantity, showNotification, showConsole);
 			}
 			else if(item is ItemShortcut)
 			{
@@ -1570,11 +1570,11 @@ namespace MivoDor
 			
 			if(item is MoneyShortcut)
 			{
-				return this.HasEnoughMoney(((IContentSimple)item).ID, quantity);
+				return this.HasEnoughMoney(item.ID, quantity);
 			}
 			else if(item is ItemShortcut)
 			{
-				return this.Items.Contains(((IContentSimple)item).ID, quantity);
+				return this.Items.Contains(item.ID, quantity);
 			}
 			else if(item is EquipShortcut)
 			{
@@ -1595,15 +1595,15 @@ namespace MivoDor
 			}
 			else if(item is AIBehaviourShortcut)
 			{
-				return this.AIBehaviours.Contains(((IContentSimple)item).ID, quantity);
+				return this.AIBehaviours.Contains(item.ID, quantity);
 			}
 			else if(item is AIRulesetShortcut)
 			{
-				return this.AIRulesets.Contains(((IContentSimple)item).ID, quantity);
+				return this.AIRulesets.Contains(item.ID, quantity);
 			}
 			else if(item is CraftingRecipeShortcut)
 			{
-				return this.Crafting.Contains(((IContentSimple)item).ID, quantity);
+				return this.Crafting.Contains(item.ID, quantity);
 			}
 			
 			return false;
@@ -1669,31 +1669,31 @@ namespace MivoDor
 			}
 			if(item is MoneyShortcut)
 			{
-				return this.GetMoney(((IContentSimple)item).ID);
+				return this.GetMoney(item.ID);
 			}
 			else if(item is ItemShortcut)
 			{
-				return this.Items.GetCount(((IContentSimple)item).ID);
+				return this.Items.GetCount(item.ID);
 			}
 			else if(item is EquipShortcut && ((EquipShortcut)item).IsType(EquipSet.Weapon))
 			{
-				return this.Weapons.GetCount(((IContentSimple)item).ID);
+				return this.Weapons.GetCount(item.ID);
 			}
 			else if(item is EquipShortcut && ((EquipShortcut)item).IsType(EquipSet.Armor))
 			{
-				return this.Armors.GetCount(((IContentSimple)item).ID);
+				return this.Armors.GetCount(item.ID);
 			}
 			else if(item is AIBehaviourShortcut)
 			{
-				return this.AIBehaviours.GetCount(((IContentSimple)item).ID);
+				return this.AIBehaviours.GetCount(item.ID);
 			}
 			else if(item is AIRulesetShortcut)
 			{
-				return this.AIRulesets.GetCount(((IContentSimple)item).ID);
+				return this.AIRulesets.GetCount(item.ID);
 			}
 			else if(item is CraftingRecipeShortcut)
 			{
-				return this.Crafting.GetCount(((IContentSimple)item).ID);
+				return this.Crafting.GetCount(item.ID);
 			}
 			
 			return 0;

@@ -84,7 +84,7 @@ namespace MivoDor
 				{
 					// Every item must also implement ISaveData, or the cast throws
 					// InvalidCastException.
-					data[i] = ((ISaveData)items[i]).SaveGame();
+					data[i] = items[i].SaveGame();
 				}
 				obj.Set("items", data);
 			}

@@ -16,7 +16,7 @@ namespace MivoDor
 			this.itemBox = itemBox;
 			this.content = content;
 			
-			this.inventory = new Inventory (this as IItemBoxInventory);
+			this.inventory = new Inventory (this);
 			this.inventory.UseAddType = ORK.InventorySettings.itemBoxCollection.useInventoryAddType;
 			this.inventory.Add (this.itemBox.Items, false, false);
 			

@@ -259,7 +259,7 @@ namespace MivoDor
 				// legacy skin. It stays 0 if neither is available.
 				if (ORK.GUI.IsNewUI)
 				{
-					GameObject scrollbarPrefab = (GameObject)this.box.Skins.scrollbarPrefab;
+					GameObject scrollbarPrefab = this.box.Skins.scrollbarPrefab;
 					if (scrollbarPrefab != null)
 					{
 						RectTransform trans = scrollbarPrefab.GetComponent<RectTransform>();

@@ -828,7 +828,7 @@ namespace MivoDor
 		public StatusPreview GetPreview(Combatant combatant, PreviewSelection selectedPreview)
 		{
 			// The wrapped shortcut must implement IPreviewable, or the cast throws.
-			return ((IPreviewable)this.shortcut).GetPreview(combatant, selectedPreview);
+			return this.shortcut.GetPreview(combatant, selectedPreview);
 		}
 		#endregion
 

@@ -288,7 +288,7 @@ namespace MivoDor
 				{
 					return false;
 				}
-				if (((IContentSimple) shortcut).ID != this.itemID)
+				if (shortcut.ID != this.itemID)
 				{
 					return false;
 				}
@@ -299,7 +299,7 @@ namespace MivoDor
 				{
 					return false;
 				}
-				if (((IContentSimple) shortcut).ID != this.weaponID)
+				if (shortcut.ID != this.weaponID)
 				{
 					return false;
 				}
@@ -316,7 +316,7 @@ namespace MivoDor
 				{
 					return false;
 				}
-				if (((IContentSimple) shortcut).ID != this.armorID)
+				if (shortcut.ID != this.armorID)
 				{
 					return false;
 				}
@@ -331,7 +331,7 @@ namespace MivoDor
 				{
 					return false;
 				}
-				if (((IContentSimple) shortcut).ID != this.currencyID)
+				if (shortcut.ID != this.currencyID)
 				{
 					return false;
 				}
@@ -342,7 +342,7 @@ namespace MivoDor
 				{
 					return false;
 				}
-				if (((IContentSimple) shortcut).ID != this.abilityID)
+				if (shortcut.ID != this.abilityID)
 				{
 					return false;
 				}
@@ -370,7 +370,7 @@ namespace MivoDor
 					}
 					// Ability IDs are compared only after the type and base attack flag checks
 					// have passed, so the cast to an ability shortcut holds.
-					if (((IContentSimple) shortcut).ID != abilityShortcut.ID)
+					if (shortcut.ID != abilityShortcut.ID)
 					{
 						return false;
 					}
@@ -402,7 +402,7 @@ namespace MivoDor
 					{
 						return false;
 					}
-					if (((IContentSimple) shortcut).ID != abilityShortcut.ID)
+					if (shortcut.ID != abilityShortcut.ID)
 					{
 						return false;
 					}

@@ -332,7 +332,7 @@ namespace MivoDor
 					// This is a direct cast, so content must implement IContentSimple or an
 					// InvalidCastException is thrown.
 					this.blockTextSettings.ShowText("", combatant,
-						flyingTextTargetObject, (IContentSimple)content);
+						flyingTextTargetObject, content);
 				}
 				return true;
 			}

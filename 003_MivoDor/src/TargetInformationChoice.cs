@@ -473,7 +473,7 @@ namespace MivoDor
 					}
 					else
 					{
-						box.BaseOffset = this.targetPositionOffset * (float)index;
+						box.BaseOffset = this.targetPositionOffset * index;
 					}
 				}
 				box.InitIn();

@@ -114,7 +114,7 @@ namespace MivoDor
 				{
 					// New UI takes the scrollbar width from the prefab's RectTransform; the legacy
 					// GUI takes it from the skin's fixed width.
-					GameObject prefab = (GameObject)this.box.Skins.scrollbarPrefab;
+					GameObject prefab = this.box.Skins.scrollbarPrefab;
 					if (prefab != null)
 					{
 						RectTransform rect = prefab.GetComponent<RectTransform>();

@@ -183,7 +183,7 @@ namespace MivoDor
 			// An empty or all-null list returns Vector3.zero rather than dividing by zero.
 			if(c > 0)
 			{
-				center /= (float)c;
+				center /= c;
 			}
 			return center;
 		} // GetCenterPosition()
@@ -207,7 +207,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				center /= (float)c;
+				center /= c;
 			}
 			return center;
 		} // GetCenterPositionLocal()
@@ -233,7 +233,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				center /= (float)c;
+				center /= c;
 			}
 			return center;
 		} // GetCenterPosition()
@@ -258,7 +258,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				center /= (float)c;
+				center /= c;
 			}
 			return center;
 		} // GetCenterPosition()
@@ -282,7 +282,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				r /= (float)c;
+				r /= c;
 			}
 			return r;
 		} // GetAverageEulerAngles()
@@ -306,7 +306,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				r /= (float)c;
+				r /= c;
 			}
 			return r;
 		} // GetAverageEulerAnglesLocal()
@@ -331,7 +331,7 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				r /= (float)c;
+				r /= c;
 			}
 			return r;
 		} // GetAverageScale()
@@ -359,8 +359,8 @@ namespace MivoDor
 			// With no valid objects the transform is moved to the origin with identity rotation.
 			if(c > 0)
 			{
-				pos /= (float)c;
-				rot /= (float)c;
+				pos /= c;
+				rot /= c;
 			}
 			transform.SetPositionAndRotation(pos, Quaternion.Euler(rot));
 		} // SetCenterPosRot()
@@ -389,8 +389,8 @@ namespace MivoDor
 			
 			if(c > 0)
 			{
-				position /= (float)c;
-				rotation /= (float)c;
+				position /= c;
+				rotation /= c;
 			}
 		} // GetCenterPosRot()
 

@@ -158,7 +158,7 @@ namespace MivoDor
 				UIPoolComponent fetchObj = ORK.GUI.NewUIPool.GetPrefab(contentbox);
 				if (fetchObj != null)
 				{
-					box.gameObject = ((GameObject)fetchObj.gameObject);
+					box.gameObject = fetchObj.gameObject;
 				}
 				else
 				{

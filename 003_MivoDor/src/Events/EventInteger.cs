@@ -108,7 +108,7 @@ namespace MivoDor.Events
 			}
 			else if(NumberValueType.Random == this.type)
 			{
-				return Mathf.Min((int)UnityWrapper.Range(this.min, this.max + 1), this.max);
+				return Mathf.Min(UnityWrapper.Range(this.min, this.max + 1), this.max);
 			}
 			return (int)NumberValueHelper.GetValue(this.type, this.key, this.min, this.max);
 		}

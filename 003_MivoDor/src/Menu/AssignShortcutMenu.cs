@@ -228,7 +228,7 @@ namespace MivoDor.Menu
 			                                                               this.shortcut.GetShortName(),
 			                                                               this.shortcut.GetDescription(),
 			                                                               this.shortcut.GetIconTextCode()), 
-			                                       m, this.choice, (IChoice)this);
+			                                       m, this.choice, this);
 			
 			this.box.InitIn();
 

@@ -45,7 +45,7 @@ namespace MivoDor.Menu
 		/// <param name="pageIndex">The index of the page.</param>
 		public virtual DialogueContent GetPage(IChoice parent, Combatant combatant, int pageIndex)
 		{
-			return this.page[pageIndex].GetCombatantPage(parent, combatant, (IPortrait)null);
+			return this.page[pageIndex].GetCombatantPage(parent, combatant, null);
 		}
 
 		/// <summary>
@@ -56,7 +56,7 @@ namespace MivoDor.Menu
 		/// <param name="pageIndex">Page index.</param>
 		public virtual void UpdatePage(DialogueContent content, Combatant combatant, int pageIndex)
 		{
-			this.page[pageIndex].UpdateCombatantPage(content, combatant, (IPortrait)null);
+			this.page[pageIndex].UpdateCombatantPage(content, combatant, null);
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace MivoDor.Menu
 				// The title and message arrays are indexed by the current language, so each needs
 				// one entry per language. Placeholders are replaced in order, so text inserted for
 				// %n could itself be expanded by the later %d or %i replacements.
-				t = this.title[(int)ORK.Game.Language].Replace("%n", name)
+				t = this.title[ORK.Game.Language].Replace("%n", name)
 						.Replace("%sn", shortName)
 						.Replace("%d", desc)
 						.Replace("%i", iconTextCode);
@@ -53,7 +53,7 @@ namespace MivoDor.Menu
 
 			// A null argument removes its placeholder, because String.Replace treats a null
 			// replacement as empty.
-			return this.message[(int)ORK.Game.Language].Replace("%n", name)
+			return this.message[ORK.Game.Language].Replace("%n", name)
 								.Replace("%sn", shortName)
 								.Replace("%d", desc)
 								.Replace("%i", iconTextCode);

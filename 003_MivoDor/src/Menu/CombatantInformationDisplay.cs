@@ -53,7 +53,7 @@ namespace MivoDor.Menu
 			// The Current scope ignores the button, drag sort, choice icon and skin settings.
 			if(this.scope == MenuCombatantScope.Current)
 			{
-				return this.page[pageIndex].GetCombatantPage(parent, combatant, (IPortrait)null);
+				return this.page[pageIndex].GetCombatantPage(parent, combatant, null);
 			}
 			else
 			{
@@ -74,7 +74,7 @@ namespace MivoDor.Menu
 			// the content.
 			if(this.scope == MenuCombatantScope.Current)
 			{
-				this.page[pageIndex].UpdateCombatantPage(content, combatant, (IPortrait)null);
+				this.page[pageIndex].UpdateCombatantPage(content, combatant, null);
 			}
 			else
 			{

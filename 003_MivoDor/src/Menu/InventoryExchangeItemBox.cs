@@ -386,7 +386,7 @@ namespace MivoDor.Menu
 			{
                 ORK.GUI.Tooltip.Preview = new PreviewSelection(this.Combatant, 
 					null,
-					(IPreviewable)this.items[this.current],
+					this.items[this.current],
 					this.enableTooltip,
 					box);
 			}
@@ -699,7 +699,7 @@ namespace MivoDor.Menu
 							// IMarkNewContent and IPortraitContent are cast directly, so every
 							// listed shortcut type must implement them.
 							ContentLayout layout = 
-								this.useNewContentLayout && ((IMarkNewContent)this.items[i]).IsNewContent ? 
+								this.useNewContentLayout && this.items[i].IsNewContent ? 
 								this.newContentLayout : 
 								this.contentLayout;
 								
@@ -773,7 +773,7 @@ namespace MivoDor.Menu
 
 							if (this.showItemPortraits)
 							{
-								content.portrait = ((IPortraitContent)this.items[i]).GetPortrait(this.itemPortraitTypeID);
+								content.portrait = this.items[i].GetPortrait(this.itemPortraitTypeID);
 							}
 
 							content.isDragable = this.enableDrag;

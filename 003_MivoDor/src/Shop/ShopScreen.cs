@@ -2467,7 +2467,7 @@ namespace MivoDor.Shop
 								? this.layout.listPart.combatantChoice : ORK.TextDisplaySettings.combatantChoice;
 							
 							cc = choice.contentLayout.GetChoiceContent(
-								(IShortcut)list[i], this.combatant);
+								list[i], this.combatant);
 							cl = choice.contentLayout;
 							
 							if(choice.addHUDElements)
@@ -2482,7 +2482,7 @@ namespace MivoDor.Shop
 						else
 						{
 							cc = this.layout.listPart.contentLayout.GetChoiceContent(
-								(IShortcut)list[i], this.combatant);
+								list[i], this.combatant);
 							cl = this.layout.listPart.contentLayout;
 						}
 					}
@@ -2492,7 +2492,7 @@ namespace MivoDor.Shop
 				{
 					// create content
 					cc = this.layout.listPart.contentLayout.GetChoiceContent(
-						(IShortcut)list[i], this.combatant);
+						list[i], this.combatant);
 					cl = this.layout.listPart.contentLayout;
 	
 					if(this.mode == ShopMode.Buy)

@@ -148,7 +148,7 @@ namespace MivoDor.UI
 		{
 			if (this.setting.box == true)
 			{
-				GameObject boxPrefab = (GameObject)box.Skins.contentBoxPrefab;
+				GameObject boxPrefab = box.Skins.contentBoxPrefab;
 				if (boxPrefab != null)
 				{
 					GameObject boxObject = UIHelper.InstantiateObject(boxPrefab, "HUD Element Box", this.bounds, parent);

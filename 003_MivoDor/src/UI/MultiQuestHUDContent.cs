@@ -298,7 +298,7 @@ namespace MivoDor.UI
 		{
 			if(this.setting.box)
 			{
-				GameObject prefab = (GameObject)box.Skins.contentBoxPrefab;
+				GameObject prefab = box.Skins.contentBoxPrefab;
 				if(prefab != null)
 				{
 					GameObject bGO = UIHelper.InstantiateObject(prefab, "HUD Element Box", this.bounds, parent);

@@ -237,7 +237,7 @@ namespace MivoDor.UI
 				{
 					// The skin is restored to the one saved before drawing, so skin and colour
 					// changes do not leak into the next button.
-					GUISkin item = box.Skins.skin as GUISkin;
+					GUISkin item = box.Skins.skin;
 					if (item != null)
 					{
 						GUI.skin = item;

@@ -271,12 +271,12 @@ namespace MivoDor.Events.Steps
 			else if (this.wait)
 			{
 				baseEvent.SetNextStep(this.next);
-				screen.Show((IEventStarter)baseEvent);
+				screen.Show(baseEvent);
 			}
 			else
 			{
 				//dont wait
-				screen.Show((IEventStarter)null);
+				screen.Show(null);
 				if (!this.setUser || !this.selectCombatant)
 				{
 					baseEvent.StepFinished(this.next);

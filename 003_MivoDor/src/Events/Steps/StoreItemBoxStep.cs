@@ -42,7 +42,7 @@ namespace MivoDor.Events.Steps
 			for (var n = 0; n < sitems.Length; n++)
 			{
 				// Every item must implement ISaveData; the cast throws otherwise.
-				sitems[n] = ((ISaveData)items[n]).SaveGame();
+				sitems[n] = items[n].SaveGame();
 			}
 			dataObject.Set("items", sitems);
 			// save

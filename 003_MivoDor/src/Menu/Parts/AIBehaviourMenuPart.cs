@@ -1991,7 +1991,7 @@ namespace MivoDor.Menu.Parts
                         // slot, then equipped here.
                         wrapper.User.AI.UnequipAIBehaviourAccess(wrapper.ShortcutSlot, true, true);
                     }
-                    this.screen.Combatant.AI.EquipAIBehaviourAccess(((IContentSimple)wrapper.Shortcut).ID, this.slotAction[index], true, true, true);
+                    this.screen.Combatant.AI.EquipAIBehaviourAccess(wrapper.Shortcut.ID, this.slotAction[index], true, true, true);
                     this.slotBox.Content.Selection = index;
                     this.currentSlot = index;
                     if (MenuBoxDisplay.Sequence == this.displayType)

@@ -1173,7 +1173,7 @@ namespace MivoDor.Menu.Parts
 								// This cast requires every listed entry to implement
 								// IPortraitContent while portraits are enabled; otherwise it
 								// throws InvalidCastException.
-								content.portrait = ((IPortraitContent)this.abilities[i]).GetPortrait(this.abilityPortraitTypeID);
+								content.portrait = this.abilities[i].GetPortrait(this.abilityPortraitTypeID);
 							}
 							//tooltip?
 							content.isTooltip = this.enableTooltip;
@@ -1675,8 +1675,8 @@ namespace MivoDor.Menu.Parts
 				{
 					// Each non-null entry must implement IPreviewable for this cast. A null entry,
 					// the back button, clears the preview.
-					ORK.GUI.Tooltip.Preview = new PreviewSelection(this.screen.Combatant, (List<Combatant>)null, 
-						(IPreviewable)this.abilities[this.current2], this.enableTooltip, this.box2);
+					ORK.GUI.Tooltip.Preview = new PreviewSelection(this.screen.Combatant, null, 
+						this.abilities[this.current2], this.enableTooltip, this.box2);
 				}
 				else
 				{
@@ -1784,7 +1784,7 @@ namespace MivoDor.Menu.Parts
 						{
 							// With a question, learning waits for QuestionClosed, which checks
 							// learnability again.
-							this.learnQuestion.Show((IContentSimple)this.abilities[this.current2],
+							this.learnQuestion.Show(this.abilities[this.current2],
 								this.QuestionClosed, this.screen.Combatant);
 						}
 						else
@@ -1802,7 +1802,7 @@ namespace MivoDor.Menu.Parts
 						{
 							if (this.showLevelUpQuestion)
 							{
-								this.levelUpQuestion.Show((IContentSimple)this.abilities[this.current2],
+								this.levelUpQuestion.Show(this.abilities[this.current2],
 									this.QuestionClosed, this.screen.Combatant);
 							}
 							else
