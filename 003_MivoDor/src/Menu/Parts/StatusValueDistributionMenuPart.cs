@@ -204,16 +204,16 @@ namespace MivoDor.Menu.Parts
 			string text = this.Message;
 			string name = this.useTitle ? this.title[ORK.Game.Language].Replace("%n", this.screen.Combatant.GetName()) : "";
 
-			// When the box first opens, available equals max, so increase is enabled only after
+			// When the box first opens, available equals max, so decrease is enabled only after
 			// something has been spent or freed.
-			bool enableIncrease = this.availablePoints < this.maxPoints;
-			bool enableDecrease = this.availablePoints > 0;
+			bool enableDecrease = this.availablePoints < this.maxPoints;
+			bool enableIncrease = this.availablePoints > 0;
 
 			this.valueInputs = new List<UI.BaseValueInput>();
 			for (int i = 0; i < this.input.Length; ++i)
 			{
 				this.valueInputs.Add(this.input[i].GetValueInput(this.screen.Combatant, this.enableTooltip, 
-    					enableIncrease, enableDecrease, this.availablePoints, this.CanAccept, this.allowCancel));
+    					enableDecrease, enableIncrease, this.availablePoints, this.CanAccept, this.allowCancel));
 			}
 
 			this.box.Content = new ValueInputContent(text, name, this.valueInputs, this, 
@@ -324,15 +324,15 @@ namespace MivoDor.Menu.Parts
 							}
 						}
 
-						bool enableIncrease = this.availablePoints < this.maxPoints;
-						bool enableDecrease = this.availablePoints > 0;
+						bool enableDecrease = this.availablePoints < this.maxPoints;
+						bool enableIncrease = this.availablePoints > 0;
 
 						// Every input is refreshed, not only the changed one, because the increase
 						// and decrease limits and the accept state depend on the shared pool.
 						for (int i = 0; i < this.input.Length; ++i)
 						{
 							this.input[i].UpdateValueInput(this.valueInputs[i], this.screen.Combatant,
-                                                                enableIncrease, enableDecrease, this.availablePoints, this.CanAccept, this.allowCancel);
+                                                                enableDecrease, enableIncrease, this.availablePoints, this.CanAccept, this.allowCancel);
 						}
 
 						((ValueInputContent)this.box.Content).UpdateText(this.Message);
