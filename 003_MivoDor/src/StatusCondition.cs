@@ -251,9 +251,9 @@ namespace MivoDor
 		/// <param name="isCombined">Instead of affecting the non-combined status value, affect the combined status value (e.g. HP/MHP).</param>
 		public void ResetChange(Combatant target, bool isCombined)
 		{
-			// Consumable values are never reset, and combined and non-combined values are reset in
-			// separate calls.
-			if(!target.Status[this.setting.statusID].IsConsumable()
+			// Only normal values are reset by the status reset, and combined and non-combined
+			// values are reset in separate calls.
+			if(target.Status[this.setting.statusID].IsNormal()
 			   && target.Status[this.setting.statusID].IsCombined() == isCombined)
 			{
 				if(SimpleOperator.Add == this.setting.simpleOperator
