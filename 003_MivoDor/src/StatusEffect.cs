@@ -495,9 +495,8 @@ namespace MivoDor
 		/// <param name="force">If set to <c>true</c> force.</param>
 		public void RemoveEffect(Combatant target, bool force, bool showFlyingText, bool showConsole)
 		{
-			// Effects without a source can always be removed; auto-removal also bypasses the
-			// remove check.
-			if ((force || this.source == null || target.Status.Effects.CanRemoveEffect(this.realID))
+			// Auto-removal bypasses the remove check.
+			if ((force || target.Status.Effects.CanRemoveEffect(this.realID))
 				|| this.setting.AutoRemove(target))
 			{
 				// The effect is taken off the combatant before its remove changes, events and end

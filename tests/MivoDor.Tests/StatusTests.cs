@@ -119,5 +119,45 @@ namespace MivoDor.Tests
 			player.Status.Regenerate(false);
 			Assert.Equal(30, player.Status[HP].GetValue());
 		}
+
+		[Fact]
+		public void ConditionOnExperienceIsNotAddedAgainWhenTheStatusIsReset()
+		{
+			TestGame.Start();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int id = ORK.StatusEffects.Add();
+			StatusConditionSetting condition = new StatusConditionSetting();
+			condition.statusID = EXP;
+			condition.setter = ValueSetter.Value;
+			condition.value = new FloatValue(4);
+			ORK.StatusEffects.Get(id).condition = new StatusConditionSetting[] { condition };
+
+			Assert.True(player.Status.Effects.Add(id, player, null, false, false, null));
+			TestGame.Frames(1);
+			player.Status.ResetStatus();
+			Assert.Equal(4, player.Status[EXP].GetValue());
+		}
+
+		[Fact]
+		public void LoadedAutoEffectIsNotEndedByAnAttack()
+		{
+			TestGame.Start();
+			Combatant player = ORK.Game.ActiveGroup.Leader;
+			int id = ORK.StatusEffects.Add();
+			ORK.StatusEffects.Get(id).endOnAttack = true;
+			StatusEffectCast cast = new StatusEffectCast();
+			cast.effectCast = EffectCast.Add;
+			cast.effectID = id;
+			player.Setting.autoEffects.effect = new StatusEffectCast[] { cast };
+			player.Status.ResetStatus();
+			Assert.True(player.Status.Effects.IsApplied(id));
+
+			ORK.SaveGame.Save(0);
+			ORK.SaveGame.Load(0);
+			TestGame.Frames(60);
+			Combatant loaded = ORK.Game.ActiveGroup.Leader;
+			loaded.Status.Effects.CheckEndAttack();
+			Assert.True(loaded.Status.Effects.IsApplied(id));
+		}
 	}
 }
