@@ -193,6 +193,27 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void ShowBattleGridStepHidesThePrefabsWithoutDestroyingThem()
+		{
+			BattleGridComponent grid;
+			SetUp(2, 1, out grid);
+			grid.cellPrefab = new GameObject("Cell Prefab");
+			ORK.Battle.Grid = grid;
+			GameEvent gameEvent = new GameEvent();
+			gameEvent.next = 0;
+			ShowBattleGridStep show = new ShowBattleGridStep();
+			gameEvent.step = new BaseEventStep[] { show };
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Transform prefab = Cell(grid, 0, 0).transform.Find("Cell Prefab(Clone)");
+			Assert.True(prefab.gameObject.activeSelf);
+
+			show.show = false;
+			gameEvent.StartEvent(null, null, null, null, null, false, null);
+			Assert.True(prefab != null);
+			Assert.False(prefab.gameObject.activeSelf);
+		}
+
+		[Fact]
 		public void DistancesCountDiagonalsOnSquareGridsAndStepsOnHexGrids()
 		{
 			TestGame.Start();

@@ -228,6 +228,20 @@ namespace MivoDor.Behaviours
 		}
 
 		/// <summary>
+		/// Hides the cell prefabs.
+		/// </summary>
+		public void HideGridPrefabs()
+		{
+			for(int i = 0; i < this.prefabs.Count; i++)
+			{
+				if(this.prefabs[i] != null)
+				{
+					this.prefabs[i].SetActive(false);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Removes the cell prefabs.
 		/// </summary>
 		public void RemoveGridPrefabs()

@@ -80,7 +80,7 @@ namespace MivoDor.Events.Steps
 			}
             else
             {
-                grid.RemoveGridPrefabs();
+                grid.HideGridPrefabs();
             }
 		}
 
