@@ -45,7 +45,7 @@ namespace MivoDor.Events.Steps
 		}
 
 		/// <summary>
-		/// With All, the first object that is not an empty cell fails the check. With Needs1, the
+		/// With All, the first object that is not an empty cell fails the check. With One, the
 		/// first empty cell succeeds.
 		/// </summary>
 		private bool DoCheck(List<GameObject> list)
