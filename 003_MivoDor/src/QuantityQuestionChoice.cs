@@ -17,7 +17,7 @@ namespace MivoDor
 			label = new string[] {
 				"%n = name, %sn = short name, %d = description, %i = icon",
 				"%tn = type name, %tsn = type short name, %td = type description, %ti = type icon",
-				"%cn = currency name, %csn = currency short name, %cd = currency description, %ci = currency icon",
+				"%cn = currency name, %csn = currency short name, %cd = currency description",
 				"%ci = currency in inventory, %cis = currency in inventory - total, %cia = currency in inventory + total",
 				"%qi = quantity in inventory, %qis = quantity in inventory - quantity, %qia = quantity in inventory + quantity",
 				"%q = quantity, %qm = maximum quantity",
@@ -69,7 +69,7 @@ namespace MivoDor
 			label = new string[] {
 				"%n = name, %sn = short name, %d = description, %i = icon",
 				"%tn = type name, %tsn = type short name, %td = type description, %ti = type icon",
-				"%cn = currency name, %csn = currency short name, %cd = currency description, %ci = currency icon",
+				"%cn = currency name, %csn = currency short name, %cd = currency description",
 				"%ci = currency in inventory, %cis = currency in inventory - total, %cia = currency in inventory + total",
 				"%qi = quantity in inventory, %qis = quantity in inventory - quantity, %qia = quantity in inventory + quantity",
 				"%q = quantity, %qm = maximum quantity",
@@ -218,9 +218,6 @@ namespace MivoDor
 					.Replace("%td", "")
 					.Replace("%ti", "");
 			}
-			// Because "%ci" is replaced before "%cis" and "%cia", those codes are consumed as the
-			// currency icon followed by "s" or "a". The later "%ci" amount replacement therefore
-			// never sees them.
 			return text.Replace("%n", this.data.shortcut.GetName())
 				.Replace("%sn", this.data.shortcut.GetShortName())
 				.Replace("%d", this.data.shortcut.GetDescription())
@@ -228,10 +225,10 @@ namespace MivoDor
 				.Replace("%cn", currency.GetName())
 				.Replace("%csn", currency.GetShortName())
 				.Replace("%cd", currency.GetDescription())
-				.Replace("%ci", currency.GetIconTextCode())
 				.Replace("%cis", currency.FormatQuantity(this.data.availableCurrency - price))
 				.Replace("%cia", currency.FormatQuantity(this.data.availableCurrency + price))
 				.Replace("%ci", currency.FormatQuantity(this.data.availableCurrency))
+				.Replace("%ci", currency.GetIconTextCode())
 				.Replace("%qis", this.data.shortcut.FormatQuantity(this.data.availableQuantity - this.data.quantity))
 				.Replace("%qia", this.data.shortcut.FormatQuantity(this.data.availableQuantity + this.data.quantity))
 				.Replace("%qi", this.data.shortcut.FormatQuantity(this.data.availableQuantity))

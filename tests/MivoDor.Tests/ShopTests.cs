@@ -178,5 +178,24 @@ namespace MivoDor.Tests
 			Assert.Equal(10, leader.Inventory.GetMoney(0));
 			Assert.Equal(count + 1, leader.Inventory.GetCount(new ItemShortcut(0, 1)));
 		}
+		[Fact]
+		public void TheBuyQuestionShowsTheMoneyInInventoryWithAndWithoutTheTotal()
+		{
+			TestGame.Start();
+			int shopID = ShopTests.AddShop(new ShopItem());
+			ShopLayout layout = ORK.ShopLayouts.Get(ORK.Shops.Get(shopID).layoutID);
+			layout.showBuyQuestion = true;
+			layout.buyQuestion = new QuantityQuestionChoice();
+			layout.buyQuestion.message[0] = "%cis/%cia/%ci";
+			Combatant leader = ORK.Game.ActiveGroup.Leader;
+			int price = ORK.Items.Get(0).price.GetBuyPrice(leader, null, null);
+			leader.Inventory.SubMoney(0, leader.Inventory.GetMoney(0) - price - 10, false, false);
+
+			new ShopScreen(null, shopID, "", -1);
+			TestGame.Frames(2);
+			Assert.True(ShopTests.Choose(0));
+			Assert.True(ShopTests.Choose(0));
+			Assert.Equal("10/" + (2 * price + 10) + "/" + (price + 10), ShopTests.Focused().Text);
+		}
 	}
 }
