@@ -424,5 +424,27 @@ namespace MivoDor.Tests
 			TestGame.Frames(5, 1);
 			Assert.False(portrait.PrefabView.PrefabInstance);
 		}
+		[Fact]
+		public void AColumnLayoutInvertedHorizontallyReversesTheColumnsNotTheirBoxes()
+		{
+			TestGame.Start();
+			GUIColumnLayoutSettings settings = new GUIColumnLayoutSettings();
+			settings.fillCount = 2;
+			settings.invertHorizontal = true;
+			GUIBaseLayout layout = settings.Create(new Rect(Vector2.zero, ORKCore.Instance.DefaultScreenSize));
+			GUIBox[] box = new GUIBox[3];
+			for(int i = 0; i < box.Length; i++)
+			{
+				box[i] = ORK.GUIBoxes.Create(0);
+				box[i].Layout = layout;
+				box[i].InitIn();
+			}
+			layout.UpdatePlacement();
+
+			// columns [0, 1] and [2]: the second column is placed first, each keeps its order
+			Assert.True(box[2].Bounds.x < box[0].Bounds.x);
+			Assert.Equal(box[0].Bounds.x, box[1].Bounds.x);
+			Assert.True(box[0].Bounds.y < box[1].Bounds.y);
+		}
 	}
 }

@@ -86,7 +86,7 @@ namespace MivoDor.UI
 				}
 
 				// inverted content
-				if(this.settings.invertHorizontal)
+				if(this.settings.invertVertical)
 				{
 					for(int i = 0; i < this.alignedContent.Count; i++)
 					{
@@ -94,7 +94,7 @@ namespace MivoDor.UI
 						this.alignedContent[i].content.Reverse();
 					}
 				}
-				if(this.settings.invertVertical)
+				if(this.settings.invertHorizontal)
 				{
 					// Reverses the order of the columns themselves.
 					this.alignedContent.Reverse();
