@@ -352,5 +352,23 @@ namespace MivoDor.Tests
 			Assert.True(enemy.Status.IsDead);
 			Assert.False(player.Status.IsDead);
 		}
+		[Fact]
+		public void AnOlderLayoutLootDialogueLoadsItsVictoryNotification()
+		{
+			TestGame.Start();
+			DataObject victory = new DataObject();
+			victory.Set("boxID", 2);
+			DataObject older = new DataObject();
+			older.Set("_type", "UI.LayoutScreenLootDialogueSettings");
+			older.Set("showVictoryNotification", true);
+			older.Set("victoryNotification", victory);
+			DataObject data = ORK.BattleEnd.GetData();
+			data.GetFileArray("lootDialogue")[0].Set("settings", older);
+
+			ORK.BattleEnd.SetData(data);
+			LayoutScreenLootDialogueSettings settings = (LayoutScreenLootDialogueSettings)ORK.BattleEnd.lootDialogue[0].settings;
+			Assert.True(settings.showOutcomeNotification);
+			Assert.Equal(2, settings.outcomeNotification.boxID);
+		}
 	}
 }

@@ -883,7 +883,7 @@ namespace MivoDor.UI
 			if (data.Contains<bool>("showVictoryNotification"))
 			{
 				data.Get("showVictoryNotification", ref this.showOutcomeNotification);
-				this.outcomeNotification.SetData(data.GetFile("showVictoryNotification"));
+				this.outcomeNotification.SetData(data.GetFile("victoryNotification"));
 			}
 		}
 
