@@ -98,13 +98,6 @@ namespace MivoDor
 	public class PlayAudioCombatantForComponent : BaseData
 	{
 		/// <summary>
-		/// The audio clip to play.
-		/// </summary>
-		[ORKEditorHelp("Audio Clip", "The selected audio clip will be played.", ""),
-		 ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
-		public AudioClip audioClip;
-		
-		/// <summary>
 		/// Should a sound type from the combatant be used?
 		/// </summary>
 		[ORKEditorHelp("Use Sound Type", "The combatant's defined sound of a selected sound type will be used.", "")]
@@ -116,6 +109,13 @@ namespace MivoDor
 		[ORKEditorHelp("Sound Type", "Select the sound type that will be played.", ""),
 		 ORKEditorLayout("useSoundType", true)]
 		public int soundTypeID;
+
+		/// <summary>
+		/// The audio clip to play.
+		/// </summary>
+		[ORKEditorHelp("Audio Clip", "The selected audio clip will be played.", ""),
+		 ORKEditorLayout(elseCheckGroup = true, endCheckGroup = true)]
+		public AudioClip audioClip;
 
 		/// <summary>
 		/// The volume to play the audio clip with.

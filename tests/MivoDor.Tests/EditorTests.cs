@@ -299,6 +299,18 @@ namespace MivoDor.Tests
 		}
 
 		[Fact]
+		public void TheDamageZoneInspectorLimitsTheVolumeOfTheClipPlayedWithoutASoundType()
+		{
+			ORK.Initialize(ORKAssetHelper.LoadORKProject());
+			DamageZone zone = new GameObject("Zone").AddComponent<DamageZone>();
+			zone.playSound = true;
+			EditorTests.Inspect(zone);
+			zone.sound.volume = 2;
+			EditorTests.Inspect(zone);
+			Assert.Equal(1, zone.sound.volume);
+		}
+
+		[Fact]
 		public void TheEventInteractionInspectorOpensItsEventInTheEditorWindow()
 		{
 			ORK.Initialize(ORKAssetHelper.LoadORKProject());
